@@ -1,0 +1,13 @@
+using System.Collections.Generic;
+
+namespace Common
+{
+    /// <summary>
+    /// The deck row and card list start non-null, and the list starts empty.
+    /// </summary>
+    public class CardDeckInfo
+    {
+        public account.tbl_card_deck deck = new account.tbl_card_deck();
+        public List<account.tbl_card> cards = new List<account.tbl_card>();
+    }
+}

@@ -1,0 +1,11 @@
+namespace Common
+{
+    /// <summary>
+    /// Pairs an item's unique id with its code; both start at zero.
+    /// </summary>
+    public class DeletedItem
+    {
+        public long itemUid;
+        public uint itemCode;
+    }
+}

@@ -1,0 +1,17 @@
+namespace Common
+{
+	public class FriendInvitedInfo
+	{
+		public account.tbl_friend_invited FriendInvitedData;
+		public uint FriendUID;
+		public uint FriendInvitedNextInvitedUID;
+		public uint FriendInvitedNextInvitedLandID;
+		public uint FriendUserLevel;
+
+		public FriendInvitedInfo()
+		{
+			// Allocated here so FriendInvitedData is never null on a freshly built instance.
+			FriendInvitedData = new account.tbl_friend_invited();
+		}
+	}
+}

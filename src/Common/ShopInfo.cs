@@ -1,0 +1,11 @@
+namespace Common
+{
+    /// <summary>
+    /// Both shop rows are created up front, so neither is null.
+    /// </summary>
+    public class ShopInfo
+    {
+        public game.tbl_shop shop = new game.tbl_shop();
+        public game.tbl_shop_goods_code goodsCode = new game.tbl_shop_goods_code();
+    }
+}

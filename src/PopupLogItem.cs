@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Behavior comes entirely from cUIScrollListBase.
+/// </summary>
+public class PopupLogItem : cUIScrollListBase
+{
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Component with no fields or behaviour of its own.
+/// </summary>
+public class PopupTotalLogList : MonoBehaviour
+{
+}

@@ -1,0 +1,45 @@
+using System;
+using UnityEngine;
+
+public class ShopTopUIAPChargeTime : MonoBehaviour {
+    private UILabel _label;
+
+    private void Awake() {
+        this._label = base.GetComponent<UILabel>();
+    }
+
+    private void OnEnable() {
+        this.UpdateUI();
+    }
+
+    private void Update() {
+        this.UpdateUI();
+    }
+
+    /// <summary>
+    /// Shows the time left until the next charge as mm:ss, or hides it once the balance reaches
+    /// max_charge.
+    /// </summary>
+    private void UpdateUI() {
+        if (Singleton<Global>.Ins.diamond_charge_proc_info == null) {
+            return;
+        }
+        if (Singleton<Global>.Ins.diamond_charge_proc_info.row.balance >= Singleton<Global>.Ins.diamond_charge_proc_info.row.max_charge) {
+            this._label.text = string.Empty;
+            return;
+        }
+        // Elapsed time is the gap between two stored moments, not the current clock, so the label
+        // only changes when those values are updated.
+        TimeSpan timeSpan = Singleton<Global>.Ins.prevRefDiaChargeTime - Singleton<Global>.Ins.ShopOpenTime;
+        int num = (int)timeSpan.TotalSeconds;
+        int num2 = (int)Singleton<Global>.Ins.diamond_charge_proc_info.row.charge_time - num;
+        // Clamped so an overdue charge shows 00:00 instead of a negative time.
+        if (num2 < 0) {
+            num2 = 0;
+        }
+        // For example, 125 seconds becomes 2 minutes and 5 seconds, shown as "02:05".
+        int num3 = num2 / 60;
+        int num4 = num2 - num3 * 60;
+        this._label.text = string.Format("{0:00}:{1:00}", num3, num4);
+    }
+}

@@ -1,0 +1,181 @@
+using System.Collections.Generic;
+using UnityEngine;
+using design;
+
+/// <summary>
+/// Builds the flat list of journal rows: stage headers, then that stage's start and end dialogue
+/// lines.
+/// </summary>
+public class StoryNoteData : Singleton<StoryNoteData> {
+    public class NoteData {
+        public string mCutSceneData;
+
+        public string mNameData;
+
+        public string mDateData;
+
+        public string mStrNameData;
+
+        public string mCharacterData;
+
+        public string mDialogData;
+
+        public bool mIsLeft;
+
+        public bool bCutOff;
+    }
+    public List<NoteData> mList = new List<NoteData>();
+
+    /// <summary>
+    /// Stops at the first uncleared stage; if that is the map's first stage, only the map title is
+    /// added.
+    /// </summary>
+    public void LoadNoteData(uint a_nUID) {
+        this.mList.Clear();
+        List<tbl_stage> list = Singleton<DesignTable>.Ins.data.stage.map_list[a_nUID];
+        for (int i = 0; i < list.Count; i++) {
+            tbl_stage tbl_stage = list[i];
+            if (!SingletonMonoBehaviour<BossMapManager>.Ins.IsOnlyClear(tbl_stage.id)) {
+                if (i == 0) {
+                    NoteData noteData = new NoteData();
+                    noteData.mNameData = Singleton<DesignText>.Ins.GetText(Singleton<DesignTable>.Ins.data.map.dic[a_nUID].name);
+                    this.mList.Add(noteData);
+                }
+                break;
+            }
+            NoteData noteData2 = new NoteData();
+            if (i == 0) {
+                // The first stage header also carries the map name above the stage name.
+                noteData2.mNameData = Singleton<DesignText>.Ins.GetText(Singleton<DesignTable>.Ins.data.map.dic[a_nUID].name) + "\n" + Singleton<DesignText>.Ins.GetText(tbl_stage.name);
+            }
+            else {
+                noteData2.mNameData = Singleton<DesignText>.Ins.GetText(tbl_stage.name);
+            }
+            noteData2.mDateData = Singleton<DesignText>.Ins.GetText(tbl_stage.stage_date);
+            this.mList.Add(noteData2);
+            if (tbl_stage.start_dialog_id != 0u) {
+                List<tbl_dialog> list2 = Singleton<DesignTable>.Ins.data.dialog.dialog_list[tbl_stage.start_dialog_id];
+                for (int j = 0; j < list2.Count; j++) {
+                    NoteData noteData3 = new NoteData();
+                    noteData3.bCutOff = false;
+                    noteData3.mDialogData = Singleton<DesignText>.Ins.GetText(list2[j].dialog);
+                    if (!string.IsNullOrEmpty(list2[j].prev_cut_scene)) {
+                        noteData3.mCutSceneData = list2[j].prev_cut_scene;
+                        // Cutscene lines swap their text for this label; prev_cut_scene is
+                        // preferred when both are set.
+                        noteData3.mDialogData = "Cutscene";
+                    }
+                    else if (!string.IsNullOrEmpty(list2[j].next_cut_scene)) {
+                        noteData3.mCutSceneData = list2[j].next_cut_scene;
+                        noteData3.mDialogData = "Cutscene";
+                    }
+                    if (list2[j].character_id != 0u) {
+                        tbl_character tbl_character = Singleton<DesignTable>.Ins.data.character.character_list[list2[j].character_id];
+                        noteData3.mStrNameData = Singleton<DesignText>.Ins.GetText(tbl_character.full_name);
+                        noteData3.mCharacterData = tbl_character.card_prefab;
+                        noteData3.mIsLeft = Util.ByteToBool(list2[j].is_left);
+                    }
+                    this.mList.Add(noteData3);
+                }
+            }
+            if (tbl_stage.end_dialog_id != 0u) {
+                List<tbl_dialog> list3 = Singleton<DesignTable>.Ins.data.dialog.dialog_list[tbl_stage.end_dialog_id];
+                for (int k = 0; k < list3.Count; k++) {
+                    NoteData noteData4 = new NoteData();
+                    if (k == 0) {
+                        // The first line of the end dialogue is flagged so a divider separates it
+                        // from the start dialogue.
+                        noteData4.bCutOff = true;
+                    }
+                    else {
+                        noteData4.bCutOff = false;
+                    }
+                    noteData4.mDialogData = Singleton<DesignText>.Ins.GetText(list3[k].dialog);
+                    if (!string.IsNullOrEmpty(list3[k].prev_cut_scene)) {
+                        noteData4.mCutSceneData = list3[k].prev_cut_scene;
+                        noteData4.mDialogData = "Cutscene";
+                    }
+                    else if (!string.IsNullOrEmpty(list3[k].next_cut_scene)) {
+                        noteData4.mCutSceneData = list3[k].next_cut_scene;
+                        noteData4.mDialogData = "Cutscene";
+                    }
+                    if (list3[k].character_id != 0u) {
+                        tbl_character tbl_character2 = Singleton<DesignTable>.Ins.data.character.character_list[list3[k].character_id];
+                        noteData4.mStrNameData = Singleton<DesignText>.Ins.GetText(tbl_character2.full_name);
+                        noteData4.mCharacterData = tbl_character2.card_prefab;
+                        noteData4.mIsLeft = Util.ByteToBool(list3[k].is_left);
+                    }
+                    this.mList.Add(noteData4);
+                }
+            }
+        }
+    }
+
+    /// <summary>
+    /// Counts cleared maps and takes that many stages from the start of the global stage list, so
+    /// it assumes cleared entries match stage order.
+    /// </summary>
+    public void LoadNoteData() {
+        this.mList.Clear();
+        int num = 0;
+        for (int i = 0; i < Singleton<Global>.Ins.mapData.mapDataList.Count; i++) {
+            if (Util.ByteToBool(Singleton<Global>.Ins.mapData.mapDataList[i].is_only_clear)) {
+                num++;
+            }
+        }
+        for (int j = 0; j < num; j++) {
+            tbl_stage tbl_stage = Singleton<DesignTable>.Ins.data.stage.stage_list[j];
+            NoteData noteData = new NoteData();
+            noteData.mNameData = Singleton<DesignText>.Ins.GetText(tbl_stage.name);
+            noteData.mDateData = Singleton<DesignText>.Ins.GetText(tbl_stage.stage_date);
+            this.mList.Add(noteData);
+            if (tbl_stage.start_dialog_id != 0u) {
+                List<tbl_dialog> list = Singleton<DesignTable>.Ins.data.dialog.dialog_list[tbl_stage.start_dialog_id];
+                for (int k = 0; k < list.Count; k++) {
+                    // This variant drops cutscene lines entirely instead of listing them.
+                    if (string.IsNullOrEmpty(list[k].prev_cut_scene) && string.IsNullOrEmpty(list[k].next_cut_scene)) {
+                        NoteData noteData2 = new NoteData();
+                        noteData2.mDialogData = Singleton<DesignText>.Ins.GetText(list[k].dialog);
+                        if (list[k].character_id != 0u) {
+                            tbl_character tbl_character = Singleton<DesignTable>.Ins.data.character.character_list[list[k].character_id];
+                            noteData2.mStrNameData = Singleton<DesignText>.Ins.GetText(tbl_character.full_name);
+                            noteData2.mCharacterData = tbl_character.card_prefab;
+                            noteData2.mIsLeft = Util.ByteToBool(list[k].is_left);
+                        }
+                        this.mList.Add(noteData2);
+                    }
+                }
+            }
+            if (tbl_stage.end_dialog_id != 0u) {
+                List<tbl_dialog> list2 = Singleton<DesignTable>.Ins.data.dialog.dialog_list[tbl_stage.end_dialog_id];
+                for (int l = 0; l < list2.Count; l++) {
+                    if (string.IsNullOrEmpty(list2[l].prev_cut_scene) && string.IsNullOrEmpty(list2[l].next_cut_scene)) {
+                        NoteData noteData3 = new NoteData();
+                        noteData3.mDialogData = Singleton<DesignText>.Ins.GetText(list2[l].dialog);
+                        if (list2[l].character_id != 0u) {
+                            tbl_character tbl_character2 = Singleton<DesignTable>.Ins.data.character.character_list[list2[l].character_id];
+                            noteData3.mStrNameData = Singleton<DesignText>.Ins.GetText(tbl_character2.full_name);
+                            noteData3.mCharacterData = tbl_character2.card_prefab;
+                            noteData3.mIsLeft = Util.ByteToBool(list2[l].is_left);
+                        }
+                        this.mList.Add(noteData3);
+                    }
+                }
+            }
+        }
+    }
+
+    private void PrintLog() {
+        for (int i = 0; i < this.mList.Count; i++) {
+            if (!string.IsNullOrEmpty(this.mList[i].mNameData)) {
+                Debug.Log(this.mList[i].mNameData);
+            }
+            else if (string.IsNullOrEmpty(this.mList[i].mCharacterData)) {
+                Debug.Log("Note:" + this.mList[i].mDialogData);
+            }
+            else {
+                Debug.Log(this.mList[i].mCharacterData + ":" + this.mList[i].mDialogData);
+            }
+        }
+    }
+}
