@@ -1,4 +1,4 @@
-public partial class MyMarshaller : api.Api.Marshaller
+public partial class MyMarshaller : Api.Marshaller
 {
     /// <summary>
     /// The constructor only forwards to the base marshaller. Every member here is static and needs
@@ -9,7 +9,7 @@ public partial class MyMarshaller : api.Api.Marshaller
     /// <summary>
     /// 계정
     /// </summary>
-    public static void Write(global::api.Api.Message message, account.tbl_account msg_struct) 
+    public static void Write(global::Api.Message message, account.tbl_account msg_struct) 
     {
         // Fields go onto the message by position alone, with no names or tags. This order must
         // match the matching Read exactly, and any field added, removed or moved must change on
@@ -38,7 +38,7 @@ public partial class MyMarshaller : api.Api.Marshaller
     /// argument and needs storage to land in. This also means the record's members must stay plain
     /// fields, since properties cannot be passed by out.
     /// </summary>
-    public static void Read(global::api.Api.Message message, out account.tbl_account msg_struct) 
+    public static void Read(global::Api.Message message, out account.tbl_account msg_struct) 
     {
         msg_struct = new account.tbl_account();
         // This read order mirrors the account Write one field at a time. If the two drift apart,
@@ -90,7 +90,7 @@ public partial class MyMarshaller : api.Api.Marshaller
     /// <summary>
     /// 계정 배열
     /// </summary>
-	public static void Write(global::api.Api.Message message, System.Collections.Generic.List<account.tbl_account> array_struct) 
+	public static void Write(global::Api.Message message, System.Collections.Generic.List<account.tbl_account> array_struct) 
     {
         // The element count goes first so the reader knows how many records follow. An empty list
         // writes only a count of 0, and a null list throws here when Count is read.
@@ -106,7 +106,7 @@ public partial class MyMarshaller : api.Api.Marshaller
     /// A list Read always returns true. A short or broken message is not reported through this
     /// value.
     /// </summary>
-    public static bool Read(global::api.Api.Message message, out System.Collections.Generic.List<account.tbl_account> array_struct) 
+    public static bool Read(global::Api.Message message, out System.Collections.Generic.List<account.tbl_account> array_struct) 
     {
         array_struct = new System.Collections.Generic.List<account.tbl_account>();
         
@@ -148,7 +148,7 @@ public partial class MyMarshaller : api.Api.Marshaller
     /// <summary>
     /// 계정 애플 구매
     /// </summary>
-    public static void Write(global::api.Api.Message message, account.tbl_account_apple_payment msg_struct) 
+    public static void Write(global::Api.Message message, account.tbl_account_apple_payment msg_struct) 
     {
         // This order has to match the apple payment Read below. Both start with m_Index then
         // m_SerialNo, like every other record in this class.
@@ -162,7 +162,7 @@ public partial class MyMarshaller : api.Api.Marshaller
         Write(message, msg_struct.m_IsReward);
     }
 
-    public static void Read(global::api.Api.Message message, out account.tbl_account_apple_payment msg_struct) 
+    public static void Read(global::Api.Message message, out account.tbl_account_apple_payment msg_struct) 
     {
         msg_struct = new account.tbl_account_apple_payment();
         // This mirrors the apple payment Write field for field.
@@ -193,7 +193,7 @@ public partial class MyMarshaller : api.Api.Marshaller
     /// <summary>
     /// 계정 애플 구매 배열
     /// </summary>
-	public static void Write(global::api.Api.Message message, System.Collections.Generic.List<account.tbl_account_apple_payment> array_struct) 
+	public static void Write(global::Api.Message message, System.Collections.Generic.List<account.tbl_account_apple_payment> array_struct) 
     {
         // Same layout as the other lists: an int count, then each record in order.
         Write(message, array_struct.Count);
@@ -202,7 +202,7 @@ public partial class MyMarshaller : api.Api.Marshaller
             Write(message, array_struct[i]);
 	}
 
-    public static bool Read(global::api.Api.Message message, out System.Collections.Generic.List<account.tbl_account_apple_payment> array_struct) 
+    public static bool Read(global::Api.Message message, out System.Collections.Generic.List<account.tbl_account_apple_payment> array_struct) 
     {
         array_struct = new System.Collections.Generic.List<account.tbl_account_apple_payment>();
         
@@ -235,7 +235,7 @@ public partial class MyMarshaller : api.Api.Marshaller
     /// <summary>
     /// 계정 구글 구매
     /// </summary>
-    public static void Write(global::api.Api.Message message, account.tbl_account_google_payment msg_struct) 
+    public static void Write(global::Api.Message message, account.tbl_account_google_payment msg_struct) 
     {
         // The google payment record carries two more fields than the apple one, purchase state and
         // token, in between product ID and order time. Its Read must keep them in that place.
@@ -251,7 +251,7 @@ public partial class MyMarshaller : api.Api.Marshaller
         Write(message, msg_struct.m_IsReward);
     }
 
-    public static void Read(global::api.Api.Message message, out account.tbl_account_google_payment msg_struct) 
+    public static void Read(global::Api.Message message, out account.tbl_account_google_payment msg_struct) 
     {
         msg_struct = new account.tbl_account_google_payment();
         // This mirrors the google payment Write field for field.
@@ -286,7 +286,7 @@ public partial class MyMarshaller : api.Api.Marshaller
     /// <summary>
     /// 계정 구글 구매 배열
     /// </summary>
-	public static void Write(global::api.Api.Message message, System.Collections.Generic.List<account.tbl_account_google_payment> array_struct) 
+	public static void Write(global::Api.Message message, System.Collections.Generic.List<account.tbl_account_google_payment> array_struct) 
     {
         Write(message, array_struct.Count);
 
@@ -294,7 +294,7 @@ public partial class MyMarshaller : api.Api.Marshaller
             Write(message, array_struct[i]);
 	}
 
-    public static bool Read(global::api.Api.Message message, out System.Collections.Generic.List<account.tbl_account_google_payment> array_struct) 
+    public static bool Read(global::Api.Message message, out System.Collections.Generic.List<account.tbl_account_google_payment> array_struct) 
     {
         array_struct = new System.Collections.Generic.List<account.tbl_account_google_payment>();
         
@@ -327,7 +327,7 @@ public partial class MyMarshaller : api.Api.Marshaller
     /// <summary>
     /// 근태
     /// </summary>
-    public static void Write(global::api.Api.Message message, account.tbl_attendance msg_struct) 
+    public static void Write(global::Api.Message message, account.tbl_attendance msg_struct) 
     {
         // Only four fields go on the wire for attendance. The is_day_1 and is_day_7 members follow
         // m_Index and m_SerialNo.
@@ -337,7 +337,7 @@ public partial class MyMarshaller : api.Api.Marshaller
         Write(message, msg_struct.is_day_7);
     }
 
-    public static void Read(global::api.Api.Message message, out account.tbl_attendance msg_struct) 
+    public static void Read(global::Api.Message message, out account.tbl_attendance msg_struct) 
     {
         msg_struct = new account.tbl_attendance();
         // This mirrors the attendance Write field for field.
@@ -360,7 +360,7 @@ public partial class MyMarshaller : api.Api.Marshaller
     /// <summary>
     /// 근태 배열
     /// </summary>
-	public static void Write(global::api.Api.Message message, System.Collections.Generic.List<account.tbl_attendance> array_struct) 
+	public static void Write(global::Api.Message message, System.Collections.Generic.List<account.tbl_attendance> array_struct) 
     {
         Write(message, array_struct.Count);
 
@@ -368,7 +368,7 @@ public partial class MyMarshaller : api.Api.Marshaller
             Write(message, array_struct[i]);
 	}
 
-    public static bool Read(global::api.Api.Message message, out System.Collections.Generic.List<account.tbl_attendance> array_struct) 
+    public static bool Read(global::Api.Message message, out System.Collections.Generic.List<account.tbl_attendance> array_struct) 
     {
         array_struct = new System.Collections.Generic.List<account.tbl_attendance>();
         
@@ -401,7 +401,7 @@ public partial class MyMarshaller : api.Api.Marshaller
     /// <summary>
     /// 카드
     /// </summary>
-    public static void Write(global::api.Api.Message message, account.tbl_card msg_struct) 
+    public static void Write(global::Api.Message message, account.tbl_card msg_struct) 
     {
         // Ten fields are sent for a card, with the card stats between card_id and card_deck_id.
         // The card Read must follow this exact order.
@@ -417,7 +417,7 @@ public partial class MyMarshaller : api.Api.Marshaller
         Write(message, msg_struct.is_book_mark);
     }
 
-    public static void Read(global::api.Api.Message message, out account.tbl_card msg_struct) 
+    public static void Read(global::Api.Message message, out account.tbl_card msg_struct) 
     {
         msg_struct = new account.tbl_card();
         // This mirrors the card Write field for field.
@@ -452,7 +452,7 @@ public partial class MyMarshaller : api.Api.Marshaller
     /// <summary>
     /// 카드 배열
     /// </summary>
-	public static void Write(global::api.Api.Message message, System.Collections.Generic.List<account.tbl_card> array_struct) 
+	public static void Write(global::Api.Message message, System.Collections.Generic.List<account.tbl_card> array_struct) 
     {
         Write(message, array_struct.Count);
 
@@ -460,7 +460,7 @@ public partial class MyMarshaller : api.Api.Marshaller
             Write(message, array_struct[i]);
 	}
 
-    public static bool Read(global::api.Api.Message message, out System.Collections.Generic.List<account.tbl_card> array_struct) 
+    public static bool Read(global::Api.Message message, out System.Collections.Generic.List<account.tbl_card> array_struct) 
     {
         array_struct = new System.Collections.Generic.List<account.tbl_card>();
         
@@ -493,7 +493,7 @@ public partial class MyMarshaller : api.Api.Marshaller
     /// <summary>
     /// 카드덱
     /// </summary>
-    public static void Write(global::api.Api.Message message, account.tbl_card_deck msg_struct) 
+    public static void Write(global::Api.Message message, account.tbl_card_deck msg_struct) 
     {
         // The deck record sends five fields, including both update and delete times.
         Write(message, msg_struct.m_Index);
@@ -503,7 +503,7 @@ public partial class MyMarshaller : api.Api.Marshaller
         Write(message, msg_struct.m_DeleteTime);
     }
 
-    public static void Read(global::api.Api.Message message, out account.tbl_card_deck msg_struct) 
+    public static void Read(global::Api.Message message, out account.tbl_card_deck msg_struct) 
     {
         msg_struct = new account.tbl_card_deck();
         // This mirrors the deck Write field for field, times included.
@@ -530,7 +530,7 @@ public partial class MyMarshaller : api.Api.Marshaller
     /// <summary>
     /// 카드덱 배열
     /// </summary>
-	public static void Write(global::api.Api.Message message, System.Collections.Generic.List<account.tbl_card_deck> array_struct) 
+	public static void Write(global::Api.Message message, System.Collections.Generic.List<account.tbl_card_deck> array_struct) 
     {
         Write(message, array_struct.Count);
 
@@ -538,7 +538,7 @@ public partial class MyMarshaller : api.Api.Marshaller
             Write(message, array_struct[i]);
 	}
 
-    public static bool Read(global::api.Api.Message message, out System.Collections.Generic.List<account.tbl_card_deck> array_struct) 
+    public static bool Read(global::Api.Message message, out System.Collections.Generic.List<account.tbl_card_deck> array_struct) 
     {
         array_struct = new System.Collections.Generic.List<account.tbl_card_deck>();
         
@@ -571,7 +571,7 @@ public partial class MyMarshaller : api.Api.Marshaller
     /// <summary>
     /// 카드덱버프
     /// </summary>
-    public static void Write(global::api.Api.Message message, account.tbl_card_deck_buff msg_struct) 
+    public static void Write(global::Api.Message message, account.tbl_card_deck_buff msg_struct) 
     {
         // The buff record is three fields: index, serial and buff ID.
         Write(message, msg_struct.m_Index);
@@ -579,7 +579,7 @@ public partial class MyMarshaller : api.Api.Marshaller
         Write(message, msg_struct.card_deck_buff_id);
     }
 
-    public static void Read(global::api.Api.Message message, out account.tbl_card_deck_buff msg_struct) 
+    public static void Read(global::Api.Message message, out account.tbl_card_deck_buff msg_struct) 
     {
         msg_struct = new account.tbl_card_deck_buff();
         // This mirrors the buff Write field for field.
@@ -600,7 +600,7 @@ public partial class MyMarshaller : api.Api.Marshaller
     /// <summary>
     /// 카드덱버프 배열
     /// </summary>
-	public static void Write(global::api.Api.Message message, System.Collections.Generic.List<account.tbl_card_deck_buff> array_struct) 
+	public static void Write(global::Api.Message message, System.Collections.Generic.List<account.tbl_card_deck_buff> array_struct) 
     {
         Write(message, array_struct.Count);
 
@@ -608,7 +608,7 @@ public partial class MyMarshaller : api.Api.Marshaller
             Write(message, array_struct[i]);
 	}
 
-    public static bool Read(global::api.Api.Message message, out System.Collections.Generic.List<account.tbl_card_deck_buff> array_struct) 
+    public static bool Read(global::Api.Message message, out System.Collections.Generic.List<account.tbl_card_deck_buff> array_struct) 
     {
         array_struct = new System.Collections.Generic.List<account.tbl_card_deck_buff>();
         
@@ -641,7 +641,7 @@ public partial class MyMarshaller : api.Api.Marshaller
     /// <summary>
     /// 카드덱버프갯수
     /// </summary>
-    public static void Write(global::api.Api.Message message, account.tbl_card_deck_buff_count msg_struct) 
+    public static void Write(global::Api.Message message, account.tbl_card_deck_buff_count msg_struct) 
     {
         // The buff count record is index, serial, then m_Count. That count is record data, not a
         // list length.
@@ -650,7 +650,7 @@ public partial class MyMarshaller : api.Api.Marshaller
         Write(message, msg_struct.m_Count);
     }
 
-    public static void Read(global::api.Api.Message message, out account.tbl_card_deck_buff_count msg_struct) 
+    public static void Read(global::Api.Message message, out account.tbl_card_deck_buff_count msg_struct) 
     {
         msg_struct = new account.tbl_card_deck_buff_count();
         // This mirrors the buff count Write field for field.
@@ -671,7 +671,7 @@ public partial class MyMarshaller : api.Api.Marshaller
     /// <summary>
     /// 카드덱버프갯수 배열
     /// </summary>
-	public static void Write(global::api.Api.Message message, System.Collections.Generic.List<account.tbl_card_deck_buff_count> array_struct) 
+	public static void Write(global::Api.Message message, System.Collections.Generic.List<account.tbl_card_deck_buff_count> array_struct) 
     {
         Write(message, array_struct.Count);
 
@@ -679,7 +679,7 @@ public partial class MyMarshaller : api.Api.Marshaller
             Write(message, array_struct[i]);
 	}
 
-    public static bool Read(global::api.Api.Message message, out System.Collections.Generic.List<account.tbl_card_deck_buff_count> array_struct) 
+    public static bool Read(global::Api.Message message, out System.Collections.Generic.List<account.tbl_card_deck_buff_count> array_struct) 
     {
         array_struct = new System.Collections.Generic.List<account.tbl_card_deck_buff_count>();
         
@@ -713,7 +713,7 @@ public partial class MyMarshaller : api.Api.Marshaller
     /// A friend record is seven fields, ending with the creation time. The invitation record below
     /// repeats this same prefix and adds one flag.
     /// </summary>
-    public static void Write(global::api.Api.Message message, account.tbl_friend msg_struct) 
+    public static void Write(global::Api.Message message, account.tbl_friend msg_struct) 
     {
         Write(message, msg_struct.m_Index);
         Write(message, msg_struct.m_SerialNo);
@@ -724,7 +724,7 @@ public partial class MyMarshaller : api.Api.Marshaller
         Write(message, msg_struct.m_CreateTime);
     }
 
-    public static void Read(global::api.Api.Message message, out account.tbl_friend msg_struct) 
+    public static void Read(global::Api.Message message, out account.tbl_friend msg_struct) 
     {
         msg_struct = new account.tbl_friend();
         // This mirrors the friend Write field for field.
@@ -753,7 +753,7 @@ public partial class MyMarshaller : api.Api.Marshaller
     /// <summary>
     /// 배열
     /// </summary>
-	public static void Write(global::api.Api.Message message, System.Collections.Generic.List<account.tbl_friend> array_struct) 
+	public static void Write(global::Api.Message message, System.Collections.Generic.List<account.tbl_friend> array_struct) 
     {
         Write(message, array_struct.Count);
 
@@ -761,7 +761,7 @@ public partial class MyMarshaller : api.Api.Marshaller
             Write(message, array_struct[i]);
 	}
 
-    public static bool Read(global::api.Api.Message message, out System.Collections.Generic.List<account.tbl_friend> array_struct) 
+    public static bool Read(global::Api.Message message, out System.Collections.Generic.List<account.tbl_friend> array_struct) 
     {
         array_struct = new System.Collections.Generic.List<account.tbl_friend>();
         
@@ -795,7 +795,7 @@ public partial class MyMarshaller : api.Api.Marshaller
     /// These are the same seven fields as the friend record, in the same order, followed by
     /// m_IsRequest last.
     /// </summary>
-    public static void Write(global::api.Api.Message message, account.tbl_friend_invited msg_struct) 
+    public static void Write(global::Api.Message message, account.tbl_friend_invited msg_struct) 
     {
         Write(message, msg_struct.m_Index);
         Write(message, msg_struct.m_SerialNo);
@@ -807,7 +807,7 @@ public partial class MyMarshaller : api.Api.Marshaller
         Write(message, msg_struct.m_IsRequest);
     }
 
-    public static void Read(global::api.Api.Message message, out account.tbl_friend_invited msg_struct) 
+    public static void Read(global::Api.Message message, out account.tbl_friend_invited msg_struct) 
     {
         msg_struct = new account.tbl_friend_invited();
         // This mirrors the invitation Write, with m_IsRequest read last.
@@ -838,7 +838,7 @@ public partial class MyMarshaller : api.Api.Marshaller
     /// <summary>
     /// 배열
     /// </summary>
-	public static void Write(global::api.Api.Message message, System.Collections.Generic.List<account.tbl_friend_invited> array_struct) 
+	public static void Write(global::Api.Message message, System.Collections.Generic.List<account.tbl_friend_invited> array_struct) 
     {
         Write(message, array_struct.Count);
 
@@ -846,7 +846,7 @@ public partial class MyMarshaller : api.Api.Marshaller
             Write(message, array_struct[i]);
 	}
 
-    public static bool Read(global::api.Api.Message message, out System.Collections.Generic.List<account.tbl_friend_invited> array_struct) 
+    public static bool Read(global::Api.Message message, out System.Collections.Generic.List<account.tbl_friend_invited> array_struct) 
     {
         array_struct = new System.Collections.Generic.List<account.tbl_friend_invited>();
         

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using Common;
 using Api;
+using EErrorCode = Common.EErrorCode;
 
 namespace Account_Res
 {

@@ -6,5 +6,6 @@ namespace Common
     public class AccountInfo
     {
         public account.tbl_account tblAccount = new account.tbl_account();
+        public ref account.tbl_account account_id { get { return ref tblAccount; } }
     }
 }

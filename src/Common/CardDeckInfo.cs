@@ -9,5 +9,7 @@ namespace Common
     {
         public account.tbl_card_deck deck = new account.tbl_card_deck();
         public List<account.tbl_card> cards = new List<account.tbl_card>();
+        public ref List<account.tbl_card> card_lists { get { return ref cards; } }
+        public List<account.tbl_card_deck_buff> buff_lists = new List<account.tbl_card_deck_buff>();
     }
 }

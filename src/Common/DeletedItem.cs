@@ -7,5 +7,7 @@ namespace Common
     {
         public long itemUid;
         public uint itemCode;
+        public ref long item_id { get { return ref itemUid; } }
+        public uint count;
     }
 }

@@ -13,5 +13,8 @@ namespace Common
         public uint minCount;
         public uint maxCount;
         public uint rate;
+        public ref byte reward_type { get { return ref rewardType; } }
+        public uint param, count, value, limit, price;
+        public string product_id, description;
     }
 }

@@ -6,5 +6,6 @@ namespace Common
     public class EnemyInfo
     {
         public game.tbl_match match = new game.tbl_match();
+        public ref game.tbl_match account_info { get { return ref match; } }
     }
 }

@@ -7,5 +7,7 @@ namespace Common
     {
         public account.tbl_friend friend = new account.tbl_friend();
         public RankingInfo ranking = new RankingInfo();
+        public ref account.tbl_friend account_info { get { return ref friend; } }
+        public uint character_id;
     }
 }

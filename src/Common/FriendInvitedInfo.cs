@@ -7,6 +7,9 @@ namespace Common
 		public uint FriendInvitedNextInvitedUID;
 		public uint FriendInvitedNextInvitedLandID;
 		public uint FriendUserLevel;
+		public ref account.tbl_friend_invited account_info { get { return ref FriendInvitedData; } }
+		public long account_id;
+		public byte join_state, reward_state, status;
 
 		public FriendInvitedInfo()
 		{

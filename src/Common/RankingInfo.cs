@@ -4,6 +4,8 @@ namespace Common
 	{
 		public game.tbl_ranking RankingData;
 		public uint Ranking;
+		public ref uint rank { get { return ref Ranking; } }
+		public ref game.tbl_ranking account_info { get { return ref RankingData; } }
 
 		public RankingInfo()
 		{

@@ -11,5 +11,8 @@ namespace Common
         public uint count;
         public DesignRewardPack designRewardPack = new DesignRewardPack();
         public account.tbl_card card = new account.tbl_card();
+        public byte reward_type, reward_grade;
+        public uint name, bl_name, reward_value;
+        public ref uint reward_num { get { return ref count; } }
     }
 }

@@ -7,5 +7,7 @@ namespace Common
     {
         public game.tbl_shop shop = new game.tbl_shop();
         public game.tbl_shop_goods_code goodsCode = new game.tbl_shop_goods_code();
+        public ref game.tbl_shop param { get { return ref shop; } }
+        public ref game.tbl_shop_goods_code limit { get { return ref goodsCode; } }
     }
 }

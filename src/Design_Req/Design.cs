@@ -1,6 +1,5 @@
 using Api;
 using design;
-using common;
 using Common;
 
 namespace Design_Req

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using Api;
 using design;
-using common;
 using Common;
 using EErrorCode = Common.EErrorCode;
 

@@ -1,7 +1,6 @@
 using Api;
 using account;
 using game;
-using common;
 using design;
 using Common;
 using Client.Enum;

@@ -1,8 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using Common;
-using Json.Receive;
-using Json.Info;
 
 namespace ResData {
     public class ResStartTcgBattle

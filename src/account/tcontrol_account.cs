@@ -30,6 +30,15 @@ namespace account
 		public System.DateTime create_time;
 		public System.DateTime last_login;
 		public System.DateTime last_logout;
+		public string m_Name;
+		public UInt32 m_LP, m_CP, m_FreeCP, m_AP, m_APMax, m_APRemainTime;
+		public System.DateTime m_APRecoveryTime;
+		public byte m_LeaderDeckID, m_Tutorial;
+		public UInt32 m_InviteCount;
+		public byte m_IsDelete;
+		public ref System.DateTime m_CreateTime { get { return ref create_time; } }
+		public ref System.DateTime m_LoginTime { get { return ref last_login; } }
+		public System.DateTime m_UpdateTime;
 
 		public tbl_account()
 		{
@@ -76,6 +85,10 @@ namespace account
 		public System.DateTime purchase;
 		public UInt32 reward_stone;
 		public byte status;
+		public string m_OriginalTransactionID, m_ProductID;
+		public System.DateTime m_OrderTime, m_VerifyTime;
+		public UInt32 m_Cash;
+		public byte m_IsReward;
 
 		public tbl_account_apple_payment()
 		{
@@ -111,6 +124,14 @@ namespace account
 		public System.DateTime verify_time;
 		public UInt32 reward_stone;
 		public byte status;
+		public ref string m_OrderId { get { return ref order_id; } }
+		public string m_ProductID;
+		public ref byte m_PurchaseState { get { return ref purchase_state; } }
+		public ref string m_PurchaseToken { get { return ref purchase_token; } }
+		public ref System.DateTime m_OrderTime { get { return ref purchase_time; } }
+		public ref System.DateTime m_VerifyTime { get { return ref verify_time; } }
+		public UInt32 m_Cash;
+		public byte m_IsReward;
 
 		public tbl_account_google_payment()
 		{
@@ -204,6 +225,8 @@ namespace account
 		/// </summary>
 		public List<Int64> card_inventory_ids = new List<Int64>();
 		public List<UInt32> buffs = new List<UInt32>();
+		public ref byte m_CardDeckID { get { return ref deck_number; } }
+		public System.DateTime m_UpdateTime, m_DeleteTime;
 
 		public tbl_card_deck()
 		{
@@ -250,6 +273,7 @@ namespace account
 	public class tbl_card_deck_buff_count : Api.Property
 	{
 		public UInt32 count;
+		public ref UInt32 m_Count { get { return ref count; } }
 
 		public tbl_card_deck_buff_count()
 		{
@@ -277,6 +301,10 @@ namespace account
 		public string friend_token;
 		public string invite_token;
 		public System.DateTime join;
+		public ref Int32 m_FriendShardID { get { return ref shard; } }
+		public ref Int64 m_FriendAccountSerialNo { get { return ref tcg_no; } }
+		public string m_FriendAccountName, m_FriendFacebookID;
+		public ref System.DateTime m_CreateTime { get { return ref join; } }
 
 		public tbl_friend()
 		{
@@ -309,6 +337,11 @@ namespace account
 		public string invite_token;
 		public System.DateTime join;
 		public byte status;
+		public ref Int32 m_FriendShardID { get { return ref shard; } }
+		public ref Int64 m_FriendAccountSerialNo { get { return ref tcg_no; } }
+		public string m_FriendAccountName, m_FriendFacebookID;
+		public ref System.DateTime m_CreateTime { get { return ref join; } }
+		public byte m_IsRequest;
 
 		public tbl_friend_invited()
 		{
@@ -343,6 +376,10 @@ namespace account
 		public UInt32 item_id;
 		public System.DateTime start_time;
 		public System.DateTime end_time;
+		public byte where, object_type;
+		public Int64 target_id;
+		public UInt32 object_id, count;
+		public System.DateTime create_time, expire_time;
 
 		public tbl_gift_box()
 		{
@@ -370,6 +407,8 @@ namespace account
 	{
 		public UInt32 give_total_stone;
 		public System.DateTime last_stone_time;
+		public UInt32 give_total_id;
+		public System.DateTime end_time;
 
 		public tbl_give_total_gift_box()
 		{
@@ -436,6 +475,9 @@ namespace account
 		public UInt32 product_index;
 		public System.DateTime end_time;
 		public byte can_buy;
+		public UInt32 shop_id, remain_count;
+		public ref System.DateTime expire_time { get { return ref end_time; } }
+		public byte is_reward;
 
 		public tbl_shop_period()
 		{
@@ -483,6 +525,7 @@ namespace account
 	public class tbl_stage_check : Api.Property
 	{
 		public UInt32 map_id;
+		public UInt32 now_stage_id;
 
 		public tbl_stage_check()
 		{
@@ -557,6 +600,8 @@ namespace account
 		public UInt32 id;
 		public UInt32 count;
 		public Int64 last_reward_time;
+		public UInt32 map_id, stage_id;
+		public Int64 target_account_serial_no;
 
 		public tbl_vigilante_corps()
 		{
@@ -579,6 +624,7 @@ namespace account
 	public class tbl_vigilante_corps_check : Api.Property
 	{
 		public System.DateTime last_recv;
+		public System.DateTime update_time;
 
 		public tbl_vigilante_corps_check()
 		{

@@ -27,6 +27,11 @@ namespace accountinfo
 		public string email;
 		public string nickname;
 		public System.DateTime create_time;
+		public ref Int64 serial_no { get { return ref account_id; } }
+		public Int64 account_serial_no { get { return account_id; } }
+		public byte login_type, login_os_type, ban_type, auth_level;
+		public string login_id, facebook_id, account_name, push_id, photo_url;
+		public System.DateTime ban_until;
 
 		public tbl_account_info()
 		{
@@ -68,6 +73,9 @@ namespace accountinfo
 		public string device_id;
 		public string account_token;
 		public System.DateTime login_time;
+		public ref Int64 serial_no { get { return ref account_id; } }
+		public ref Int32 server_id { get { return ref shard_id; } }
+		public string otp, ip;
 
 		public tbl_login()
 		{

@@ -11,6 +11,7 @@ namespace design {
         public uint service_day;
         public uint big_end_inc_probability;
         public uint small_end_inc_probability;
+        public uint id, inc_s_grade_prob, inc_a_grade_prob;
 
         public tbl_map_inc_probability(){
         }
@@ -94,6 +95,13 @@ namespace design {
         public uint reward_value;
         public uint reward_limit_value;
         public uint reward_lottery_probability;
+        public ref uint id { get { return ref reward_pack_id; } }
+        public ref uint group_id { get { return ref reward_pack_group_id; } }
+        public uint order_no, value_id, count;
+        public byte object_type, card_grade;
+        public ref byte count_min { get { return ref min_pack; } }
+        public ref byte count_max { get { return ref max_pack; } }
+        public ref uint probability { get { return ref reward_lottery_probability; } }
 
         public tbl_reward_pack(){
         }

@@ -19,6 +19,12 @@ namespace design
 		// Kag!range_max!カードデータに攻撃範囲の値を設定しない場合に、カードランク毎に生成される値の最大値を登録して下さい。
 		public uint range_max;
 		
+		public ref byte grade_type { get { return ref grade; } }
+		public ref uint max_cost { get { return ref cost_max; } }
+		public ref uint max_hp { get { return ref hp_max; } }
+		public ref uint max_value { get { return ref value_max; } }
+		public ref uint max_range { get { return ref range_max; } }
+		public uint prefix_id { get { return id; } }
 		 /// <summary>
 		 /// These caps apply only when the card row leaves the matching stat unset.
 		 /// </summary>

@@ -11,6 +11,7 @@ namespace design
 		// Kag!quantity![markup:title_card_quantity]カードの数量を登録して下さい。
 		public uint quantity;
 		
+		public uint id;
 		 /// <summary>
 		 /// The table has no id column; card_id is the key the loader uses.
 		 /// </summary>

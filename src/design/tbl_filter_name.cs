@@ -11,6 +11,7 @@ namespace design
 		// Kag!filter_text!フィルター対象のテキストを登録して下さい。
 		public string filter_text;
 		
+		public ref string text { get { return ref filter_text; } }
 		 /// <summary>
 		 /// filter_text holds the text being matched.
 		 /// </summary>

@@ -11,6 +11,7 @@ namespace design
 		// Kag!cancelled_text![markup:change_asterisk]
 		public string cancelled_text;
 		
+		public ref string text { get { return ref cancelled_text; } }
 		 /// <summary>
 		 /// cancelled_text is the string the filter matches.
 		 /// </summary>

@@ -15,6 +15,8 @@ namespace design
 		// Kag!card_id![markup:head_title_weight]指定可能なカードのカードテーブルIDを登録して下さい。
 		public List<uint> card_id = new List<uint>();
 		
+		public uint id, deck_id;
+		public byte card_type;
 		 /// <summary>
 		 /// weight is a byte, so it cannot exceed 255, well under the 1000 used as a 10% example.
 		 /// </summary>

@@ -13,6 +13,8 @@ namespace design
 		// Kag!card_id!指定可能なカードのカードテーブルIDを登録して下さい。
 		public uint card_id;
 		
+		public uint id, count;
+		public byte card_type;
 		 /// <summary>
 		 /// Each row names a single card, unlike the main deck table, which holds a list.
 		 /// </summary>

@@ -213,6 +213,8 @@ namespace game {
         public uint offer_time;
         public System.DateTime start_time;
         public System.DateTime end_time;
+        public string description;
+        public uint reward_pack_group_id;
 
         public tbl_coupon(){
         }
@@ -238,6 +240,9 @@ namespace game {
         public uint coupon_id;
         public long user_id;
         public System.DateTime regist_time;
+        public uint group_id;
+        public ref long use_account_serial_no { get { return ref user_id; } }
+        public System.DateTime use_date_time;
 
         public tbl_coupon_pool(){
         }
@@ -258,6 +263,7 @@ namespace game {
         public uint total_gift_box_count;
         public System.DateTime start_time;
         public System.DateTime end_time;
+        public uint reward_pack_group_id;
 
         public tbl_give_total_gift_box(){
         }
@@ -282,6 +288,11 @@ namespace game {
         public uint player_ap;
         public uint deck_value;
         public uint power;
+        public int shard_id;
+        public ref long account_serial_no { get { return ref player_id; } }
+        public ref string account_name { get { return ref player_name; } }
+        public string facebook_id;
+        public uint win_count, lose_count, point;
 
         public tbl_match(){
         }
@@ -314,6 +325,9 @@ namespace game {
         public System.DateTime start_time;
         public System.DateTime message_end_time;
         public System.DateTime disp_end_time;
+        public byte type;
+        public uint repeat_count, repeat_term;
+        public System.DateTime end_time, create_time;
 
         public tbl_notice(){
         }
@@ -342,6 +356,11 @@ namespace game {
         public uint player_ap;
         public uint deck_value;
         public uint hiscore;
+        public int shard_id;
+        public ref long account_serial_no { get { return ref player_id; } }
+        public ref string account_name { get { return ref player_name; } }
+        public string facebook_id;
+        public uint win_count, lose_count, point;
 
         public tbl_ranking(){
         }
@@ -365,6 +384,8 @@ namespace game {
     {
         public long user_id;
         public string regist_date;
+        public ref long account_serial_no { get { return ref user_id; } }
+        public string account_name;
 
         public tbl_ranking_record(){
         }
@@ -398,6 +419,11 @@ namespace game {
         public byte sys_message_send_type;
         public byte pop_type;
         public uint price;
+        public byte value_type, shop_type, shop_consume_type, is_only_one, is_period;
+        public ref uint order_no { get { return ref display_order; } }
+        public uint repeat_count, consume_count, bonus_count, reward_pack_group_id, period_count;
+        public System.DateTime start_time, end_time;
+        public string icon;
 
         public tbl_shop(){
         }
@@ -428,6 +454,7 @@ namespace game {
     {
         public string code;
         public string event_text;
+        public string google, apple;
 
         public tbl_shop_goods_code(){
         }

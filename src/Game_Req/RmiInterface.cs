@@ -1,0 +1,6 @@
+namespace Game_Req
+{
+	public interface RmiInterface
+	{
+	}
+}

@@ -1,0 +1,6 @@
+namespace Game_Res
+{
+	public interface RmiInterface
+	{
+	}
+}
