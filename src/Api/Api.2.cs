@@ -13,6 +13,8 @@ namespace Api
 	{
 		public string mPrefabName;
 		public Message mMessage;
+		public string ࠆ { get { return mPrefabName; } set { mPrefabName = value; } }
+		public Message buk { get { return mMessage; } set { mMessage = value; } }
 	}
 	/// <summary>
 	/// The callback is handed the raw HttpWebResponse when a request finishes.
@@ -37,8 +39,8 @@ namespace Api
 	}
 	public interface IMemoryAllocator
 	{
-		int AllocatedSize { get; }
-		int AllocatedCount { get; }
+		int AllocCount { get; }
+		int FreeCount { get; }
 	}
 	/// <summary>
 	/// The values are separate bits: None is 0, Aes 2, Rsa 4 and Xor 16.

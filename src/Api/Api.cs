@@ -718,7 +718,7 @@ namespace Api
 	{
 		public Message Body;
 
-		public override Message ࡁ
+		public override Message m_Msg
 		{
 			get
 			{

@@ -15,5 +15,10 @@ namespace Api
             a.CopyTo(b, 0);
             return b.ToList();
         }        
+
+        public static string Join<K, V>(this IDictionary<K, V> a, string pairSeparator, string keyValueSeparator)
+        {
+            return string.Join(pairSeparator, a.Select(p => p.Key + keyValueSeparator + p.Value));
+        }
     }
 }

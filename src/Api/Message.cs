@@ -1001,6 +1001,10 @@ namespace Api
 			}
 		}
 
+		public int dhq { get { return DataSize; } }
+		public int dhr { get { return WriteOffset; } }
+		public bool dhp { get { return Peekable; } }
+
         public int ReadOffset
         {
 			get

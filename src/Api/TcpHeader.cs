@@ -12,6 +12,14 @@ namespace Api
         public int    mPayloadSize;
         public int    mStreamSize;
         public int    mOriginalSize;
+
+        public ref byte pk => ref mVersion;
+        public ref byte pl => ref mPlatform;
+        public ref int pm => ref mCompressType;
+        public ref int pn => ref mInlineSize;
+        public ref int po => ref mPayloadSize;
+        public ref int pp => ref mStreamSize;
+        public ref int pq => ref mOriginalSize;
     }
 
     public class Tag

@@ -1,0 +1,9 @@
+namespace Api
+{
+	public class CryptoInfo
+	{
+		public ECryptoType ࢹ = ECryptoType.None;
+
+		public string bsk = null;
+	}
+}
