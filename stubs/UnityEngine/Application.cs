@@ -1,0 +1,101 @@
+// Stand-in for the Unity engine: Application. Data folders come from ENGINE_DATA_PATH (default: "EngineData" beside the
+// program): persistentDataPath is its "persistent" folder, dataPath its "data" folder. The platform is Android and the
+// system language comes from ENGINE_LANGUAGE (a SystemLanguage name) or the culture of the process.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+
+namespace UnityEngine
+{
+	public static class Application
+	{
+		static readonly List<string> levels = new List<string>();
+
+		static string Folder(string sub)
+		{
+			string root = Environment.GetEnvironmentVariable("ENGINE_DATA_PATH");
+			if (string.IsNullOrEmpty(root)) root = Path.Combine(AppContext.BaseDirectory, "EngineData");
+			string path = Path.Combine(root, sub);
+			Directory.CreateDirectory(path);
+			return path.Replace('\\', '/');
+		}
+
+		public static string persistentDataPath { get { return Folder("persistent"); } }
+		public static string dataPath { get { return Folder("data"); } }
+		public static string temporaryCachePath { get { return Folder("cache"); } }
+		public static string streamingAssetsPath { get { return Folder("data/StreamingAssets"); } }
+		public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
+		public static bool isEditor { get { return false; } }
+		public static bool isPlaying { get { return true; } }
+		public static bool isMobilePlatform { get { return true; } }
+		public static bool runInBackground { get; set; }
+		public static int targetFrameRate { get; set; } = -1;
+		public static string unityVersion { get { return "4.6.0f3"; } }
+		public static NetworkReachability internetReachability { get { return NetworkReachability.ReachableViaLocalAreaNetwork; } }
+
+		public static SystemLanguage systemLanguage
+		{
+			get
+			{
+				string env = Environment.GetEnvironmentVariable("ENGINE_LANGUAGE");
+				if (!string.IsNullOrEmpty(env) && Enum.TryParse(env, true, out SystemLanguage l)) return l;
+				switch (CultureInfo.CurrentUICulture.TwoLetterISOLanguageName)
+				{
+					case "ko": return SystemLanguage.Korean;
+					case "ja": return SystemLanguage.Japanese;
+					case "zh": return SystemLanguage.Chinese;
+					case "de": return SystemLanguage.German;
+					case "fr": return SystemLanguage.French;
+					case "es": return SystemLanguage.Spanish;
+					case "it": return SystemLanguage.Italian;
+					case "ru": return SystemLanguage.Russian;
+					case "pt": return SystemLanguage.Portuguese;
+					case "en": return SystemLanguage.English;
+					default: return SystemLanguage.Unknown;
+				}
+			}
+		}
+
+		public static string loadedLevelName { get; private set; } = "";
+		public static int loadedLevel { get { return levels.IndexOf(loadedLevelName); } }
+		public static bool isLoadingLevel { get; internal set; }
+
+		internal static void SetLoadedLevel(string name)
+		{
+			if (!levels.Contains(name)) levels.Add(name);
+			loadedLevelName = name;
+		}
+
+		public static void LoadLevel(string name) { EngineLoop.LoadLevel(name, false); }
+		public static void LoadLevel(int index) { LoadLevel(index < levels.Count ? levels[index] : index.ToString()); }
+		public static AsyncOperation LoadLevelAsync(string name) { return EngineLoop.LoadLevel(name, true); }
+		public static AsyncOperation LoadLevelAsync(int index) { return LoadLevelAsync(index < levels.Count ? levels[index] : index.ToString()); }
+
+		public static void OpenURL(string url) { Debug.Log("OpenURL: " + url); }
+
+		public static void Quit()
+		{
+			if (EngineLoop.Quitting) return;
+			EngineLoop.Quitting = true;
+			foreach (MonoBehaviour b in EngineLoop.behaviours.ToArray())
+				if (!b.destroyed && b.go != null && b.go.running) EngineLoop.Call(b, "OnApplicationQuit");
+		}
+	}
+
+	public enum RuntimePlatform
+	{
+		OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, OSXWebPlayer = 3, OSXDashboardPlayer = 4, WindowsWebPlayer = 5,
+		WindowsEditor = 7, IPhonePlayer = 8, XBOX360 = 10, PS3 = 9, Android = 11, LinuxPlayer = 13, WP8Player = 20
+	}
+
+	public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
+
+	public enum SystemLanguage
+	{
+		Afrikaans, Arabic, Basque, Belarusian, Bulgarian, Catalan, Chinese, Czech, Danish, Dutch, English, Estonian, Faroese,
+		Finnish, French, German, Greek, Hebrew, Hugarian, Icelandic, Indonesian, Italian, Japanese, Korean, Latvian, Lithuanian,
+		Norwegian, Polish, Portuguese, Romanian, Russian, SerboCroatian, Slovak, Slovenian, Spanish, Swedish, Thai, Turkish,
+		Ukrainian, Vietnamese, Unknown, Hungarian = 18
+	}
+}

@@ -1,0 +1,202 @@
+// Stand-in for the Unity engine: GameObject with name, tag, layer, active state, components, Find and SendMessage.
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+
+namespace UnityEngine
+{
+	public sealed class GameObject : Object
+	{
+		internal readonly List<Component> components = new List<Component>();
+		internal bool m_active = true;
+		internal bool inScene;
+		internal bool keepOnLoad;
+		readonly Transform m_transform;
+
+		public string tag = "Untagged";
+		public int layer;
+		public bool isStatic;
+
+		public GameObject() : this("New Game Object", true) { }
+		public GameObject(string name) : this(name, true) { }
+		public GameObject(string name, params Type[] components) : this(name, true)
+		{
+			foreach (Type t in components) AddComponent(t);
+		}
+
+		internal GameObject(string name, bool scene)
+		{
+			this.name = name;
+			m_transform = new Transform();
+			m_transform.go = this;
+			components.Add(m_transform);
+			inScene = scene;
+			if (scene) EngineLoop.sceneObjects.Add(this);
+		}
+
+		public GameObject gameObject { get { return this; } }
+		public Transform transform { get { return m_transform; } }
+		public bool activeSelf { get { return m_active; } }
+		public bool active { get { return activeInHierarchy; } set { SetActive(value); } }
+		public bool activeInHierarchy
+		{
+			get { return m_active && (m_transform.m_parent == null || m_transform.m_parent.gameObject.activeInHierarchy); }
+		}
+		internal bool running { get { return inScene && !destroyed && activeInHierarchy; } }
+
+		public void SetActive(bool value)
+		{
+			if (m_active == value) return;
+			bool was = running;
+			m_active = value;
+			if (running != was) EngineLoop.Activated(this, !was);
+		}
+		public void SetActiveRecursively(bool state)
+		{
+			foreach (Transform t in m_transform.children.ToArray()) t.gameObject.SetActiveRecursively(state);
+			SetActive(state);
+		}
+
+		public bool CompareTag(string t) { return tag == t; }
+
+		public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
+		public Component AddComponent(string className)
+		{
+			foreach (Assembly a in AppDomain.CurrentDomain.GetAssemblies())
+			{
+				Type t = a.GetType(className);
+				if (t != null) return AddComponent(t);
+			}
+			return null;
+		}
+		public Component AddComponent(Type componentType)
+		{
+			if (componentType == typeof(Transform)) return m_transform;
+			foreach (RequireComponent r in componentType.GetCustomAttributes(typeof(RequireComponent), true))
+				foreach (Type need in new[] { r.m_Type0, r.m_Type1, r.m_Type2 })
+					if (need != null && GetComponent(need) == null) AddComponent(need);
+			Component c = (Component)Activator.CreateInstance(componentType, true);
+			c.go = this;
+			components.Add(c);
+			if (c is MonoBehaviour b && inScene)
+			{
+				EngineLoop.behaviours.Add(b);
+				if (running) EngineLoop.Wake(b);
+			}
+			return c;
+		}
+
+		public T GetComponent<T>() { return (T)(object)GetComponent(typeof(T)); }
+		public Component GetComponent(Type type)
+		{
+			foreach (Component c in components) if (Alive(c) && type.IsInstanceOfType(c)) return c;
+			return null;
+		}
+		public Component GetComponent(string type)
+		{
+			foreach (Component c in components) if (Alive(c) && c.GetType().Name == type) return c;
+			return null;
+		}
+		public T[] GetComponents<T>() { return Collect<T>(false, true, false); }
+		public Component[] GetComponents(Type type) { return Collect<Component>(false, true, false).FindAll(type); }
+		public T GetComponentInChildren<T>() { T[] all = Collect<T>(true, false, false); return all.Length > 0 ? all[0] : default(T); }
+		public Component GetComponentInChildren(Type type) { Component[] all = GetComponentsInChildren(type); return all.Length > 0 ? all[0] : null; }
+		public T[] GetComponentsInChildren<T>() { return Collect<T>(true, false, false); }
+		public T[] GetComponentsInChildren<T>(bool includeInactive) { return Collect<T>(true, includeInactive, false); }
+		public Component[] GetComponentsInChildren(Type type) { return GetComponentsInChildren(type, false); }
+		public Component[] GetComponentsInChildren(Type type, bool includeInactive) { return Collect<Component>(true, includeInactive, false).FindAll(type); }
+		public T GetComponentInParent<T>() { T[] all = Collect<T>(false, false, true); return all.Length > 0 ? all[0] : default(T); }
+		public T[] GetComponentsInParent<T>() { return Collect<T>(false, false, true); }
+		public T[] GetComponentsInParent<T>(bool includeInactive) { return Collect<T>(false, includeInactive, true); }
+
+		T[] Collect<T>(bool children, bool includeInactive, bool parents)
+		{
+			List<T> found = new List<T>();
+			Collect(this, found, children, includeInactive, parents);
+			return found.ToArray();
+		}
+		static void Collect<T>(GameObject go, List<T> found, bool children, bool includeInactive, bool parents)
+		{
+			if (includeInactive || go.activeInHierarchy)
+				foreach (Component c in go.components) if (Alive(c) && c is T t) found.Add(t);
+			if (children) foreach (Transform ch in go.m_transform.children) Collect(ch.gameObject, found, true, includeInactive, false);
+			if (parents && go.m_transform.m_parent != null) Collect(go.m_transform.m_parent.gameObject, found, false, includeInactive, true);
+		}
+
+		public Renderer renderer { get { return GetComponent<Renderer>(); } }
+		public Camera camera { get { return GetComponent<Camera>(); } }
+		public Collider collider { get { return GetComponent<Collider>(); } }
+		public Animation animation { get { return GetComponent<Animation>(); } }
+		public AudioSource audio { get { return GetComponent<AudioSource>(); } }
+
+		public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
+		public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
+		public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName, null, options); }
+		public void SendMessage(string methodName, object value, SendMessageOptions options)
+		{
+			if (!EngineLoop.Send(this, methodName, value) && options == SendMessageOptions.RequireReceiver)
+				Debug.LogError("SendMessage " + methodName + " has no receiver!");
+		}
+		public void BroadcastMessage(string methodName) { BroadcastMessage(methodName, null, SendMessageOptions.RequireReceiver); }
+		public void BroadcastMessage(string methodName, object parameter) { BroadcastMessage(methodName, parameter, SendMessageOptions.RequireReceiver); }
+		public void BroadcastMessage(string methodName, SendMessageOptions options) { BroadcastMessage(methodName, null, options); }
+		public void BroadcastMessage(string methodName, object parameter, SendMessageOptions options)
+		{
+			bool any = false;
+			foreach (Transform t in m_transform.GetAll()) any |= EngineLoop.Send(t.gameObject, methodName, parameter);
+			if (!any && options == SendMessageOptions.RequireReceiver) Debug.LogError("BroadcastMessage " + methodName + " has no receiver!");
+		}
+		public void SendMessageUpwards(string methodName) { SendMessageUpwards(methodName, null, SendMessageOptions.RequireReceiver); }
+		public void SendMessageUpwards(string methodName, object value) { SendMessageUpwards(methodName, value, SendMessageOptions.RequireReceiver); }
+		public void SendMessageUpwards(string methodName, object value, SendMessageOptions options)
+		{
+			bool any = false;
+			for (Transform t = m_transform; t != null; t = t.m_parent) any |= EngineLoop.Send(t.gameObject, methodName, value);
+			if (!any && options == SendMessageOptions.RequireReceiver) Debug.LogError("SendMessageUpwards " + methodName + " has no receiver!");
+		}
+
+		public static GameObject Find(string name)
+		{
+			if (name == null) return null;
+			bool rooted = name.StartsWith("/");
+			string[] parts = name.Trim('/').Split('/');
+			foreach (GameObject go in EngineLoop.SceneObjects())
+			{
+				if (!go.activeInHierarchy || go.name != parts[parts.Length - 1]) continue;
+				Transform t = go.m_transform;
+				int i = parts.Length - 2;
+				for (; i >= 0; i--)
+				{
+					t = t.m_parent;
+					if (t == null || t.name != parts[i]) break;
+				}
+				if (i < 0 && (!rooted || t.m_parent == null)) return go;
+			}
+			return null;
+		}
+		public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }
+		public static GameObject FindGameObjectWithTag(string tag) { GameObject[] all = FindGameObjectsWithTag(tag); return all.Length > 0 ? all[0] : null; }
+		public static GameObject[] FindGameObjectsWithTag(string tag)
+		{
+			List<GameObject> found = new List<GameObject>();
+			foreach (GameObject go in EngineLoop.SceneObjects()) if (go.activeInHierarchy && go.tag == tag) found.Add(go);
+			return found.ToArray();
+		}
+
+		public static GameObject CreatePrimitive(PrimitiveType type)
+		{
+			GameObject go = new GameObject(type.ToString());
+			go.AddComponent<MeshRenderer>();
+			go.AddComponent<BoxCollider>();
+			return go;
+		}
+	}
+
+	public enum PrimitiveType { Sphere, Capsule, Cylinder, Cube, Plane, Quad }
+	public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
+
+	static class ComponentArrays
+	{
+		internal static Component[] FindAll(this Component[] all, Type type) { return Array.FindAll(all, c => type.IsInstanceOfType(c)); }
+	}
+}

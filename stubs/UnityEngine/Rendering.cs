@@ -1,0 +1,238 @@
+// Stand-in for the Unity engine: cameras, renderers, materials, shaders, textures, lightmaps, GUI and layers.
+// Nothing is drawn: they keep the values they are given; cameras map points between screen, viewport and world.
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+	public enum CameraClearFlags { Skybox = 1, SolidColor = 2, Depth = 3, Nothing = 4 }
+
+	public class Camera : Behaviour
+	{
+		public float fieldOfView { get; set; } = 60f;
+		public bool orthographic { get; set; }
+		public float orthographicSize { get; set; } = 5f;
+		public float nearClipPlane { get; set; } = 0.3f;
+		public float farClipPlane { get; set; } = 1000f;
+		public float depth { get; set; }
+		public int cullingMask { get; set; } = -1;
+		public int eventMask { get; set; } = -1;
+		public CameraClearFlags clearFlags { get; set; } = CameraClearFlags.Skybox;
+		public Color backgroundColor { get; set; } = new Color(0.192f, 0.302f, 0.475f, 0f);
+		public Rect rect { get; set; } = new Rect(0f, 0f, 1f, 1f);
+		public RenderTexture targetTexture { get; set; }
+		public float aspect { get { return pixelHeight > 0f ? pixelWidth / pixelHeight : 1f; } }
+		public float pixelWidth { get { return Screen.width * rect.width; } }
+		public float pixelHeight { get { return Screen.height * rect.height; } }
+		public Rect pixelRect { get { return new Rect(Screen.width * rect.x, Screen.height * rect.y, pixelWidth, pixelHeight); } }
+
+		public static Camera main
+		{
+			get { foreach (Camera c in Object.FindObjectsOfType<Camera>()) if (c.enabled && c.tag == "MainCamera") return c; return null; }
+		}
+		public static Camera current { get { return main; } }
+		public static Camera[] allCameras { get { return Array.FindAll(Object.FindObjectsOfType<Camera>(), c => c.enabled); } }
+		public static int allCamerasCount { get { return allCameras.Length; } }
+
+		float HalfHeight(float z) { return orthographic ? orthographicSize : z * (float)Math.Tan(fieldOfView * Mathf.Deg2Rad / 2f); }
+
+		public Vector3 ViewportToWorldPoint(Vector3 v)
+		{
+			float h = HalfHeight(v.z);
+			return transform.TransformPoint(new Vector3((v.x * 2f - 1f) * h * aspect, (v.y * 2f - 1f) * h, v.z));
+		}
+		public Vector3 WorldToViewportPoint(Vector3 w)
+		{
+			Vector3 l = transform.InverseTransformPoint(w);
+			float h = HalfHeight(l.z);
+			if (h == 0f) return new Vector3(0.5f, 0.5f, l.z);
+			return new Vector3((l.x / (h * aspect) + 1f) / 2f, (l.y / h + 1f) / 2f, l.z);
+		}
+		public Vector3 ViewportToScreenPoint(Vector3 v) { Rect p = pixelRect; return new Vector3(p.x + v.x * p.width, p.y + v.y * p.height, v.z); }
+		public Vector3 ScreenToViewportPoint(Vector3 s) { Rect p = pixelRect; return new Vector3((s.x - p.x) / p.width, (s.y - p.y) / p.height, s.z); }
+		public Vector3 ScreenToWorldPoint(Vector3 s) { return ViewportToWorldPoint(ScreenToViewportPoint(s)); }
+		public Vector3 WorldToScreenPoint(Vector3 w) { return ViewportToScreenPoint(WorldToViewportPoint(w)); }
+		public Ray ViewportPointToRay(Vector3 v)
+		{
+			Vector3 near = ViewportToWorldPoint(new Vector3(v.x, v.y, nearClipPlane));
+			Vector3 far = ViewportToWorldPoint(new Vector3(v.x, v.y, farClipPlane));
+			return new Ray(near, far - near);
+		}
+		public Ray ScreenPointToRay(Vector3 s) { return ViewportPointToRay(ScreenToViewportPoint(s)); }
+		public void Render() { }
+	}
+
+	public class Renderer : Component
+	{
+		Material m_material;
+		Material[] m_materials;
+		bool m_own;
+
+		public bool enabled { get; set; } = true;
+		public bool isVisible { get { return false; } }
+		public int sortingOrder { get; set; }
+		public string sortingLayerName { get; set; } = "Default";
+		public int lightmapIndex { get; set; } = -1;
+		public Vector4 lightmapTilingOffset { get; set; }
+		public bool castShadows { get; set; } = true;
+		public bool receiveShadows { get; set; } = true;
+		public Bounds bounds { get { return new Bounds(transform.position, Vector3.zero); } }
+
+		public Material sharedMaterial { get { return m_material; } set { m_material = value; m_own = false; m_materials = null; } }
+		public Material material
+		{
+			get
+			{
+				if (m_material != null && !m_own) { m_material = new Material(m_material); m_own = true; m_materials = null; }
+				return m_material;
+			}
+			set { sharedMaterial = value; }
+		}
+		public Material[] sharedMaterials
+		{
+			get { return m_materials ?? (m_material != null ? new[] { m_material } : new Material[0]); }
+			set { m_materials = value; m_material = value != null && value.Length > 0 ? value[0] : null; m_own = false; }
+		}
+		public Material[] materials { get { return sharedMaterials; } set { sharedMaterials = value; } }
+	}
+
+	public class MeshRenderer : Renderer { }
+	public class SkinnedMeshRenderer : Renderer { }
+	public class ParticleRenderer : Renderer { }
+	public class ParticleSystemRenderer : Renderer { }
+
+	public class Material : Object
+	{
+		readonly Dictionary<string, object> props = new Dictionary<string, object>();
+
+		public Material(Shader shader) { this.shader = shader; }
+		public Material(Material source) { CopyPropertiesFromMaterial(source); name = source.name; }
+		public Material(string contents) { }
+
+		public Shader shader { get; set; }
+		public int renderQueue { get; set; } = 2000;
+		public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
+		public Texture mainTexture { get { return GetTexture("_MainTex"); } set { SetTexture("_MainTex", value); } }
+		public Vector2 mainTextureOffset { get; set; }
+		public Vector2 mainTextureScale { get; set; } = Vector2.one;
+
+		public void CopyPropertiesFromMaterial(Material mat)
+		{
+			shader = mat.shader; renderQueue = mat.renderQueue;
+			mainTextureOffset = mat.mainTextureOffset; mainTextureScale = mat.mainTextureScale;
+			foreach (KeyValuePair<string, object> p in mat.props) props[p.Key] = p.Value;
+		}
+		public bool HasProperty(string propertyName) { return props.ContainsKey(propertyName); }
+		public void SetTexture(string propertyName, Texture texture) { props[propertyName] = texture; }
+		public Texture GetTexture(string propertyName) { return props.TryGetValue(propertyName, out object v) ? v as Texture : null; }
+		public void SetColor(string propertyName, Color color) { props[propertyName] = color; }
+		public Color GetColor(string propertyName) { return props.TryGetValue(propertyName, out object v) && v is Color c ? c : Color.white; }
+		public void SetFloat(string propertyName, float value) { props[propertyName] = value; }
+		public float GetFloat(string propertyName) { return props.TryGetValue(propertyName, out object v) && v is float f ? f : 0f; }
+		public void SetVector(string propertyName, Vector4 vector) { props[propertyName] = vector; }
+		public Vector4 GetVector(string propertyName) { return props.TryGetValue(propertyName, out object v) && v is Vector4 f ? f : Vector4.zero; }
+	}
+
+	public class Shader : Object
+	{
+		static readonly Dictionary<string, Shader> shaders = new Dictionary<string, Shader>();
+
+		public static Shader Find(string name)
+		{
+			if (!shaders.TryGetValue(name, out Shader s)) shaders[name] = s = new Shader { name = name };
+			return s;
+		}
+		public bool isSupported { get { return true; } }
+		public static void SetGlobalFloat(string propertyName, float value) { }
+		public static void SetGlobalColor(string propertyName, Color color) { }
+	}
+
+	public enum TextureFormat { Alpha8 = 1, ARGB4444 = 2, RGB24 = 3, RGBA32 = 4, ARGB32 = 5, RGB565 = 7 }
+	public enum FilterMode { Point, Bilinear, Trilinear }
+	public enum TextureWrapMode { Repeat, Clamp }
+
+	public class Texture : Object
+	{
+		public virtual int width { get; set; }
+		public virtual int height { get; set; }
+		public FilterMode filterMode { get; set; } = FilterMode.Bilinear;
+		public TextureWrapMode wrapMode { get; set; }
+		public int anisoLevel { get; set; } = 1;
+		public Vector2 texelSize { get { return new Vector2(width > 0 ? 1f / width : 0f, height > 0 ? 1f / height : 0f); } }
+	}
+
+	public class Texture2D : Texture
+	{
+		byte[] data = new byte[0];
+
+		public Texture2D(int width, int height) { this.width = width; this.height = height; }
+		public Texture2D(int width, int height, TextureFormat format, bool mipmap) : this(width, height) { this.format = format; }
+
+		public TextureFormat format { get; private set; } = TextureFormat.ARGB32;
+		public static Texture2D whiteTexture { get { return new Texture2D(4, 4) { name = "white" }; } }
+		public static Texture2D blackTexture { get { return new Texture2D(4, 4) { name = "black" }; } }
+		public bool LoadImage(byte[] bytes) { data = bytes ?? new byte[0]; return bytes != null && bytes.Length > 0; }
+		public byte[] EncodeToPNG() { return data; }
+		public void Apply() { }
+		public void Apply(bool updateMipmaps) { }
+		public Color GetPixel(int x, int y) { return Color.white; }
+		public void SetPixel(int x, int y, Color color) { }
+		public bool Resize(int w, int h) { width = w; height = h; return true; }
+	}
+
+	public class RenderTexture : Texture
+	{
+		public RenderTexture(int width, int height, int depth) { this.width = width; this.height = height; }
+		public static RenderTexture active { get; set; }
+		public bool Create() { return true; }
+		public void Release() { }
+	}
+
+	public enum LightmapsMode { Single, Dual, Directional }
+
+	public sealed class LightmapData
+	{
+		public Texture2D lightmapFar { get; set; }
+		public Texture2D lightmapNear { get; set; }
+	}
+
+	public static class LightmapSettings
+	{
+		public static LightmapData[] lightmaps { get; set; } = new LightmapData[0];
+		public static LightmapsMode lightmapsMode { get; set; }
+	}
+
+	public static class GUI
+	{
+		public static Color color { get; set; } = Color.white;
+		public static int depth { get; set; }
+		public static bool enabled { get; set; } = true;
+		public static bool Button(Rect position, string text) { return false; }
+		public static bool Button(Rect position, Texture image) { return false; }
+		public static void Label(Rect position, string text) { }
+		public static void Box(Rect position, string text) { }
+		public static string TextField(Rect position, string text) { return text; }
+		public static void DrawTexture(Rect position, Texture image) { }
+	}
+
+	public struct LayerMask
+	{
+		static readonly List<string> names = new List<string> { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI" };
+		int m_Mask;
+
+		public int value { get { return m_Mask; } set { m_Mask = value; } }
+		public static implicit operator int(LayerMask mask) { return mask.m_Mask; }
+		public static implicit operator LayerMask(int intVal) { return new LayerMask { m_Mask = intVal }; }
+
+		public static int NameToLayer(string layerName)
+		{
+			if (string.IsNullOrEmpty(layerName)) return -1;
+			int i = names.IndexOf(layerName);
+			if (i >= 0) return i;
+			if (names.Count >= 32) return -1;
+			names.Add(layerName);
+			return names.Count - 1;
+		}
+		public static string LayerToName(int layer) { return layer >= 0 && layer < names.Count ? names[layer] : ""; }
+	}
+}
