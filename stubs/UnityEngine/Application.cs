@@ -63,7 +63,7 @@ namespace UnityEngine
 
 		internal static void SetLoadedLevel(string name)
 		{
-			if (!levels.Contains(name)) levels.Add(name);
+			if (name.Length > 0 && !levels.Contains(name)) levels.Add(name);
 			loadedLevelName = name;
 		}
 

@@ -1,12 +1,13 @@
 // Stand-in for the Unity engine: EngineLoop, the public frame loop that does the engine's part for the host program and tests.
-// EngineLoop.RunFrame() runs one frame of FrameTime seconds (RunFrame(seconds) for another length): Time advances, then
-// Start (once, before a script's first Update), FixedUpdate, coroutines after WaitForFixedUpdate, Update, due Invokes,
-// coroutines after null/WaitForSeconds/WWW/AsyncOperation/nested coroutines, LateUpdate, coroutines after
-// WaitForEndOfFrame, then Destroy()ed objects go and a level asked for with Application.LoadLevel(Async) is loaded.
-// RunFrames(n) runs n frames (fewer if Application.Quit() was called); RunUntil(condition, timeoutSeconds) runs frames until
-// the condition holds (sleeping 1 ms between frames so real downloads can finish). PressKey(key) holds a key down during
-// the next frame. Quitting tells whether Application.Quit() was called. LevelLoaded lets the host build a loaded level's
-// objects (the scenes are not in the repository). Reset() destroys every object and starts time again.
+// RunFrame() runs one frame of FrameTime seconds (RunFrame(seconds): a frame of that length): Time advances, then Start
+// (once, before a script's first Update), FixedUpdate, coroutines after WaitForFixedUpdate, Update, due Invokes, coroutines
+// after null/WaitForSeconds/WWW/AsyncOperation/nested coroutines, LateUpdate, coroutines after WaitForEndOfFrame; then
+// Destroy()ed objects go and a level asked for with Application.LoadLevel(Async) is loaded.
+// RunFrames(n) runs n frames (fewer if Application.Quit() was called) and returns how many ran. RunUntil(condition,
+// timeoutSeconds) runs frames until the condition holds (true) or the time passes (false), each frame as long as the real
+// time it took, so game timers keep pace with real downloads. PressKey(key) holds a key down during the next frame.
+// Quitting tells whether Application.Quit() was called. LevelLoaded(name) lets the host build a loaded level's objects
+// (the scenes are not in the repository). Reset() destroys every object and starts time and levels again.
 // An exception thrown from a script's callback or coroutine is logged and the loop goes on.
 using System;
 using System.Collections;
@@ -76,12 +77,15 @@ namespace UnityEngine
 
 		public static bool RunUntil(Func<bool> condition, float timeoutSeconds)
 		{
-			DateTime end = DateTime.UtcNow.AddSeconds(timeoutSeconds);
+			System.Diagnostics.Stopwatch clock = System.Diagnostics.Stopwatch.StartNew();
+			double last = 0;
 			while (!condition())
 			{
-				if (Quitting || DateTime.UtcNow > end) return false;
-				RunFrame();
+				if (Quitting || clock.Elapsed.TotalSeconds > timeoutSeconds) return false;
 				Thread.Sleep(1);
+				double now = clock.Elapsed.TotalSeconds;
+				RunFrame((float)(now - last));
+				last = now;
 			}
 			return true;
 		}
@@ -91,6 +95,7 @@ namespace UnityEngine
 			foreach (GameObject go in sceneObjects.ToArray()) if (go.transform.m_parent == null) DestroyNow(go);
 			sceneObjects.Clear(); behaviours.Clear(); coroutines.Clear(); invokes.Clear(); destroys.Clear(); pressed.Clear();
 			pendingLevel = null; pendingOp = null; Quitting = false;
+			Application.SetLoadedLevel("");
 			Time.Restart();
 			Input.EndFrame();
 		}

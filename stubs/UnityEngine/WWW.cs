@@ -91,7 +91,7 @@ namespace UnityEngine
 		{
 			get
 			{
-				if (m_bundle == null && isDone && m_error == null) m_bundle = new AssetBundle { name = Path.GetFileNameWithoutExtension(new Uri(url, UriKind.RelativeOrAbsolute).IsAbsoluteUri ? new Uri(url).AbsolutePath : url) };
+				if (m_bundle == null && isDone && m_error == null) m_bundle = new AssetBundle { name = Path.GetFileNameWithoutExtension(url.Split('?')[0]) };
 				return m_bundle;
 			}
 		}
