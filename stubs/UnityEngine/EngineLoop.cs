@@ -319,6 +319,7 @@ namespace UnityEngine
 			pendingLevel = name;
 			pendingOp = new AsyncOperation();
 			pendingFrame = Time.frameCount + (async ? 1 : 0);
+			Application.isLoadingLevel = true;
 			return pendingOp;
 		}
 
@@ -331,6 +332,7 @@ namespace UnityEngine
 			foreach (GameObject go in SceneObjects())
 				if (go.transform.m_parent == null && !go.keepOnLoad) DestroyNow(go);
 			Application.SetLoadedLevel(name);
+			Application.isLoadingLevel = false;
 			Time.levelStart = Time.time;
 			op.m_done = true;
 			try { LevelLoaded?.Invoke(name); } catch (Exception ex) { Debug.LogException(ex); }
