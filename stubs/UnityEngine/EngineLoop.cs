@@ -96,6 +96,7 @@ namespace UnityEngine
 			sceneObjects.Clear(); behaviours.Clear(); coroutines.Clear(); invokes.Clear(); destroys.Clear(); pressed.Clear();
 			pendingLevel = null; pendingOp = null; Quitting = false;
 			Application.SetLoadedLevel("");
+			Application.isLoadingLevel = false;
 			Time.Restart();
 			Input.EndFrame();
 		}
