@@ -164,6 +164,8 @@ namespace Api
 			{
 				return false;
 			}
+			m_Socket = new System.Net.Sockets.Socket(System.Net.Sockets.SocketType.Stream, System.Net.Sockets.ProtocolType.Tcp);
+			m_Socket.BeginConnect(host, port, m_ConnectCallback, m_Socket);
 			return true;
 		}
 
@@ -519,6 +521,7 @@ namespace Api
 				}
 				m_Processing = true;
 			}
+			System.Threading.ThreadPool.QueueUserWorkItem(delegate { __Run(); });
 		}
 
 		private void __Run()
@@ -558,9 +561,12 @@ namespace Api
 			{
 				__Listener();
 			}
-			catch (System.Exception ex)
+			catch (System.Exception ex) when (m_Running)
 			{
 				throw new System.Exception("[__RunListener] " + ex.ToString());
+			}
+			catch (System.Net.Sockets.SocketException)
+			{
 			}
 		}
 
@@ -613,6 +619,7 @@ namespace Api
 				m_Pool.Push(tcpRemote);
 			}
 			Stop();
+			m_Running = true;
 			m_Listener = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Any, port);
 			m_ListenerThread = new System.Threading.Thread(__RunListener);
 			m_ListenerThread.Start();
@@ -623,8 +630,8 @@ namespace Api
 			if (m_Listener != null)
 			{
 				m_Running = false;
-				m_ListenerThread.Join();
 				m_Listener.Stop();
+				m_ListenerThread.Join();
 			}
 			CloseAll();
 			m_Pool.Clear();
@@ -1032,7 +1039,6 @@ namespace Api
 
 		private void __ProcessMessage(RmiContextClient context)
 		{
-			bool flag = false;
 			Message data = context.Body;
 			if (data.GetLength() <= 16)
 			{
@@ -1052,6 +1058,7 @@ namespace Api
 				{
 					throw new System.Exception("[ProcessMessage] Not RmiID Size = " + message.GetLength());
 				}
+				bool flag = false;
 				int num = -1;
 				if (EndRmiId == pValue)
 				{

@@ -208,7 +208,7 @@ namespace Api
                 // before that.
                 stream.Dispose();
 
-                var getResponsetResult = requestState.request.BeginGetResponse(__OnAsyncReadResponse, requestState);                
+                var getResponsetResult = requestState.request.BeginGetResponse(null, requestState);                
 
                 // Blocks this callback thread for up to 20000 ms. A timeout is raised as a
                 // WebException with Timeout status, so the sink sees it as a web failure.
@@ -245,6 +245,29 @@ namespace Api
 
         private void __OnAsyncReadResponse(IAsyncResult result)
         {
+            RequestState requestState = (RequestState)result.AsyncState;
+            try
+            {
+                HttpWebResponse webResponse = requestState.request.EndGetResponse(result) as HttpWebResponse;
+                if (m_eventSink != null)
+                {
+                    m_eventSink.OnResponse(webResponse);
+                }
+            }
+            catch (WebException ex)
+            {
+                if (m_eventSink != null)
+                {
+                    m_eventSink.OnWebException(requestState.request, ex);
+                }
+            }
+            catch (Exception ex)
+            {
+                if (m_eventSink != null)
+                {
+                    m_eventSink.OnException(ex);
+                }
+            }
         }
         #endregion
     }
