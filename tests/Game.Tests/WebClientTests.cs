@@ -149,7 +149,7 @@ public class WebClientTests
 	}
 
 	// Serves each request as answer(n, seq, response), n counting from 0; returns what the client saw.
-	static (WebClient, Sink, Recv) Exchange(Action<int, int, HttpListenerResponse> answer)
+	static (WebClient, Sink, Recv) Exchange(Action<int, int, HttpListenerResponse> answer, Action<WebClient> afterSend = null)
 	{
 		int n = 0;
 		using var listener = Listen((body, response) =>
@@ -161,6 +161,7 @@ public class WebClientTests
 		}, out string url);
 		var (client, sink, recv) = Client(url);
 		Send(client, "hello");
+		afterSend?.Invoke(client);
 		Pump(client, () => recv.Text != null || sink.Errors.Count > 0 || sink.TimeOuts > 0);
 		return (client, sink, recv);
 	}
@@ -193,23 +194,14 @@ public class WebClientTests
 	[Fact]
 	public void TimeoutIsRetriedOnce()
 	{
-		int n = 0;
-		using var listener = Listen((body, response) =>
+		var (client, sink, recv) = Exchange((n, seq, r) => { if (n > 0) Write(r, Reply(ECryptoType.None, "", 200, "again", seq)); }, c =>
 		{
-			var request = new Message(body);
-			RmiHostImpl.UnPacking("", request, out Message raw);
-			request.Read(out int seq);
-			if (n++ > 0) Write(response, Reply(ECryptoType.None, "", 200, "again", seq));
-		}, out string url);
-		var (client, sink, recv) = Client(url);
-		Send(client, "hello");
-		client.Update();
-		// What WebRequestHelper reports when no answer comes within its 20 s wait.
-		client.OnWebException(WebRequest.CreateHttp(url), new WebException("Connect Fail", WebExceptionStatus.Timeout));
-		Pump(client, () => recv.Text != null);
+			c.Update();
+			// What WebRequestHelper reports when no answer comes within its 20 s wait.
+			c.OnWebException(WebRequest.CreateHttp(c.Url), new WebException("Connect Fail", WebExceptionStatus.Timeout));
+		});
 		Assert.Equal(1, sink.Retries);
 		Assert.Equal("again", recv.Text);
 		Assert.Empty(sink.Errors);
-		Assert.Equal(2, n);
 	}
 }
