@@ -6,7 +6,11 @@ using UnityEngine;
 /// </summary>
 public class DontDestroy<T> : MonoBehaviour where T : DontDestroy<T>
 {
-	private static T instance;
+	public static T instance;
+
+	public static T Ins { get { return instance; } }
+
+	public static T GetInstance() { return instance; }
 
 	public static T Instance
 	{

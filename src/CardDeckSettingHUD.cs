@@ -1,0 +1,10 @@
+/// <summary>
+/// The deck setting screen's display.
+/// </summary>
+public class CardDeckSettingHUD
+{
+	public enum eDeckEquipResult
+	{
+		SUCCESS,
+	}
+}
