@@ -1,4 +1,3 @@
-using SimpleJSON;
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;

@@ -9,8 +9,6 @@ using Common;
 using Client;
 using Client.Enum;
 
-using Json.Send;
-using Json.Receive;
 
 using JsonFx.Json;
 

@@ -1,5 +1,4 @@
 using System.Diagnostics;
-using DG.Tweening;
 using Common;
 using UnityEngine;
 using Debug = UnityEngine.Debug;

@@ -1,6 +1,5 @@
 using System;
 using System.Diagnostics;
-using DG.Tweening;
 using Common;
 using UnityEngine;
 using Debug = UnityEngine.Debug;

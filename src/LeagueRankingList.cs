@@ -1,7 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using System.Diagnostics;
-using DG.Tweening;
 using Common;
 using UnityEngine;
 using Debug = UnityEngine.Debug;

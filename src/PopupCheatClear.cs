@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using design;
-using Protocol;
 using UnityEngine;
 
 public class PopupCheatClear : MonoBehaviour

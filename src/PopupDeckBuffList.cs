@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using design;
 using Client.Enum;
-using Protocol;
 using UnityEngine;
 
 public class PopupDeckBuffList : MonoBehaviour

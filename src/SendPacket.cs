@@ -5,7 +5,6 @@ using JsonFx.Json;
 using Client;
 using Client.Enum;
 using Common;
-using Common.Packet;
 
 
 public class SendPacket : DontDestroy<SendPacket>
