@@ -27,6 +27,8 @@ public class ServiceAccount : Account_Res.Receiver, IWebClientAliveEvent, Accoun
 			return m_send;
 		}
 	}	
+
+	public Account_Req.RmiInterface proxy { get { return m_send; } }
 				
 	public void OnAliveEvent (ClientWeb.AliveType aliveType)
 	{

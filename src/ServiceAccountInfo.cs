@@ -22,6 +22,8 @@ public class ServiceAccountInfo : AccountInfo_Res.Receiver, IWebClientAliveEvent
 			return m_send;
 		}
 	}
+
+	public AccountInfo_Req.RmiInterface Proxy { get { return m_send; } }
 							
 	public void OnAliveEvent (ClientWeb.AliveType aliveType)
 	{

@@ -20,6 +20,8 @@ public class ServiceDesign : Design_Res.Receiver, Design_Res.RmiInterface
 		}
 	}
 
+	public Design_Req.RmiInterface Proxy { get { return m_design; } }
+
 	/// <summary>
 	/// Attaching both the sender and this receiver to the same ClientWeb means requests and replies
 	/// share one connection; SetRmiCall(this) routes incoming calls to the methods below.
