@@ -1,8 +1,9 @@
-// The game server stand-in: the design tables, one JSON file a table in Data/ (a list of rows with the fields of design.tbl_X).
+// The game server stand-in: its data, one JSON file a table in Data/ (a list of rows with the public fields of design.tbl_X; shop: Common.ShopInfo; tbl_notice: game.tbl_notice).
 using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using design;
 
 namespace StandInServer
@@ -25,15 +26,16 @@ namespace StandInServer
 			object rows;
 			if (!m_tables.TryGetValue(name, out rows))
 			{
-				rows = Newtonsoft.Json.JsonConvert.DeserializeObject(File.ReadAllText(Path.Combine(m_dir, name + ".json")), listType);
+				Newtonsoft.Json.JsonSerializerSettings settings = new Newtonsoft.Json.JsonSerializerSettings { ContractResolver = new FieldsOnly() };
+				rows = Newtonsoft.Json.JsonConvert.DeserializeObject(File.ReadAllText(Path.Combine(m_dir, name + ".json")), listType, settings);
 				m_tables[name] = rows;
 			}
 			return rows;
 		}
 
-		public List<T> Rows<T>()
+		public List<T> Rows<T>(string name = null)
 		{
-			return (List<T>)Rows(typeof(T).Name, typeof(List<T>));
+			return (List<T>)Rows(name ?? typeof(T).Name, typeof(List<T>));
 		}
 
 		public int Common(Common.ECommonValue id)
@@ -50,6 +52,15 @@ namespace StandInServer
 		public tbl_stage Stage(uint id)
 		{
 			return Rows<tbl_stage>().FirstOrDefault(r => r.id == id);
+		}
+	}
+
+	/// <summary>Rows are read by their public fields only (the records' alias properties return by reference).</summary>
+	public class FieldsOnly : Newtonsoft.Json.Serialization.DefaultContractResolver
+	{
+		protected override List<MemberInfo> GetSerializableMembers(Type type)
+		{
+			return type.GetFields(BindingFlags.Public | BindingFlags.Instance).Cast<MemberInfo>().ToList();
 		}
 	}
 }
