@@ -5,6 +5,7 @@ using System.Linq;
 using Api;
 using Common;
 using design;
+using EErrorCode = Common.EErrorCode;
 
 namespace StandInServer
 {

@@ -1,6 +1,7 @@
 // The game server stand-in: account creation and login (AccountInfo_Req), answered with ResLogin or ResLoginError.
 using Api;
 using Common;
+using EErrorCode = Common.EErrorCode;
 
 namespace StandInServer
 {
