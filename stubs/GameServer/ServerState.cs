@@ -44,6 +44,7 @@ namespace StandInServer
 		private readonly DesignData m_design;
 		private readonly Random m_random = new Random();
 		private long m_nextSerial = 1;
+		private long m_nextAccount = 1;
 
 		public readonly Dictionary<long, Player> Players = new Dictionary<long, Player>();
 		public readonly Dictionary<string, Player> Sessions = new Dictionary<string, Player>();
@@ -79,7 +80,7 @@ namespace StandInServer
 		{
 			DateTime now = DateTime.Now;
 			Player p = new Player();
-			long serial = NextSerial();
+			long serial = m_nextAccount++;
 			p.info.serial_no = serial;
 			p.info.login_type = loginType;
 			p.info.login_id = loginId ?? string.Empty;
@@ -215,6 +216,7 @@ namespace StandInServer
 		public List<RewardPack> Reward(Player p, uint groupId, bool toGiftBox)
 		{
 			List<RewardPack> list = new List<RewardPack>();
+			tbl_reward_pack_group group = m_design.Rows<tbl_reward_pack_group>().FirstOrDefault(g => g.id == groupId);
 			foreach (tbl_reward_pack row in m_design.Rows<tbl_reward_pack>().Where(r => r.reward_pack_group_id == groupId))
 			{
 				if (m_random.Next(100000000) >= row.reward_lottery_probability)
@@ -223,7 +225,7 @@ namespace StandInServer
 				}
 				RewardPack pack = new RewardPack();
 				pack.reward_type = (byte)row.reward_type_id;
-				pack.name = groupId;
+				pack.name = group == null ? 0 : group.name;
 				pack.reward_value = row.reward_id;
 				pack.reward_num = row.reward_value;
 				if (toGiftBox)
