@@ -634,7 +634,7 @@ namespace StandInServer
 		}
 
 		/// <summary>
-		/// Once the Vigilante_Corps_Stage is cleared, each cleared map holds one target: another account of this
+		/// Once the stage Vigilante_Corps_Stage is cleared, each cleared map holds one target: another account of this
 		/// server, picked when the list is first asked for.
 		/// </summary>
 		public bool ReqVigilanteCorps(IRmiContext context, string otp)
@@ -646,7 +646,7 @@ namespace StandInServer
 			}
 			uint gate = (uint)Common(ECommonValue.Vigilante_Corps_Stage);
 			List<Player> others = m_state.Players.Values.Where(o => o != p).ToList();
-			if (p.stages.Any(s => s.stage_id >= gate && s.is_clear != 0) && others.Count > 0)
+			if (p.stages.Any(s => s.stage_id == gate && s.is_only_clear != 0) && others.Count > 0)
 			{
 				foreach (account.tbl_map map in p.maps.Where(m => m.clear_count > 0 && !p.vigilante.Any(v => v.map_id == m.map_id)))
 				{
