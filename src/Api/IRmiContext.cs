@@ -13,6 +13,9 @@ namespace Api
 
         public int              m_nCode;
         public string           m_szDesc;
+        // The pending reply's name: SendPacket sets it as TXID, ServiceDesign reads it back as rpcName.
+        public string TXID { get { return m_szDesc; } set { m_szDesc = value; } }
+        public string rpcName { get { return m_szDesc; } }
         public WebException     m_Exception;
 
         //Timestamp
