@@ -1,0 +1,13 @@
+// Replacement for NGUI: TweenPosition tweens the local position of its object.
+using UnityEngine;
+
+public class TweenPosition : UITweener
+{
+	public Vector3 from;
+	public Vector3 to;
+
+	protected override void OnUpdate(float factor, bool isFinished)
+	{
+		transform.localPosition = from + (to - from) * factor;
+	}
+}

@@ -1,0 +1,6 @@
+// Replacement for NGUI: UIFont, a bitmap font (nothing is drawn here).
+using UnityEngine;
+
+public class UIFont : MonoBehaviour
+{
+}

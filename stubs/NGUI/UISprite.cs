@@ -1,0 +1,6 @@
+// Replacement for NGUI: UISprite keeps its atlas and sprite name.
+public class UISprite : UIBasicSprite
+{
+	public UIAtlas atlas;
+	public string spriteName;
+}
