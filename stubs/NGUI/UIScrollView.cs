@@ -11,7 +11,7 @@ public class UIScrollView : MonoBehaviour
 	protected Bounds mTrueBounds;
 	protected bool mPressed;
 
-	// Content bounds in the scroll view's own space: the active widgets under it.
+	// Content bounds in the scroll view's own space: the widgets under it, hidden placeholders included.
 	public virtual Bounds bounds
 	{
 		get
@@ -126,7 +126,7 @@ public class UIScrollView : MonoBehaviour
 
 	Bounds CalculateContentBounds()
 	{
-		UIWidget[] widgets = GetComponentsInChildren<UIWidget>();
+		UIWidget[] widgets = GetComponentsInChildren<UIWidget>(true);
 		if (widgets.Length == 0) return new Bounds(Vector3.zero, Vector3.zero);
 		Bounds b = new Bounds(mTrans.InverseTransformPoint(widgets[0].worldCorners[0]), Vector3.zero);
 		foreach (UIWidget w in widgets)
