@@ -366,11 +366,7 @@ public class CardDeckManager : Singleton<CardDeckManager>
 	public byte GetMainDeckId()
 	{
 		Common.AccountInfo info = Singleton<Global>.Instance.accountInfo;
-		if (info == null || info.tblAccount == null)
-		{
-			return 0;
-		}
-		return System.Convert.ToByte((object)info.tblAccount.m_LeaderDeckID ?? 0);
+		return info != null ? info.tblAccount.m_LeaderDeckID : (byte)0;
 	}
 
 	/// <summary>
