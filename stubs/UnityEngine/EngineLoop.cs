@@ -96,6 +96,7 @@ namespace UnityEngine
 			sceneObjects.Clear(); behaviours.Clear(); coroutines.Clear(); invokes.Clear(); destroys.Clear(); pressed.Clear();
 			pendingLevel = null; pendingOp = null; Quitting = false;
 			Application.SetLoadedLevel("");
+			Application.isLoadingLevel = false;
 			Time.Restart();
 			Input.EndFrame();
 		}
@@ -319,6 +320,7 @@ namespace UnityEngine
 			pendingLevel = name;
 			pendingOp = new AsyncOperation();
 			pendingFrame = Time.frameCount + (async ? 1 : 0);
+			Application.isLoadingLevel = true;
 			return pendingOp;
 		}
 
@@ -331,6 +333,7 @@ namespace UnityEngine
 			foreach (GameObject go in SceneObjects())
 				if (go.transform.m_parent == null && !go.keepOnLoad) DestroyNow(go);
 			Application.SetLoadedLevel(name);
+			Application.isLoadingLevel = false;
 			Time.levelStart = Time.time;
 			op.m_done = true;
 			try { LevelLoaded?.Invoke(name); } catch (Exception ex) { Debug.LogException(ex); }
