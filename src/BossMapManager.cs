@@ -38,6 +38,8 @@ public class BossMapManager : SingletonMonoBehaviour<BossMapManager>
 		set{ maxMapCount = value; }
 	}
 
+	public int Current { get{ return CurMapIndex; } }
+
 	public int MaxMapIndex
 	{
 		// Map indices are 1-based, so the table count is also the last valid index.

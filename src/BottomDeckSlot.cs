@@ -43,7 +43,7 @@ public class BottomDeckSlot : SingletonMonoBehaviour<BottomDeckSlot>
 	public bool TryCardInventoryCancelFocus()
 	{
 		FindComponent();
-		if(CardInventory_.gameObject.activeSelf && CardInventory_.State == CardInventory.eState.Focus)
+		if(CardInventory_.gameObject.activeSelf && CardInventory_.m_state == CardInventory.eState.Focus)
 		{
 			CardInventory_.CancelFocus();
 			return true;

@@ -32,7 +32,7 @@ public class CardBlackCover : MonoBehaviour
 
         // During the add-card tutorial step, only leader cards stay uncovered, whatever the equip
         // rules say.
-        if (!Singleton<Option>.I.m_isPlayedTutorialTCG && TutorialMenuManager.Instance.TutorialDeck.GetComponent<TutorialDeck>().currTutorialSteepDeck == TutorialDeck.eTutorialDeckState.CLICK_ADD_CARD)
+        if (!Singleton<Option>.I.m_isPlayedTutorialTCG && TutorialMenuManager.Instance.m_tutorialDeckSetting.GetComponent<TutorialDeck>()._state == TutorialDeck.eTutorialDeckState.CLICK_ADD_CARD)
         {
             if (BaseCard.Data.IsLeader() == true)
             {

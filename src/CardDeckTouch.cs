@@ -76,7 +76,7 @@ public class CardDeckTouch : MonoBehaviour {
 
 					if(m_currCard != null && Singleton<CardDeckSettingManager>.Instance.m_deckSetting.IsCanDeckEquip(m_currCard) == Config.eCardDeckEquip.CAN) {
 						if(Singleton<Option>.Instance.m_isPlayedTutorialTCG == false) {
-							if(DontDestroy<TutorialMenuManager>.Instance.m_tutorialDeckObj.GetComponent<TutorialDeck>().m_state == TutorialDeck.eTutorialDeckState.CLICK_DRAG_DROP) {
+							if(DontDestroy<TutorialMenuManager>.Instance.m_tutorialDeckSetting.GetComponent<TutorialDeck>()._state == TutorialDeck.eTutorialDeckState.CLICK_DRAG_DROP) {
 								CreateCloneCard(Util.FindChildObject(selectObj, "CardIcon"));
 							}
 						} else {
@@ -119,7 +119,7 @@ public class CardDeckTouch : MonoBehaviour {
 					if(selectObj.transform.tag == "TableCard") {
 						if(info.transform.tag == "TableCard" && selectObj == info.transform.gameObject) {
 							if(Singleton<Option>.Instance.m_isPlayedTutorialTCG == false) {
-								if(DontDestroy<TutorialMenuManager>.Instance.m_tutorialDeckObj.GetComponent<TutorialDeck>().m_state == TutorialDeck.eTutorialDeckState.CLICK_REMOVE_CARD) {
+								if(DontDestroy<TutorialMenuManager>.Instance.m_tutorialDeckSetting.GetComponent<TutorialDeck>()._state == TutorialDeck.eTutorialDeckState.CLICK_REMOVE_CARD) {
 									DontDestroy<TutorialMenuManager>.Instance.DisableUI();
 									OnClickTableCard();
 								}
@@ -133,7 +133,7 @@ public class CardDeckTouch : MonoBehaviour {
 					} else if(selectObj.transform.tag == "ListCard") {
 						if(info.transform.tag == "ListCard" && selectObj == info.transform.gameObject) {
 							if(Singleton<Option>.Instance.m_isPlayedTutorialTCG == false) {
-								if(DontDestroy<TutorialMenuManager>.Instance.m_tutorialDeckObj.GetComponent<TutorialDeck>().m_state == TutorialDeck.eTutorialDeckState.CLICK_ADD_CARD) {
+								if(DontDestroy<TutorialMenuManager>.Instance.m_tutorialDeckSetting.GetComponent<TutorialDeck>()._state == TutorialDeck.eTutorialDeckState.CLICK_ADD_CARD) {
 									OnClickListCard();
 								}
 							} else {
@@ -141,7 +141,7 @@ public class CardDeckTouch : MonoBehaviour {
 							}
 						} else if(info.transform.tag == "TableCard") {
 							if(Singleton<Option>.Instance.m_isPlayedTutorialTCG == false) {
-								if(DontDestroy<TutorialMenuManager>.Instance.m_tutorialDeckObj.GetComponent<TutorialDeck>().m_state == TutorialDeck.eTutorialDeckState.CLICK_DRAG_DROP) {
+								if(DontDestroy<TutorialMenuManager>.Instance.m_tutorialDeckSetting.GetComponent<TutorialDeck>()._state == TutorialDeck.eTutorialDeckState.CLICK_DRAG_DROP) {
 									Singleton<CardDeckSettingManager>.Instance.m_deckSetting.AddCardDeck(m_currCard, true);
 									DontDestroy<TutorialMenuManager>.Instance.TutorialNextState();
 								}

@@ -207,5 +207,6 @@ public class CardIcon : MonoBehaviour {
     bool Initialized = false;
 
     public Card Card_;
+    public Card Data { get { return Card_; } }
     public CardBlackCover CardBlackCover_;
 }

@@ -268,7 +268,7 @@ public class CardInventory : MonoBehaviour
 	{
 		if( m_state == eState.Ready )
 		{
-			if ( !Singleton<Option>.instance.m_isPlayedTutorialTCG && ( DontDestroy<TutorialMenuManager>.instance != null )  && ( DontDestroy<TutorialMenuManager>.instance.ctp == TutorialMenuManager.eTutorialMenuManagerState.CARD ) )
+			if ( !Singleton<Option>.instance.m_isPlayedTutorialTCG && ( DontDestroy<TutorialMenuManager>.instance != null )  && ( DontDestroy<TutorialMenuManager>.instance.m_state == TutorialMenuManager.eTutorialMenuManagerState.CARD ) )
 			{
 				DontDestroy<TutorialMenuManager>.instance.EnableCover();
 			}
@@ -300,7 +300,7 @@ public class CardInventory : MonoBehaviour
 		MakeDummyItem();
 		yield return new WaitForEndOfFrame();
 		m_panelInventory.SetDragAmount( 0f, -1, false );
-		if ( !Singleton<Option>.instance.m_isPlayedTutorialTCG && ( DontDestroy<TutorialMenuManager>.instance.ctr.GetComponent<TutorialCard>().m_eTutorialCardState == TutorialCard.eTutorialCardState.CLICK_CARD_A_RANK ) )
+		if ( !Singleton<Option>.instance.m_isPlayedTutorialTCG && ( DontDestroy<TutorialMenuManager>.instance.m_tutorialCard.GetComponent<TutorialCard>()._state == TutorialCard.eTutorialCardState.CLICK_CARD_A_RANK ) )
 		{
 			DontDestroy<TutorialMenuManager>.instance.TutorialNextState();
 		}
@@ -376,7 +376,7 @@ public class CardInventory : MonoBehaviour
 		m_labelType.text = Singleton<DesignText>.instance.GetText( card.GetTypeData().name );
 
 		m_labelLevel.text = card.GetLevel().ToString();
-		m_labelCost.text = GetStatString( card.GetCardData().cost, card.GetCost() );
+		m_labelCost.text = GetStatString( ( uint )card.GetCardData().cost, ( uint )card.GetCost() );
 		m_labelLife.text = GetStatString( card.GetCardData().hp, card.GetHP() );
 
 		if( Util.ByteToBool( card.GetTypeData().is_heal ) == true )
@@ -590,7 +590,7 @@ public class CardInventory : MonoBehaviour
 				int _index = int.Parse( _obj.name.Split( ':' )[ 1 ] );
 				design.tbl_card card = m_cardList[ _index ];
 
-				if ( !Singleton<Option>.instance.m_isPlayedTutorialTCG && ( DontDestroy<TutorialMenuManager>.instance != null )  && ( DontDestroy<TutorialMenuManager>.instance.ctp == TutorialMenuManager.eTutorialMenuManagerState.CARD ) )
+				if ( !Singleton<Option>.instance.m_isPlayedTutorialTCG && ( DontDestroy<TutorialMenuManager>.instance != null )  && ( DontDestroy<TutorialMenuManager>.instance.m_state == TutorialMenuManager.eTutorialMenuManagerState.CARD ) )
 				{
 					DontDestroy<TutorialMenuManager>.instance.DisableUI();
 				}

@@ -70,7 +70,7 @@ public class CutScene : MonoBehaviour {
     public void OnFinish_CutScene()
     {
         if (StoryDialogManager.Instance != null) {
-            StoryDialogManager.Instance.m_NextIcon.SetActive(true);
+            StoryDialogManager.Instance.m_RootLabel.SetActive(true);
         }
         else if (StoryNote.Instance != null) {
             StoryNote.Instance.m_StoryMemoTouchOff.SetActive(true);

@@ -40,7 +40,7 @@ public class DeckIconLeaderBadge : MonoBehaviour {
 
 	// Update is called once per frame
 	void Update () {
-		switch( BottomDeckSlot.Instance.m_eState ) {
+		switch( BottomDeckSlot.Instance.State ) {
 			case BottomDeckSlot.eState.Ready : 
 				{
 					if( this.deckID == 0 ) {

@@ -44,7 +44,7 @@ public class DeckList : MonoBehaviour
 		obj.transform.localPosition = new Vector3(0.0f,0.0f,-6.0f);
 		obj.transform.localScale = Vector3.one * 0.9f;
 		
-		cardIcon.mClickEvents.UpdateEnable();
+		cardIcon.CardBlackCover_.UpdateEnable();
 		
 		if( aListItem.item.activeSelf == false )
 		{

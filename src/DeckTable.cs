@@ -106,10 +106,10 @@ public class DeckTable : MonoBehaviour
 				// the add/remove steps.
 				if(!Option.Instance.m_isPlayedTutorialTCG)
 				{
-					if( TutorialMenuManager.Instance.m_obEvent.GetComponent<TutorialDeck>().m_DeckStatus == TutorialDeck.eTutorialDeckState.ADD_DECK ||
-					TutorialMenuManager.Instance.m_obEvent.GetComponent<TutorialDeck>().m_DeckStatus == TutorialDeck.eTutorialDeckState.REMOVE_DECK ||
-					TutorialMenuManager.Instance.m_obEvent.GetComponent<TutorialDeck>().m_DeckStatus == TutorialDeck.eTutorialDeckState.CLICK_ADD_CARD ||
-					TutorialMenuManager.Instance.m_obEvent.GetComponent<TutorialDeck>().m_DeckStatus == TutorialDeck.eTutorialDeckState.CLICK_REMOVE_CARD )
+					if( TutorialMenuManager.Instance.m_tutorialDeckSetting.GetComponent<TutorialDeck>()._state == TutorialDeck.eTutorialDeckState.ADD_DECK ||
+					TutorialMenuManager.Instance.m_tutorialDeckSetting.GetComponent<TutorialDeck>()._state == TutorialDeck.eTutorialDeckState.REMOVE_DECK ||
+					TutorialMenuManager.Instance.m_tutorialDeckSetting.GetComponent<TutorialDeck>()._state == TutorialDeck.eTutorialDeckState.CLICK_ADD_CARD ||
+					TutorialMenuManager.Instance.m_tutorialDeckSetting.GetComponent<TutorialDeck>()._state == TutorialDeck.eTutorialDeckState.CLICK_REMOVE_CARD )
 					{
 						TutorialMenuManager.Instance.TutorialNextState();
 					}

@@ -72,7 +72,7 @@ public class DeckTableCardDetail : MonoBehaviour
 		}
 		// During the deck tutorial, only the add or remove steps disable the tutorial UI after the
 		// click.
-		if (!Singleton<Option>.Instance.m_isPlayedTutorialTCG && (DontDestroy<TutorialMenuManager>.Instance.TutorialSelectCardDeckPanel.GetComponent<TutorialDeck>().state == TutorialDeck.eTutorialDeckState.ADD_DECK || DontDestroy<TutorialMenuManager>.Instance.TutorialSelectCardDeckPanel.GetComponent<TutorialDeck>().state == TutorialDeck.eTutorialDeckState.REMOVE_DECK))
+		if (!Singleton<Option>.Instance.m_isPlayedTutorialTCG && (DontDestroy<TutorialMenuManager>.Instance.m_tutorialDeckSetting.GetComponent<TutorialDeck>()._state == TutorialDeck.eTutorialDeckState.ADD_DECK || DontDestroy<TutorialMenuManager>.Instance.m_tutorialDeckSetting.GetComponent<TutorialDeck>()._state == TutorialDeck.eTutorialDeckState.REMOVE_DECK))
 		{
 			DontDestroy<TutorialMenuManager>.Instance.DisableUI();
 		}

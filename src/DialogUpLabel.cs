@@ -43,7 +43,7 @@ public class DialogUpLabel : MonoBehaviour
 		m_NextUI.enabled = false;
 		
 		// 캐릭터리소스에 따른 Facial Anim 재생
-		PlayFacial( DialogCharacter.Instance.CharacterID );
+		PlayFacial( DialogCharacter.Instance.m_curCharName );
 	}
 	
 	public void NextStep()

@@ -21,6 +21,8 @@ public class FileCache : MonoBehaviour
 		set { m_done = value; }
 	}
 
+	public float dig { get { return m_progress; } }
+
 	public float progress
 	{
 		get { return m_progress; }
@@ -32,6 +34,8 @@ public class FileCache : MonoBehaviour
 		get { return m_assetBundle; }
 		set { m_assetBundle = value; }
 	}
+
+	public string ࡒ { get { return m_error; } }
 
 	public string error
 	{

@@ -115,19 +115,19 @@ public class LeagueBoss : MonoBehaviour {
 				uint prev_act_clear_count = 0;
 				// m_prev_act is 1-based; an act missing from the saved list counts as 0 clears, so
 				// its first clear still pops up.
-				if( BossMapManager.Instance.m_prev_act - 1 < Global.Instance.m_season_result_data.c_act_list.Count ) {
-					prev_act_clear_count = Global.Instance.m_season_result_data.c_act_list[BossMapManager.Instance.m_prev_act - 1].clear_count;
+				if( BossMapManager.Instance.CurMapIndex - 1 < Global.Instance.m_season_result_data.c_act_list.Count ) {
+					prev_act_clear_count = Global.Instance.m_season_result_data.c_act_list[BossMapManager.Instance.CurMapIndex - 1].clear_count;
 				}
 
 				// This index has no bounds check, so m_prev_act must be within the current act
 				// list.
-				uint current_act_clear_count = Global.Instance.m_meta_ver.c_act_list[BossMapManager.Instance.m_prev_act - 1].clear_count;
+				uint current_act_clear_count = Global.Instance.m_meta_ver.c_act_list[BossMapManager.Instance.CurMapIndex - 1].clear_count;
 				if( current_act_clear_count > prev_act_clear_count ) {
 					PopupManager.Instance.OpenActClear( (int)current_act_clear_count, () => {
 						PopupManager.Instance.ClosePopup();
 						// Only on the first clear of a non-final act does the map move on to the
 						// next act.
-						if( BossMapManager.Instance.m_prev_act < BossMapManager.Instance.m_total_act && current_act_clear_count == 1 ) {
+						if( BossMapManager.Instance.CurMapIndex < BossMapManager.Instance.MaxMapIndex && current_act_clear_count == 1 ) {
 							BossMapManager.Instance.OnClick_RightArrow();
 						}
 					} );

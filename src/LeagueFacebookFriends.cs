@@ -34,7 +34,7 @@ public class LeagueFacebookFriends : MonoBehaviour {
 			Global.Instance.m_ranking.ranking_list.Count > 0 ){
 			isDelayInit = false;
 
-			uiLoadScroll.m_loadObjectPrefab	= itemPrefab;
+			uiLoadScroll.rowPrefab	= itemPrefab;
 			uiLoadScroll.Init( Global.Instance.m_ranking.ranking_list, OnItemChangeCallback, OnHeadEndCallback, OnTailEndCallback);
 			uiLoadScroll.SetDragAmount( 0.0f, 0.0f, false);
 		}

@@ -31,7 +31,7 @@ public class LeagueFacebookInvite : MonoBehaviour {
 		   Global.Instance.m_leagueFriendList.facebook_list.Count > 0 ){
 			isDelayInit = false;
 			
-			uiLoadScroll.m_loadObjectPrefab	= itemPrefab;
+			uiLoadScroll.rowPrefab	= itemPrefab;
 			uiLoadScroll.Init( Global.Instance.m_leagueFriendList.facebook_list, OnItemChangeCallback, OnHeadEndCallback, OnTailEndCallback);
 			uiLoadScroll.SetDragAmount( 0.0f, 0.0f, false);
 		}

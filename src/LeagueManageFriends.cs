@@ -50,7 +50,7 @@ public class LeagueManageFriends : MonoBehaviour
 
 			SetSortFriendList();
 
-			m_LoadingPanel.m_ListItemObj	= m_ListItemObject;
+			m_LoadingPanel.rowPrefab	= m_ListItemObject;
 			m_LoadingPanel.Init( Singleton<Global>.instance.m_ResLeagueFriendList.m_FriendList,
 								OnItemChangeCallback,
 								OnHeadEndCallback,

@@ -70,7 +70,7 @@ public class LeagueMatchInfo : MonoBehaviour
             SendPacket instance = DontDestroy<SendPacket>.Instance;
             Common.EMatchType eMatchType = Common.EMatchType.Target;
             string userId = rankingInfo.rankingData.UserId;
-            instance.ReqStartTcgBattle(eMatchType, userId, new ReceiveDelegate(OnMatchingGameStart));
+            instance.ReqStartTcgBattle(eMatchType, long.Parse(userId), new ReceiveDelegate(OnMatchingGameStart));
         }
     }
 

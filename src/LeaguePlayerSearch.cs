@@ -46,7 +46,7 @@ public class LeaguePlayerSearch : MonoBehaviour
     {
         update = false;
 	
-		this.panelAnimation.itemPrefab = listItem;
+		this.panelAnimation.rowPrefab = listItem;
         
 		// 가로와 세로 형태의 동적인 리스트 형태 설정
 		this.panelAnimation.Init(Singleton<Global>.instance.friendSearch.list,

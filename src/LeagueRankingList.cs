@@ -24,7 +24,7 @@ public class LeagueRankingList : MonoBehaviour
 	
 	public void Init()
 	{
-		this.panelAnimation.itemPrefab = listItem;
+		this.panelAnimation.rowPrefab = listItem;
 
 		// 가로와 세로 형태의 동적인 리스트 형태 설정
 		this.panelAnimation.Init(Singleton<Global>.instance.rankingList.list,

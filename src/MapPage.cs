@@ -12,6 +12,6 @@ public class MapPage : MonoBehaviour
 	void Update () 
 	{
 		// Shows the page as "current/max", for example "3/10".
-		label.text = string.Format("{0}/{1}", BossMapManager.Instance.Current, BossMapManager.Instance.Max);
+		label.text = string.Format("{0}/{1}", BossMapManager.Instance.Current, BossMapManager.Instance.MaxMapIndex);
 	}
 }

@@ -343,7 +343,7 @@ public class MenuBottomUI : MonoBehaviour
 	
 	public void OnClick_Store()
 	{
-		if(Option._instance.m_isPlayedTutorialTCG == false && DontDestroy<TutorialMenuManager>.Instance != null && DontDestroy<TutorialMenuManager>.Instance.curState == TutorialMenuManager.eTutorialMenuManagerState.MESSAGE)
+		if(Option._instance.m_isPlayedTutorialTCG == false && DontDestroy<TutorialMenuManager>.Instance != null && DontDestroy<TutorialMenuManager>.Instance.m_state == TutorialMenuManager.eTutorialMenuManagerState.MESSAGE)
 		{
 			DontDestroy<TutorialMenuManager>.Instance.DisableUI();
 		}
@@ -364,7 +364,7 @@ public class MenuBottomUI : MonoBehaviour
 	
 	public void OnClick_Card()
 	{
-		if(Option._instance.m_isPlayedTutorialTCG == false && DontDestroy<TutorialMenuManager>.Instance != null && DontDestroy<TutorialMenuManager>.Instance.curState == TutorialMenuManager.eTutorialMenuManagerState.CARD)
+		if(Option._instance.m_isPlayedTutorialTCG == false && DontDestroy<TutorialMenuManager>.Instance != null && DontDestroy<TutorialMenuManager>.Instance.m_state == TutorialMenuManager.eTutorialMenuManagerState.CARD)
 		{
 			DontDestroy<TutorialMenuManager>.Instance.EnableCover();
 		}

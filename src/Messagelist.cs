@@ -25,7 +25,7 @@ public class Messagelist : MonoBehaviour {
 	
 	#region Refresh Data
 	public void Refresh() {
-		mDraggablePanel.mItemPrefab = mItemPrefab;
+		mDraggablePanel.rowPrefab = mItemPrefab;
 		// The panel reads this list by reference, so the entries must already be loaded before
 		// Refresh is called.
 		mDraggablePanel.Init(Singleton<Global>.Ins.ResRecvGiftBox.mList, OnItemChangeCallback, OnHeadEndCallback, OnTailEndCallback);

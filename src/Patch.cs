@@ -20,6 +20,8 @@ public class Patch : SingletonMonoBehaviour<Patch>
 		}
 	}
 
+	public static string ࢣ { get { return patchURL; } }
+
 	public int maxStep
 	{
 		get

@@ -75,7 +75,7 @@ public class PopupStore : MonoBehaviour {
 
     public void OnClick_StoreItem(StoreItem storeItem)
     {
-        if (storeItem.m_valid_buy)
+        if (storeItem.isEnable)
         {
             DontDestroy<PopupManager>.Instance.OpenStoreBuy(storeItem);
 

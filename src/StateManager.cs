@@ -64,9 +64,9 @@ public class StateManager : DontDestroy<StateManager>
 		if(Singleton<Option>.Instance.m_isPlayedTutorialTCG == false) {
 
 			//카드덱 구성 튜토리얼(마지막)
-			if (TutorialMenuManager.Instance.eState == TutorialMenuManager.eTutorialMenuManagerState.DECK_SETTING) {
-				if (TutorialMenuManager.Instance.m_DeckSetting_Tutorial != null){
-					if (TutorialMenuManager.Instance.m_DeckSetting_Tutorial.GetComponent<TutorialDeck> ().m_eState == TutorialDeck.eTutorialDeckState.CLICK_BACK) {
+			if (TutorialMenuManager.Instance.m_state == TutorialMenuManager.eTutorialMenuManagerState.DECK_SETTING) {
+				if (TutorialMenuManager.Instance.m_tutorialDeckSetting != null){
+					if (TutorialMenuManager.Instance.m_tutorialDeckSetting.GetComponent<TutorialDeck> ()._state == TutorialDeck.eTutorialDeckState.CLICK_BACK) {
 						var overlapPanel = Util.FindChildObject(m_RootObj, "Panel_DeckSettingScrollList");
 						// The deck list may already be closed; only close it if still shown, then
 						// move the tutorial on.
@@ -124,17 +124,17 @@ public class StateManager : DontDestroy<StateManager>
 
 				CardInventory cardInventory = cardPanel.GetComponent<CardInventory>();
 
-				if (cardInventory.m_eState == CardInventory.eState.Normal) {
+				if (cardInventory.m_state == CardInventory.eState.Ready) {
 					// Only closes the inventory when its scroll offset is exactly zero, so a press
 					// while scrolled does nothing.
-					if (cardInventory.m_Normal.m_RealPosition.magnitude == 0) {
+					if (cardInventory.m_panelInventory.GetComponent<UIPanel>().clipOffset.magnitude == 0) {
 						PopupManager.Instance.OpenFadeIn();
 						cardPanel.SetActive(false);
 						Util.FindChildObject(m_RootObj, "Panel_BottomDeckSlot").SetActive(false);
 						Util.FindChildObject (leagueRanking, "LeagueRankingList").SetActive(true);
 					}
 				}
-				else if (cardInventory.m_eState == CardInventory.eState.Focus) {
+				else if (cardInventory.m_state == CardInventory.eState.Focus) {
 					cardInventory.CancelFocus();
 				}
 

@@ -18,6 +18,7 @@ public class StoreItemLimited : StoreItem {
     public UILabel m_valueText;
     public UILabel m_priceText;
     public UILabel m_nextTimeText;
+    public bool _isChangeNextTimeText;
 
 
 

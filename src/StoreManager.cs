@@ -150,7 +150,7 @@ public class StoreManager : DontDestroy<StoreManager> {
 
         if (Option.Instance.m_isPlayedTutorialTCG == false &&
             TutorialMenuManager.Instance != null &&
-            TutorialMenuManager.Instance.m_eState == TutorialMenuManager.eTutorialMenuManagerState.MESSAGE) {
+            TutorialMenuManager.Instance.m_state == TutorialMenuManager.eTutorialMenuManagerState.MESSAGE) {
             TutorialMenuManager.Instance.TutorialNextState();
         }
 

@@ -102,7 +102,7 @@ public class StoryDialogManager : SingletonMonoBehaviour<StoryDialogManager>
 	{
 		// 스테이지 BGM
 		int soundID = Singleton<DesignTable>.Instance.Data.StageTable.Stages[ Singleton<Global>.Instance.MyInfo.current_.stage_id ].sound_id;
-		DontDestroy<SoundBGMManager>.Instance.PlayFromID( soundID, 1f );
+		DontDestroy<SoundBGMManager>.Instance.PlayFromID( ( uint )soundID, 1f );
 
 		m_PlayDialogIndex =  -1;
 		m_TotalDialogCount = m_DialogData.Count;
@@ -147,7 +147,7 @@ public class StoryDialogManager : SingletonMonoBehaviour<StoryDialogManager>
 			return;
 
 		// While a top dialog character is still sliding in, taps are ignored.
-		if( m_CurState == EState.DialogUp && DialogCharacter.Instance.EnableCharacter == null )
+		if( m_CurState == EState.DialogUp && DialogCharacter.Instance.m_curChar == null )
 		{
 			return;
 		}
@@ -221,7 +221,7 @@ public class StoryDialogManager : SingletonMonoBehaviour<StoryDialogManager>
 		if( m_RootDialog.activeSelf == false ) m_RootDialog.SetActive( true );
 
 		// The background is created only once, from the end stage's image.
-		if( m_Background.CurSprite == null )
+		if( m_Background.m_curBG == null )
 		{
 			design.tbl_stage temp = Singleton<DesignTable>.Instance.Data.StageTable.Stages[ Singleton<Global>.Instance.EndStageID ];
 			m_Background.InstantiateBackground( temp.background_image );
@@ -242,7 +242,7 @@ public class StoryDialogManager : SingletonMonoBehaviour<StoryDialogManager>
 			// Centre text with no speaker hides the character, using the opposite side of the last
 			// speaker.
 			DialogCharacter.Instance.InstantiateCharacter( string.Empty, !m_CurOption );
-			m_LabelCenter.Text = GetDialogText( _dialogID );
+			m_LabelCenter.m_text = GetDialogText( _dialogID );
 			m_CurState = EState.DialogCenter;
 		}
 	}

@@ -20,6 +20,16 @@ public class StoryNote : SingletonMonoBehaviour<StoryNote> {
 
     public GameObject mItemPrefab2;
 
+    public GameObject m_StoryMemo;
+
+    public GameObject m_StoryMemoTouchOff;
+
+    public GameObject RootObject { get { return m_StoryMemo; } }
+
+    public GameObject SkipObject { get { return m_StoryMemoTouchOff; } }
+
+    public GameObject m_oMapSubButtonParentObj;
+
     private int mSelectMap;
 
     /// <summary>

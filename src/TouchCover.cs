@@ -16,7 +16,7 @@ public class TouchCover : MonoBehaviour {
 		{
 			// Each tutorial state reads the remove flag from its own panel; FREE_GAME never
 			// removes the cover.
-			switch( DontDestroy<TutorialMenuManager>.Instance.m_sceneState )
+			switch( DontDestroy<TutorialMenuManager>.Instance.m_state )
 			{
 			case TutorialMenuManager.eTutorialMenuManagerState.MENU:
 
@@ -26,7 +26,7 @@ public class TouchCover : MonoBehaviour {
 				isRemove = DontDestroy<TutorialMenuManager>.Instance.m_tutorialCard.GetComponent<TutorialCard>().m_isRemove;
 				break;
 			case TutorialMenuManager.eTutorialMenuManagerState.DECK_SETTING:
-				isRemove = DontDestroy<TutorialMenuManager>.Instance.m_tutorialDeck.GetComponent<TutorialDeck>().m_isRemove;
+				isRemove = DontDestroy<TutorialMenuManager>.Instance.m_tutorialDeckSetting.GetComponent<TutorialDeck>().m_isRemove;
 				break;
 			case TutorialMenuManager.eTutorialMenuManagerState.MESSAGE:
 				isRemove = DontDestroy<TutorialMenuManager>.Instance.m_tutorialMessage.GetComponent<TutorialMessage>().m_isRemove;

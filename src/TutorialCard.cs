@@ -43,6 +43,8 @@ public class TutorialCard : MonoBehaviour
 	
 	public bool _isAllowedNextState;
 	
+	public bool m_isRemove;
+	
 	public float _delta;
 	
 	/// <summary>

@@ -39,6 +39,8 @@ public class TutorialDeck : MonoBehaviour
 	
 	public bool _isAllowedNextState;
 	
+	public bool m_isRemove;
+	
 	public float _delta;
 	
 	public float _nextStateTime = 1f;
@@ -134,7 +136,7 @@ public class TutorialDeck : MonoBehaviour
 				}
 				GameObject gameObject13 = Util.FindChildObject(gameObject12, "CardIcon");
 				CardIcon component = gameObject13.GetComponent<CardIcon>();
-				if (component._Card.IsLeader())
+				if (component.Card_.IsLeader())
 				{
 					GameObject gameObject14 = global::UnityEngine.Object.Instantiate(gameObject12) as GameObject;
 					GameObject gameObject16 = Util.FindChildObject(base.gameObject, Util.StringFormat("{0}_{1:00}", new object[]

@@ -16,6 +16,8 @@ public class TutorialMenu : MonoBehaviour
 	
 	public bool _isAllowedNextState;
 	
+	public bool m_isRemove;
+	
 	public float _delta;
 	
 	public float _nextStateTime = 1f;

@@ -19,6 +19,7 @@ public class TutorialMenuManager : DontDestroy<TutorialMenuManager>
 	};
 
     public eTutorialMenuManagerState m_state = eTutorialMenuManagerState.MENU;
+    public eTutorialMenuManagerState m_eMenuState { get { return m_state; } }
     public GameObject m_menuRoot = null;
     public GameObject m_tutorialPanel = null;
 
@@ -365,7 +366,7 @@ public class TutorialMenuManager : DontDestroy<TutorialMenuManager>
                     if (m_tutorialMenu.activeSelf)
                     {
                         TutorialMenu script = m_tutorialMenu.GetComponent<TutorialMenu>();
-                        return script.useTouchSprite;
+                        return script._isAllowedNextState;
                     }
 
                 }
@@ -375,7 +376,7 @@ public class TutorialMenuManager : DontDestroy<TutorialMenuManager>
                     if (m_tutorialCard.activeSelf)
                     {
                         TutorialCard script = m_tutorialCard.GetComponent<TutorialCard>();
-                        return script.useTouchSprite;
+                        return script._isAllowedNextState;
                     }
                 }
                 break;
@@ -384,7 +385,7 @@ public class TutorialMenuManager : DontDestroy<TutorialMenuManager>
                     if (m_tutorialDeckSetting.activeSelf)
                     {
                         TutorialDeck script = m_tutorialDeckSetting.GetComponent<TutorialDeck>();
-                        return script.useTouchSprite;
+                        return script._isAllowedNextState;
                     }
                 }
                 break;

@@ -33,6 +33,7 @@ public class TutorialMessage : MonoBehaviour
 
 	public eTutorialMessageState m_state;
 	public bool useTouchSprite = false;
+	public bool m_isRemove;
 	public float m_touchDelayTimer = 0f;
 
     private float m_endTimer = 0f;
@@ -205,7 +206,7 @@ public class TutorialMessage : MonoBehaviour
 					StoreItemCard cloneItemCardScript = cloneItemCard.GetComponent<StoreItemCard>();
 					// Copies the item id onto the clone, so tapping it buys the same item as the
 					// original card.
-					cloneItemCardScript.item_id = itemCardScript.item_id;
+					cloneItemCardScript.ShopInfo = itemCardScript.ShopInfo;
 				}
 				break;
 			case eTutorialMessageState.CLICK_10_BILL_CAED_PACK:

@@ -55,7 +55,7 @@ namespace AssetBundles
 
 		public static void DownloadPatch(MonoBehaviour mono)
 		{
-			if (DOWNLOAD_METHOD == DownloadType.Web_RawZipBundle)
+			if (DOWNLOAD_METHOD == DownloadType.Cache_CompressedBundle)
 			{
 				mono.StartCoroutine(PrefabPlay.DownloadPatch(mono.gameObject));
 			}

@@ -223,7 +223,7 @@ namespace AssetBundles
                     }
 
                     // dif is polled as the completion flag and dig as progress.
-                    while (!fileCache.dif)
+                    while (!fileCache.done)
                     {
                         Data.progress = fileCache.dig;
                         yield return null;
@@ -232,7 +232,7 @@ namespace AssetBundles
 
                     if (string.IsNullOrEmpty(fileCache.ࡒ))
                     {
-                        patch.cdx = fileCache.ࢫ;
+                        patch.cdx = fileCache.assetBundle;
                         index++;
                         ret.SendMessage("OnDownComplete", index);
                         retryCount = 0;
