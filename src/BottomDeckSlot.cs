@@ -33,7 +33,7 @@ public class BottomDeckSlot : SingletonMonoBehaviour<BottomDeckSlot>
 	void FindComponent()
 	{
 		if(CardInventory_ == null)
-			CardInventory_ = Util.FindChildObject(DontDestroy<StateManager>.Instance.rootObject, "Panel_CardInventory").GetComponent<CardInventory>();
+			CardInventory_ = Util.FindChildObject(DontDestroy<StateManager>.Instance.objRootMenu, "Panel_CardInventory").GetComponent<CardInventory>();
 	}
 	
 	/// <summary>

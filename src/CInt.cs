@@ -36,6 +36,8 @@ public struct CInt
         }
     }
 
+    public int value { get { return Value; } set { Value = value; } }
+
     #endregion
 
     private int m_value;

@@ -20,7 +20,7 @@ public class GiftCount : MonoBehaviour {
 					DontDestroy<TutorialMenuManager>.Instance != null &&
 					DontDestroy<TutorialMenuManager>.Instance.m_eMenuState == TutorialMenuManager.eTutorialMenuManagerState.MESSAGE ) ) {
 				//通知があるかどうか
-				if( Singleton<Global>.Instance.m_gift_box_counter > 0 ) {
+				if( Singleton<Global>.Instance.m_NewGiftBoxCount > 0 ) {
 					//表示ON
 					if( this.notice.activeSelf == false ) {
 						this.notice.SetActive( true );
@@ -47,7 +47,7 @@ public class GiftCount : MonoBehaviour {
 					DontDestroy<TutorialMenuManager>.Instance.m_eMenuState == TutorialMenuManager.eTutorialMenuManagerState.MESSAGE ) ) {
 				// The counter is left as it was when hidden by the tutorial check; it is not
 				// cleared.
-				this.counter.text = Singleton<Global>.Instance.m_gift_box_counter.ToString();
+				this.counter.text = Singleton<Global>.Instance.m_NewGiftBoxCount.ToString();
 			}
 		}
 

@@ -55,6 +55,48 @@ public class Global : Singleton<Global>
 
     public ResAttendance m_resAttendance = new ResAttendance();
 
+    public enum eTutorialState { CREATECHARACTER }
+
+    public int LaunchMode;
+    public string m_deviceKey = System.Guid.NewGuid().ToString();
+    public string m_defaultHashKey;
+    public string m_privateHashKey;
+    public string m_marketScheme;
+    public int m_serverVersionCode;
+    public bool m_sessionTimeOut;
+    public int m_getAP;
+    public int m_NewGiftBoxCount;
+    public uint m_myRankingAllCount;
+    public int m_contentOpeningState;                       // index of the next notice to show
+    public ResMapList m_season_result_data = new ResMapList(); // act clear counts last seen
+    public string m_NoticeURL;
+    public bool m_isOpenedGetRewardPack;
+    public DateTime m_pointSaveTime;
+    public uint nextPlaceId;
+    public uint level;
+    public long vigilanteId;
+    public bool Is1vs1Battle;
+    public bool IsOptPlay;
+    public bool IsReturningBack;
+    public bool isEqualMilestone;
+    public int m_lp;
+    public string rankedName;
+    public DateTime nextNoticeReqTime;
+    public int SelectStageInfo;
+    public int rank;
+    public DateTime prevRefDiaChargeTime;
+    public DateTime ShopOpenTime;
+    public string currentMedalId;
+    public ResRealFriendList friendSearch;
+
+    public AccountInfo AccountInfo { get { return accountInfo; } }
+    public ResFacebookFriendList m_ResFacebookFriendList { get { return m_facebookFriendList; } set { m_facebookFriendList = value; } }
+    public ResRecvGiftBox ResRecvGiftBox { get { return m_recieveGift; } set { m_recieveGift = value; } }
+    public ResData.facebookFrirnd Info { get { return m_facebookInfo; } }
+    public ResMapList userMapInfo { get { return m_mapListData; } }
+    public ResStageList userStageInfo { get { return m_stageListData; } }
+    public List<account.tbl_vigilante_corps> vigilanteList { get { return m_vigilanteCorps; } }
+
     /// <summary>
     /// Backing field for TodayDate despite the name; it holds whatever value callers set.
     /// </summary>

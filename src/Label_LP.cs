@@ -26,10 +26,10 @@ public class Label_LP : MonoBehaviour {
 	/// </summary>
 	void UpdateUI() {
 		// No account data yet: the label keeps its previous text.
-		if( Global.Instance.m_accountData == null ) {
+		if( Global.Instance.AccountInfo == null ) {
 			return;
 		}
 
-		m_label.text = Global.Instance.m_accountData.m_status.lp.ToString();
+		m_label.text = Global.Instance.AccountInfo.tblAccount.m_LP.ToString();
 	}
 }

@@ -12,7 +12,7 @@ public class LeagueBoss : MonoBehaviour {
 	void Start () {
 		// Tries Facebook login only with a league URL and no earlier refusal; a failed login sets
 		// the ignore flag so it is not retried.
-		if( !string.IsNullOrEmpty(Singleton<Global>.Instance.m_league_info.league_url) && !FacebookHelper.IsLoggedIn() && Option.Instance.m_isIgnoreFacebookLogin == false ) {
+		if( !string.IsNullOrEmpty(Singleton<Global>.Instance.fbAccount) && !FacebookHelper.IsLoggedIn() && Option.Instance.m_isIgnoreFacebookLogin == false ) {
 			FacebookHelper.facebook_login_callback = Facebook_LoginCallback;
 			FacebookHelper.Connect();
 		}
@@ -41,17 +41,17 @@ public class LeagueBoss : MonoBehaviour {
 	/// </summary>
 	void OpenRewardPopup() {
 		// 既にSkipButtonが開いている場合は一旦、閉じる.
-		if( (Global.Instance.m_present_data.present_list != null && Global.Instance.m_present_data.present_list.Count > 0 ) ||
-		    (Global.Instance.m_attendance_bonus_data.gift_box_list != null && Global.Instance.m_attendance_bonus_data.gift_box_list.Count > 0 ) ) {
+		if( (Global.Instance.m_runShopPeriodData.runShopPeriod != null && Global.Instance.m_runShopPeriodData.runShopPeriod.Count > 0 ) ||
+		    (Global.Instance.m_resAttendance.reward_package_list != null && Global.Instance.m_resAttendance.reward_package_list.Count > 0 ) ) {
 			PopupManager.Instance.ClosePopupAll();
 		}
 
-		if( Global.Instance.m_present_data.present_list != null && Global.Instance.m_present_data.present_list.Count > 0 ) {
+		if( Global.Instance.m_runShopPeriodData.runShopPeriod != null && Global.Instance.m_runShopPeriodData.runShopPeriod.Count > 0 ) {
 			PopupManager.Instance.OpenPopupDefault(226, 227, OpenGetRewardPack, "Popup_00005" );
 		}
 		
 		//アテンダンスの受け取り開始
-		if( Global.Instance.m_attendance_bonus_data.gift_box_list != null && Global.Instance.m_attendance_bonus_data.gift_box_list.Count > 0 ) {
+		if( Global.Instance.m_resAttendance.reward_package_list != null && Global.Instance.m_resAttendance.reward_package_list.Count > 0 ) {
 			// Attendance popup text always comes from the first attendance table row.
 			design.tbl_attendance val = DesignTable.Instance.m_design.m_tbl_attendance.m_tbl_attendances[0];
 			PopupManager.Instance.OpenPopupDefault(val.npc_script, val.item_script, OpenGetRewardPack_Attendance, "Popup_00005" );
@@ -64,10 +64,10 @@ public class LeagueBoss : MonoBehaviour {
 	/// </summary>
 	void OpenNotice() {
 		// Shows notices one at a time by counter; when all are shown it falls through to rewards.
-		if( Global.Instance.m_notice_popup_open_counter < Global.Instance.m_notice_array.Count ) {
+		if( Global.Instance.m_contentOpeningState < Global.Instance.NoticeList.Count ) {
 			//お知らせポップアップ
 			PopupManager.Instance.ClosePopupAll();
-			PopupManager.Instance.OpenNotice( Global.Instance.m_notice_array[Global.Instance.m_notice_popup_open_counter] );
+			PopupManager.Instance.OpenNotice( Global.Instance.NoticeList[Global.Instance.m_contentOpeningState] );
 		}
 		else {
 			//報酬ポップアップ
@@ -89,7 +89,7 @@ public class LeagueBoss : MonoBehaviour {
 
 			Util.Log( "m_isFromTitle" );
 
-			Singleton<Global>.Instance.m_season_result_data.c_act_list = Singleton<Global>.Instance.m_meta_ver.c_act_list;
+			Singleton<Global>.Instance.m_season_result_data.mapList = Singleton<Global>.Instance.m_mapListData.mapList;
 			m_isFromTitle = false;
 
 			// With a notice URL, the rank reward notice comes first and its close starts the
@@ -111,17 +111,17 @@ public class LeagueBoss : MonoBehaviour {
 				PopupManager.Instance.ClosePopupAll();
 			}
 
-			if( Global.Instance.m_season_result_data.c_act_list != null ) {
+			if( Global.Instance.m_season_result_data.mapList != null ) {
 				uint prev_act_clear_count = 0;
 				// m_prev_act is 1-based; an act missing from the saved list counts as 0 clears, so
 				// its first clear still pops up.
-				if( BossMapManager.Instance.m_prev_act - 1 < Global.Instance.m_season_result_data.c_act_list.Count ) {
-					prev_act_clear_count = Global.Instance.m_season_result_data.c_act_list[BossMapManager.Instance.m_prev_act - 1].clear_count;
+				if( BossMapManager.Instance.m_prev_act - 1 < Global.Instance.m_season_result_data.mapList.Count ) {
+					prev_act_clear_count = Global.Instance.m_season_result_data.mapList[BossMapManager.Instance.m_prev_act - 1].clear_count;
 				}
 
 				// This index has no bounds check, so m_prev_act must be within the current act
 				// list.
-				uint current_act_clear_count = Global.Instance.m_meta_ver.c_act_list[BossMapManager.Instance.m_prev_act - 1].clear_count;
+				uint current_act_clear_count = Global.Instance.m_mapListData.mapList[BossMapManager.Instance.m_prev_act - 1].clear_count;
 				if( current_act_clear_count > prev_act_clear_count ) {
 					PopupManager.Instance.OpenActClear( (int)current_act_clear_count, () => {
 						PopupManager.Instance.ClosePopup();
@@ -134,7 +134,7 @@ public class LeagueBoss : MonoBehaviour {
 				}
 			}
 			// Saved as the new baseline so the same clear does not pop up again.
-			Global.Instance.m_season_result_data.c_act_list = Global.Instance.m_meta_ver.c_act_list;
+			Global.Instance.m_season_result_data.mapList = Global.Instance.m_mapListData.mapList;
 
 			// Each unlock popup is shown once; the flag is saved before the popup opens.
 			if( Global.Instance.IsCanEnterLeagueMode() == true && Option.Instance.m_isOpenedLeagueMode == false ) {
@@ -156,7 +156,7 @@ public class LeagueBoss : MonoBehaviour {
 	/// </summary>
 	void OpenGetRewardPack() {
 		PopupManager.Instance.ClosePopup();
-		PopupManager.Instance.OpenGetRewardPack( Global.Instance.m_present_data.present_list );
+		PopupManager.Instance.OpenGetRewardPack( Global.Instance.m_runShopPeriodData.runShopPeriod );
 	}
 
 	/// <summary>
@@ -164,7 +164,7 @@ public class LeagueBoss : MonoBehaviour {
 	/// </summary>
 	void OpenGetRewardPack_Attendance() {
 		PopupManager.Instance.ClosePopup();
-		PopupManager.Instance.OpenGetRewardPack( Global.Instance.m_attendance_bonus_data.gift_box_list );
+		PopupManager.Instance.OpenGetRewardPack( Global.Instance.m_resAttendance.reward_package_list );
 	}
 	
 	// Update is called once per frame
@@ -193,9 +193,9 @@ public class LeagueBoss : MonoBehaviour {
 	/// </summary>
 	bool OnResGiftBoxCount( object data ) {
 		// Gift data is rebuilt from scratch each time the box is opened.
-		Singleton<Global>.Instance.m_gift_box_data = null;
-		Singleton<Global>.Instance.m_gift_box_data = new ResData.ResRecvGiftBox();
-		Singleton<Global>.Instance.m_gift_box_data.recv_list = new List<object>();
+		Singleton<Global>.Instance.m_recieveGift = null;
+		Singleton<Global>.Instance.m_recieveGift = new ResData.ResRecvGiftBox();
+		Singleton<Global>.Instance.m_recieveGift.itemList = new List<object>();
 		uint count = (uint)data;
 		// Over 30 gifts: page 0 is fetched, then page 1, giving at most two pages.
 		if( count > 30 ) {
@@ -210,7 +210,7 @@ public class LeagueBoss : MonoBehaviour {
 	bool OnResGiftBoxList30( object data ) {
 		List<account.tbl_gift_box> list = (List<account.tbl_gift_box>)data;
 		for( int i = 0; i < list.Count; i++ ) {
-			Singleton<Global>.Instance.m_gift_box_data.recv_list.Add( list[i] );
+			Singleton<Global>.Instance.m_recieveGift.itemList.Add( list[i] );
 		}
 
 		//あと30件を取ってくる
@@ -220,7 +220,7 @@ public class LeagueBoss : MonoBehaviour {
 	bool OnResGiftBoxList( object data ) {
 		List<account.tbl_gift_box> list = (List<account.tbl_gift_box>)data;
 		for( int i = 0; i < list.Count; i++ ) {
-			Singleton<Global>.Instance.m_gift_box_data.recv_list.Add( list[i] );
+			Singleton<Global>.Instance.m_recieveGift.itemList.Add( list[i] );
 		}
 
 		// Panel_Message must be a sibling under the parent, or this throws.
@@ -228,7 +228,7 @@ public class LeagueBoss : MonoBehaviour {
 		canvas.SetActive( true );
 
 		//とってきた場合のみ表示させる
-		if( Singleton<Global>.Instance.m_gift_box_data.recv_list.Count > 0 ) {
+		if( Singleton<Global>.Instance.m_recieveGift.itemList.Count > 0 ) {
 			Util.FindChildObject( canvas,"MessageList" ).SetActive( true );
 			Util.FindChildObject( canvas, "MessageList" ).GetComponent<Messagelist>().Refresh();
 		}
@@ -258,8 +258,8 @@ public class LeagueBoss : MonoBehaviour {
 		if( PopupManager.Instance.m_isActive == false ) {
 
 			// At most one request per 30 minutes of point time, and only with no popup open.
-			if( ( Global.Instance.m_pointNowTime - Global.Instance.m_pointSaveTime ).TotalMinutes > 30 ) {        // 30分毎にメニューデータの取得
-				Global.Instance.m_pointSaveTime = Global.Instance.m_pointNowTime;
+			if( ( Global.Instance.NowServerTime - Global.Instance.m_pointSaveTime ).TotalMinutes > 30 ) {        // 30分毎にメニューデータの取得
+				Global.Instance.m_pointSaveTime = Global.Instance.NowServerTime;
 				SendPacket.Instance.ReqRunShopPeriod( OnResRunShopPeriod ); //スキップの確認リクエスト
 			}
 		}

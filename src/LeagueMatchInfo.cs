@@ -66,7 +66,7 @@ public class LeagueMatchInfo : MonoBehaviour
         // then.
         if (rankingInfo != null)
         {
-            Singleton<Global>.Instance.real_match_type = Client.Enum.eMatchType.Target;
+            Singleton<Global>.Instance.CurrentMatchType = Client.Enum.eMatchType.Target;
             SendPacket instance = DontDestroy<SendPacket>.Instance;
             Common.EMatchType eMatchType = Common.EMatchType.Target;
             string userId = rankingInfo.rankingData.UserId;
@@ -78,7 +78,7 @@ public class LeagueMatchInfo : MonoBehaviour
     {
         // The cast throws InvalidCastException if the callback receives anything other than
         // ResStartTcgBattle.
-        Singleton<Global>.Instance.res_start_tcg_battle = (ResData.ResStartTcgBattle)obj;
+        Singleton<Global>.Instance.m_resStartTcgBattle = (ResData.ResStartTcgBattle)obj;
         Singleton<DesignTable>.Instance.SetTableData(null, "tbl_card", DesignTable.LoadingType.File);
         DontDestroy<StateManager>.Instance.LoadLevel("TCGGame", StateManager.eState.PLAY_TCGGAME);
         return true;

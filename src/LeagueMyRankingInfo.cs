@@ -40,7 +40,7 @@ public class LeagueMyRankingInfo : MonoBehaviour
 	{
 		// Cleared first so a later OnEnable re-arms exactly one refresh.
 		_update = false;
-		game.tbl_match match = Singleton<Global>.instance.matchInfo;
+		game.tbl_match match = Singleton<Global>.instance.m_battleInfo;
 		
 		// 나의 등수 표시
 		if (Singleton<Global>.instance.rank == 0)
@@ -55,7 +55,7 @@ public class LeagueMyRankingInfo : MonoBehaviour
 		// 매치 정보가 없으면 보유중인 캐릭터 정보를 이용해 자동으로 세팅하도록 한다.
 		if (string.IsNullOrEmpty(match.nickname))
 		{
-			LabelNickname.text	= Singleton<Global>.instance.user.data.name;
+			LabelNickname.text	= Singleton<Global>.instance.AccountInfo.tblAccount.m_Name;
 			LabelPoint.text		= LeagueRanking.GetPointStr(Singleton<DesignText>.instance.GetText(51), 401, 0);
 			LabelScore.text		= LeagueRanking.GetScoreStr(Singleton<DesignText>.instance.GetText(51), 52, 0, 0);
 			LabelRate.text		= LeagueRanking.GetRateStr(Singleton<DesignText>.instance.GetText(51), 53, 0, 0);
@@ -71,15 +71,15 @@ public class LeagueMyRankingInfo : MonoBehaviour
 
 		if (FacebookHelper.IsLoggedIn())
 		{
-			if ((Singleton<Global>.instance.facebookFriendInfo != null) && 
-			    (!string.IsNullOrEmpty(Singleton<Global>.instance.facebookFriendInfo.id)) &&
-			    (!string.IsNullOrEmpty(Singleton<Global>.instance.facebookFriendInfo.url)))
+			if ((Singleton<Global>.instance.m_facebookInfo != null) && 
+			    (!string.IsNullOrEmpty(Singleton<Global>.instance.m_facebookInfo.id)) &&
+			    (!string.IsNullOrEmpty(Singleton<Global>.instance.m_facebookInfo.url)))
 			{
 				// The avatar is requested only once; an already loaded texture is kept across
 				// refreshes.
 				if (TextureFacebookIcon.mainTexture == null)
 				{
-					TextureFacebookIcon.GetComponent<LoadTextureFromURL>().LoadTexture(Singleton<Global>.instance.facebookFriendInfo.url);
+					TextureFacebookIcon.GetComponent<LoadTextureFromURL>().LoadTexture(Singleton<Global>.instance.m_facebookInfo.url);
 				}
 			}
 		}

@@ -68,9 +68,9 @@ public class LeaguePlayerSearchListItem : cUIScrollLoadingListBase
 	{
 		ResData.FriendInfo item = (ResData.FriendInfo)objInfo;
 		item.state = Client.Enum.eFriendState.RequestTrue;
-		Singleton<Global>.instance.friendList.list.Add(item);
+		Singleton<Global>.instance.m_friendList.friendList.Add(item);
 		
-		Singleton<Global>.instance.friendSearch.list.Remove(item);
+		Singleton<Global>.instance.friendSearch.friendList.Remove(item);
 		
 		affectPanel.RemoveItem(this.indexCount);
 		// A tiny scroll makes the panel lay out its rows again after the removal.

@@ -47,7 +47,7 @@ public class LeagueRanking : MonoBehaviour
 		// text 376.
 		DateTime date = Util.GetScheduleDate(DayOfWeek.Thursday, 3, 0, 0);
 		
-		TimeSpan time = date - Singleton<Global>.instance.serverTime;
+		TimeSpan time = date - Singleton<Global>.instance.NowServerTime;
 		
 		if (time.Days > 0)
 		{
@@ -118,7 +118,7 @@ public class LeagueRanking : MonoBehaviour
 		
 		// The check is against maxap compared with the TCG_AP cost. A shortfall offers to close
 		// the popup or open the store.
-		if (Singleton<Global>.instance.user.data.maxap < cost)
+		if (Singleton<Global>.instance.AccountInfo.info.max_ap < cost)
 		{
 			PopupManager.Instance.ClosePopup();
 			PopupManager.Instance.OpenPopupDefault(226, 352, delegate()
@@ -132,7 +132,7 @@ public class LeagueRanking : MonoBehaviour
 			return;
 		}
 		
-		Singleton<Global>.instance.playType = Client.Enum.eMatchType.Normal;
+		Singleton<Global>.instance.CurrentMatchType = Client.Enum.eMatchType.Normal;
 		ReqStartTcgBattle(0);
 	}
 	
@@ -143,7 +143,7 @@ public class LeagueRanking : MonoBehaviour
 	
 	private bool OnResFriendList(object obj)
 	{
-		Singleton<Global>.instance.friendList = (ResData.ResRealFriendList)obj;
+		Singleton<Global>.instance.m_friendList = (ResData.ResRealFriendList)obj;
 		
 		if (StateManager.Instance != null)
 		{
@@ -207,11 +207,11 @@ public class LeagueRanking : MonoBehaviour
 	{
 		if (FacebookHelper.IsLoggedIn())
 		{			
-			if (Singleton<Global>.instance.FriendFaceBook != null && Singleton<Global>.instance.FriendFaceBook.list.Count > 0)
+			if (Singleton<Global>.instance.m_facebookFriendList != null && Singleton<Global>.instance.m_facebookFriendList.facebookFriendList.Count > 0)
 			{
-				for (int i = 0 ; i < Singleton<Global>.instance.FriendFaceBook.list.Count; i++)
+				for (int i = 0 ; i < Singleton<Global>.instance.m_facebookFriendList.facebookFriendList.Count; i++)
 				{
-					ResData.facebookFrirnd friend = (ResData.facebookFrirnd)Singleton<Global>.instance.FriendFaceBook.list[i];
+					ResData.facebookFrirnd friend = (ResData.facebookFrirnd)Singleton<Global>.instance.m_facebookFriendList.facebookFriendList[i];
 					
 					if (friend.id.Equals(fid))
 					{
@@ -237,7 +237,7 @@ public class LeagueRanking : MonoBehaviour
 	{
 		matching = true;
 		// 사전작업
-		Singleton<Global>.instance.startTcgBattle = (ResData.ResStartTcgBattle)obj;
+		Singleton<Global>.instance.m_resStartTcgBattle = (ResData.ResStartTcgBattle)obj;
 		
 		KochavaManager.Instance.FireEvent(KochavaManager.eEvent.Play_Rank_Match, "Play_Rank_Match");
 		

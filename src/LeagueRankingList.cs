@@ -27,7 +27,7 @@ public class LeagueRankingList : MonoBehaviour
 		this.panelAnimation.itemPrefab = listItem;
 
 		// 가로와 세로 형태의 동적인 리스트 형태 설정
-		this.panelAnimation.Init(Singleton<Global>.instance.rankingList.list,
+		this.panelAnimation.Init(Singleton<Global>.instance.m_rankingList.ranking,
 			new UIDraggableLoadingPanel.ChangeIndexDelegate(OnItemChangeCallback),
 			new UIDraggableLoadingPanel.HeadScrollEndDelegate(OnHeadEndCallback),
 			new UIDraggableLoadingPanel.TailScrollEndDelegate(OnTailEndCallback));
@@ -54,9 +54,9 @@ public class LeagueRankingList : MonoBehaviour
 	public void OnItemChangeCallback(UILoadingListItem item, object o)
 	{
 		// Guards against binding rows when the ranking list is empty or missing.
-		if (Singleton<Global>.instance.rankingList.list != null && Singleton<Global>.instance.rankingList.list.Count > 0)
+		if (Singleton<Global>.instance.m_rankingList.ranking != null && Singleton<Global>.instance.m_rankingList.ranking.Count > 0)
 		{
-			item.itemPrefab.GetComponent<LeagueRankingListItem>().SetInfo(Singleton<Global>.instance.rankingList.list[item.index]);
+			item.itemPrefab.GetComponent<LeagueRankingListItem>().SetInfo(Singleton<Global>.instance.m_rankingList.ranking[item.index]);
 		}
 	}
 	

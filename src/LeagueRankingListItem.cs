@@ -51,7 +51,7 @@ public class LeagueRankingListItem : cUIScrollLoadingListBase
 			{
 				RankingInfo rank = (RankingInfo)info;
 				// Tapping the player's own row does nothing. Only other players open match info.
-				if (!rank.user.user_no.Equals(Singleton<Global>.instance.matchInfo.user_no))
+				if (!rank.user.user_no.Equals(Singleton<Global>.instance.m_battleInfo.player_id))
 				{
 					LeagueRanking comp = Util.FindChildObject(panelLeague, "Panel_LeagueRanking").GetComponent<LeagueRanking>();
 					comp.SetMatchInfo(rank);

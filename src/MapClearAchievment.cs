@@ -23,9 +23,9 @@ public class MapClearAchievment : MonoBehaviour
 		uint count = 0;
 		
 		// Current is 1-based. A map beyond the loaded info shows 0 clears.
-		if ((BossMapManager.Instance.Current-1) < Singleton<Global>.instance.mapInfo.mapInfo.Count)
+		if ((BossMapManager.Instance.Current-1) < Singleton<Global>.instance.m_mapListData.mapList.Count)
 		{
-			count = Singleton<Global>.instance.mapInfo.mapInfo[BossMapManager.Instance.Current-1].clear_count;
+			count = Singleton<Global>.instance.m_mapListData.mapList[BossMapManager.Instance.Current-1].clear_count;
 		}
 		
 		LabelCount.text = count.ToString();

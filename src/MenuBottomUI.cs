@@ -50,7 +50,7 @@ public class MenuBottomUI : MonoBehaviour
 	/// </summary>
 	public void OnClick_League()
 	{
-		if (StateManager.GetCurState () == StateManager.eState.RANKING_MATCH) {
+		if (StateManager.Instance.eCurState == StateManager.eState.RANKING_MATCH) {
 			_goNote.SetActive(false);
 			_goLeagueTotal.SetActive(true);
 			return;
@@ -81,7 +81,7 @@ public class MenuBottomUI : MonoBehaviour
 		Singleton<CardDeckManager>.Instance.LoadSeverData(doc as System.Collections.Generic.List<account.tbl_card_deck>);
 
 		if (FacebookHelper.IsLoggedIn ()) {
-			if (Global._instance.Data != null && Global._instance.Data.daoList.Count > 0 && Global._instance.Info != null && !string.IsNullOrEmpty (Global._instance.Info._facebookID)) {
+			if (Global._instance.m_facebookFriendList != null && Global._instance.m_facebookFriendList.daoList.Count > 0 && Global._instance.Info != null && !string.IsNullOrEmpty (Global._instance.Info._facebookID)) {
 				LoadWolrdRanking ();		
 			} else if (Global._instance.Info != null && !string.IsNullOrEmpty (Global._instance.Info._facebookID)) {
 				FacebookHelper.friendListCallback = new FacebookHelper.Callback (OnFacebookFriends);
@@ -159,7 +159,7 @@ public class MenuBottomUI : MonoBehaviour
 			}
 			// Data must be set before the server request, because OnFacebookFriend reads daoList
 			// from it.
-			Global._instance.Data = f0;		
+			Global._instance.m_facebookFriendList = f0;		
 			
 			
 			SendPacket.GetInstance ().ReqFacebookFriend (facebookIdList, OnFacebookFriend);			
@@ -181,9 +181,9 @@ public class MenuBottomUI : MonoBehaviour
 				// Takes the Facebook entry by the same index i as the server list, not the
 				// looked-up ff. This pairs them correctly only if the server keeps the request
 				// order.
-				rff.facebookFriend = Global._instance.Data.daoList[i] as ResData.facebookFrirnd;
+				rff.facebookFriend = Global._instance.m_facebookFriendList.daoList[i] as ResData.facebookFrirnd;
 				rff.friendInfo = new ResData.FriendInfo (findFrined[i], Client.Enum.eFriendState.FacebookFriend);
-				Global._instance.Data.gameFriendList.Add (rff);
+				Global._instance.m_facebookFriendList.gameFriendList.Add (rff);
 			
 			}
 		}
@@ -208,7 +208,7 @@ public class MenuBottomUI : MonoBehaviour
 	
 	bool OnResMyRankingInfo(object doc)
 	{
-		Global._instance.matchInfo = doc as game.tbl_match;
+		Global._instance.m_battleInfo = doc as game.tbl_match;
 		SendPacket.GetInstance ().ReqRanking(OnResRanking);	
 		return true;
 	}
@@ -219,13 +219,13 @@ public class MenuBottomUI : MonoBehaviour
 	/// </summary>
 	bool OnResRanking(object doc)
 	{
-		Global._instance.RankData = null;	
-		Global._instance.RankData = new ResData.ResRankingList ();
-		Global._instance.RankData.rankingList = new System.Collections.Generic.List<object>();
+		Global._instance.m_rankingList = null;	
+		Global._instance.m_rankingList = new ResData.ResRankingList ();
+		Global._instance.m_rankingList.ranking = new System.Collections.Generic.List<object>();
 		
 		System.Collections.Generic.List<Common.RankingInfo> findRank = doc as System.Collections.Generic.List<Common.RankingInfo>;
 		for(int i=0; i<findRank.Count; i++) {
-			Global._instance.RankData.rankingList.Add( findRank[i] ) ;
+			Global._instance.m_rankingList.ranking.Add( findRank[i] ) ;
 		}
 
 		StartCoroutine (League_Ranking_Play());
@@ -257,7 +257,7 @@ public class MenuBottomUI : MonoBehaviour
 	/// </summary>
 	public void OnClick_LeagueBoss()
 	{
-		if (StateManager.GetCurState () == StateManager.eState.BOSS_LEAGUE) {
+		if (StateManager.Instance.eCurState == StateManager.eState.BOSS_LEAGUE) {
 			if (_goNote.activeSelf) {
 				_goNote.SetActive (false);
 			}
@@ -326,7 +326,7 @@ public class MenuBottomUI : MonoBehaviour
 	public void OnClick_Note()
 	{
 		if (_goNote.activeSelf == false) {
-			if(Global._instance.StageClearData.lstStage.Count > 0 && Global._instance.StageClearData.lstStage[0].is_only_clear == 1)
+			if(Global._instance.m_stageListData.stageList.Count > 0 && Global._instance.m_stageListData.stageList[0].is_only_clear == 1)
 			{
 				//노트 여는데 필요한 스테이지 클리어함
 				PopupManager.GetInstance ().OpenFadeIn ();

@@ -44,7 +44,7 @@ public class MessageListItem : cUIScrollLoadingListBase
 	{
 		account.tbl_gift_box info = (account.tbl_gift_box)_obj;
 
-		Global._instance.MessageList.giftList.Remove (_obj);
+		Global._instance.m_recieveGift.itemList.Remove (_obj);
 
 		_panel.RemoveItem (myIndex);
 		_panel.Scroll (0.001f);
@@ -97,7 +97,7 @@ public class MessageListItem : cUIScrollLoadingListBase
 	private string GetRemainTime(System.DateTime startTime, System.DateTime endTime)
 	{
 		string info_f = string.Empty;	
-		System.TimeSpan time = endTime - Global._instance.m_current;
+		System.TimeSpan time = endTime - Global._instance.NowServerTime;
 
 		if (time.Days > 0) {
 			info_f = Util.StringFormat (Singleton<DesignText>.Instance.GetText(255), time.Days);	

@@ -56,7 +56,7 @@ public class PopupDeckBuffList : MonoBehaviour
             }
         }
 
-        MaxCountLabel.text = Global.Instance.deckBuffMax.ToString();
+        MaxCountLabel.text = Global.Instance.m_cardDeckBuffListData.useBuffCount.ToString();
 
         int list_cnt = DesignTable.Instance.tbl_bit.tbl_card_deck_buff_group.list.Count; 
         uiDragPanel.Init(list_cnt, 0, ChangeIndexDelegate);
@@ -240,9 +240,9 @@ public class PopupDeckBuffList : MonoBehaviour
     public DeckBuffListItem.EState GetItemState(int _idx)
     {
         var ret = DeckBuffListItem.EState.Lock;
-        for(int i=0; i<Global.Instance.deckBuffList.Count; i++)
+        for(int i=0; i<Global.Instance.m_cardDeckBuffListData.cardDeckBuffList.Count; i++)
         {
-            if(Global.Instance.deckBuffList[i].card_deck_buff_id == DesignTable.Instance.tbl_bit.tbl_card_deck_buff_group.list[_idx].id)
+            if(Global.Instance.m_cardDeckBuffListData.cardDeckBuffList[i].card_deck_buff_id == DesignTable.Instance.tbl_bit.tbl_card_deck_buff_group.list[_idx].id)
             {
                 ret = DeckBuffListItem.EState.Unlock;
                 break;
@@ -264,7 +264,7 @@ public class PopupDeckBuffList : MonoBehaviour
             }
         }
 
-        if (checkCount >= Global.Instance.deckBuffMax && ret == DeckBuffListItem.EState.Unlock)
+        if (checkCount >= Global.Instance.m_cardDeckBuffListData.useBuffCount && ret == DeckBuffListItem.EState.Unlock)
         {
             ret = DeckBuffListItem.EState.UnCheck;
         }

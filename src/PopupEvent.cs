@@ -8,6 +8,9 @@ public class PopupEvent : MonoBehaviour
     public ButtonDelegate LeftDelegate;
     public ButtonDelegate CenterDelegate;
     public ButtonDelegate RightDelegate;
+    public ButtonDelegate m_closeHandler { get { return LeftDelegate; } set { LeftDelegate = value; } }
+    public ButtonDelegate m_cancelHandler { get { return RightDelegate; } set { RightDelegate = value; } }
+    public ButtonDelegate m_okHandler { get { return CenterDelegate; } set { CenterDelegate = value; } }
 
 
     /// <summary>

@@ -16,7 +16,7 @@ public class PopupExtendDeck : MonoBehaviour
         int unLockPrice = DesignCommonValue.Instance.GetValue(Common.ECommonValue.Card_Deck_Add_CP);
         // Gold and points are added together and cast to long before the comparison. When the sum
         // is short, an error popup opens and no request is sent.
-        if ((long)(Global.Instance.deck.deckCommon.gold + Global.Instance.deck.deckCommon.point) < unLockPrice)
+        if ((long)(Global.Instance.AccountInfo.info.cp + Global.Instance.AccountInfo.info.bonus_cp) < unLockPrice)
         {
             PopupManager.Instance.OpenPopupDefault(226u, 230u, null, "Popup_00005");
             return;

@@ -58,6 +58,17 @@ public class PopupManager : DontDestroy<PopupManager>
 	/// </summary>
 	bool m_isOpenedLoading = false;
 
+	public bool IsOpend { get { return IsOpenedPopup(); } }
+	public bool m_isActive { get { return IsOpenedPopup(); } }
+	public bool isOpenPopupLock { get { return IsOpenedPopupLoading; } }
+
+	/// <summary>
+	/// True while the last network-error pop-up is still open; requests that would fail again wait.
+	/// </summary>
+	public bool IsOpenDisconnectPopup { get { return m_disconnectPopup != null && m_popupList.Contains(m_disconnectPopup); } }
+	public bool AccountInvalid { get { return IsOpenDisconnectPopup; } }
+	GameObject m_disconnectPopup;
+
 	public bool IsOpenedPopupLoading
 	{
 		get
@@ -530,6 +541,7 @@ public class PopupManager : DontDestroy<PopupManager>
 		} 
 
 		OpenPopupDefault (titleError, descriotion, ok, center);
+		m_disconnectPopup = m_popupList[m_popupList.Count - 1];
 	}
 	
 	/// <summary>
@@ -581,6 +593,7 @@ public class PopupManager : DontDestroy<PopupManager>
 		}
 		
 		OpenPopupDefault(titleError, description, ok, cancel, left, right);
+		m_disconnectPopup = m_popupList[m_popupList.Count - 1];
 	}
 	
 	/// <summary>
@@ -736,8 +749,8 @@ public class PopupManager : DontDestroy<PopupManager>
 		
 		// The selection is written to shared global state before instantiation, so the pop-up can
 		// read it when it starts.
-		Singleton<Global>.Instance.m_selectedStageInfo.act_map_id = actMapID;
-		Singleton<Global>.Instance.m_selectedStageInfo.stage_map_id = stageMapID;
+		Singleton<Global>.Instance.m_stageInfoData.stage_id = actMapID;
+		Singleton<Global>.Instance.m_stageInfoData.challenge_num = stageMapID;
 		
 		GameObject popup = Instantiate(m_popupStageInfo) as GameObject;
 		popup.transform.parent = this.transform;

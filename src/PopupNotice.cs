@@ -176,16 +176,16 @@ public class PopupNotice : MonoBehaviour {
         // pending gift and attendance rewards are offered.
         Singleton<Global>.Instance.m_contentOpeningState++;
 
-        if (Singleton<Global>.Instance.m_contentOpeningState < Singleton<Global>.Instance.m_noticeList.Count)
-            DontDestroy<PopupManager>.Instance.OpenNotice(Singleton<Global>.Instance.m_noticeList[Singleton<Global>.Instance.m_contentOpeningState]);
+        if (Singleton<Global>.Instance.m_contentOpeningState < Singleton<Global>.Instance.NoticeList.Count)
+            DontDestroy<PopupManager>.Instance.OpenNotice(Singleton<Global>.Instance.NoticeList[Singleton<Global>.Instance.m_contentOpeningState]);
         else
         {
             //reward_money
-            if (Singleton<Global>.Instance.m_resOpenGiftbox.bxl.Count > 0)
+            if (Singleton<Global>.Instance.m_runShopPeriodData.runShopPeriod.Count > 0)
                 DontDestroy<PopupManager>.Instance.OpenPopupDefault(226, 227, OpenGetRewardPack);
 
             // attendance
-            if (Singleton<Global>.Instance.m_infiniteAttendanceData.m_rewardList.Count > 0)
+            if (Singleton<Global>.Instance.m_resAttendance.reward_package_list.Count > 0)
             {
                 // The attendance popup always uses the first attendance table row for its text.
                 design.tbl_attendance tbl_attendance = Singleton<DesignTable>.Instance.countryTables.m_tbl_attendance.m_attendanceTables[0];
@@ -201,13 +201,13 @@ public class PopupNotice : MonoBehaviour {
     void OpenGetRewardPack()
     {
         DontDestroy<PopupManager>.Instance.ClosePopup();
-        DontDestroy<PopupManager>.Instance.OpenGetRewardPack(Singleton<Global>.Instance.m_resOpenGiftbox.bxl);
+        DontDestroy<PopupManager>.Instance.OpenGetRewardPack(Singleton<Global>.Instance.m_runShopPeriodData.runShopPeriod);
     }
 
     void OpenGetRewardPack_Attendance()
     {
         DontDestroy<PopupManager>.Instance.ClosePopup();
-        DontDestroy<PopupManager>.Instance.OpenGetRewardPack(Singleton<Global>.Instance.m_infiniteAttendanceData.m_rewardList);
+        DontDestroy<PopupManager>.Instance.OpenGetRewardPack(Singleton<Global>.Instance.m_resAttendance.reward_package_list);
     }
 
     public void OnClick_URLLink()

@@ -47,10 +47,10 @@ public class PopupStageInfo : MonoBehaviour {
 
         // Stage, leader card and map are looked up from the stage id stored in Global before this
         // popup opens.
-        m_stage = Singleton<DesignTable>.Instance.countryTables.m_tbl_stage.m_stageTables[Singleton<Global>.Instance.popupData_StageInfo.stage_id];
+        m_stage = Singleton<DesignTable>.Instance.countryTables.m_tbl_stage.m_stageTables[Singleton<Global>.Instance.m_stageInfoData.stage_id];
         m_card = Singleton<DesignTable>.Instance.countryTables.m_tbl_card.m_cardTables[m_stage.leader_card_id];
         m_map = Singleton<DesignTable>.Instance.countryTables.m_tbl_map.m_mapTables[m_stage.group_id];
-        m_challenge_num = Singleton<Global>.Instance.popupData_StageInfo.challenge_num;
+        m_challenge_num = Singleton<Global>.Instance.m_stageInfoData.challenge_num;
 
 		// 레이블
         m_stageGroupName.text = Util.StringFormat("{0}", Singleton<DesignText>.Instance.GetText(m_map.name));
@@ -76,12 +76,12 @@ public class PopupStageInfo : MonoBehaviour {
         // 비용
         m_costLabel.text = Util.StringFormat("-{0}", m_stage.ap);
 
-        if (Singleton<Global>.Instance.m_matchType == Client.Enum.eMatchType.Story)
+        if (Singleton<Global>.Instance.CurrentMatchType == Client.Enum.eMatchType.Story)
         {
             m_storyHeader.SetActive(true);
             m_coporationHeader.SetActive(false);
         }
-        else if (Singleton<Global>.Instance.m_matchType == Client.Enum.eMatchType.Vigilante_Corps)
+        else if (Singleton<Global>.Instance.CurrentMatchType == Client.Enum.eMatchType.Vigilante_Corps)
         {
             m_storyHeader.SetActive(false);
             m_coporationHeader.SetActive(true);
@@ -100,7 +100,7 @@ public class PopupStageInfo : MonoBehaviour {
         int currentCost = Singleton<DesignCommonValue>.Instance.GetValue(Common.ECommonValue.TCG_AP);
 
         // Energy is compared against the common TCG_AP value, not the stage's displayed ap cost.
-        if (Singleton<Global>.Instance.m_userInfo.m_account.ap < currentCost)
+        if (Singleton<Global>.Instance.AccountInfo.info.ap < currentCost)
         {
             DontDestroy<PopupManager>.Instance.ClosePopup();
 
@@ -117,10 +117,10 @@ public class PopupStageInfo : MonoBehaviour {
         }
         else
         {
-            if (Singleton<Global>.Instance.m_matchType == Client.Enum.eMatchType.Story)
-                DontDestroy<SendPacket>.Instance.ReqEnterStage(Singleton<Global>.Instance.popupData_StageInfo.stage_id, OnResEnterStage);
-            else if (Singleton<Global>.Instance.m_matchType == Client.Enum.eMatchType.Vigilante_Corps)
-                DontDestroy<SendPacket>.Instance.ReqStartTcgBattle(Common.EMatchType.Vigilante_Corps, Singleton<Global>.Instance.opponentTactics, OnResStartTcgBattle);
+            if (Singleton<Global>.Instance.CurrentMatchType == Client.Enum.eMatchType.Story)
+                DontDestroy<SendPacket>.Instance.ReqEnterStage(Singleton<Global>.Instance.m_stageInfoData.stage_id, OnResEnterStage);
+            else if (Singleton<Global>.Instance.CurrentMatchType == Client.Enum.eMatchType.Vigilante_Corps)
+                DontDestroy<SendPacket>.Instance.ReqStartTcgBattle(Common.EMatchType.Vigilante_Corps, Singleton<Global>.Instance.vigilanteId, OnResStartTcgBattle);
         }
     }
 
@@ -148,7 +148,7 @@ public class PopupStageInfo : MonoBehaviour {
         // Stages that have a start dialog play the story scene first, then the battle.
         if (startStageTable.start_dialog_id > 0)
         {
-            Singleton<Global>.Instance.eDialogType = Client.Enum.eDialogType.Start;
+            Singleton<Global>.Instance.m_dialogType = Client.Enum.eDialogType.Start;
             DontDestroy<StateManager>.Instance.LoadLevel("StoryDialog", StateManager.eState.PLAY_STORY_START);
         }
         else

@@ -134,7 +134,7 @@ public class PopupStoreBuy : MonoBehaviour
 		else if( this.ShopInfo.data.payType == 0 )
 		{
 			// Regular and bonus AP together must cover the price.
-			if( Singleton<Global>.Instance.user.goods.ap+Singleton<Global>.Instance.user.goods.bonusAp < this.ShopInfo.data.price )
+			if( Singleton<Global>.Instance.AccountInfo.info.cp+Singleton<Global>.Instance.AccountInfo.info.bonus_cp < this.ShopInfo.data.price )
 			{
 				DontDestroy<PopupManager>.Instance.OpenPopupDefault( 226, 230, null, "Popup_00005" );
 				return;
@@ -156,7 +156,7 @@ public class PopupStoreBuy : MonoBehaviour
 	bool OnResRunShop( object result )
 	{
 		// Looked up again by id in the global dictionary; an id missing there throws.
-		Common.ShopInfo shopInfo = Singleton<Global>.Instance.Dic.shopInfos[this.ShopInfo.data.id];
+		Common.ShopInfo shopInfo = Singleton<Global>.Instance.m_shopData.dicShop[this.ShopInfo.data.id];
 		string eventName = shopInfo.data.names[ 0 ].Split(';')[0];
 		if( this.ShopInfo.data.category == 1 ) DontDestroy<KochavaManager>.Instance.FireEvent( KochavaManager.eEvent.Buy_AP, eventName );
 		else if( this.ShopInfo.data.category == 0 ) DontDestroy<KochavaManager>.Instance.FireEvent( KochavaManager.eEvent.Buy_CardPack, eventName );
@@ -167,14 +167,14 @@ public class PopupStoreBuy : MonoBehaviour
 		
 		// Cleared so OnResShopList shows period rewards only when the period request below sets
 		// them.
-		Singleton<Global>.Instance.periodShop.rewards = null;
+		Singleton<Global>.Instance.m_runShopPeriodData.runShopPeriod = null;
 		DontDestroy<PopupManager>.Instance.ClosePopup();
 		
 		// Rewards from this purchase are shown and the list reloaded; with none, the period shop
 		// is queried first and its reply reloads the list.
-		if( Singleton<Global>.Instance.runShop.rewards.Count > 0 )
+		if( Singleton<Global>.Instance.m_runShopData.runShopResult.Count > 0 )
 		{
-			DontDestroy<PopupManager>.Instance.OpenGetRewardPack( Singleton<Global>.Instance.runShop.rewards );
+			DontDestroy<PopupManager>.Instance.OpenGetRewardPack( Singleton<Global>.Instance.m_runShopData.runShopResult );
 			ReqShopList();
 		}
 		else
@@ -212,10 +212,10 @@ public class PopupStoreBuy : MonoBehaviour
 			SingletonMonoBehaviour<StoreLimitedScrollView>.Instance.Refresh();
 		}
 		
-		if( Singleton<Global>.Instance.periodShop.rewards != null &&
-		    Singleton<Global>.Instance.periodShop.rewards.Count > 0 )
+		if( Singleton<Global>.Instance.m_runShopPeriodData.runShopPeriod != null &&
+		    Singleton<Global>.Instance.m_runShopPeriodData.runShopPeriod.Count > 0 )
 		{
-			DontDestroy<PopupManager>.Instance.OpenGetRewardPack( Singleton<Global>.Instance.periodShop.rewards );
+			DontDestroy<PopupManager>.Instance.OpenGetRewardPack( Singleton<Global>.Instance.m_runShopPeriodData.runShopPeriod );
 		}
 		
 		return true;
@@ -288,7 +288,7 @@ public class IAP_EventHandler {
 			PlayerPrefs.SetString( PopupStoreBuy.PREFS_IAP_PAYLOAD, receipt );
 		}
 		
-		Common.ShopInfo shopInfo = Singleton<Global>.Instance.Dic.shopInfos[shopId];
+		Common.ShopInfo shopInfo = Singleton<Global>.Instance.m_shopData.dicShop[shopId];
 		string eventName = shopInfo.data.names[ 0 ].Split(';')[0];
 		DontDestroy<KochavaManager>.Instance.FireEvent( KochavaManager.eEvent.Buy_Bills, eventName );
 		
@@ -305,7 +305,7 @@ public class IAP_EventHandler {
 		PlayerPrefs.DeleteKey( PopupStoreBuy.PREFS_IAP_PAYLOAD );
 		
 		DontDestroy<PopupManager>.Instance.ClosePopup();
-		DontDestroy<PopupManager>.Instance.OpenGetRewardPack( Singleton<Global>.Instance.runShop.rewards );
+		DontDestroy<PopupManager>.Instance.OpenGetRewardPack( Singleton<Global>.Instance.m_runShopData.runShopResult );
 
 		return true;
 	}

@@ -86,6 +86,19 @@ public class SendPacket : DontDestroy<SendPacket>
 		get { return _loginSaveData; }
 	}
 
+	public LoginSaveData dic { get { return _loginSaveData; } }
+
+	public ClientWeb services { get { return _ClientWeb; } }
+
+	/// <summary>
+	/// Keys the design-table cache per server type, like the login data.
+	/// </summary>
+	public ServerType dia { get { return CurrentServerType; } }
+
+	public string serverStatusUrl { get { return CurrentServerUrl + "ServerStatus.txt"; } }
+
+	public string patchUrl { get { return CurrentServerUrl + "patch"; } }
+
 	public void SetReqCreateAccountData(EAccountLoginType type, string loginId, EAccountLoginOSType loginOS, string accountName)
 	{
 		_loginSaveData.login_type = type;
@@ -191,14 +204,14 @@ public class SendPacket : DontDestroy<SendPacket>
 	}
 
 	/// <summary>
-	/// A non-empty _Url overrides the table. Otherwise the entry for the current server type comes
-	/// from _serverCaption, not _serverUrl.
+	/// A non-empty _Url overrides the table. Otherwise the URL for the current server type comes
+	/// from _serverUrl.
 	/// </summary>
 	public void SetStart()
 	{
 		if (string.IsNullOrEmpty(_Url))
 		{
-			_ClientWeb.serverUrl = _serverCaption[(int)CurrentServerType];
+			_ClientWeb.serverUrl = CurrentServerUrl;
 		}
 
 		else
@@ -397,14 +410,14 @@ public class SendPacket : DontDestroy<SendPacket>
 	public void ReqTcgPlay(ReceiveDelegate receiveDelegate = null)
 	{
 		// Turns off the network loading indicator before the request is sent.
-		PopupManager.Instance.SetUseNetworkLoading(flag: false);
+		PopupManager.Instance.SetUseNetworkLoading(false);
 		SetCallback("ResTcgPlay", receiveDelegate);
 		_ClientWeb.plug.proxy.ReqTcgPlay(_ClientWeb.net, GameVersion);
 	}
 
 	public void ReqStagePlay(uint stage_id, ReceiveDelegate receiveDelegate = null)
 	{
-		PopupManager.Instance.SetUseNetworkLoading(flag: false);
+		PopupManager.Instance.SetUseNetworkLoading(false);
 		SetCallback("ResStagePlay", receiveDelegate);
 		_ClientWeb.plug.proxy.ReqStagePlay(_ClientWeb.net, GameVersion, stage_id);
 	}
@@ -413,7 +426,7 @@ public class SendPacket : DontDestroy<SendPacket>
     {
 		// Records the play mode before the request goes out, so it is already set when the reply
 		// callback runs.
-		Global.Instance.CurrentPlayMode = (eMatchType)match_type;
+		Global.Instance.CurrentMatchType = (eMatchType)match_type;
 		SetCallback("ResStartTcgBattle", receiveDelegate);
 		_ClientWeb.plug.proxy.ReqStartTcgBattle(_ClientWeb.net, GameVersion, (byte)match_type, room_serial_no);
 	}

@@ -159,10 +159,10 @@ public class ServiceAccount : Account_Res.Receiver, IWebClientAliveEvent, Accoun
 	
 	public bool ResCardDeckBuffList(Api.IRmiContext _rmiContext, uint _card_deck_id, List<account.tbl_card_deck_buff> _card_deck_buff_list)
 	{
-		Global.Instance.m_resCardDeckBuffList.card_deck_id = _card_deck_id;
-		Global.Instance.m_resCardDeckBuffList.card_deck_buff_list = _card_deck_buff_list;
+		Global.Instance.m_cardDeckBuffListData.useBuffCount = _card_deck_id;
+		Global.Instance.m_cardDeckBuffListData.cardDeckBuffList = _card_deck_buff_list;
 		
-		SendPacket.Instance.ExecuteCallback("ResCardDeckBuffList", Global.Instance.m_resCardDeckBuffList);
+		SendPacket.Instance.ExecuteCallback("ResCardDeckBuffList", Global.Instance.m_cardDeckBuffListData);
 		
 		return true;
 	}
@@ -213,9 +213,9 @@ public class ServiceAccount : Account_Res.Receiver, IWebClientAliveEvent, Accoun
 	/// </summary>
 	public bool ResEndTcgBattle(Api.IRmiContext _rmiContext, byte _ETcgResultType, game.tbl_match _match, Common.AccountInfo account)
 	{
-		if(account.nickInfo.ap > Global.Instance.m_reqStartTcgBattle.account.nickInfo.ap)
+		if(account.nickInfo.ap > Global.Instance.accountInfo.nickInfo.ap)
 		{
-			Global.Instance.m_getAP = account.nickInfo.ap - Global.Instance.m_reqStartTcgBattle.account.nickInfo.ap;
+			Global.Instance.m_getAP = account.nickInfo.ap - Global.Instance.accountInfo.nickInfo.ap;
 		}
 		else
 		{
@@ -363,7 +363,7 @@ public class ServiceAccount : Account_Res.Receiver, IWebClientAliveEvent, Accoun
 	
 	public bool ResMapList(Api.IRmiContext _rmiContext, List<account.tbl_map> _mapList)
 	{
-		Global.Instance.m_resMapList.map_list = _mapList;
+		Global.Instance.m_mapListData.mapList = _mapList;
 			
 		SendPacket.Instance.ExecuteCallback("ResMapList", _mapList);
 		
@@ -372,7 +372,7 @@ public class ServiceAccount : Account_Res.Receiver, IWebClientAliveEvent, Accoun
 	
 	public bool ResStageList(Api.IRmiContext _rmiContext, List<account.tbl_stage> _stageList)
 	{
-		Global.Instance.m_resStageList.stage_list = _stageList;
+		Global.Instance.m_stageListData.stageList = _stageList;
 		
 		SendPacket.Instance.ExecuteCallback("ResStageList", _stageList);
 		
@@ -420,14 +420,14 @@ public class ServiceAccount : Account_Res.Receiver, IWebClientAliveEvent, Accoun
 
 	public bool ResVigilanteCorps(Api.IRmiContext _rmiContext, List<account.tbl_vigilante_corps> VigilanteCorps, account.tbl_vigilante_corps_check CheckTime)
 	{
-		Global.Instance.m_ListVigilanteCorps = VigilanteCorps;
+		Global.Instance.m_vigilanteCorps = VigilanteCorps;
 
 		SendPacket.Instance.ExecuteCallback("ResVigilanteCorps", VigilanteCorps);
 		return true;
 	}
 	public bool ResVigilanteCorpsCancel(Api.IRmiContext _rmiContext, List<account.tbl_vigilante_corps> VigilanteCorps, account.tbl_vigilante_corps_check CheckTime)
 	{
-		Global.Instance.m_ListVigilanteCorps = VigilanteCorps;
+		Global.Instance.m_vigilanteCorps = VigilanteCorps;
 
 		SendPacket.Instance.ExecuteCallback("ResVigilanteCorpsCancel", VigilanteCorps);
 		return true;
@@ -512,38 +512,38 @@ public class ServiceAccount : Account_Res.Receiver, IWebClientAliveEvent, Accoun
 	/// </summary>
 	public bool ResShopList(Api.IRmiContext _rmiContext, List<Common.ShopInfo> _shopInfoList, List<account.tbl_shop_only_one> _listShopOnlyOne, List<account.tbl_shop_period> _shopPeriod)
 	{
-		System.DateTime serverTime = Global.Instance.m_nowTime;
-		Global.Instance.m_resShopList.shopInfoList = _shopInfoList;
+		System.DateTime serverTime = Global.Instance.NowServerTime;
+		Global.Instance.m_shopData.conShop = _shopInfoList;
 		
-		Global.Instance.m_resShopList.shopInfoDic.Clear();
-		Global.Instance.m_resShopList.shopDatetimeInfoList.Clear();
+		Global.Instance.m_shopData.dicShop.Clear();
+		Global.Instance.m_shopData.listPiece.Clear();
 		for(int i=0; i<_shopInfoList.Count; ++i)
 		{
 			Common.ShopInfo tempShopInfo = _shopInfoList[i];
 			// Dictionary.Add throws if the server sends two shops with the same id.
-			Global.Instance.m_resShopList.shopInfoDic.Add(tempShopInfo.shop.id, tempShopInfo);
+			Global.Instance.m_shopData.dicShop.Add(tempShopInfo.shop.id, tempShopInfo);
 			if( serverTime.CompareTo(tempShopInfo.shop.start_time) > 0 && serverTime.CompareTo(tempShopInfo.shop.end_time) < 0)
 			{
 				if(!isShopOnlyOneList(_listShopOnlyOne, tempShopInfo))
 				{
-					Global.Instance.m_resShopList.shopDatetimeInfoList.Add(tempShopInfo);
+					Global.Instance.m_shopData.listPiece.Add(tempShopInfo);
 				}
 			}
 		}
-		Global.Instance.m_resShopList.list_ShopOnlyOne		= _listShopOnlyOne;
-		Global.Instance.m_resShopList.list_ShopPeriod		= _shopPeriod;
+		Global.Instance.m_shopData.onlyOneShop		= _listShopOnlyOne;
+		Global.Instance.m_shopData.periodShop		= _shopPeriod;
 
 		// From here on, only the shops inside their time window are sorted into tabs.
-		_shopInfoList = Global.Instance.m_resShopList.shopDatetimeInfoList;
+		_shopInfoList = Global.Instance.m_shopData.listPiece;
 		
 		// Creates four empty tab lists, keyed 0 to 3, so every tab exists even with no shops. The
 		// shop index is shifted by one for new cards, AP and CP. A shifted index must stay below
 		// 4, or the lookup throws.
 		const int convertZeroIndex = 4;
-		Global.Instance.m_resShopList.DividedShopInfoList.Clear();
+		Global.Instance.m_shopData.dicShopInfo.Clear();
 		
 		for(int i=0; i<convertZeroIndex; ++i)
-			Global.Instance.m_resShopList.DividedShopInfoList[(byte)i] = new List<Common.ShopInfo>();
+			Global.Instance.m_shopData.dicShopInfo[(byte)i] = new List<Common.ShopInfo>();
 			
 		for(int i=0; i<_shopInfoList.Count; ++i)
 		{
@@ -553,23 +553,23 @@ public class ServiceAccount : Account_Res.Receiver, IWebClientAliveEvent, Accoun
 				case Common.EShopType.Card:
 					if(Util.ByteToBool(_shopInfoList[i].shop.is_new))
 					{
-						Global.Instance.m_resShopList.DividedShopInfoList[(byte)(_shopInfoList[i].shop.index + 1)].Add(_shopInfoList[i]);	
+						Global.Instance.m_shopData.dicShopInfo[(byte)(_shopInfoList[i].shop.index + 1)].Add(_shopInfoList[i]);	
 					}
 					else
 					{
-						Global.Instance.m_resShopList.DividedShopInfoList[_shopInfoList[i].shop.index].Add(_shopInfoList[i]);
+						Global.Instance.m_shopData.dicShopInfo[_shopInfoList[i].shop.index].Add(_shopInfoList[i]);
 					}
 					break;
 				case Common.EShopType.AP:
-					Global.Instance.m_resShopList.DividedShopInfoList[(byte)(_shopInfoList[i].shop.index + 1)].Add(_shopInfoList[i]);
+					Global.Instance.m_shopData.dicShopInfo[(byte)(_shopInfoList[i].shop.index + 1)].Add(_shopInfoList[i]);
 					break;
 				case Common.EShopType.CP:
-					Global.Instance.m_resShopList.DividedShopInfoList[(byte)(_shopInfoList[i].shop.index + 1)].Add(_shopInfoList[i]);
+					Global.Instance.m_shopData.dicShopInfo[(byte)(_shopInfoList[i].shop.index + 1)].Add(_shopInfoList[i]);
 					break;
 			}
 		}
 		
-		SendPacket.Instance.ExecuteCallback("ResShopList", Global.Instance.m_resShopList);
+		SendPacket.Instance.ExecuteCallback("ResShopList", Global.Instance.m_shopData);
 		return true;
 	}
 	
@@ -578,9 +578,9 @@ public class ServiceAccount : Account_Res.Receiver, IWebClientAliveEvent, Accoun
 	{
 		
 		Global.Instance.RefreshAccountInfo(account);
-		Global.Instance.m_resRunShopPeriod.list_rewards = reward_pack_list;
+		Global.Instance.m_runShopPeriodData.runShopPeriod = reward_pack_list;
 		CheckNewCardFlag(reward_pack_list);
-		Util.Log("<ResRunShopPeriod>tGlobal.Instance.m_resRunShopPeriod.reward_pack_list.Count:" + Global.Instance.m_resRunShopPeriod.list_rewards.Count);
+		Util.Log("<ResRunShopPeriod>tGlobal.Instance.m_runShopDataPeriod.reward_pack_list.Count:" + Global.Instance.m_runShopPeriodData.runShopPeriod.Count);
 		SendPacket.Instance.ExecuteCallback("ResRunShopPeriod", reward_pack_list);
 		return true;
 	}
@@ -591,11 +591,11 @@ public class ServiceAccount : Account_Res.Receiver, IWebClientAliveEvent, Accoun
 	{
 		
 		Global.Instance.RefreshAccountInfo(account);
-		Global.Instance.m_resRunShop.reward_pack_list = reward_pack_list;
+		Global.Instance.m_runShopData.runShopResult = reward_pack_list;
 		
 		CheckNewCardFlag(reward_pack_list);
 		
-		SendPacket.Instance.ExecuteCallback("ResRunShop", Global.Instance.m_resRunShop);
+		SendPacket.Instance.ExecuteCallback("ResRunShop", Global.Instance.m_runShopData);
 		return true;
 	}
 	
@@ -729,11 +729,11 @@ public class ServiceAccount : Account_Res.Receiver, IWebClientAliveEvent, Accoun
 		// The read-today data must be loaded before the ContainsKey checks below.
 		TodayReadedPopupNotice.Instance.Load();
 		
-		Global.Instance.m_readCheckCount = 0;
-		Global.Instance.m_popupNoticeData = new List<game.tbl_notice>();
+		Global.Instance.m_contentOpeningState = 0;
+		Global.Instance.NoticeList = new List<game.tbl_notice>();
 		
 		// 공지사항 시간에 따른 뛰울것이가.
-		System.DateTime serverTime = Global.Instance.m_nowTime;
+		System.DateTime serverTime = Global.Instance.NowServerTime;
 		for(int i=0; i<_noticeList.Count; ++i)
 		{
 			game.tbl_notice tempNoticeData = _noticeList[i];
@@ -742,7 +742,7 @@ public class ServiceAccount : Account_Res.Receiver, IWebClientAliveEvent, Accoun
 				// 그리고 해당 유저가 오늘 긴급 공지를 읽지 않았다면 . 보여줘야함.
 				if(TodayReadedPopupNotice.Instance.m_DicData.ContainsKey(tempNoticeData.id.ToString()) == false)
 				{
-					Global.Instance.m_popupNoticeData.Add(_noticeList[i]);
+					Global.Instance.NoticeList.Add(_noticeList[i]);
 				}
 			}
 		}
@@ -766,15 +766,15 @@ public class ServiceAccount : Account_Res.Receiver, IWebClientAliveEvent, Accoun
 		Util.Log("_reward_pack_list.Count:" + _reward_pack_list.Count);
 		
         Global.Instance.RefreshAccountInfo(account);
-        Global.Instance.ResAttendance.day_count = _day_count;
-        Global.Instance.ResAttendance.attendance = _attendance;
-        Global.Instance.ResAttendance.reward_pack_list = _reward_pack_list;
+        Global.Instance.m_resAttendance.attendance_today = _day_count;
+        Global.Instance.m_resAttendance.attendance = _attendance;
+        Global.Instance.m_resAttendance.reward_package_list = _reward_pack_list;
 		Option.Instance.m_attendanceDay = (int)_day_count;
 		Option.Instance.Save();
 		
 		CheckNewCardFlag(_reward_pack_list);
 
-		SendPacket.Instance.ExecuteCallback("ResAttendance", Global.Instance.ResAttendance);
+		SendPacket.Instance.ExecuteCallback("ResAttendance", Global.Instance.m_resAttendance);
 		
         return true;
     }

@@ -59,7 +59,7 @@ public class ServiceAccountInfo : AccountInfo_Res.Receiver, IWebClientAliveEvent
 		{
 			PopupManager.Instance.OpenPopupDefault("Service_00003", "Service_00005", delegate(){
 				// 마켓으로 이동
-				Application.OpenURL(Global.Instance.m_urlStore);
+				Application.OpenURL(Global.Instance.m_marketScheme);
 			});
 		}
 		else
@@ -80,7 +80,7 @@ public class ServiceAccountInfo : AccountInfo_Res.Receiver, IWebClientAliveEvent
 		{
 			PopupManager.Instance.OpenPopupDefault("Service_00003", "Service_00005", delegate(){
 				// 마켓으로 이동
-				Application.OpenURL(Global.Instance.m_urlStore);
+				Application.OpenURL(Global.Instance.m_marketScheme);
 			});
 		}
 		

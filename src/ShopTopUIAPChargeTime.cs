@@ -21,10 +21,10 @@ public class ShopTopUIAPChargeTime : MonoBehaviour {
     /// max_charge.
     /// </summary>
     private void UpdateUI() {
-        if (Singleton<Global>.Ins.diamond_charge_proc_info == null) {
+        if (Singleton<Global>.Ins.AccountInfo == null) {
             return;
         }
-        if (Singleton<Global>.Ins.diamond_charge_proc_info.row.balance >= Singleton<Global>.Ins.diamond_charge_proc_info.row.max_charge) {
+        if (Singleton<Global>.Ins.AccountInfo.info.ap >= Singleton<Global>.Ins.AccountInfo.info.max_ap) {
             this._label.text = string.Empty;
             return;
         }
@@ -32,7 +32,7 @@ public class ShopTopUIAPChargeTime : MonoBehaviour {
         // only changes when those values are updated.
         TimeSpan timeSpan = Singleton<Global>.Ins.prevRefDiaChargeTime - Singleton<Global>.Ins.ShopOpenTime;
         int num = (int)timeSpan.TotalSeconds;
-        int num2 = (int)Singleton<Global>.Ins.diamond_charge_proc_info.row.charge_time - num;
+        int num2 = (int)Singleton<Global>.Ins.AccountInfo.info.apx - num;
         // Clamped so an overdue charge shows 00:00 instead of a negative time.
         if (num2 < 0) {
             num2 = 0;

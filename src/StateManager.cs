@@ -197,7 +197,7 @@ public class StateManager : DontDestroy<StateManager>
 					}, ()=>{
 							// Story and Vigilante_Corps matches go back through the story data
 							// chain; every other match type goes back to ranking.
-							if(Singleton<Global>.Instance.matchType == Client.Enum.eMatchType.Story || Singleton<Global>.Instance.matchType == Client.Enum.eMatchType.Vigilante_Corps)
+							if(Singleton<Global>.Instance.CurrentMatchType == Client.Enum.eMatchType.Story || Singleton<Global>.Instance.CurrentMatchType == Client.Enum.eMatchType.Vigilante_Corps)
 								ReturnLevel_StoryMode();
 							else
 								ReturnLevel_RankingMode();
@@ -486,23 +486,23 @@ public class StateManager : DontDestroy<StateManager>
 	}
 	bool OnResMyRankingInfo(object res)
 	{
-		Singleton<Global>.Instance.m_MyRankingInfo = (game.tbl_match)res;
+		Singleton<Global>.Instance.m_battleInfo = (game.tbl_match)res;
 		SendPacket.Instance.ReqRanking(OnResRanking);
 		return true;
 	}
 	bool OnResRanking(object res)
 	{
 		// 예전꺼 지우고
-		Singleton<Global>.Instance.m_LeagueRankingList = null;
+		Singleton<Global>.Instance.m_rankingList = null;
 		// 새로 달고
-		Singleton<Global>.Instance.m_LeagueRankingList = new ResData.ResRankingList();
-		Singleton<Global>.Instance.m_LeagueRankingList.RankingList = new System.Collections.Generic.List<object>();
+		Singleton<Global>.Instance.m_rankingList = new ResData.ResRankingList();
+		Singleton<Global>.Instance.m_rankingList.ranking = new System.Collections.Generic.List<object>();
 		// The reply's entries are copied into a fresh list so the old ranking data is replaced,
 		// not appended to.
 		System.Collections.Generic.List<Common.RankingInfo> list = (System.Collections.Generic.List<Common.RankingInfo>)res;
 		for(int i=0; i<list.Count; i++)
 		{
-			Singleton<Global>.Instance.m_LeagueRankingList.RankingList.Add(list[i]);
+			Singleton<Global>.Instance.m_rankingList.ranking.Add(list[i]);
 		}
 		
 		StartCoroutine(League_Ranking_Play());
@@ -527,7 +527,7 @@ public class StateManager : DontDestroy<StateManager>
 	private int GetLastMapIndex()
 	{
 		// An empty map list counts as 1 so the lookup above never uses key -1.
-		if(Singleton<Global>.Instance.m_MyBattleData.mapid_list.Count == 0){ return 1; }
-		return Singleton<Global>.Instance.m_MyBattleData.mapid_list.Count;
+		if(Singleton<Global>.Instance.m_mapListData.mapList.Count == 0){ return 1; }
+		return Singleton<Global>.Instance.m_mapListData.mapList.Count;
 	}
 }

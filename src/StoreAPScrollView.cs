@@ -16,7 +16,7 @@ public class StoreAPScrollView : MonoBehaviour
 	// Use this for initialization
 	void OnEnable()
 	{
-		List<Common.ShopInfo> shopInfoList = Singleton<Global>.Instance.Dic.shopInfosByScene[ 2 ];
+		List<Common.ShopInfo> shopInfoList = Singleton<Global>.Instance.m_shopData.dicShopInfo[ 2 ];
 		int shopCnt = shopInfoList.Count;
 		for( int n = 0; n < shopCnt; n++ )
 		{

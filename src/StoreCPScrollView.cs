@@ -16,7 +16,7 @@ public class StoreCPScrollView : MonoBehaviour
 	// Use this for initialization
 	void OnEnable()
 	{
-		List<Common.ShopInfo> shopInfoList = Singleton<Global>.Instance.Dic.shopInfosByScene[ 3 ];
+		List<Common.ShopInfo> shopInfoList = Singleton<Global>.Instance.m_shopData.dicShopInfo[ 3 ];
 		int shopCnt = shopInfoList.Count;
 		for( int n = 0; n < shopCnt; n++ )
 		{

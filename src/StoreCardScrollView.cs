@@ -14,7 +14,7 @@ public class StoreCardScrollView : MonoBehaviour
 	// Use this for initialization
 	void OnEnable()
 	{
-		List<Common.ShopInfo> shopInfoList = Singleton<Global>.Instance.Dic.shopInfosByScene[0];
+		List<Common.ShopInfo> shopInfoList = Singleton<Global>.Instance.m_shopData.dicShopInfo[0];
 		int nShopCount = shopInfoList.Count;
 		for (int i = 0; i < nShopCount; i++)
 		{

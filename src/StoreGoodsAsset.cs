@@ -15,7 +15,7 @@ public class StoreGoodsAsset : IStoreAssets {
     public StoreGoodsAsset()
     {
         
-        List<ShopInfo> _shoplist = Global.Instance._userDataManager._shopInfoList[Define.ShopType.SHOP_CHARACTER];
+        List<ShopInfo> _shoplist = Global.Instance.m_shopData.dicShopInfo[(byte)Define.ShopType.SHOP_CHARACTER];
         virtualGoods = new VirtualGood[_shoplist.Count];
 
         // Each entry becomes a single-use good whose item id and market product id are both the

@@ -47,9 +47,9 @@ public class StoreItemLimited : StoreItem {
         ShopInfo shop_info = null;
         // The loop does not break, so if several entries share the id the last one wins; if none
         // match, shop_info stays null and the next lines throw.
-        for (int i = 0; i < Global.Instance._userDataManager._shopInfoAllList.Count; i++) {
-            if (Global.Instance._userDataManager._shopInfoAllList[i]._shopItemInfo.id == shop_period.ShopItemID) {
-                shop_info = Global.Instance._userDataManager._shopInfoAllList[i];
+        for (int i = 0; i < Global.Instance.m_shopData.conShop.Count; i++) {
+            if (Global.Instance.m_shopData.conShop[i]._shopItemInfo.id == shop_period.ShopItemID) {
+                shop_info = Global.Instance.m_shopData.conShop[i];
             }
         }
 
@@ -78,7 +78,7 @@ public class StoreItemLimited : StoreItem {
     {
         string remain = string.Empty;
 
-        TimeSpan t = endtime - Global.Instance.ServerTime;
+        TimeSpan t = endtime - Global.Instance.NowServerTime;
         if (t.Days > 0) {
             remain = Util.StringFormat(DesignText.Instance.GetText(255), t.Days);
         }

@@ -34,7 +34,7 @@ public class StoreLimitedScrollView : SingletonMonoBehaviour<StoreLimitedScrollV
             Clear();
         }
 
-        List<ShopInfo> _shoplist = Global.Instance._userDataManager._shopInfoList[Define.ShopType.SHOP_LIMITED];
+        List<ShopInfo> _shoplist = Global.Instance.m_shopData.dicShopInfo[(byte)Define.ShopType.SHOP_LIMITED];
         int count = _shoplist.Count;
         for (int i = 0; i < count; i++) {
             GameObject gameobj = Instantiate(m_StoreItemCP) as GameObject;
@@ -46,7 +46,7 @@ public class StoreLimitedScrollView : SingletonMonoBehaviour<StoreLimitedScrollV
             m_itemlist.Add(gameobj);
         }
 
-        List<account.tbl_shop_period> _inAppShopperiodlist = Global.Instance._userDataManager._InAppShopperiodlist;
+        List<account.tbl_shop_period> _inAppShopperiodlist = Global.Instance.m_shopData.periodShop;
         count = _inAppShopperiodlist.Count;
         for (int i = 0; i < count; i++) {
             GameObject gameobj = Instantiate(m_StoreItemCP) as GameObject;

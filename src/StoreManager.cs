@@ -100,7 +100,7 @@ public class StoreManager : DontDestroy<StoreManager> {
         else {
             // Age is measured by server time; a catalog older than 5 minutes is fetched again
             // before the shop list.
-            TimeSpan timeSpan = Global.Instance.ServerTime - m_shop_goods_time;
+            TimeSpan timeSpan = Global.Instance.NowServerTime - m_shop_goods_time;
             Debug.Log("timeSpan.TotalMinutes;" + timeSpan.TotalMinutes);
             if (timeSpan.TotalMinutes > 5) {
                 ReqGoogleShopGoods();
@@ -125,7 +125,7 @@ public class StoreManager : DontDestroy<StoreManager> {
     bool OnResGoogleShopGoods(object value)
     {
         m_shop_goods = (string)value;
-        m_shop_goods_time = Global.Instance.ServerTime;
+        m_shop_goods_time = Global.Instance.NowServerTime;
 
         SetPriceInfo(m_shop_goods);
 

@@ -75,7 +75,7 @@ public class StoryDialogManager : SingletonMonoBehaviour<StoryDialogManager>
 		m_ReqPlayCount += Time.deltaTime;
 		// Every 60 seconds in story mode the stage play is reported to the server; the timer
 		// resets in ReqStagePlay, so calls do not repeat each frame.
-		if( m_ReqPlayCount > 60f && Singleton<Global>.Instance.CurMode == Global.eBattleMode.STORY_MODE )
+		if( m_ReqPlayCount > 60f && Singleton<Global>.Instance.CurrentMatchType == Client.Enum.eMatchType.Story )
 		{
 			ReqStagePlay();
 		}
@@ -87,7 +87,7 @@ public class StoryDialogManager : SingletonMonoBehaviour<StoryDialogManager>
 		m_ReqPlayCount = 0f;
 		if( DontDestroy<SendPacket>.Instance != null )
 		{
-			DontDestroy<SendPacket>.Instance.ReqStagePlay( Singleton<Global>.Instance.MyInfo.current_.stage_id, OnResPlay );
+			DontDestroy<SendPacket>.Instance.ReqStagePlay( Singleton<Global>.Instance.m_resEnterStage.m_stageInfo.stage_id, OnResPlay );
 		}
 	}
 	
@@ -101,7 +101,7 @@ public class StoryDialogManager : SingletonMonoBehaviour<StoryDialogManager>
 	private void Init()
 	{
 		// 스테이지 BGM
-		int soundID = Singleton<DesignTable>.Instance.Data.StageTable.Stages[ Singleton<Global>.Instance.MyInfo.current_.stage_id ].sound_id;
+		int soundID = Singleton<DesignTable>.Instance.Data.StageTable.Stages[ Singleton<Global>.Instance.m_resEnterStage.m_stageInfo.stage_id ].sound_id;
 		DontDestroy<SoundBGMManager>.Instance.PlayFromID( soundID, 1f );
 
 		m_PlayDialogIndex =  -1;
@@ -119,7 +119,7 @@ public class StoryDialogManager : SingletonMonoBehaviour<StoryDialogManager>
 		m_IsSkipped = true;
 
 		// 스토리모드의 시작
-		if( Singleton<Global>.Instance.CurMode == Global.eBattleMode.STORY_MODE )
+		if( Singleton<Global>.Instance.CurrentMatchType == Client.Enum.eMatchType.Story )
 		{
 			// leak 방지를 위해 StartState 로 이동하기 전에 데이터를 정리한다.
 			Singleton<DesignTable>.Instance.SetTableData( null, "tbl_card", DesignTable.LoadingType.File );
@@ -223,7 +223,7 @@ public class StoryDialogManager : SingletonMonoBehaviour<StoryDialogManager>
 		// The background is created only once, from the end stage's image.
 		if( m_Background.CurSprite == null )
 		{
-			design.tbl_stage temp = Singleton<DesignTable>.Instance.Data.StageTable.Stages[ Singleton<Global>.Instance.EndStageID ];
+			design.tbl_stage temp = Singleton<DesignTable>.Instance.Data.StageTable.Stages[ Singleton<Global>.Instance.m_resEnterStage.m_stageInfo.stage_id ];
 			m_Background.InstantiateBackground( temp.background_image );
 		}
 		m_RootCutScene.SetActive( false );
@@ -284,8 +284,8 @@ public class StoryDialogManager : SingletonMonoBehaviour<StoryDialogManager>
 	private void SetDialogData()
 	{
 		// Story mode plays the stage's start dialog; other modes play its end dialog.
-		design.tbl_stage data = Singleton<DesignTable>.Instance.Data.StageTable.Stages[ Singleton<Global>.Instance.MyInfo.current_.stage_id ];
-		if( Singleton<Global>.Instance.CurMode == Global.eBattleMode.STORY_MODE )
+		design.tbl_stage data = Singleton<DesignTable>.Instance.Data.StageTable.Stages[ Singleton<Global>.Instance.m_resEnterStage.m_stageInfo.stage_id ];
+		if( Singleton<Global>.Instance.CurrentMatchType == Client.Enum.eMatchType.Story )
 		{
 			m_DialogData = Singleton<DesignTable>.Instance.Data.DialogTable.Dialogs[ data.start_dialog_id ];
 		}

@@ -118,8 +118,8 @@ public class StoryNoteData : Singleton<StoryNoteData> {
     public void LoadNoteData() {
         this.mList.Clear();
         int num = 0;
-        for (int i = 0; i < Singleton<Global>.Ins.mapData.mapDataList.Count; i++) {
-            if (Util.ByteToBool(Singleton<Global>.Ins.mapData.mapDataList[i].is_only_clear)) {
+        for (int i = 0; i < Singleton<Global>.Ins.m_stageListData.stageList.Count; i++) {
+            if (Util.ByteToBool(Singleton<Global>.Ins.m_stageListData.stageList[i].is_only_clear)) {
                 num++;
             }
         }

@@ -303,7 +303,7 @@ public class TCGDeckManager : SingletonMonoBehaviour<TCGDeckManager>
 		// value, including an empty string, is kept as it is.
 		if (keco == null && isMyDeck)
 		{
-			deck.m_keco = Singleton<Global>.Instance.userData.currentMedalId;
+			deck.m_keco = Singleton<Global>.Instance.currentMedalId;
 		}
 		else
 		{

@@ -207,7 +207,7 @@ public class TCGManager : SingletonMonoBehaviour<TCGManager>
 		// request resets the timer, and it stops once a result response sets mbErrorCheck.
 		if( mfErrorCheckTime > 60f ) {
 			// OTP 플레이 체크
-			if( Global.Instance.MatchType == Client.Enum.eMatchType.Story ){
+			if( Global.Instance.CurrentMatchType == Client.Enum.eMatchType.Story ){
 				// 스테이지 클리어 -> 웹서버
 				ReqStagePlay();
 			} else {
@@ -237,7 +237,7 @@ public class TCGManager : SingletonMonoBehaviour<TCGManager>
 
 		if (DontDestroy<SendPacket>.Instance != null)
 		{
-			DontDestroy<SendPacket>.Instance.ReqStagePlay( Global.Instance.SelectStage.info.stage_id, OnResPlay );
+			DontDestroy<SendPacket>.Instance.ReqStagePlay( Global.Instance.m_resEnterStage.m_stageInfo.stage_id, OnResPlay );
 		}
 	}
 
@@ -445,7 +445,7 @@ public class TCGManager : SingletonMonoBehaviour<TCGManager>
 
                                 // Story matches report through stage completion and return early.
                                 // All other matches go through ReqEndTcgBattle.
-                                if ( Global.Instance.MatchType == Client.Enum.eMatchType.Story )
+                                if ( Global.Instance.CurrentMatchType == Client.Enum.eMatchType.Story )
                                 {
                                     // 스테이지 클리어 -> 웹서버
                                     if ( bPlayerWin )
@@ -502,7 +502,7 @@ public class TCGManager : SingletonMonoBehaviour<TCGManager>
 		SetGameResult( bPlayerWin );
 
 		// The Kochava win event fires only for wins in practice-type matches.
-		if( bPlayerWin && (int)Global.Instance.MatchType == (int)Common.EMatchType.MatchType_Practice )
+		if( bPlayerWin && (int)Global.Instance.CurrentMatchType == (int)Common.EMatchType.MatchType_Practice )
 		{
 			DontDestroy< KochavaManager >.Instance.FireEvent( KochavaManager.eEvent.Win_Rank_Match , "Win_Rank_Match" );
 		}
@@ -511,13 +511,13 @@ public class TCGManager : SingletonMonoBehaviour<TCGManager>
 
 	void ReqCompleteStage(bool bWin)
 	{
-        DontDestroy< SendPacket >.Instance.ReqCompleteStage( Global.Instance.ClearStage.StageId , bWin , OnResCompleteStage );
+        DontDestroy< SendPacket >.Instance.ReqCompleteStage( Global.Instance.m_resEnterStage.m_stageInfo.stage_id , bWin , OnResCompleteStage );
 	}
 
     bool OnResCompleteStage(object obj)
     {
         Debug.Log("OnResCompleteStage");
-        Global.Instance.ClearStageRes = (ResData.ResCompleteStage) obj;
+        Global.Instance.m_resCompleteStage = (ResData.ResCompleteStage) obj;
 		mbErrorCheck = true;
 
         if (bPlayerWin)

@@ -269,7 +269,7 @@ public class TCGTableManager : SingletonMonoBehaviour<TCGTableManager>
 			{
 				// The server's player card list is cleared and refilled, so the fixed deck
 				// replaces whatever the match response held.
-				Singleton<Global>.Instance.m_ResStartTcgBattle.list_card_deck.list_card.Clear();
+				Singleton<Global>.Instance.m_resStartTcgBattle.m_playerDeck.cards.Clear();
 				//プレイヤーデッキ編成
 				
 				uint[] unlaw_card_id = new uint[10] { 100001, 200005, 200088, 200089, 200091, 200095, 200097, 200084, 200074, 200068 };
@@ -290,22 +290,22 @@ public class TCGTableManager : SingletonMonoBehaviour<TCGTableManager>
 					_tblcard_temp.range = unlaw_card_range[i];
 					_tblcard_temp.card_deck_id = 1;
 					_tblcard_temp.is_book_mark = 0;
-					Singleton<Global>.Instance.m_ResStartTcgBattle.list_card_deck.list_card.Add(_tblcard_temp);
+					Singleton<Global>.Instance.m_resStartTcgBattle.m_playerDeck.cards.Add(_tblcard_temp);
 				}
 
-				SingletonMonoBehaviour<TCGDeckManager>.Instance.InitCardBlock(Singleton<Global>.Instance.m_ResStartTcgBattle);
+				SingletonMonoBehaviour<TCGDeckManager>.Instance.InitCardBlock(Singleton<Global>.Instance.m_resStartTcgBattle);
 			}
 			else
 			{
 			// Story matches load the player's response, and other match types load the enemy
 			// response object.
-			if (Singleton<Global>.Instance.m_nMatchType == (int)Client.Enum.eMatchType.Story)
+			if ((int)Singleton<Global>.Instance.CurrentMatchType == (int)Client.Enum.eMatchType.Story)
 			{
-				SingletonMonoBehaviour<TCGDeckManager>.Instance.InitCardBlock(Singleton<Global>.Instance.m_ResStartTcgBattle);
+				SingletonMonoBehaviour<TCGDeckManager>.Instance.InitCardBlock(Singleton<Global>.Instance.m_resStartTcgBattle);
 			}
 			else
 			{
-				SingletonMonoBehaviour<TCGDeckManager>.Instance.InitCardBlock(Singleton<Global>.Instance.m_ResStartTcgBattleEnemy);
+				SingletonMonoBehaviour<TCGDeckManager>.Instance.InitCardBlock(Singleton<Global>.Instance.m_resStartTcgBattle);
 			}
 		}
 		}

@@ -151,7 +151,7 @@ public class Title : MonoBehaviour
 	/// </summary>
 	public bool OnResLogin( object resData )
 	{
-		Global.Instance.resLoginData = (accountinfo.tbl_account_info)resData;
+		Global.Instance.m_accountInfo = (accountinfo.tbl_account_info)resData;
 		// 계정 갱신.
 		ReqAccount();
 		
@@ -267,11 +267,11 @@ public class Title : MonoBehaviour
 		// Finds the next Thursday at 03:00. DayOfWeek runs from Sunday = 0 to Saturday = 6, so the
 		// offset is always 1..7 days. For example, Monday (1) gives 4 - 1 + 7 = 10, reduced to 3.
 		// Thursday itself gives 7, so the result is the following week's Thursday, never today.
-		System.DayOfWeek dayOfWeek = Global.Instance.curDateTime.DayOfWeek;
+		System.DayOfWeek dayOfWeek = Global.Instance.NowServerTime.DayOfWeek;
 		int rankReqDay = 4 - (int)dayOfWeek + 7;
 		if( rankReqDay > 7 ) rankReqDay -= 7;
 		
-		System.DateTime curWeekDay = Global.Instance.curDateTime.AddDays( rankReqDay );
+		System.DateTime curWeekDay = Global.Instance.NowServerTime.AddDays( rankReqDay );
 		// Keeps only the date part of the shifted day and pins the time to 03:00, dropping the
 		// current time of day.
 		System.DateTime curWeekResetTime = new System.DateTime( curWeekDay.Year, curWeekDay.Month, curWeekDay.Day, 3, 0, 0 );
@@ -287,7 +287,7 @@ public class Title : MonoBehaviour
 		// 1) 랭킹 정보가있고
 		// 2) 새로운 랭킹 기간이 시작되었으면
 		// 1주일 주기로 받아서, 랭킹 반영 전에 새로운 시간을 갱신.
-		if( !string.IsNullOrEmpty( ranked ) && Global.Instance.curDateTime > Option.Instance.m_nextRankInitDateTime )
+		if( !string.IsNullOrEmpty( ranked ) && Global.Instance.NowServerTime > Option.Instance.m_nextRankInitDateTime )
 		{
 			// 마지막 받은 주소기를 현재 것으로 갱신
 			Option.Instance.m_nextRankInitDateTime = GetNextRankInitDateTime();
@@ -307,7 +307,7 @@ public class Title : MonoBehaviour
 	{
 		// Sets the next notice request time to now, so a notice request is already due as soon as
 		// the league opens.
-		Global.Instance.nextNoticeReqTime = Global.Instance.curDateTime;
+		Global.Instance.nextNoticeReqTime = Global.Instance.NowServerTime;
 		
 		StartCoroutine(League_Boss());
 		
@@ -320,7 +320,7 @@ public class Title : MonoBehaviour
 		// receive-message tutorial are marked as past every tutorial step. In both branches the
 		// league opens the same way.
 		if (!Option.Instance.m_isPlayedTutorialTCG 
-		    && Global.Instance.UserGetCardList.user_card_list.Count > 0
+		    && Global.Instance.m_stageListData.stageList.Count > 0
 		    || Option.Instance.m_isPlayedTutorialTCG 
 		    || (!Option.Instance.m_isPlayedTutorialTCG 
 		        && Option.Instance.m_isPlayedTutorialReceiveMessage))
@@ -331,12 +331,12 @@ public class Title : MonoBehaviour
 			Option.Instance.m_isPlayedTutorialCard = true;
 			Option.Instance.m_isPlayedTutorialDeck = true;
 			Option.Instance.m_isPlayedTutorialMessage = true;
-			if (Global.Instance.UserGetCardList.user_card_list.Count > 0)
+			if (Global.Instance.m_stageListData.stageList.Count > 0)
 			{
 				// The free-game tutorial flags are set only when the first card entry is cleared
 				// in either form.
-				if (Global.Instance.UserGetCardList.user_card_list[0].is_clear != 0
-				    ||Global.Instance.UserGetCardList.user_card_list[0].is_only_clear != 0)
+				if (Global.Instance.m_stageListData.stageList[0].is_clear != 0
+				    ||Global.Instance.m_stageListData.stageList[0].is_only_clear != 0)
 				{
 					Option.Instance.m_isPlayedTutorialFreeGame = true;
 					Option.Instance.m_isPlayedTutorialFreeGameIcon = true;
@@ -346,7 +346,7 @@ public class Title : MonoBehaviour
 			PopupManager.Instance.ClosePopupAll();
 			// A fade-in is opened only when the selected stage index is past the end of the league
 			// list.
-			if( Global.Instance.SelectStageInfo >= Global.Instance.LeagueList.Count )
+			if( Global.Instance.SelectStageInfo >= Global.Instance.m_mapListData.mapList.Count )
 			{
 				PopupManager.Instance.OpenFadeIn();
 			}
@@ -364,7 +364,7 @@ public class Title : MonoBehaviour
 		else
 		{
 			PopupManager.Instance.ClosePopupAll();
-			if( Global.Instance.SelectStageInfo >= Global.Instance.LeagueList.Count )
+			if( Global.Instance.SelectStageInfo >= Global.Instance.m_mapListData.mapList.Count )
 			{
 				PopupManager.Instance.OpenFadeIn();
 			}

@@ -1,4 +1,5 @@
 using UnityEngine;
+using Common;
 
 public class TopUIAPChargeTime : MonoBehaviour 
 {	
@@ -33,7 +34,7 @@ public class TopUIAPChargeTime : MonoBehaviour
 			return;
 		}
 		
-		System.TimeSpan ts = Global.Instance.curDateTime - Global.Instance.m_lastAPUsedTime;
+		System.TimeSpan ts = Global.Instance.NowServerTime - Global.Instance.refreshTime;
 		int passedSec = (int)ts.TotalSeconds;
 		// Seconds left equals the recharge interval minus the seconds elapsed since AP was last
 		// used. For example, 300 - 175 = 125, shown as "02:05".

@@ -94,7 +94,7 @@ public class TutorialMenuManager : DontDestroy<TutorialMenuManager>
                     m_tutorialMenu.SetActive(false);
                     DontDestroy<PopupManager>.Instance.OpenFadeIn();
                     LeagueBoss.m_isFromTitle = true;
-                    Singleton<Global>.Instance.m_eMatchType = Client.Enum.eMatchType.Tutorial;
+                    Singleton<Global>.Instance.CurrentMatchType = Client.Enum.eMatchType.Tutorial;
                     // The card table is loaded from the local file here, before the match scene
                     // starts.
                     Singleton<DesignTable>.Instance.SetTableData(null, "tbl_card", DesignTable.LoadingType.File);
