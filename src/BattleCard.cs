@@ -77,6 +77,28 @@ public class BattleCard
         get { return m_Buffs; }
     }
 
+    public BuffManager m_BuffList { get { return m_Buffs; } }
+    public BuffManager mStatus { get { return m_Buffs; } }
+    public BuffManager battleCardBuffManager { get { return m_Buffs; } }
+
+    public GameObject goCard { get { return m_RootBattleCard; } }
+    public GameObject m_goCard { get { return m_RootBattleCard; } }
+    public GameObject m_gameObject { get { return m_RootBattleCard; } }
+    public GameObject cardTransform { get { return m_RootBattleCard; } }
+    public GameObject dio { get { return m_RootBattleCard; } }
+    public GameObject Shadow { get { return m_RootBattleCard; } }
+    public GameObject statusEffect { get { return m_RootBattleCard; } }
+    public GameObject goCardUI { get { return m_ResultCardPrefab; } }
+
+    //이번 턴에 사용했거나 소환된 카드 (턴이 바뀌면 풀린다)
+    public bool TurnBlock;
+    public bool IsCost { get { return TurnBlock; } set { TurnBlock = value; } }
+    public bool tempSatate { get { return TurnBlock; } set { TurnBlock = value; } }
+    public bool bAppearedCard { get { return TurnBlock; } set { TurnBlock = value; } }
+    public bool bIsRepulsed { get { return TurnBlock; } }
+    public bool isSpecialMove;
+    public bool playEffect;
+
 	#region data
 
 	/// <summary>

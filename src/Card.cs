@@ -27,6 +27,12 @@ public class Card
     {
         get { return CardData.card_id; }
     }
+    public account.tbl_card dir { get { return CardData; } }
+    public account.tbl_card _Card { get { return CardData; } }
+    public account.tbl_card m_card { get { return CardData; } }
+    public account.tbl_card status { get { return CardData; } }
+    public uint UID { get { return Id; } }
+    public uint cardID { get { return Id; } }
 
     /// <summary>
     /// Builds a level 1 copy from the design table, with no deck assigned, for showing a card that

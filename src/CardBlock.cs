@@ -5,6 +5,10 @@ public class CardBlock : MonoBehaviour
     BattleCard m_BattleCard;
 
     public BattleCard GetBattleCard { get { return m_BattleCard; } }
+    public BattleCard BattleCard { get { return m_BattleCard; } }
+    public BattleCard _BattleCard { get { return m_BattleCard; } }
+    public BattleCard m_oBatteCard { get { return m_BattleCard; } }
+    public BattleCard card { get { return m_BattleCard; } }
 
     //이동 좌표
     Vector3 m_BeforePos;
@@ -16,6 +20,7 @@ public class CardBlock : MonoBehaviour
     //움직이는지 체크
     bool m_bMoving;
     public bool isMoving { get { return m_bMoving; } }
+    public bool m_bMoveStatus { get { return m_bMoving; } }
 
     public bool isDelete { get { return m_isDelete; } set { m_isDelete = value; } }
     bool m_isDelete = false;

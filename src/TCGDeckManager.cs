@@ -64,6 +64,28 @@ public class TCGDeckManager : SingletonMonoBehaviour<TCGDeckManager>
 
 		private List<Card> m_tombDeck = new List<Card>();
 
+		public int MyCost;
+
+		public int m_iDrawCount;
+
+		public int m_DrawCard;
+
+		public string player_name;
+
+		public List<BattleCard> battleCardList { get { return this.m_mainDeck; } }
+		public List<BattleCard> m_BattleCardList { get { return this.m_mainDeck; } }
+		public List<BattleCard> list_battlecard { get { return this.m_mainDeck; } }
+		public List<BattleCard> m_List { get { return this.m_mainDeck; } }
+		public List<BattleCard> m_cardList { get { return this.m_mainDeck; } }
+		public List<Card> subList { get { return this.m_subDeck; } }
+		public uint[] m_AddCardStats { get { return this.m_buffStats; } }
+		public float MyTimer { get { return this.m_buffStats[(int)eBuffStat.Time]; } }
+		public int currentCost { get { return this.MyCost; } }
+		public int bIgnis { get { return this.MyCost; } }
+		public int mCurrCost { get { return this.MyCost; } }
+		public int subDeckCount { get { return this.m_usedFriendPoint; } set { this.m_usedFriendPoint = value; } }
+		public int iAddSubCount { get { return this.m_AIaddFriendPoint; } set { this.m_AIaddFriendPoint = value; } }
+
 		public List<BattleCard> MainDeck
 		{
 			get
@@ -233,6 +255,20 @@ public class TCGDeckManager : SingletonMonoBehaviour<TCGDeckManager>
 			return this.m_enemyDeck;
 		}
 	}
+
+	public TCGDeckManager.Deck m_pDECK { get { return this.m_myDeck; } }
+	public TCGDeckManager.Deck m_PlayerCardDeck { get { return this.m_myDeck; } }
+	public TCGDeckManager.Deck m_PlayerDeck { get { return this.m_myDeck; } }
+	public TCGDeckManager.Deck playerDeck { get { return this.m_myDeck; } }
+	public TCGDeckManager.Deck deckPlayer { get { return this.m_myDeck; } }
+	public TCGDeckManager.Deck player { get { return this.m_myDeck; } }
+	public TCGDeckManager.Deck mPlayerState { get { return this.m_myDeck; } }
+	public TCGDeckManager.Deck m_pENEMY_DECK { get { return this.m_enemyDeck; } }
+	public TCGDeckManager.Deck m_EnemyCardDeck { get { return this.m_enemyDeck; } }
+	public TCGDeckManager.Deck m_EnemyDeck { get { return this.m_enemyDeck; } }
+	public TCGDeckManager.Deck enemyDeck { get { return this.m_enemyDeck; } }
+	public TCGDeckManager.Deck deckEnemy { get { return this.m_enemyDeck; } }
+	public TCGDeckManager.Deck enemy { get { return this.m_enemyDeck; } }
 
 	private void CalcDeckBuff(TCGDeckManager.Deck deck, account.tbl_card_deck tblCardDeck)
 	{
