@@ -79,10 +79,12 @@ public class BattleCard
 
     public BuffManager m_BuffList { get { return m_Buffs; } }
     public BuffManager mStatus { get { return m_Buffs; } }
+    public BuffManager _TCGMode { get { return m_Buffs; } }
     public BuffManager battleCardBuffManager { get { return m_Buffs; } }
 
     public GameObject goCard { get { return m_RootBattleCard; } }
     public GameObject m_goCard { get { return m_RootBattleCard; } }
+    public GameObject texture { get { return m_RootBattleCard; } }
     public GameObject m_gameObject { get { return m_RootBattleCard; } }
     public GameObject cardTransform { get { return m_RootBattleCard; } }
     public GameObject dio { get { return m_RootBattleCard; } }

@@ -95,6 +95,19 @@ public class Buff
 		set{ m_UpdateBuff = value; }
 	}
 	
+	public tbl_card_buff buffData { get{ return m_BuffData; } }
+	public tbl_card_buff BufData { get{ return m_BuffData; } }
+	public BattleCard card { get{ return m_ActiveCard; } }
+	public BattleCard Buf { get{ return m_ActiveCard; } }
+	public bool isPassive { get{ return m_BuffActive; } }
+	public bool isFlag { get{ return m_BuffActive; } }
+	public byte Duration { get{ return m_BuffData.buff_destroy_trigger_type; } }
+
+	/// <summary>
+	/// 버프가 살아있는지 (false면 BuffManager에서 제거된다)
+	/// </summary>
+	public bool isActive = true;
+	
 	public void BuffActive( bool _isActive )
 	{
 		if( m_OwnerCard != null )

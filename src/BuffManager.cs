@@ -16,6 +16,10 @@ public class BuffManager
 		}
 	}
 
+	public List<Buff> m_BuffParentObject { get { return this.m_BuffList; } }
+
+	public List<Buff> _BuffList { get { return this.m_BuffList; } }
+
 	public void AddBuff(BattleCard ownerCard, BattleCard targetCard, design.tbl_card_skill skillData, uint buffID, bool isPassive)
 	{
 		// Only one buff per owner and buff id is kept; a repeat replaces the old one. Breaking

@@ -70,7 +70,7 @@ public class ProjectileFX : MonoBehaviour
 				if (!this.m_IsHit)
 				{
 					this.m_IsHit = true;
-					if (SingletonMonoBehaviour<TCGManager>.Instance.turn == TCGManager.Turn.OPPONENT && SingletonMonoBehaviour<TCGManager>.Instance.cameraPerformance.step == TCGCameraPerformance.eCameraFocusState.FOLLOW_EFFECT)
+					if (SingletonMonoBehaviour<TCGManager>.Instance.PlayState == TCGManager.ePlayState.ENEMY_TURN && SingletonMonoBehaviour<TCGManager>.Instance.cameraPerformance.step == TCGCameraPerformance.eCameraFocusState.FOLLOW_EFFECT)
 					{
 						SingletonMonoBehaviour<TCGManager>.Instance.cameraPerformance.SetCameraFocusState(TCGCameraPerformance.eCameraFocusState.TARGET_BOUNCE, null, null);
 					}

@@ -41,7 +41,7 @@ public class TCGAttackCursorObj : MonoBehaviour {
 
 		// Also runs after the branches above that did not return, so Destroy can be called twice
 		// in one frame; Unity allows that.
-		if(SingletonMonoBehaviour<TCGManager>.Instance.IsAction && SingletonMonoBehaviour<TCGManager>.Instance.state != TCGManager.ePlayState.PLAYER_IDEL_TURN && SingletonMonoBehaviour<TCGManager>.Instance.state != TCGManager.ePlayState.PLAYER_REVENGE_TURN) {
+		if(SingletonMonoBehaviour<TCGManager>.Instance.IsAction && SingletonMonoBehaviour<TCGManager>.Instance.PlayState != TCGManager.ePlayState.PLAYER_IDEL_TURN && SingletonMonoBehaviour<TCGManager>.Instance.PlayState != TCGManager.ePlayState.PLAYER_REVENGE_TURN) {
 			m_isAction = false;
 			Destroy(gameObject);
 			return;

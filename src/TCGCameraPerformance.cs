@@ -17,6 +17,8 @@ public class TCGCameraPerformance : MonoBehaviour
 	
 	public AnimationCurve bound;							// 효과의 바운스 처리 커브선
 	public eCameraFocusState m_CameraFocusState;			// 카메라 포커스 상태
+	public eCameraFocusState eCamera { get { return m_CameraFocusState; } }
+	public eCameraFocusState step { get { return m_CameraFocusState; } }
 	
 	private GameObject 		m_TimeOutBar						= null;				// 타임아웃바 UI
 	private GameObject 		m_PlayerTurn						= null;				// 플레이어턴 UI

@@ -27,7 +27,7 @@ public class TCGCardUseEffect : MonoBehaviour {
 		{
 			//コスト,カードの種類チェック
 			if(	SingletonMonoBehaviour<TCGManager>.Instance.GetState() == TCGManager.eState.PLAY &&
-				SingletonMonoBehaviour<TCGManager>.Instance.GetPhaseState() == TCGManager.ePhase.PLAYERTURN &&
+				SingletonMonoBehaviour<TCGManager>.Instance.PlayState == TCGManager.ePlayState.PLAYER_TURN &&
 				mEffectObjCard.IsPlayer() )
 			{
 				//コスト以下で、使用できる状態のとき

@@ -20,6 +20,7 @@ public class TCGManager : SingletonMonoBehaviour<TCGManager>
 		ENEMY_REVENGE_TURN,		// 상대의 되갚기
         ENEMY_TURN,             // 상대턴
 		PLAYER_REVENGE_TURN,	// 나의 되갚기
+		PLAYER_IDEL_TURN = PLAYER_TURN,
     }
     [System.Serializable]
     public enum ePlayingState
@@ -36,6 +37,9 @@ public class TCGManager : SingletonMonoBehaviour<TCGManager>
         SELECT_ADD_SUB_CARD,            // 추가와 대타 카드 선택
         SELECT_ADD_SUB_CARD_PERFORMANCE,//추가와 대타 연출
         DETAIL_CARD_INFO,               // 자세한 카드 정보
+        ATTACK_OPERATION = ATTACK_OPERATION_APPLICATION,
+        ATTACK_PERFORMANCE = ATTACK_OPERATION_APPLICATION,
+        ATTACK_DAMAGE_PERFORMANCE = ATTACK_OPERATION_BUFF_EFFECT,
 
 
     }
@@ -106,6 +110,9 @@ public class TCGManager : SingletonMonoBehaviour<TCGManager>
     public float        m_fTraceEffectSpeed = 2f;
     public float        m_fHitEffectTime = 3f;
     public float        m_fTraceEffectTime = 0.5f;
+    public float        m_fCardMoveSpeed = 2f;      // 카드 블록 이동 속도 (1/속도 초)
+    public float        m_fCameraMoveSpeed = 1f;    // 시작 카메라 이동 속도
+    public Color        onCostColor = new Color( 1f, 0f, 0f );  // 쓸 수 있는 카드가 없을 때 코스트 색
     public Color        m_DamageColor = new Color( 1f, 0f, 0f );
     private bool        m_isCardUp = true;
 
@@ -176,6 +183,50 @@ public class TCGManager : SingletonMonoBehaviour<TCGManager>
         get { return m_fRevengeTurnTime; }
         set { m_fRevengeTurnTime = value; }
     }
+
+    public eState state { get { return eSTATE; } }
+    public eState GetState() { return eSTATE; }
+    public ePlayState playState { get { return ePLAY_STATE; } }
+    public ePlayState onMyTurn { get { return ePLAY_STATE; } }
+    public ePlayState m_SaveState { get { return ePLAY_TURNSTATE; } }
+    public ePlayingState playingState { get { return ePLAYING_STATE; } }
+    public ePlayingState m_enumCurrPlayingState { get { return ePLAYING_STATE; } }
+    public ePlayingState turnChangeState { get { return ePLAYING_STATE; } }
+    public bool isRevenge { get { return IsRevengeTurn(); } }
+    public bool bEndPlay { get { return eSTATE == eState.RESULT; } }
+    public bool isGameEnd { get { return eSTATE == eState.RESULT; } }
+    public bool isFailed { get { return eSTATE == eState.RESULT; } }
+    public bool isWin { get { return bPlayerWin; } set { bPlayerWin = value; } }
+    public bool m_IsGameResultWin { get { return bPlayerWin; } set { bPlayerWin = value; } }
+    public bool goodGame { get { return bPlayerWin; } set { bPlayerWin = value; } }
+    public bool isPvP { get { return Global.Instance.MatchType != Client.Enum.eMatchType.Story && Global.Instance.MatchType != Client.Enum.eMatchType.Tutorial; } }
+    public bool m_IsTutorialTCGFreeGame { get { return !Singleton<Option>.Instance.m_isPlayedTutorialTCG; } }
+    public bool bDetailState { get { return CardHold != null; } }
+    public bool IsDrag { get { return Input.GetButton( "Fire1" ); } }
+    public bool IsAction { get { return m_isTouchLock; } }
+    public bool m_IsAction { get { return m_isTouchLock; } }
+    public bool m_isLockKey { get { return m_isTouchLock; } }
+    public float turnEndTime { get { return m_fPlayerAutoTime; } set { m_fPlayerAutoTime = value; } }
+    public float revengeEndTime { get { return m_fRevengeTurnTime; } set { m_fRevengeTurnTime = value; } }
+    public float m_time { get { return m_fPlayerAutoTime; } }
+    public float m_maxTime { get { return m_fEnemyAutoTime; } }
+    public GameObject m_goTCGVS { get { return Team_VS_Root; } }
+    public GameObject m_goTCGFreeGameTutorialPanel { get { return Team_VS_Tutorial_Root; } }
+    public TCGCameraPerformance cameraPerformance { get { return TCGCameraPerformance; } }
+    public BattleCard startArea { get { return m_bStartBattleCard; } }
+    public BattleCard endArea { get { return m_bCurrentBattleCard; } }
+    public BattleCard m_playerTroopSelect { get { return m_bStartBattleCard; } }
+    public BattleCard m_enemyTroopSelect { get { return m_bTargetBattleCard; } }
+    public GameObject m_playerTroop { get { return m_eStart_Cursor; } }
+    public BattleCard mTargetPlayCard { get { return m_bStartBattleCard; } }
+    public BattleCard mTargetEnemyCard { get { return m_bTargetBattleCard; } }
+    public BattleCard revengeCard { get { return m_bStartBattleCard; } }
+    public BattleCard opponentCard { get { return m_bCurrentBattleCard; } }
+    public BattleCard playerCard { get { return m_bTargetBattleCard; } }
+    public BattleCard revengeSummonCard { get { return m_bRevengeBattleCard; } }
+    public GameObject revengeTargetCard { get { return m_eStart_Cursor; } }
+    public GameObject playerTargetCard { get { return m_eCurrent_Cursor; } }
+    public GameObject playerTargetCardNotPriority { get { return m_eTarget_Cursor; } }
 
 	protected override void OnAwake()
 	{

@@ -67,6 +67,11 @@ public class TCGTableManager : SingletonMonoBehaviour<TCGTableManager>
         get { return m_TableState; }
     }
 
+    public eTableState m_CurrTableState { get { return m_TableState; } }
+    public eTableState m_goTable { get { return m_TableState; } }
+    public TCGGame TableAllStatus { get { return m_TCGGame; } }
+    public Transform m_eTable { get { return m_TCGGame.m_goTable.transform; } }
+
     public void SetTableState(eTableState p_TableState)
     {
         switch (p_TableState)
@@ -984,7 +989,7 @@ public class TCGTableManager : SingletonMonoBehaviour<TCGTableManager>
 	/// isRemoveCardBlock set, it removes the block from the list and returns null. It returns null
 	/// when nothing matches.
 	/// </summary>
-	public GameObject GetCardBlock( BattleCard p_oBattlecard, bool isRemoveCardBlock )
+	public GameObject GetCardBlock( BattleCard p_oBattlecard, bool isRemoveCardBlock = false )
 	{
 		if( p_oBattlecard.IsPlayer() )
 		{
@@ -1479,6 +1484,8 @@ public class TCGTableManager : SingletonMonoBehaviour<TCGTableManager>
 		{
 			get { return m_EnemyProperty; }
 		}
+		public TCGGameTable MyStatus { get { return m_PlayerProperty; } }
+		public TCGGameTable EnemyStatus { get { return m_EnemyProperty; } }
 
 		public GameObject m_goTCGGame;
 		/// <summary> game</summary>
@@ -1508,6 +1515,9 @@ public class TCGTableManager : SingletonMonoBehaviour<TCGTableManager>
 		{
 			get { return _listCardBlock3; }
 		}
+		public List<GameObject> DefenceStatus { get { return _listCardBlock1; } }
+		public List<GameObject> AttackStatus { get { return _listCardBlock2; } }
+		public List<GameObject> LeaderStatus { get { return _listCardBlock3; } }
 		/// <summary> テーブルカバー</summary>
 		private List<GameObject> _listCover = new List<GameObject>();
 		public List<GameObject> m_listCover

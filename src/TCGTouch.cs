@@ -14,6 +14,8 @@ public class TCGTouch : SingletonMonoBehaviour<TCGTouch>
 	private Ray ray;
 	public GameObject objCard;
 	public float detailTimer;
+	public GameObject selectGameObject { get { return objCard; } set { objCard = value; } }
+	public float m_drawHoldTime { get { return detailTimer; } set { detailTimer = value; } }
 	
 	void Update()
 	{

@@ -20,6 +20,16 @@ public class TutorialManager : SingletonMonoBehaviour<TutorialManager> {
 		Deck_type_None = -1,
 		Deck_type_Player,
 		Deck_type_Enemy,
+		deck = Deck_type_Player,
+	}
+
+	/// <summary>
+	/// Steps whose sub-card summon lands on the table (player at 8 and 22, enemy at 14).
+	/// </summary>
+	public enum Step {
+		SLAP_ENEMY = 8,
+		SLAP_ENEMY_2 = 14,
+		SLAP_ENEMY_3 = 22,
 	}
 
 	public enum Action {
@@ -60,6 +70,12 @@ public class TutorialManager : SingletonMonoBehaviour<TutorialManager> {
 	private float m_checkTime = 2f;
 
 	public bool m_IsSelectCard;
+
+	public int tutorialState { get { return m_currTutorialID; } }
+	public int currentState { get { return m_currTutorialID; } }
+	public int TUTORIAL_STATE { get { return m_currTutorialID; } }
+	public Step step { get { return (Step)m_currTutorialID; } }
+	public bool bTutorial { get { return m_IsSelectCard; } set { m_IsSelectCard = value; } }
 
 	protected override void OnAwake() {
 		// The table is only loaded when the card-game tutorial has not been played; every GetData

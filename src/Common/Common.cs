@@ -116,6 +116,7 @@ namespace Common
 		Un_Common = 1,
 		Rare = 2,
 		Event = 3,
+		Normal = Common,
 	}
 	public enum ECardSkillAreaType
 	{
