@@ -24,6 +24,8 @@ public class TCGStatusEffect : MonoBehaviour
 
 		public TCGManager.ePlayingState state;
 
+		public TCGManager.ePlayingState StatusEffectPlayingState { get { return this.state; } }
+
 		public Card.eStatus elementType;
 
 		public TCGStatusEffect.eStatusAttackType attackType;
@@ -162,6 +164,8 @@ public class TCGStatusEffect : MonoBehaviour
 	}
 
 	public List<TCGStatusEffect.Status> mStatusList = new List<TCGStatusEffect.Status>();
+
+	public List<TCGStatusEffect.Status> statusEffectList { get { return this.mStatusList; } }
 
 	private GameObject m_StatusResource;
 

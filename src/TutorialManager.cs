@@ -51,6 +51,12 @@ public class TutorialManager : SingletonMonoBehaviour<TutorialManager> {
 		public uint cardId_1;
 		public Deck_type deck_type_2;
 		public uint cardId_2;
+		public uint startCardId { get { return cardId_1; } }
+		public uint cardID { get { return cardId_1; } }
+		public Deck_type startDeckType { get { return deck_type_1; } }
+		public Deck_type targetCharaType { get { return deck_type_1; } }
+		public uint targetCardId { get { return cardId_2; } }
+		public Deck_type targetDeckcType { get { return deck_type_2; } }
 	}
 	/// <summary>
 	/// Keyed by row index, so ids run 0..rows-1 with no gaps; SetTutorialState and the card checks
