@@ -64,8 +64,6 @@ public class TCGDeckManager : SingletonMonoBehaviour<TCGDeckManager>
 
 		private List<Card> m_tombDeck = new List<Card>();
 
-		public int MyCost;
-
 		public int m_iDrawCount;
 
 		public int m_DrawCard;
@@ -80,6 +78,7 @@ public class TCGDeckManager : SingletonMonoBehaviour<TCGDeckManager>
 		public List<Card> subList { get { return this.m_subDeck; } }
 		public uint[] m_AddCardStats { get { return this.m_buffStats; } }
 		public float MyTimer { get { return this.m_buffStats[(int)eBuffStat.Time]; } }
+		public int MyCost { get { return this.LimitFriendPoint; } set { this.LimitFriendPoint = value; } }
 		public int currentCost { get { return this.MyCost; } }
 		public int bIgnis { get { return this.MyCost; } }
 		public int mCurrCost { get { return this.MyCost; } }
