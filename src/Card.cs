@@ -34,7 +34,7 @@ public class Card
     /// </summary>
     public void SetTableData(uint _id)
     {
-        design.tbl_card tblCard = Singleton<DesignTable>.I.MasterTable.Card.Rows[_id];
+        design.tbl_card tblCard = Singleton<DesignTable>.I.LoadedObjects.card.ids[_id];
 
         CardData = new account.tbl_card();
         CardData.id = _id;
@@ -63,12 +63,12 @@ public class Card
     {
         // Design data is always looked up by card_id, so every copy of a card shares one table
         // row.
-        return Singleton<DesignTable>.I.MasterTable.Card.Rows[Id];
+        return Singleton<DesignTable>.I.LoadedObjects.card.ids[Id];
     }
 
     public design.tbl_card_type GetTypeData()
     {
-        return Singleton<DesignTable>.I.MasterTable.CardType.Rows[GetCardData().card_type_id];
+        return Singleton<DesignTable>.I.LoadedObjects.card_type.ids[GetCardData().card_type_id];
     }
 
     public byte GetGrade()
@@ -119,7 +119,7 @@ public class Card
             uint iDDt = GetCardData ().skill_id [i];
             if (iDDt != 0)
             { 
-                design.tbl_card_skill skill_data = Singleton<DesignTable>.I.MasterTable.CardSkill.Rows[GetCardData ().skill_id [i]];
+                design.tbl_card_skill skill_data = Singleton<DesignTable>.I.LoadedObjects.card_skill.ids[GetCardData ().skill_id [i]];
                 // Trigger type 8 marks a defense skill; it counts only when the skill is open at
                 // the given level.
                 if (skill_data.card_skill_trigger_type == 8)
@@ -152,7 +152,7 @@ public class Card
             uint iDDt = GetCardData ().skill_id [i];
             if (iDDt != 0)
             {
-                design.tbl_card_skill tblSkill = Singleton<DesignTable>.I.MasterTable.CardSkill.Rows[iDDt];
+                design.tbl_card_skill tblSkill = Singleton<DesignTable>.I.LoadedObjects.card_skill.ids[iDDt];
 
                 if (GetSkillOpen(i, openLevel))
                 {

@@ -68,7 +68,7 @@ public class CardInventory : MonoBehaviour
 	{
 		// The normal-rarity table list is sorted in place, so its order changes for every other
 		// reader of that table too.
-		m_cardList = Singleton<DesignTable>.instance.m_DTables.tbl_card[ ( byte )Common.ECardRarityType.Normal ];
+		m_cardList = Singleton<DesignTable>.instance.LoadedObjects.card.group_ids[ ( byte )Common.ECardRarityType.Normal ];
 		Sort();
 		// init
 		for( int i = 0 ; i < m_gradeList.Length ; i++ )
@@ -365,7 +365,7 @@ public class CardInventory : MonoBehaviour
 		cursorSide.transform.localPosition = pos;
 
 		Util.Log( "card.GetCardData().card_prefix_id:" + card.GetCardData().card_prefix_id );
-		var data = Singleton<DesignTable>.instance.m_DTables.tbl_card_prefix[ card.GetCardData().card_prefix_id ];
+		var data = Singleton<DesignTable>.instance.LoadedObjects.card_prefix.ids[ card.GetCardData().card_prefix_id ];
 		m_labelName.text = Util.StringFormat( "{0} {1}", Singleton<DesignText>.instance.GetText( data.name ), Singleton<DesignText>.instance.GetText( card.GetCardData().name ) );
 
 		Common.EGradeType nowGrade = ( Common.EGradeType )card.GetGrade();

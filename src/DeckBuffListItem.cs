@@ -105,8 +105,8 @@ public class DeckBuffListItem : cUIScrollListBase
 	private void UpdateTextUI( int _deckBuffId )
 	{
 		// Both tables are looked up by the same id, so every buff needs an entry in each of them.
-		var card_deck_buff_by_condition = Singleton<DesignTable>.instance.m_DTables.tbl_card_deck_buff_by_condition[ _deckBuffId ];
-		var card_deck_buff = Singleton<DesignTable>.instance.m_DTables.tbl_card_deck_buff[ _deckBuffId ];
+		var card_deck_buff_by_condition = Singleton<DesignTable>.instance.LoadedObjects.card_deck_buff_by_condition.ids[ (uint)_deckBuffId ];
+		var card_deck_buff = Singleton<DesignTable>.instance.LoadedObjects.card_deck_buff.ids[ (uint)_deckBuffId ];
 
 		uint descId = card_deck_buff.name;
 		string descString = Singleton<DesignText>.instance.GetText( descId );
@@ -120,14 +120,14 @@ public class DeckBuffListItem : cUIScrollListBase
 		{
 		case ECardDeckBuffConditionType.Card_Prefix:
 			{
-				var card_prefix = Singleton<DesignTable>.instance.m_DTables.tbl_card_prefix[ card_deck_buff_by_condition.condition_id ];
+				var card_prefix = Singleton<DesignTable>.instance.LoadedObjects.card_prefix.ids[ card_deck_buff_by_condition.condition_id ];
 				conditionString = string.Format( descString, Singleton<DesignText>.instance.GetText( card_prefix.name ), card_deck_buff_by_condition.condition_count );
 			}
 			break;
 
 		case global::Common.ECardDeckBuffConditionType.Card_Grade:
 			{
-				string str = Singleton<DesignTable>.instance.m_DTables.tbl_card_grade_table_table[ ( byte )card_deck_buff_by_condition.condition_id ].grade;
+				string str = Singleton<DesignTable>.instance.LoadedObjects.grade.byKey[ ( byte )card_deck_buff_by_condition.condition_id ].grade;
 				conditionString = string.Format( descString, str, card_deck_buff_by_condition.condition_count );
 			}
 			break;

@@ -32,7 +32,7 @@ public class DeckSelectList : MonoBehaviour
 		m_listDeckItem.Clear();
 		
 		// One row per battle deck entry, and then one extra "Random Deck" row is added.
-		foreach(KeyValuePair<uint, tbl_tcg_battle_deck> pair in DesignTable.Instance.GetTable().Tcg_battle_deck.Map)
+		foreach(KeyValuePair<uint, tbl_tcg_battle_deck> pair in DesignTable.Instance.LoadedObjects.tcg_battle_deck.byKey)
 		{
 			tbl_tcg_battle_deck _battleDeck = pair.Value;
 			
@@ -88,8 +88,8 @@ public class DeckSelectList : MonoBehaviour
 	{
 		foreach(uint id in _battleDeck.card_id)
 		{
-			tbl_card _card = DesignTable.Instance.GetTable().Card.Map[id];;
-			tbl_card_type _cardType = DesignTable.Instance.GetTable().Card_type.Data[_card.card_type_id];
+			tbl_card _card = DesignTable.Instance.LoadedObjects.card.ids[id];;
+			tbl_card_type _cardType = DesignTable.Instance.LoadedObjects.card_type.ids[_card.card_type_id];
 			
 			if( Util.ByteToBool(_cardType.is_leader) )
 			{

@@ -239,7 +239,7 @@ public class DeckTable : MonoBehaviour
 		
 		UILabel name = Util.FindChildObject(CardDeckSettingManager.Instance.CardDetailPanel, "FullName").GetComponent<UILabel>();
 		
-		var type = DesignTable.Instance.m_TableInfo.m_CardTable.m_hstblCardPrefix[ card.GetCardData().card_prefix_id ];
+		var type = DesignTable.Instance.LoadedObjects.card_prefix.ids[ card.GetCardData().card_prefix_id ];
 		name.text = Util.StringFormat("{0} {1}", DesignText.Instance.GetText(type.name), DesignText.Instance.GetText(card.GetCardData().name));
 		
 		// 카드 제거

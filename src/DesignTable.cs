@@ -64,6 +64,12 @@ public class DesignTable : Singleton<DesignTable>
     {
         get { return _loadedObjects; }
     }
+    public design.LoadedObjects Tables { get { return _loadedObjects; } }
+    public design.LoadedObjects Data { get { return _loadedObjects; } }
+    public design.LoadedObjects data { get { return _loadedObjects; } }
+    public design.LoadedObjects tbl_bit { get { return _loadedObjects; } }
+    public design.LoadedObjects File { get { return _loadedObjects; } }
+    public design.Loaded_card_skill tbl_card_skill { get { return _loadedObjects.card_skill; } }
 
     public void SetTableData(Object ele, String tableName, LoadingType type)
     {

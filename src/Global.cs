@@ -210,7 +210,7 @@ public class Global : Singleton<Global>
     /// </summary>
     public bool IsFirstScenePlay()
     {
-        if (Singleton<DesignTable>.instance.m_tutorialIdList.tutorialid[(int)eTutorialState.CREATECHARACTER].id == InitKeyAccountID)
+        if (Singleton<DesignTable>.instance.LoadedObjects.stage.rows[(int)eTutorialState.CREATECHARACTER].id == InitKeyAccountID)
         {
             if(m_stageListData.stageList.Count == 0)
             {

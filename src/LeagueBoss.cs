@@ -53,7 +53,7 @@ public class LeagueBoss : MonoBehaviour {
 		//アテンダンスの受け取り開始
 		if( Global.Instance.m_attendance_bonus_data.gift_box_list != null && Global.Instance.m_attendance_bonus_data.gift_box_list.Count > 0 ) {
 			// Attendance popup text always comes from the first attendance table row.
-			design.tbl_attendance val = DesignTable.Instance.m_design.m_tbl_attendance.m_tbl_attendances[0];
+			design.tbl_attendance val = DesignTable.Instance.LoadedObjects.attendance.Datas[0];
 			PopupManager.Instance.OpenPopupDefault(val.npc_script, val.item_script, OpenGetRewardPack_Attendance, "Popup_00005" );
 		}
 

@@ -25,8 +25,8 @@ public class PopupCheatClear : MonoBehaviour
         _CheatCount = int.Parse(cheatCount.value);
         _CheatStageCount = 0;
 
-        var adventureMap = DesignTable.Instance.tbl_bit.tbl_map_group.list[mapId-1];
-        _TblBattleStageList = DesignTable.Instance.tbl_bit.tbl_bit_stage_group.dicByMapId[adventureMap.id];
+        var adventureMap = DesignTable.Instance.LoadedObjects.map.rows[mapId-1];
+        _TblBattleStageList = DesignTable.Instance.LoadedObjects.stage.byGroup[adventureMap.id];
         ClearStage();
     }
 

@@ -35,7 +35,7 @@ public class PopupDeckBuffList : MonoBehaviour
     /// </summary>
     void Start()
     {
-        if(DesignTable.Instance.tbl_bit.tbl_card_deck_buff_group.list.Count != DesignTable.Instance.tbl_bit.tbl_card_deck_buff_by_condition_group.dic.Count)
+        if(DesignTable.Instance.tbl_bit.tbl_card_deck_buff_group.list.Count != DesignTable.Instance.LoadedObjects.card_deck_buff_by_condition.ids.Count)
         {
             Util.LogError("PopupDeckBuffList Error:card_deck_buff.list.Count != card_deck_buff_by_condition.list.Count");
             return;

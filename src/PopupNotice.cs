@@ -188,7 +188,7 @@ public class PopupNotice : MonoBehaviour {
             if (Singleton<Global>.Instance.m_infiniteAttendanceData.m_rewardList.Count > 0)
             {
                 // The attendance popup always uses the first attendance table row for its text.
-                design.tbl_attendance tbl_attendance = Singleton<DesignTable>.Instance.countryTables.m_tbl_attendance.m_attendanceTables[0];
+                design.tbl_attendance tbl_attendance = Singleton<DesignTable>.Instance.LoadedObjects.attendance.Datas[0];
 
                 DontDestroy<PopupManager>.Instance.OpenPopupDefault(tbl_attendance.npc_script, tbl_attendance.item_script, OpenGetRewardPack_Attendance);
             }

@@ -15,7 +15,7 @@ public class PopupRankRewardNotice : MonoBehaviour {
     {
         m_OKAction = action;
 
-        List<design.tbl_ranking_reward> rankRewardTable = Singleton<DesignTable>.Instance.countryTables.m_tbl_RankingReward.m_rankingRewardTables;
+        List<design.tbl_ranking_reward> rankRewardTable = Singleton<DesignTable>.Instance.LoadedObjects.ranking_reward.rows;
 
         //순위 범위
         for (int i = 3; i < rankRewardTable.Count ; i++)

@@ -47,9 +47,9 @@ public class PopupStageInfo : MonoBehaviour {
 
         // Stage, leader card and map are looked up from the stage id stored in Global before this
         // popup opens.
-        m_stage = Singleton<DesignTable>.Instance.countryTables.m_tbl_stage.m_stageTables[Singleton<Global>.Instance.popupData_StageInfo.stage_id];
-        m_card = Singleton<DesignTable>.Instance.countryTables.m_tbl_card.m_cardTables[m_stage.leader_card_id];
-        m_map = Singleton<DesignTable>.Instance.countryTables.m_tbl_map.m_mapTables[m_stage.group_id];
+        m_stage = Singleton<DesignTable>.Instance.LoadedObjects.stage.byKey[Singleton<Global>.Instance.popupData_StageInfo.stage_id];
+        m_card = Singleton<DesignTable>.Instance.LoadedObjects.card.ids[m_stage.leader_card_id];
+        m_map = Singleton<DesignTable>.Instance.LoadedObjects.map.byKey[m_stage.group_id];
         m_challenge_num = Singleton<Global>.Instance.popupData_StageInfo.challenge_num;
 
 		// 레이블
@@ -135,7 +135,7 @@ public class PopupStageInfo : MonoBehaviour {
 
         Singleton<Global>.Instance.m_resEnterStage = (ResData.ResEnterStage)res;
 
-        design.tbl_stage startStageTable = Singleton<DesignTable>.Instance.countryTables.m_tbl_stage.m_stageTables[Singleton<Global>.Instance.m_resEnterStage.m_stageInfo.stage_id];
+        design.tbl_stage startStageTable = Singleton<DesignTable>.Instance.LoadedObjects.stage.byKey[Singleton<Global>.Instance.m_resEnterStage.m_stageInfo.stage_id];
 
         if (Singleton<Global>.Instance.IsFirstScenePlay())
             DontDestroy<KochavaManager>.Instance.FireEvent(KochavaManager.eEvent.FirstScene_Start, "FirstScene_Start");

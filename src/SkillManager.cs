@@ -371,7 +371,7 @@ public class SkillManager : Singleton<SkillManager>
 	/// </summary>
 	private void FindAreaTarget(uint card_skill_area_id, BattleCard triggerBattleCard, BattleCard targetBattleCard)
 	{
-        design.tbl_card_skill_area tbl_card_skill_area = Singleton<DesignTable>.instance.tbl_card_skill_area.dataArray[card_skill_area_id];
+        design.tbl_card_skill_area tbl_card_skill_area = Singleton<DesignTable>.instance.LoadedObjects.card_skill_area.ids[card_skill_area_id];
 		Common.ECardSkillAreaType enumCardSkillAreaType = (Common.ECardSkillAreaType)tbl_card_skill_area.card_skill_area_type;
 
         switch (enumCardSkillAreaType)

@@ -516,7 +516,7 @@ public class StateManager : DontDestroy<StateManager>
 	
 		// Map keys are taken as 1-based count minus one; three cleared maps give key 2, and an
 		// empty list gives key 0.
-		design.tbl_map map = DesignTable.Instance.File.map.dic[GetLastMapIndex()-1];
+		design.tbl_map map = DesignTable.Instance.LoadedObjects.map.rows[GetLastMapIndex()-1];
 		// Music starts while the scene is still loading, and SetState for RANKING_MATCH does not
 		// change it.
 		DontDestroy<SoundBGMManager>.Instance.PlayFromID(map.sound_id);

@@ -275,7 +275,7 @@ public class StoryDialogManager : SingletonMonoBehaviour<StoryDialogManager>
 	public string GetDialogCharacter( uint _id )
 	{
 		if( _id == 0 ) return string.Empty;
-		return Singleton<DesignTable>.Instance.Data.CardTable.Cards[ _id ].card_prefab;
+		return Singleton<DesignTable>.Instance.LoadedObjects.card.ids[ _id ].card_prefab;
 	}
 
 	/// <summary>

@@ -360,7 +360,7 @@ public class TCGGameResult : MonoBehaviour {
         if (Singleton<Global>.Instance.m_gameType == Client.Enum.eMatchType.Story)
         {
             // The indexer throws if the current stage id is missing from the stage table.
-            tbl_stage data = Singleton<DesignTable>.Instance.m_stage.m_tbl_stagePtrDict[Singleton<Global>.Instance.m_tcgEntryResponse.current_stage.stage_id];
+            tbl_stage data = Singleton<DesignTable>.Instance.LoadedObjects.stage.byKey[Singleton<Global>.Instance.m_tcgEntryResponse.current_stage.stage_id];
             // Only a win that has an ending dialog plays the story-end scene; every other case
             // returns to story mode.
             if( m_IsGameResultWin )

@@ -76,6 +76,48 @@ namespace design
 		public Loaded_text text = new Loaded_text();
   	// テキストタイプテーブルからデータ登録を行うオブジェクト
 		public Loaded_text_type text_type = new Loaded_text_type();
+		public Loaded_attendance Tbl_Attendance { get { return attendance; } }
+		public Loaded_card Tbl_Card { get { return card; } }
+		public Loaded_card_buff Tbl_CardBuff { get { return card_buff; } }
+		public Loaded_card_deck_buff Tbl_CardDeckBuff { get { return card_deck_buff; } }
+		public Loaded_card_deck_buff_by_condition Tbl_CardDeckBuffByCondition { get { return card_deck_buff_by_condition; } }
+		public Loaded_card_level Tbl_CardLevel { get { return card_level; } }
+		public Loaded_card_prefix Tbl_CardPrefix { get { return card_prefix; } }
+		public Loaded_card_skill Tbl_CardSkill { get { return card_skill; } }
+		public Loaded_card_skill_area Tbl_CardSkillArea { get { return card_skill_area; } }
+		public Loaded_card_type Tbl_CardType { get { return card_type; } }
+		public Loaded_character Tbl_Character { get { return character; } }
+		public Loaded_common_value Tbl_CommonValue { get { return common_value; } }
+		public Loaded_dialog Tbl_Dialog { get { return dialog; } }
+		public Loaded_error_message Tbl_ErrorMessage { get { return error_message; } }
+		public Loaded_filter_name Tbl_FilterName { get { return filter_name; } }
+		public Loaded_filter_slang Tbl_FilterSlang { get { return filter_slang; } }
+		public Loaded_grade Tbl_Grade { get { return grade; } }
+		public Loaded_grade_point Tbl_GradePoint { get { return grade_point; } }
+		public Loaded_map Tbl_Map { get { return map; } }
+		public Loaded_modified_table Tbl_ModifiedTable { get { return modified_table; } }
+		public Loaded_ranking_reward Tbl_RankingReward { get { return ranking_reward; } }
+		public Loaded_reward_pack Tbl_RewardPack { get { return reward_pack; } }
+		public Loaded_reward_pack_group Tbl_RewardPackGroup { get { return reward_pack_group; } }
+		public Loaded_sound Tbl_Sound { get { return sound; } }
+		public Loaded_stage Tbl_Stage { get { return stage; } }
+		public Loaded_story Tbl_Story { get { return story; } }
+		public Loaded_tcg_battle Tbl_TcgBattle { get { return tcg_battle; } }
+		public Loaded_tcg_battle_deck Tbl_TcgBattleDeck { get { return tcg_battle_deck; } }
+		public Loaded_text Tbl_Text { get { return text; } }
+		public Loaded_text_type Tbl_TextType { get { return text_type; } }
+		public Loaded_map Map { get { return map; } }
+		public Loaded_stage Stage { get { return stage; } }
+		public Loaded_card Card { get { return card; } }
+		public Loaded_card_buff CardBuffTable { get { return card_buff; } }
+		public Loaded_card_skill CardSkillTable { get { return card_skill; } }
+		public Loaded_dialog DialogTable { get { return dialog; } }
+		public Loaded_stage StageTable { get { return stage; } }
+		public Loaded_card_deck_buff buffTable { get { return card_deck_buff; } }
+		public Loaded_card_type cardTypes { get { return card_type; } }
+		public Loaded_card postCards { get { return card; } }
+		public Loaded_sound tbl_sound { get { return sound; } }
+		public Loaded_card_deck_buff tbl_card_deck_buff_group { get { return card_deck_buff; } }
 
 		/// <summary>
 		/// Every loader is created by its field initializer, so each one starts empty and none is

@@ -11,6 +11,9 @@ namespace design
 	    public List<tbl_dialog> rows = new List<tbl_dialog>();
 		public Dictionary<uint, tbl_dialog> byKey = new Dictionary<uint, tbl_dialog>();
 		public Dictionary<uint, List<tbl_dialog>> byGroup = new Dictionary<uint, List<tbl_dialog>>();
+		public ref List<tbl_dialog> Table { get { return ref rows; } }
+		public Dictionary<uint, List<tbl_dialog>> dialog_list { get { return byGroup; } }
+		public Dictionary<uint, List<tbl_dialog>> Dialogs { get { return byGroup; } }
 		public Loaded_dialog() {
 		}
 		public void AdjustKey() {

@@ -9,6 +9,8 @@ namespace design
     public class Loaded_error_message {
 	    		public List<tbl_error_message> rows = new List<tbl_error_message>();
 		public Dictionary<uint, tbl_error_message> byKey = new Dictionary<uint, tbl_error_message>();
+		public ref List<tbl_error_message> Table { get { return ref rows; } }
+		public Dictionary<uint, tbl_error_message> DicTable { get { return byKey; } }
 		public Loaded_error_message() {
 		}
 		public void AdjustKey() {

@@ -9,6 +9,7 @@ namespace design
     public class Loaded_filter_name {
 	    		public List<tbl_filter_name> rows = new List<tbl_filter_name>();
 		public Dictionary<uint, tbl_filter_name> byKey = new Dictionary<uint, tbl_filter_name>();
+		public ref List<tbl_filter_name> Table { get { return ref rows; } }
 		public Loaded_filter_name() {
 		}
 		public void AdjustKey() {

@@ -9,6 +9,7 @@ namespace design
     public class Loaded_filter_slang {
 	    		public List<tbl_filter_slang> rows = new List<tbl_filter_slang>();
 		public Dictionary<uint, tbl_filter_slang> byKey = new Dictionary<uint, tbl_filter_slang>();
+		public ref List<tbl_filter_slang> Table { get { return ref rows; } }
 		public Loaded_filter_slang() {
 		}
 		public void AdjustKey() {

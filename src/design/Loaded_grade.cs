@@ -9,6 +9,7 @@ namespace design
     public class Loaded_grade {
 	    		public List<tbl_grade> rows = new List<tbl_grade>();
 		public Dictionary<byte, tbl_grade> byKey = new Dictionary<byte, tbl_grade>();
+		public ref List<tbl_grade> Table { get { return ref rows; } }
 		public Loaded_grade() {
 		}
 		public void AdjustKey() {

@@ -9,6 +9,7 @@ namespace design
     public class Loaded_grade_point {
 	    		public List<tbl_grade_point> rows = new List<tbl_grade_point>();
 		public Dictionary<uint, tbl_grade_point> byKey = new Dictionary<uint, tbl_grade_point>();
+		public ref List<tbl_grade_point> Table { get { return ref rows; } }
 		public Loaded_grade_point() {
 		}
 		public void AdjustKey() {

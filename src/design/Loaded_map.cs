@@ -10,6 +10,10 @@ namespace design
 	    		public List<tbl_map> rows = new List<tbl_map>();
 		public Dictionary<uint, tbl_map> byKey = new Dictionary<uint, tbl_map>();
 		public Dictionary<uint, List<tbl_map>> byGroup = new Dictionary<uint, List<tbl_map>>();
+		public ref List<tbl_map> Table { get { return ref rows; } }
+		public List<tbl_map> List { get { return rows; } }
+		public List<tbl_map> list { get { return rows; } }
+		public Dictionary<uint, tbl_map> dic { get { return byKey; } }
 		public Loaded_map() {
 		}
 		public void AdjustKey() {

@@ -9,6 +9,7 @@ namespace design
     public class Loaded_modified_table {
 	    		public List<tbl_modified_table> rows = new List<tbl_modified_table>();
 		public Dictionary<uint, tbl_modified_table> byKey = new Dictionary<uint, tbl_modified_table>();
+		public ref List<tbl_modified_table> Table { get { return ref rows; } }
 		public Loaded_modified_table() {
 		}
 		public void AdjustKey() {

@@ -9,6 +9,7 @@ namespace design
     public class Loaded_ranking_reward {
 	    		public List<tbl_ranking_reward> rows = new List<tbl_ranking_reward>();
 		public Dictionary<uint, tbl_ranking_reward> byKey = new Dictionary<uint, tbl_ranking_reward>();
+		public ref List<tbl_ranking_reward> Table { get { return ref rows; } }
 		public Loaded_ranking_reward() {
 		}
 		public void AdjustKey() {

@@ -10,6 +10,7 @@ namespace design
 	    public List<tbl_reward_pack> rows = new List<tbl_reward_pack>();
 		public Dictionary<uint, tbl_reward_pack> byKey = new Dictionary<uint, tbl_reward_pack>();
 		public Dictionary<uint, List<tbl_reward_pack>> byGroup = new Dictionary<uint, List<tbl_reward_pack>>();
+		public ref List<tbl_reward_pack> Table { get { return ref rows; } }
 		public Loaded_reward_pack() {
 		}
 		public void AdjustKey() {

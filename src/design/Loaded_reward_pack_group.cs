@@ -9,6 +9,7 @@ namespace design
     public class Loaded_reward_pack_group {
 	    		public List<tbl_reward_pack_group> rows = new List<tbl_reward_pack_group>();
 		public Dictionary<uint, tbl_reward_pack_group> byKey = new Dictionary<uint, tbl_reward_pack_group>();
+		public ref List<tbl_reward_pack_group> Table { get { return ref rows; } }
 		public Loaded_reward_pack_group() {
 		}
 		public void AdjustKey() {

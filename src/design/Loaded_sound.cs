@@ -9,6 +9,9 @@ namespace design
     public class Loaded_sound {
 	    		public List<tbl_sound> rows = new List<tbl_sound>();
 		public Dictionary<uint, tbl_sound> byKey = new Dictionary<uint, tbl_sound>();
+		public ref List<tbl_sound> Table { get { return ref rows; } }
+		public Dictionary<uint, tbl_sound> DicTable { get { return byKey; } }
+		public Dictionary<uint, tbl_sound> dic { get { return byKey; } }
 		public Loaded_sound() {
 		}
 		public void AdjustKey() {

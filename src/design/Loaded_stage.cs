@@ -10,6 +10,13 @@ namespace design
 	    public List<tbl_stage> rows = new List<tbl_stage>();
 		public Dictionary<uint, tbl_stage> byKey = new Dictionary<uint, tbl_stage>();
 		public Dictionary<uint, List<tbl_stage>> byGroup = new Dictionary<uint, List<tbl_stage>>();
+		public ref List<tbl_stage> Table { get { return ref rows; } }
+		public List<tbl_stage> List { get { return rows; } }
+		public Dictionary<uint, List<tbl_stage>> GroupDict { get { return byGroup; } }
+		public Dictionary<uint, tbl_stage> Dict { get { return byKey; } }
+		public Dictionary<uint, List<tbl_stage>> map_list { get { return byGroup; } }
+		public List<tbl_stage> stage_list { get { return rows; } }
+		public Dictionary<uint, tbl_stage> Stages { get { return byKey; } }
 		public Loaded_stage() {
 		}
 		public void AdjustKey() {

@@ -9,6 +9,7 @@ namespace design
     public class Loaded_story {
 	    		public List<tbl_story> rows = new List<tbl_story>();
 		public Dictionary<uint, tbl_story> byKey = new Dictionary<uint, tbl_story>();
+		public ref List<tbl_story> Table { get { return ref rows; } }
 		public Loaded_story() {
 		}
 		public void AdjustKey() {

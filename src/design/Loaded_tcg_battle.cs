@@ -9,6 +9,7 @@ namespace design
     public class Loaded_tcg_battle {
 	    		public List<tbl_tcg_battle> rows = new List<tbl_tcg_battle>();
 		public Dictionary<uint, tbl_tcg_battle> byKey = new Dictionary<uint, tbl_tcg_battle>();
+		public ref List<tbl_tcg_battle> Table { get { return ref rows; } }
 		public Loaded_tcg_battle() {
 		}
 		public void AdjustKey() {

@@ -9,6 +9,7 @@ namespace design
     public class Loaded_tcg_battle_deck {
 	    		public List<tbl_tcg_battle_deck> rows = new List<tbl_tcg_battle_deck>();
 		public Dictionary<uint, tbl_tcg_battle_deck> byKey = new Dictionary<uint, tbl_tcg_battle_deck>();
+		public ref List<tbl_tcg_battle_deck> Table { get { return ref rows; } }
 		public Loaded_tcg_battle_deck() {
 		}
 		public void AdjustKey() {

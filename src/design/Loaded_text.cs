@@ -9,6 +9,8 @@ namespace design
     public class Loaded_text {
 	    		public List<tbl_text> rows = new List<tbl_text>();
 		public Dictionary<uint, tbl_text> byKey = new Dictionary<uint, tbl_text>();
+		public ref List<tbl_text> Table { get { return ref rows; } }
+		public Dictionary<uint, tbl_text> DicTable { get { return byKey; } }
 		public Loaded_text() {
 		}
 		public void AdjustKey() {

@@ -10,6 +10,8 @@ namespace design
 	    public List<tbl_text_type> rows = new List<tbl_text_type>();
 		public Dictionary<uint, tbl_text_type> byKey = new Dictionary<uint, tbl_text_type>();
 		public Dictionary<string, List<tbl_text_type>> byGroup = new Dictionary<string, List<tbl_text_type>>();
+		public ref List<tbl_text_type> Table { get { return ref rows; } }
+		public Dictionary<string, List<tbl_text_type>> DicTable { get { return byGroup; } }
 		public Loaded_text_type() {
 		}
 		public void AdjustKey() {

@@ -15,6 +15,7 @@ namespace design
 	{
 		public List<tbl_attendance> Datas = new List<tbl_attendance>();
 		public Dictionary<UInt32, tbl_attendance> ids = new Dictionary<UInt32, tbl_attendance>();
+		public ref List<tbl_attendance> Table { get { return ref Datas; } }
 
 		// key를 보정한다.
 		public void AdjustKey()
@@ -43,6 +44,10 @@ namespace design
 		public List<tbl_card> Datas = new List<tbl_card>();
 		public Dictionary<UInt32, tbl_card> ids = new Dictionary<UInt32, tbl_card>();
 		public Dictionary<byte, List<tbl_card>> group_ids = new Dictionary<byte, List<tbl_card>>();
+		public ref List<tbl_card> Table { get { return ref Datas; } }
+		public Dictionary<UInt32, tbl_card> Dict { get { return ids; } }
+		public List<tbl_card> idList { get { return Datas; } }
+		public Dictionary<UInt32, tbl_card> baseValue { get { return ids; } }
 
 		// key를 보정한다.
 		public void AdjustKey()
@@ -79,6 +84,9 @@ namespace design
 	{
 		public List<tbl_card_buff> Datas = new List<tbl_card_buff>();
 		public Dictionary<UInt32, tbl_card_buff> ids = new Dictionary<UInt32, tbl_card_buff>();
+		public ref List<tbl_card_buff> Table { get { return ref Datas; } }
+		public Dictionary<UInt32, tbl_card_buff> Buffs { get { return ids; } }
+		public Dictionary<UInt32, tbl_card_buff> table { get { return ids; } }
 
 		// key를 보정한다.
 		public void AdjustKey()
@@ -99,6 +107,10 @@ namespace design
 	{
 		public List<tbl_card_deck_buff> Datas = new List<tbl_card_deck_buff>();
 		public Dictionary<UInt32, tbl_card_deck_buff> ids = new Dictionary<UInt32, tbl_card_deck_buff>();
+		public ref List<tbl_card_deck_buff> Table { get { return ref Datas; } }
+		public Dictionary<UInt32, tbl_card_deck_buff> buffs { get { return ids; } }
+		public List<tbl_card_deck_buff> list { get { return Datas; } }
+		public Dictionary<UInt32, tbl_card_deck_buff> dic { get { return ids; } }
 
 		// key를 보정한다.
 		public void AdjustKey()
@@ -119,6 +131,7 @@ namespace design
 	{
 		public List<tbl_card_deck_buff_by_condition> Datas = new List<tbl_card_deck_buff_by_condition>();
 		public Dictionary<UInt32, tbl_card_deck_buff_by_condition> ids = new Dictionary<UInt32, tbl_card_deck_buff_by_condition>();
+		public ref List<tbl_card_deck_buff_by_condition> Table { get { return ref Datas; } }
 
 		// key를 보정한다.
 		public void AdjustKey()
@@ -162,6 +175,7 @@ namespace design
 	{
 		public List<tbl_card_level> Datas = new List<tbl_card_level>();
 		public Dictionary<UInt32, tbl_card_level> ids = new Dictionary<UInt32, tbl_card_level>();
+		public ref List<tbl_card_level> Table { get { return ref Datas; } }
 
 		// key를 보정한다.
 		public void AdjustKey()
@@ -182,6 +196,7 @@ namespace design
 	{
 		public List<tbl_card_prefix> Datas = new List<tbl_card_prefix>();
 		public Dictionary<UInt32, tbl_card_prefix> ids = new Dictionary<UInt32, tbl_card_prefix>();
+		public ref List<tbl_card_prefix> Table { get { return ref Datas; } }
 
 		// key를 보정한다.
 		public void AdjustKey()
@@ -202,6 +217,9 @@ namespace design
 	{
 		public List<tbl_card_skill> Datas = new List<tbl_card_skill>();
 		public Dictionary<UInt32, tbl_card_skill> ids = new Dictionary<UInt32, tbl_card_skill>();
+		public ref List<tbl_card_skill> Table { get { return ref Datas; } }
+		public Dictionary<UInt32, tbl_card_skill> table { get { return ids; } }
+		public Dictionary<UInt32, tbl_card_skill> dataArray { get { return ids; } }
 
 		// key를 보정한다.
 		public void AdjustKey()
@@ -222,6 +240,7 @@ namespace design
 	{
 		public List<tbl_card_skill_area> Datas = new List<tbl_card_skill_area>();
 		public Dictionary<UInt32, tbl_card_skill_area> ids = new Dictionary<UInt32, tbl_card_skill_area>();
+		public ref List<tbl_card_skill_area> Table { get { return ref Datas; } }
 
 		// key를 보정한다.
 		public void AdjustKey()
@@ -242,6 +261,8 @@ namespace design
 	{
 		public List<tbl_card_type> Datas = new List<tbl_card_type>();
 		public Dictionary<UInt32, tbl_card_type> ids = new Dictionary<UInt32, tbl_card_type>();
+		public ref List<tbl_card_type> Table { get { return ref Datas; } }
+		public Dictionary<UInt32, tbl_card_type> card_types { get { return ids; } }
 
 		// key를 보정한다.
 		public void AdjustKey()
@@ -262,6 +283,8 @@ namespace design
 	{
 		public List<tbl_character> Datas = new List<tbl_character>();
 		public Dictionary<UInt32, tbl_character> ids = new Dictionary<UInt32, tbl_character>();
+		public ref List<tbl_character> Table { get { return ref Datas; } }
+		public Dictionary<UInt32, tbl_character> character_list { get { return ids; } }
 
 		// key를 보정한다.
 		public void AdjustKey()
@@ -282,6 +305,7 @@ namespace design
 	{
 		public List<tbl_common_value> Datas = new List<tbl_common_value>();
 		public Dictionary<UInt32, tbl_common_value> ids = new Dictionary<UInt32, tbl_common_value>();
+		public ref List<tbl_common_value> Table { get { return ref Datas; } }
 
 		// key를 보정한다.
 		public void AdjustKey()
