@@ -10,6 +10,9 @@ namespace Common
         public account.tbl_card_deck deck = new account.tbl_card_deck();
         public List<account.tbl_card> cards = new List<account.tbl_card>();
         public ref List<account.tbl_card> card_lists { get { return ref cards; } }
+        public ref List<account.tbl_card> list_card { get { return ref cards; } }
+        public ref account.tbl_card_deck activeLineUp { get { return ref deck; } }
+        public ref account.tbl_card_deck card_deck { get { return ref deck; } }
         public List<account.tbl_card_deck_buff> buff_lists = new List<account.tbl_card_deck_buff>();
     }
 }

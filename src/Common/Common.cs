@@ -376,6 +376,7 @@ namespace Common
 		Normal = 0,
 		Target = 1,
 		Vigilante_Corps = 2,
+		MatchType_Practice = Normal,
 	}
 	public enum EObjectType
 	{

@@ -7,5 +7,6 @@ namespace Common
     {
         public game.tbl_match match = new game.tbl_match();
         public ref game.tbl_match account_info { get { return ref match; } }
+        public ref game.tbl_match user_team_edit { get { return ref match; } }
     }
 }

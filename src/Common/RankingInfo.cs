@@ -6,6 +6,8 @@ namespace Common
 		public uint Ranking;
 		public ref uint rank { get { return ref Ranking; } }
 		public ref game.tbl_ranking account_info { get { return ref RankingData; } }
+		public ref game.tbl_ranking rankingData { get { return ref RankingData; } }
+		public ref game.tbl_ranking user { get { return ref RankingData; } }
 
 		public RankingInfo()
 		{

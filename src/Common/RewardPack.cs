@@ -14,5 +14,14 @@ namespace Common
         public byte reward_type, reward_grade;
         public uint name, bl_name, reward_value;
         public ref uint reward_num { get { return ref count; } }
+        public ref account.tbl_card m_card { get { return ref card; } }
+        public ref account.tbl_card cardTable { get { return ref card; } }
+        public ref account.tbl_card m_cardDeck { get { return ref card; } }
+        public uint AP { get { return reward_type == (byte)EObjectType.AP ? count : 0; } }
+        public uint CP { get { return reward_type == (byte)EObjectType.CP ? count : 0; } }
+        public uint LP { get { return reward_type == (byte)EObjectType.LP ? count : 0; } }
+        public uint m_ap { get { return AP; } }
+        public uint m_cp { get { return CP; } }
+        public uint m_lp { get { return LP; } }
     }
 }

@@ -8,24 +8,40 @@ namespace ResData {
         public EnemyInfo m_enemyInfo;
         public CardDeckInfo m_playerDeck;
         public CardDeckInfo m_enemyDeck;
+        public ref EnemyInfo enemyInfo { get { return ref m_enemyInfo; } }
+        public ref EnemyInfo opponent { get { return ref m_enemyInfo; } }
+        public ref EnemyInfo player_info { get { return ref m_enemyInfo; } }
+        public ref CardDeckInfo leaderCardDeck { get { return ref m_playerDeck; } }
+        public ref CardDeckInfo info { get { return ref m_playerDeck; } }
+        public ref CardDeckInfo my_card_deck { get { return ref m_playerDeck; } }
+        public ref CardDeckInfo cardDeck { get { return ref m_enemyDeck; } }
+        public ref CardDeckInfo enemy_info { get { return ref m_enemyDeck; } }
+        public ref CardDeckInfo player_card_deck { get { return ref m_enemyDeck; } }
     }
 
     public class ResEndTcgBattle
     {
         public ETcgResultType m_result;
         public game.tbl_match m_battleResult;
+        public ref ETcgResultType ETcgResultType { get { return ref m_result; } }
+        public ref game.tbl_match match { get { return ref m_battleResult; } }
     }
 
     public class ResEnterStage
     {
         public account.tbl_stage m_stageInfo;
         public CardDeckInfo m_enemyDeckInfo;
+        public ref account.tbl_stage stageInfo { get { return ref m_stageInfo; } }
+        public ref CardDeckInfo enemyCardDeckInfo { get { return ref m_enemyDeckInfo; } }
+        public ref CardDeckInfo enemy_info { get { return ref m_enemyDeckInfo; } }
     }
 
     public class ResCompleteStage
     {
         public account.tbl_stage m_stageInfo;
         public List<RewardPack> m_rewardPackList;
+        public ref account.tbl_stage stageInfo { get { return ref m_stageInfo; } }
+        public ref List<RewardPack> lstGetItem { get { return ref m_rewardPackList; } }
     }
 
     /// <summary>
@@ -43,6 +59,21 @@ namespace ResData {
         public uint m_hero_id;
         public uint m_hero_obtain_count;
         public uint m_card_id_max;
+        public uint m_Rank;
+        public ref string nickname { get { return ref m_name; } }
+        public ref string m_NickName { get { return ref m_name; } }
+        public ref string au_id { get { return ref m_name; } }
+        public uint point { get { return (uint)m_score; } }
+        public uint m_Point { get { return (uint)m_score; } }
+        public uint gen_coefficient { get { return (uint)m_score; } }
+        public ref string fid { get { return ref m_facebook_id; } }
+        public ref string m_PictureUrl { get { return ref m_facebook_id; } }
+        public ref long userNo { get { return ref m_account_id; } }
+        public ref long m_FriendLongId { get { return ref m_account_id; } }
+        public ref long auid { get { return ref m_account_id; } }
+        public ref Client.Enum.eFriendState state { get { return ref m_friend_state; } }
+        public ref Client.Enum.eFriendState m_LeagueFriendRequest_Wait { get { return ref m_friend_state; } }
+        public ref Client.Enum.eFriendState is_friend { get { return ref m_friend_state; } }
 
 
         public FriendInfo (Common.FriendInfo info)
@@ -106,6 +137,20 @@ namespace ResData {
         public string facebookName;
         public bool isApprh;
         public string fbAccount;
+        public string m_PictureUrl;
+        public string m_IsSilhouette;
+        public ref string m_Id { get { return ref facebookID; } }
+        public ref string id { get { return ref facebookID; } }
+        public ref string _facebookID { get { return ref facebookID; } }
+        public ref string facebook_user_id { get { return ref facebookID; } }
+        public ref string m_Name { get { return ref facebookName; } }
+        public ref string nickname { get { return ref facebookName; } }
+        public ref string last_name { get { return ref facebookName; } }
+        public ref string _isFacebookSilhouette { get { return ref m_IsSilhouette; } }
+        public ref string _facebookUrl { get { return ref m_PictureUrl; } }
+        public ref string url { get { return ref m_PictureUrl; } }
+        public ref string picture { get { return ref m_PictureUrl; } }
+        public ref string image_url { get { return ref m_PictureUrl; } }
     }
 
     public class ResRankingList
@@ -119,29 +164,43 @@ namespace ResData {
     public class ResRealFriendList
     {
         public List<object> friendList;
+        public ref List<object> lstFriendList { get { return ref friendList; } }
     }
 
     public class ResFacebookFriend
     {
         public facebookFrirnd facebookFrirnd;
         public FriendInfo freiend;
+        public ref facebookFrirnd facebookFriend { get { return ref facebookFrirnd; } }
+        public ref facebookFrirnd m_FacebookFriend { get { return ref facebookFrirnd; } }
+        public ref facebookFrirnd icon_image { get { return ref facebookFrirnd; } }
+        public ref FriendInfo friendInfo { get { return ref freiend; } }
+        public ref FriendInfo m_FriendInfo { get { return ref freiend; } }
+        public ref FriendInfo account { get { return ref freiend; } }
     }
 
     public class ResFacebookFriendList
     {
         public List<object> facebookFriendList;
         public List<object> gameFriendList;
+        public ref List<object> daoList { get { return ref facebookFriendList; } }
+        public ref List<object> m_FriendList { get { return ref facebookFriendList; } }
+        public ref List<object> m_GameFriendList { get { return ref gameFriendList; } }
     }
 
     public class ResFacebookInviteList
     {
         public List<object> facebookInviteList;
+        public ref List<object> m_InviteList { get { return ref facebookInviteList; } }
     }
 
     public class ResRecvGiftBox
     {
         public bool is_limit;
+        public bool isLastData;
         public List<object> itemList;
+        public ref List<object> lstGetItem { get { return ref itemList; } }
+        public ref List<object> mList { get { return ref itemList; } }
     }
 
     public class ResMapList

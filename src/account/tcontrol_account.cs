@@ -227,6 +227,10 @@ namespace account
 		public List<UInt32> buffs = new List<UInt32>();
 		public ref byte m_CardDeckID { get { return ref deck_number; } }
 		public System.DateTime m_UpdateTime, m_DeleteTime;
+		public ref byte DeckIndex { get { return ref deck_number; } }
+		public ref byte type { get { return ref deck_number; } }
+		public ref List<Int64> card_ids { get { return ref card_inventory_ids; } }
+		public ref List<UInt32> buffIDs { get { return ref buffs; } }
 
 		public tbl_card_deck()
 		{
@@ -305,6 +309,13 @@ namespace account
 		public ref Int64 m_FriendAccountSerialNo { get { return ref tcg_no; } }
 		public string m_FriendAccountName, m_FriendFacebookID;
 		public ref System.DateTime m_CreateTime { get { return ref join; } }
+		public Int32 score;
+		public System.DateTime login_time;
+		public ref Int64 account_id { get { return ref tcg_no; } }
+		public ref string name { get { return ref m_FriendAccountName; } }
+		public ref string facebook_id { get { return ref m_FriendFacebookID; } }
+		public ref string pf_id { get { return ref m_FriendFacebookID; } }
+		public ref string facebookId { get { return ref m_FriendFacebookID; } }
 
 		public tbl_friend()
 		{
@@ -341,7 +352,13 @@ namespace account
 		public ref Int64 m_FriendAccountSerialNo { get { return ref tcg_no; } }
 		public string m_FriendAccountName, m_FriendFacebookID;
 		public ref System.DateTime m_CreateTime { get { return ref join; } }
+		public Int32 score;
+		public System.DateTime login_time;
+		public ref Int64 account_id { get { return ref tcg_no; } }
+		public ref string name { get { return ref m_FriendAccountName; } }
+		public ref string facebook_id { get { return ref m_FriendFacebookID; } }
 		public byte m_IsRequest;
+		public ref byte is_accepted { get { return ref m_IsRequest; } }
 
 		public tbl_friend_invited()
 		{
@@ -380,6 +397,15 @@ namespace account
 		public Int64 target_id;
 		public UInt32 object_id, count;
 		public System.DateTime create_time, expire_time;
+		public ref byte type { get { return ref object_type; } }
+		public ref byte bxg_type { get { return ref object_type; } }
+		public ref byte gift_type { get { return ref object_type; } }
+		public ref UInt32 bxg_count { get { return ref count; } }
+		public ref UInt32 gift_count { get { return ref count; } }
+		public ref UInt32 card { get { return ref object_id; } }
+		public ref System.DateTime reg_date { get { return ref create_time; } }
+		public ref System.DateTime expire_date { get { return ref expire_time; } }
+		public ref long gift_box_key { get { return ref Id; } }
 
 		public tbl_gift_box()
 		{
@@ -478,6 +504,9 @@ namespace account
 		public UInt32 shop_id, remain_count;
 		public ref System.DateTime expire_time { get { return ref end_time; } }
 		public byte is_reward;
+		public ref UInt32 ShopItemID { get { return ref shop_id; } }
+		public ref UInt32 ItemCount { get { return ref remain_count; } }
+		public ref System.DateTime EndTime { get { return ref end_time; } }
 
 		public tbl_shop_period()
 		{

@@ -293,6 +293,10 @@ namespace game {
         public ref string account_name { get { return ref player_name; } }
         public string facebook_id;
         public uint win_count, lose_count, point;
+        public ref uint win { get { return ref win_count; } }
+        public ref uint lose { get { return ref lose_count; } }
+        public ref string nickname { get { return ref player_name; } }
+        public string icon_id;
 
         public tbl_match(){
         }
@@ -328,6 +332,8 @@ namespace game {
         public byte type;
         public uint repeat_count, repeat_term;
         public System.DateTime end_time, create_time;
+        public ref List<string> text { get { return ref message; } }
+        public List<string> image_url = new List<string>(), url = new List<string>();
 
         public tbl_notice(){
         }
@@ -361,6 +367,16 @@ namespace game {
         public ref string account_name { get { return ref player_name; } }
         public string facebook_id;
         public uint win_count, lose_count, point;
+        public ref uint win { get { return ref win_count; } }
+        public ref uint lose { get { return ref lose_count; } }
+        public ref string nickname { get { return ref player_name; } }
+        public ref string acct { get { return ref player_name; } }
+        public ref uint star { get { return ref win_count; } }
+        public ref uint ovr_rate { get { return ref lose_count; } }
+        public ref string cid { get { return ref facebook_id; } }
+        public ref string fid { get { return ref facebook_id; } }
+        public ref long user_no { get { return ref player_id; } }
+        public string UserId { get { return player_id.ToString(); } }
 
         public tbl_ranking(){
         }
@@ -424,6 +440,21 @@ namespace game {
         public uint repeat_count, consume_count, bonus_count, reward_pack_group_id, period_count;
         public System.DateTime start_time, end_time;
         public string icon;
+        public ref byte index { get { return ref shop_type; } }
+        public ref byte category { get { return ref shop_type; } }
+        public ref byte tclass { get { return ref shop_type; } }
+        public ref byte payType { get { return ref shop_consume_type; } }
+        public ref string Icon { get { return ref icon; } }
+        public ref string iconName { get { return ref icon; } }
+        public ref uint Price { get { return ref consume_count; } }
+        public List<string> names = new List<string>(), title = new List<string>();
+        public ref List<string> Name { get { return ref names; } }
+        public uint count, value1, value2;
+        public ref uint Count { get { return ref count; } }
+        public ref string desc { get { return ref guide_text; } }
+        public ref System.DateTime wstart { get { return ref start_time; } }
+        public ref System.DateTime wend { get { return ref end_time; } }
+        public byte is_new, freetype, recommend;
 
         public tbl_shop(){
         }
@@ -455,6 +486,8 @@ namespace game {
         public string code;
         public string event_text;
         public string google, apple;
+        public ref string productId { get { return ref google; } }
+        public ref string PriceID { get { return ref google; } }
 
         public tbl_shop_goods_code(){
         }

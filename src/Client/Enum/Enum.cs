@@ -31,6 +31,7 @@ namespace Client.Enum
 		RequestTrue = 1,
 		RequestFalse = 2,
 		FacebookFriend = 3,
+		RequestWait = 4,
 	}
 	public enum eMatchType
 	{
