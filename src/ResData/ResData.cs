@@ -165,6 +165,7 @@ namespace ResData {
     {
         public List<object> friendList;
         public ref List<object> lstFriendList { get { return ref friendList; } }
+        public ref List<object> list { get { return ref friendList; } }
     }
 
     public class ResFacebookFriend

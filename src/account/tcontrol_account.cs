@@ -192,6 +192,8 @@ namespace account
 		public UInt32 range;
 		public byte card_deck_id;
 		public byte is_book_mark;
+		public ref long card_inventory_id { get { return ref Id; } }
+		public ref long PrimaryID { get { return ref Id; } }
 
 		public tbl_card()
 		{

@@ -444,6 +444,7 @@ namespace game {
         public ref byte category { get { return ref shop_type; } }
         public ref byte tclass { get { return ref shop_type; } }
         public ref byte payType { get { return ref shop_consume_type; } }
+        public ref byte SaleType { get { return ref shop_consume_type; } }
         public ref string Icon { get { return ref icon; } }
         public ref string iconName { get { return ref icon; } }
         public ref uint Price { get { return ref consume_count; } }
