@@ -79,7 +79,7 @@ public class Global : Singleton<Global>
     public bool IsOptPlay;
     public bool IsReturningBack;
     public bool isEqualMilestone;
-    public int m_lp;
+    public uint m_lp;
     public string rankedName;
     public DateTime nextNoticeReqTime;
     public int SelectStageInfo;

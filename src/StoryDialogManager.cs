@@ -101,8 +101,8 @@ public class StoryDialogManager : SingletonMonoBehaviour<StoryDialogManager>
 	private void Init()
 	{
 		// 스테이지 BGM
-		int soundID = Singleton<DesignTable>.Instance.Data.StageTable.Stages[ Singleton<Global>.Instance.m_resEnterStage.m_stageInfo.stage_id ].sound_id;
-		DontDestroy<SoundBGMManager>.Instance.PlayFromID( ( uint )soundID, 1f );
+		uint soundID = Singleton<DesignTable>.Instance.Data.StageTable.Stages[ Singleton<Global>.Instance.m_resEnterStage.m_stageInfo.stage_id ].sound_id;
+		DontDestroy<SoundBGMManager>.Instance.PlayFromID( soundID, 1f );
 
 		m_PlayDialogIndex =  -1;
 		m_TotalDialogCount = m_DialogData.Count;
