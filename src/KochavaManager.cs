@@ -31,11 +31,6 @@ public class KochavaManager : DontDestroy<KochavaManager>
 		Win_Rank_Match,
 	}
 
-	public static KochavaManager GetInstance()
-	{
-		return Instance;
-	}
-
 	public void FireEvent(eEvent type, string value)
 	{
 		Kochava.Tracker.FireEvent(type.ToString(), value);
