@@ -1,0 +1,57 @@
+// Test support: the engine stand-in's state is static, so tests run one at a time, each on a fresh engine, data folder
+// and set of the game's plain singletons; the game server stand-in runs in-process on a free loopback port.
+using System;
+using System.IO;
+using System.Linq;
+using StandInServer;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+public static class GameFixture
+{
+	static GameServer server;
+
+	public static GameServer Server
+	{
+		get
+		{
+			if (server == null)
+			{
+				server = new GameServer();
+				server.Start(0);
+			}
+			return server;
+		}
+	}
+
+	/// <summary>A fresh engine, an empty data folder, and the plain singletons (Global, Option, ...) made anew.</summary>
+	public static void Reset()
+	{
+		EngineLoop.Reset();
+		Environment.SetEnvironmentVariable("ENGINE_DATA_PATH", Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N")));
+		foreach (Type type in typeof(Global).Assembly.GetTypes().Where(t => !t.IsGenericTypeDefinition))
+		{
+			for (Type b = type.BaseType; b != null; b = b.BaseType)
+			{
+				if (b.IsGenericType && b.GetGenericTypeDefinition() == typeof(Singleton<>))
+				{
+					b.GetField("_instance").SetValue(null, null);
+				}
+			}
+		}
+	}
+
+	/// <summary>Reset, then the boot scene's root objects as the start makes them, pointed at the server stand-in.</summary>
+	public static void Boot()
+	{
+		Reset();
+		BootScene.Create(Server.Url);
+	}
+
+	public static bool RunUntil(Func<bool> condition, float seconds = 10f)
+	{
+		return EngineLoop.RunUntil(condition, seconds);
+	}
+}
