@@ -1,0 +1,111 @@
+using System.Collections.Generic;
+using System.Reflection;
+using Client.Enum;
+using UnityEngine;
+using Xunit;
+
+public class MenuTests
+{
+	// The boot scene behind the check, the sound managers (each on its own AudioSource) and the sound table, asked of
+	// the server and set through DesignTable as the table patch sets it (in the cache folder the table patch makes).
+	static void BootWithSound()
+	{
+		GameFixture.Boot();
+		EngineLoop.RunFrame();
+		SendPacket.Instance.SetStart();
+		Sound<SoundBGMManager>();
+		Sound<SoundFXManager>();
+		Sound<SoundFXBGMManager>();
+		List<design.tbl_modified_table> versions = null;
+		SendPacket.Instance.ReqDesignVersion(obj => { versions = (List<design.tbl_modified_table>)obj; return true; });
+		Assert.True(GameFixture.RunUntil(() => versions != null, 5));
+		System.IO.Directory.CreateDirectory(UtilFile.PathForDocumentsFile("CacheTable_" + SendPacket.Instance.dia + "/"));
+		bool loaded = false;
+		SendPacket.Instance.ReqGetDesignTable((int)versions.Find(v => v.table_name == "tbl_sound").id, obj =>
+		{
+			DesignTable.Instance.SetTableData(obj, "tbl_sound", DesignTable.LoadingType.Server);
+			return loaded = true;
+		});
+		Assert.True(GameFixture.RunUntil(() => loaded, 5));
+	}
+
+	static T Sound<T>() where T : Component
+	{
+		GameObject go = new GameObject(typeof(T).Name);
+		go.AddComponent<AudioSource>();
+		return go.AddComponent<T>();
+	}
+
+	// A popup template under the PopupManager field the prefab would fill, with the script and named children given.
+	static GameObject Template(string field, params string[] children)
+	{
+		GameObject template = new GameObject("P" + field.Substring(3));
+		template.AddComponent<UIPanel>();
+		foreach (string name in children)
+		{
+			new GameObject(name).transform.parent = template.transform;
+		}
+		typeof(PopupManager).GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(PopupManager.Instance, template);
+		return template;
+	}
+
+	// The menu scene's root with its panels (hidden), and the StateManager that finds it when it starts.
+	static GameObject Menu()
+	{
+		GameObject root = new GameObject("MenuRoot");
+		root.transform.parent = new GameObject("UI Root").transform;
+		foreach (string name in new[] { "Panel_Title", "Panel_TopUI", "Panel_Background", "Panel_PatternBG", "Panel_BottomUI", "Panel_StoryNote",
+			"Panel_CardInventory", "Panel_DeckSettingScrollList", "Panel_LeagueFriends", "Panel_LeagueRanking", "Panel_LeagueBoss", "Panel_Message",
+			"Panel_TutorialDeck", "Panel_TutorialDeckList", "Panel_TutorialBuff", "Panel_Tutorial", "Panel_TutorialMenu", "Panel_TutorialCard",
+			"Panel_TutorialDeckSetting", "Panel_TutorialMessage" })
+		{
+			GameObject panel = new GameObject(name);
+			panel.transform.parent = root.transform;
+			panel.SetActive(false);
+		}
+		new GameObject("StateManager").AddComponent<StateManager>();
+		EngineLoop.RunFrame();
+		return root;
+	}
+
+	static GameObject Child(GameObject parent, string name)
+	{
+		return Util.FindChildObject(parent, name);
+	}
+
+	[Fact]
+	public void OptionsAreSavedAndLoadedBack()
+	{
+		BootWithSound();
+		Option.Instance.Load();
+		Option.Instance.m_isPlayedTutorialTCG = true;
+		Menu();
+		GameObject template = Template("m_popupOption", "SoundOff", "Id", "Facebook", "FacebookUndo", "FacebookUndoApple");
+		PopupOption script = template.AddComponent<PopupOption>();
+		script.m_soundOffObj = Child(template, "SoundOff");
+		script.m_txt_id = Child(template, "Id").AddComponent<UILabel>();
+		script.m_botton_facebook = Child(template, "Facebook");
+		script.m_botton_facebook_undo = Child(template, "FacebookUndo");
+		script.m_botton_facebook_undo_apple = Child(template, "FacebookUndoApple");
+
+		PopupManager.Instance.OpenOption();
+		EngineLoop.RunFrame();
+		PopupOption option = Child(PopupManager.Instance.gameObject, "PopupOption(Clone)").GetComponent<PopupOption>();
+		Assert.False(option.m_soundOffObj.activeSelf);
+		option.OnClick_Sound();
+		option.OnClick_Language(new GameObject("Lang_1"));
+		Assert.Equal(0f, AudioListener.volume);
+		EngineLoop.PressKey(KeyCode.Escape);
+		EngineLoop.RunFrame();
+		Assert.Equal("확인", TableServiceText.Instance.GetData("Popup_00005").Text);
+		Assert.False(PopupManager.Instance.IsOpenedPopup());
+
+		Option._instance = null;
+		AudioListener.volume = 1f;
+		Option.Instance.Load();
+		Assert.True(Option.Instance.m_isSoundOff);
+		Assert.Equal(0f, AudioListener.volume);
+		// The language is the device's again on each load, as Option.Load says.
+		Assert.Equal(eLANGUAGE.EN, Option.Instance.m_currentLanguage);
+	}
+}
