@@ -108,4 +108,61 @@ public class MenuTests
 		// The language is the device's again on each load, as Option.Load says.
 		Assert.Equal(eLANGUAGE.EN, Option.Instance.m_currentLanguage);
 	}
+
+	[Fact]
+	public void TheBgmChosenByIdPlaysAndAnotherReplacesIt()
+	{
+		BootWithSound();
+		Option.Instance.m_isPlayedTutorialTCG = true;
+		Menu();
+		StateManager.Instance.SetState(StateManager.eState.TITLE);
+		AudioSource bgm = SoundBGMManager.Instance.GetComponent<AudioSource>();
+		Assert.True(bgm.isPlaying && bgm.loop);
+		Assert.Equal(1f, bgm.volume);
+
+		bgm.time = 3f;
+		SoundBGMManager.Instance.PlayFromID(101);
+		Assert.Equal(3f, bgm.time);
+		SoundBGMManager.Instance.PlayFromID(102, 0.5f);
+		Assert.True(bgm.isPlaying);
+		Assert.Equal(0f, bgm.time);
+		Assert.Equal(0.5f, bgm.volume);
+		SoundBGMManager.Instance.PlayFromID(9999);
+		Assert.Equal(0.5f, bgm.volume);
+	}
+
+	[Fact]
+	public void TheBackKeyClosesTheTopPopupBeforeAnythingElse()
+	{
+		GameFixture.Boot();
+		Option.Instance.m_isPlayedTutorialTCG = true;
+		GameObject root = Menu();
+		GameObject message = Child(root, "Panel_Message");
+		message.SetActive(true);
+		GameObject template = Template("m_popupDefafult", "Label_Subject", "Label_Description", "Label_Left", "Label_Center", "Label_Right", "Button_Left", "Button_Center", "Button_Right");
+		template.AddComponent<PopupEvent>();
+		foreach (string label in new[] { "Label_Subject", "Label_Description", "Label_Left", "Label_Center", "Label_Right" })
+		{
+			Child(template, label).AddComponent<UILabel>();
+		}
+		bool okRan = false;
+		PopupManager.Instance.OpenPopupDefault("first", "one button");
+		PopupManager.Instance.OpenPopupDefault("second", "two buttons: the back key runs its first handler", () => { okRan = true; PopupManager.Instance.ClosePopup(); }, () => { });
+
+		EngineLoop.PressKey(KeyCode.Escape);
+		EngineLoop.RunFrame();
+		Assert.True(okRan);
+		Assert.Null(Child(PopupManager.Instance.gameObject, "1_PopupDefault"));
+		Assert.NotNull(Child(PopupManager.Instance.gameObject, "0_PopupDefault"));
+		Assert.True(message.activeSelf);
+
+		EngineLoop.PressKey(KeyCode.Escape);
+		EngineLoop.RunFrame();
+		Assert.False(PopupManager.Instance.IsOpenedPopup());
+		Assert.True(message.activeSelf);
+
+		EngineLoop.PressKey(KeyCode.Escape);
+		EngineLoop.RunFrame();
+		Assert.False(message.activeSelf);
+	}
 }
