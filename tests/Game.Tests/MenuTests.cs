@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 using Client.Enum;
 using UnityEngine;
@@ -8,9 +9,10 @@ public class MenuTests
 {
 	// The boot scene behind the check, the sound managers (each on its own AudioSource) and the sound table, asked of
 	// the server and set through DesignTable as the table patch sets it (in the cache folder the table patch makes).
-	static void BootWithSound()
+	static void BootWithSound(params string[] tables)
 	{
 		GameFixture.Boot();
+		TableServiceText.Instance.GetData("Popup_20001").Text = GameFixture.Server.Url;
 		EngineLoop.RunFrame();
 		SendPacket.Instance.SetStart();
 		Sound<SoundBGMManager>();
@@ -20,13 +22,16 @@ public class MenuTests
 		SendPacket.Instance.ReqDesignVersion(obj => { versions = (List<design.tbl_modified_table>)obj; return true; });
 		Assert.True(GameFixture.RunUntil(() => versions != null, 5));
 		System.IO.Directory.CreateDirectory(UtilFile.PathForDocumentsFile("CacheTable_" + SendPacket.Instance.dia + "/"));
-		bool loaded = false;
-		SendPacket.Instance.ReqGetDesignTable((int)versions.Find(v => v.table_name == "tbl_sound").id, obj =>
+		foreach (string table in tables.Append("tbl_sound"))
 		{
-			DesignTable.Instance.SetTableData(obj, "tbl_sound", DesignTable.LoadingType.Server);
-			return loaded = true;
-		});
-		Assert.True(GameFixture.RunUntil(() => loaded, 5));
+			bool loaded = false;
+			SendPacket.Instance.ReqGetDesignTable((int)versions.Find(v => v.table_name == table).id, obj =>
+			{
+				DesignTable.Instance.SetTableData(obj, table, DesignTable.LoadingType.Server);
+				return loaded = true;
+			});
+			Assert.True(GameFixture.RunUntil(() => loaded, 5));
+		}
 	}
 
 	static T Sound<T>() where T : Component
@@ -49,7 +54,7 @@ public class MenuTests
 		return template;
 	}
 
-	// The menu scene's root with its panels (hidden), and the StateManager that finds it when it starts.
+	// The menu scene's root with its panels (hidden), and its managers: StateManager finds the root when it starts.
 	static GameObject Menu()
 	{
 		GameObject root = new GameObject("MenuRoot");
@@ -64,6 +69,8 @@ public class MenuTests
 			panel.SetActive(false);
 		}
 		new GameObject("StateManager").AddComponent<StateManager>();
+		new GameObject("TutorialMenuManager").AddComponent<TutorialMenuManager>();
+		new GameObject("KochavaManager").AddComponent<KochavaManager>();
 		EngineLoop.RunFrame();
 		return root;
 	}
@@ -164,5 +171,55 @@ public class MenuTests
 		EngineLoop.PressKey(KeyCode.Escape);
 		EngineLoop.RunFrame();
 		Assert.False(message.activeSelf);
+	}
+
+	[Fact]
+	public void AMenuTutorialStateAdvancesAndIsSaved()
+	{
+		BootWithSound("tbl_text", "tbl_card");
+		GameObject patch = new GameObject("Patch");
+		patch.AddComponent<FileCache>();
+		patch.AddComponent<Patch>();
+		Assert.True(GameFixture.RunUntil(() => Application.loadedLevelName == "AdventureMenu", 5));
+		Option.Instance.Load();
+		GameObject root = Menu();
+		GameObject menu = Child(root, "Panel_TutorialMenu");
+		TutorialMenu steps = menu.AddComponent<TutorialMenu>();
+		new GameObject("TutorialMenu_01").transform.parent = menu.transform;
+		new GameObject("TutorialMenu_02").transform.parent = menu.transform;
+		Child(menu, "TutorialMenu_02").SetActive(false);
+		GameObject template = Template("m_popupTalk", "Char", "Talk", "Next");
+		PopupTalk talk = template.AddComponent<PopupTalk>();
+		talk.charRoot = Child(template, "Char").transform;
+		talk.talkLabel = Child(template, "Talk").AddComponent<UILabel>();
+		talk.typewriter = Child(template, "Talk").AddComponent<TypewriterEffect>();
+		talk.nextIcon = Child(template, "Next").AddComponent<UISprite>();
+		talk.tweenScale = template.AddComponent<TweenScale>();
+		// The template itself sits in the scene here: its script is kept off, so it runs only when called.
+		talk.enabled = false;
+		Kochava.Tracker.Events.Clear();
+
+		StateManager.Instance.SetState(StateManager.eState.BOSS_LEAGUE);
+		Assert.Equal(TutorialMenuManager.eTutorialMenuManagerState.MENU, TutorialMenuManager.Instance.m_state);
+		Assert.True(menu.activeSelf);
+		Assert.Equal("Tutorial_Start", Kochava.Tracker.Events.Single().Name);
+		Assert.True(GameFixture.RunUntil(() => TutorialMenuManager.Instance.GetTutorialTouch(), 2));
+		TutorialMenuManager.Instance.TutorialNextState();
+		Assert.Equal(TutorialMenu.eTutorialMenuState.MARSH_01, steps._state);
+		Assert.True(Child(menu, "TutorialMenu_02").activeSelf);
+		Assert.NotNull(Child(PopupManager.Instance.gameObject, "PopupTalk(Clone)"));
+
+		// The talk's end hands on to the next step: the tutorial match.
+		TutorialMenuManager.Instance.TutorialNextState();
+		Assert.True(GameFixture.RunUntil(() => StateManager.Instance.eCurState == StateManager.eState.PLAY_TCGGAME, 2));
+		Assert.Equal("TCGGame", Application.loadedLevelName);
+		Assert.Equal(TutorialMenuManager.eTutorialMenuManagerState.GAME, TutorialMenuManager.Instance.m_state);
+		Assert.Equal(eMatchType.Tutorial, Global.Instance.CurrentMatchType);
+		Assert.False(PopupManager.Instance.IsOpenedPopup());
+
+		Option._instance = null;
+		Option.Instance.Load();
+		Assert.True(Option.Instance.m_isPlayedTutorialKochava);
+		Assert.False(Option.Instance.m_isPlayedTutorialGame);
 	}
 }
