@@ -97,7 +97,7 @@ public class SendPacket : DontDestroy<SendPacket>
 
 	public string serverStatusUrl { get { return CurrentServerUrl + "ServerStatus.txt"; } }
 
-	public string patchUrl { get { return CurrentServerUrl + "patch"; } }
+	public string patchUrl { get { return (string.IsNullOrEmpty(_Url) ? CurrentServerUrl : _Url) + "patch"; } }
 
 	public void SetReqCreateAccountData(EAccountLoginType type, string loginId, EAccountLoginOSType loginOS, string accountName)
 	{

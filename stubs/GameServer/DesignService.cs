@@ -10,16 +10,17 @@ namespace StandInServer
 {
 	/// <summary>
 	/// The version list names every data file that has a reply RMI (Design_Res.Sender.ResDesign_tbl_X), with
-	/// its position as id, version 1 and the file's time; ReqGetDesignTable(id) sends that table's rows.
+	/// its position as id, version 1 and the file's time, kept in ServerState.DesignVersions; ReqGetDesignTable(id) sends that table's rows.
 	/// </summary>
 	public class DesignService : Design_Req.RmiInterface
 	{
 		private readonly ServerHost m_host;
 		private readonly DesignData m_design;
-		private readonly List<tbl_modified_table> m_versions = new List<tbl_modified_table>();
+		private readonly List<tbl_modified_table> m_versions;
 
-		public DesignService(ServerHost host, DesignData design)
+		public DesignService(ServerHost host, DesignData design, ServerState state)
 		{
+			m_versions = state.DesignVersions;
 			m_host = host;
 			m_design = design;
 			foreach (MethodInfo method in typeof(Design_Res.Sender).GetMethods())

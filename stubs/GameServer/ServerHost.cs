@@ -23,7 +23,7 @@ namespace StandInServer
 			AccountInfo_Req.Receiver auth = new AccountInfo_Req.Receiver();
 			auth.SetRmiCall(new AuthService(server, this, state));
 			Design_Req.Receiver designRecv = new Design_Req.Receiver();
-			designRecv.SetRmiCall(new DesignService(this, design));
+			designRecv.SetRmiCall(new DesignService(this, design, state));
 			Account_Req.Receiver account = new Account_Req.Receiver();
 			account.SetRmiCall(new AccountService(this, design, state));
 			AttachRecv(auth);

@@ -48,6 +48,8 @@ namespace StandInServer
 
 		public readonly Dictionary<long, Player> Players = new Dictionary<long, Player>();
 		public readonly Dictionary<string, Player> Sessions = new Dictionary<string, Player>();
+		/// <summary>The design version list (DesignService fills it; a test may raise a version).</summary>
+		public readonly List<tbl_modified_table> DesignVersions = new List<tbl_modified_table>();
 
 		public ServerState(DesignData design)
 		{
