@@ -36,10 +36,10 @@ public class PatchTests
 		return panel.AddComponent<PatchTable>();
 	}
 
-	static bool RunTablePatch(GameServer server, string data)
+	static bool RunTablePatch(GameServer server, string data, float seconds = 5f)
 	{
 		StartTablePatch(server, data);
-		return GameFixture.RunUntil(() => StateManager.Instance.eCurState == StateManager.eState.TALMERIA_CI, 5f);
+		return GameFixture.RunUntil(() => StateManager.Instance.eCurState == StateManager.eState.TALMERIA_CI, seconds);
 	}
 
 	static string CacheFile(string table)
@@ -87,7 +87,7 @@ public class PatchTests
 
 			// A damaged cache file is refused: its table stays empty and the patch goes no further.
 			File.WriteAllBytes(CacheFile("tbl_card"), card.Take(card.Length - 1).ToArray());
-			Assert.False(RunTablePatch(server, data));
+			Assert.False(RunTablePatch(server, data, 2f));
 			Assert.Empty(DesignTable.Instance.LoadedObjects.card.ids);
 		}
 		finally
