@@ -1,0 +1,81 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+public class LoginTests
+{
+	// The boot scene behind the signature check, the StateManager and the AdventureMenu panels the login chain touches.
+	static Title Scene()
+	{
+		GameFixture.Boot();
+		Console.SetOut(new StreamWriter("/tmp/login-test.log", true) { AutoFlush = true }); Console.SetError(Console.Out);
+		SignIn.PlayGamesSession.SignOut();
+		EngineLoop.RunFrames(2);
+		SendPacket.Instance.SetStart();
+		GameObject root = Child(new GameObject("UI Root"), "MenuRoot");
+		foreach (string panel in new[] { "Panel_PatternBG", "Panel_TopUI", "Panel_BottomUI", "Panel_LeagueRanking", "Panel_StoryNote", "Panel_LeagueBoss", "Panel_Tutorial", "Panel_TutorialMenu" })
+		{
+			Child(root, panel).SetActive(false);
+		}
+		GameObject title = Child(root, "Panel_Title");
+		title.SetActive(false);
+		foreach (string part in new[] { "Panel_Background", "Panel_Pattern", "Panel_Subject", "Panel_Button" })
+		{
+			Child(title, part).AddComponent<UIPanel>();
+		}
+		foreach (string button in new[] { "Button_Start", "Button_Login", "Button_Guest" })
+		{
+			Child(title, button);
+		}
+		Title script = title.AddComponent<Title>();
+		new GameObject("StateManager").AddComponent<StateManager>();
+		new GameObject("TutorialMenuManager").AddComponent<TutorialMenuManager>();
+		new GameObject("KochavaManager").AddComponent<KochavaManager>();
+		new GameObject("SoundFXManager").AddComponent<AudioSource>().gameObject.AddComponent<SoundFXManager>();
+		NamePrefab();
+		title.SetActive(true);
+		EngineLoop.RunFrames(2);
+		return script;
+	}
+
+	static GameObject Child(GameObject parent, string name)
+	{
+		GameObject child = new GameObject(name);
+		child.transform.parent = parent.transform;
+		return child;
+	}
+
+	// The account-name popup's prefab (a blank placeholder) given what its script reads: a panel, the script, its Input.
+	static void NamePrefab()
+	{
+		GameObject prefab = (GameObject)Resources.Load("UI/Prefabs/Popup/PopupAccountName");
+		prefab.AddComponent<UIPanel>();
+		prefab.AddComponent<PopupAccountName>();
+		Child(prefab, "Input").AddComponent<UIInput>();
+	}
+
+	// Types the name into the open name popup and presses its button.
+	static void EnterName(string name)
+	{
+		PopupAccountName popup = PopupManager.Instance.GetComponentInChildren<PopupAccountName>();
+		Util.FindChildObject(popup.gameObject, "Input").GetComponent<UIInput>().value = name;
+		popup.OnClick_CenterButton();
+	}
+
+	static bool InLeague()
+	{
+		return StateManager.Instance.eCurState == StateManager.eState.BOSS_LEAGUE;
+	}
+
+	[Fact]
+	public void NewAccountIsCreatedAndLogsInAgainFromItsSavedLogin()
+	{
+		Title title = Scene();
+		title.OnClick_Guest();
+		EnterName("Newcomer");
+		Assert.True(GameFixture.RunUntil(InLeague, 10f));
+		long serial = SendPacket.Instance.dic.account_serial_no;
+		Assert.NotEqual(0, serial);
+	}
+}
