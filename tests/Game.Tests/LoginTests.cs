@@ -1,14 +1,19 @@
 using System;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
 public class LoginTests
 {
 	// The boot scene behind the signature check, the StateManager and the AdventureMenu panels the login chain touches.
-	static Title Scene()
+	static Title Scene(string dataFolder = null)
 	{
 		GameFixture.Boot();
+		if (dataFolder != null)
+		{
+			Environment.SetEnvironmentVariable("ENGINE_DATA_PATH", dataFolder);
+		}
 		Console.SetOut(new StreamWriter("/tmp/login-test.log", true) { AutoFlush = true }); Console.SetError(Console.Out);
 		SignIn.PlayGamesSession.SignOut();
 		EngineLoop.RunFrames(2);
@@ -77,5 +82,17 @@ public class LoginTests
 		Assert.True(GameFixture.RunUntil(InLeague, 10f));
 		long serial = SendPacket.Instance.dic.account_serial_no;
 		Assert.NotEqual(0, serial);
+		string saved = File.ReadAllText(Path.Combine(Application.persistentDataPath, "LoginData_Dev"));
+		Assert.DoesNotContain("Newcomer", saved);
+
+		// The game starts again on this device: TALMERIA_CI reads the saved login, Start logs in with it.
+		title = Scene(Environment.GetEnvironmentVariable("ENGINE_DATA_PATH"));
+		StateManager.Instance.SetState(StateManager.eState.TALMERIA_CI);
+		Assert.Equal("Newcomer", SendPacket.Instance.dic.account_name);
+		title.RefreshButton();
+		Assert.True(Util.FindChildObject(title.gameObject, "Button_Start").activeSelf);
+		title.OnClick_Start();
+		Assert.True(GameFixture.RunUntil(InLeague, 10f));
+		Assert.Equal(serial, Global.Instance.m_accountInfo.account_serial_no);
 	}
 }
