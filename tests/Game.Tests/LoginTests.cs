@@ -39,8 +39,11 @@ public class LoginTests
 		new GameObject("KochavaManager").AddComponent<KochavaManager>();
 		new GameObject("SoundFXManager").AddComponent<AudioSource>().gameObject.AddComponent<SoundFXManager>();
 		NamePrefab();
+		DefaultPrefab();
 		title.SetActive(true);
 		EngineLoop.RunFrames(2);
+		PopupManager.Instance.ClosePopupAll();
+		EngineLoop.RunFrame();
 		return script;
 	}
 
@@ -55,9 +58,40 @@ public class LoginTests
 	static void NamePrefab()
 	{
 		GameObject prefab = (GameObject)Resources.Load("UI/Prefabs/Popup/PopupAccountName");
+		if (prefab.GetComponent<UIPanel>() != null)
+		{
+			return;
+		}
 		prefab.AddComponent<UIPanel>();
 		prefab.AddComponent<PopupAccountName>();
 		Child(prefab, "Input").AddComponent<UIInput>();
+	}
+
+	// The message popup's prefab given its script, labels and buttons.
+	static void DefaultPrefab()
+	{
+		GameObject prefab = (GameObject)Resources.Load("UI/Prefabs/Popup/PopupDefault");
+		if (prefab.GetComponent<UIPanel>() != null)
+		{
+			return;
+		}
+		prefab.AddComponent<UIPanel>();
+		prefab.AddComponent<PopupEvent>();
+		foreach (string part in new[] { "Subject", "Description", "Left", "Center", "Right" })
+		{
+			Child(prefab, "Label_" + part).AddComponent<UILabel>();
+		}
+		foreach (string part in new[] { "Left", "Center", "Right" })
+		{
+			Child(prefab, "Button_" + part);
+		}
+	}
+
+	// The text of the last message popup opened.
+	static string Message()
+	{
+		PopupEvent[] open = PopupManager.Instance.GetComponentsInChildren<PopupEvent>();
+		return open.Length == 0 ? null : Util.FindChildObject(open[open.Length - 1].gameObject, "Label_Description").GetComponent<UILabel>().text;
 	}
 
 	// Types the name into the open name popup and presses its button.
@@ -94,5 +128,25 @@ public class LoginTests
 		title.OnClick_Start();
 		Assert.True(GameFixture.RunUntil(InLeague, 10f));
 		Assert.Equal(serial, Global.Instance.m_accountInfo.account_serial_no);
+	}
+
+	[Fact]
+	public void EmptyAndTakenNamesGetTheirErrors()
+	{
+		Title title = Scene();
+		title.OnClick_Guest();
+		EnterName("Taken");
+		Assert.True(GameFixture.RunUntil(InLeague, 10f));
+
+		title = Scene();
+		title.OnClick_Guest();
+		EnterName("");
+		Assert.False(SendPacket.Instance._Receives.ContainsKey("ResLogin"));
+		EnterName(" ");
+		Assert.True(GameFixture.RunUntil(() => Message() != null, 5f));
+		Assert.Equal("Account_Empty_Name", Message());
+		EnterName("Taken");
+		Assert.True(GameFixture.RunUntil(() => Message() == "Account_Dulplicated_Name", 5f));
+		Assert.NotEqual(StateManager.eState.BOSS_LEAGUE, StateManager.Instance.eCurState);
 	}
 }
