@@ -81,6 +81,7 @@ public class ServiceAccount : Account_Res.Receiver, IWebClientAliveEvent, Accoun
 		
 		PopupManager.Instance.OpenPopupNetworkError((int)_error, "ResSessionTimeOut", _error.ToString(), delegate(){
 			PopupManager.Instance.ClosePopupAll();
+			SendPacket.Instance.ClearCallback();
 			
 			Application.LoadLevel("OTPError");
 		});

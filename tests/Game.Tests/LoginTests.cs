@@ -1,50 +1,107 @@
 using System;
 using System.IO;
-using System.Linq;
 using UnityEngine;
 using Xunit;
 
-public class LoginTests
+public class LoginTests : IDisposable
 {
-	// The boot scene behind the signature check, the StateManager and the AdventureMenu panels the login chain touches.
-	static Title Scene(string dataFolder = null)
+	static Title title;
+
+	// The boot scene behind the signature check, then the AdventureMenu scene's managers and panels, up to TALMERIA_CI
+	// (design tables patched, saved login read); the popups' prefabs (blank placeholders) get what their scripts read. A
+	// level loaded later gets its scene's objects again.
+	static void Scene(string dataFolder = null)
 	{
 		GameFixture.Boot();
 		if (dataFolder != null)
 		{
 			Environment.SetEnvironmentVariable("ENGINE_DATA_PATH", dataFolder);
 		}
-		Console.SetOut(new StreamWriter("/tmp/login-test.log", true) { AutoFlush = true }); Console.SetError(Console.Out);
 		SignIn.PlayGamesSession.SignOut();
 		EngineLoop.RunFrames(2);
 		SendPacket.Instance.SetStart();
-		GameObject root = Child(new GameObject("UI Root"), "MenuRoot");
-		foreach (string panel in new[] { "Panel_PatternBG", "Panel_TopUI", "Panel_BottomUI", "Panel_LeagueRanking", "Panel_StoryNote", "Panel_LeagueBoss", "Panel_Tutorial", "Panel_TutorialMenu" })
-		{
-			Child(root, panel).SetActive(false);
-		}
-		GameObject title = Child(root, "Panel_Title");
-		title.SetActive(false);
-		foreach (string part in new[] { "Panel_Background", "Panel_Pattern", "Panel_Subject", "Panel_Button" })
-		{
-			Child(title, part).AddComponent<UIPanel>();
-		}
-		foreach (string button in new[] { "Button_Start", "Button_Login", "Button_Guest" })
-		{
-			Child(title, button);
-		}
-		Title script = title.AddComponent<Title>();
 		new GameObject("StateManager").AddComponent<StateManager>();
 		new GameObject("TutorialMenuManager").AddComponent<TutorialMenuManager>();
 		new GameObject("KochavaManager").AddComponent<KochavaManager>();
 		new GameObject("SoundFXManager").AddComponent<AudioSource>().gameObject.AddComponent<SoundFXManager>();
-		NamePrefab();
-		DefaultPrefab();
-		title.SetActive(true);
+		Menu();
+		GameObject prefab = Prefab("PopupAccountName");
+		if (prefab != null)
+		{
+			prefab.AddComponent<PopupAccountName>();
+			Child(prefab, "Input").AddComponent<UIInput>();
+		}
+		prefab = Prefab("PopupDefault");
+		if (prefab != null)
+		{
+			prefab.AddComponent<PopupEvent>();
+			foreach (string part in new[] { "Subject", "Description", "Left", "Center", "Right" })
+			{
+				Child(prefab, "Label_" + part).AddComponent<UILabel>();
+				Child(prefab, "Button_" + part);
+			}
+		}
+		prefab = Prefab("PopupOption");
+		if (prefab != null)
+		{
+			PopupOption option = prefab.AddComponent<PopupOption>();
+			option.m_soundOffObj = Child(prefab, "SoundOff");
+			option.m_txt_id = Child(prefab, "Label_Id").AddComponent<UILabel>();
+			option.m_botton_facebook = Child(prefab, "Button_Linked");
+			option.m_botton_facebook_undo = Child(prefab, "Button_Google");
+			option.m_botton_facebook_undo_apple = Child(prefab, "Button_Apple");
+		}
+		EngineLoop.LevelLoaded += Level;
 		EngineLoop.RunFrames(2);
 		PopupManager.Instance.ClosePopupAll();
-		EngineLoop.RunFrame();
-		return script;
+		Assert.True(GameFixture.RunUntil(() => In(StateManager.eState.TALMERIA_CI), 10f));
+	}
+
+	public void Dispose()
+	{
+		EngineLoop.LevelLoaded -= Level;
+		SignIn.PlayGamesSession.SignOut();
+	}
+
+	static void Level(string name)
+	{
+		if (name == "AdventureMenu")
+		{
+			Menu();
+		}
+		if (name == "OTPError")
+		{
+			new GameObject("OTPError").AddComponent<OTPError>();
+		}
+	}
+
+	// UI Root/MenuRoot with the panels the login chain and BOSS_LEAGUE touch, and the title.
+	static void Menu()
+	{
+		GameObject root = Child(new GameObject("UI Root"), "MenuRoot");
+		foreach (string panel in new[] { "Panel_PatternBG", "Panel_TopUI", "Panel_BottomUI", "Panel_LeagueRanking", "Panel_StoryNote", "Panel_LeagueBoss", "Panel_Tutorial", "Panel_TutorialMenu", "Panel_TalmeriaCI", "Panel_PatchTable" })
+		{
+			Child(root, panel).SetActive(false);
+		}
+		Util.FindChildObject(root, "Panel_TopUI").AddComponent<MenuTopUI>();
+		Util.FindChildObject(root, "Panel_PatchTable").AddComponent<PatchTable>();
+		GameObject panelTitle = Child(root, "Panel_Title");
+		foreach (string part in new[] { "Panel_Background", "Panel_Pattern", "Panel_Subject", "Panel_Button", "Button_Start", "Button_Login", "Button_Guest" })
+		{
+			Child(panelTitle, part).AddComponent<UIPanel>();
+		}
+		title = panelTitle.AddComponent<Title>();
+	}
+
+	static GameObject Prefab(string name)
+	{
+		GameObject prefab = (GameObject)Resources.Load("UI/Prefabs/Popup/" + name);
+		if (prefab.GetComponent<UIPanel>() != null)
+		{
+			return null;
+		}
+		prefab.AddComponent<UIPanel>();
+		return prefab;
 	}
 
 	static GameObject Child(GameObject parent, string name)
@@ -52,46 +109,6 @@ public class LoginTests
 		GameObject child = new GameObject(name);
 		child.transform.parent = parent.transform;
 		return child;
-	}
-
-	// The account-name popup's prefab (a blank placeholder) given what its script reads: a panel, the script, its Input.
-	static void NamePrefab()
-	{
-		GameObject prefab = (GameObject)Resources.Load("UI/Prefabs/Popup/PopupAccountName");
-		if (prefab.GetComponent<UIPanel>() != null)
-		{
-			return;
-		}
-		prefab.AddComponent<UIPanel>();
-		prefab.AddComponent<PopupAccountName>();
-		Child(prefab, "Input").AddComponent<UIInput>();
-	}
-
-	// The message popup's prefab given its script, labels and buttons.
-	static void DefaultPrefab()
-	{
-		GameObject prefab = (GameObject)Resources.Load("UI/Prefabs/Popup/PopupDefault");
-		if (prefab.GetComponent<UIPanel>() != null)
-		{
-			return;
-		}
-		prefab.AddComponent<UIPanel>();
-		prefab.AddComponent<PopupEvent>();
-		foreach (string part in new[] { "Subject", "Description", "Left", "Center", "Right" })
-		{
-			Child(prefab, "Label_" + part).AddComponent<UILabel>();
-		}
-		foreach (string part in new[] { "Left", "Center", "Right" })
-		{
-			Child(prefab, "Button_" + part);
-		}
-	}
-
-	// The text of the last message popup opened.
-	static string Message()
-	{
-		PopupEvent[] open = PopupManager.Instance.GetComponentsInChildren<PopupEvent>();
-		return open.Length == 0 ? null : Util.FindChildObject(open[open.Length - 1].gameObject, "Label_Description").GetComponent<UILabel>().text;
 	}
 
 	// Types the name into the open name popup and presses its button.
@@ -102,51 +119,132 @@ public class LoginTests
 		popup.OnClick_CenterButton();
 	}
 
-	static bool InLeague()
+	// The last message popup opened.
+	static PopupEvent Message()
 	{
-		return StateManager.Instance.eCurState == StateManager.eState.BOSS_LEAGUE;
+		PopupEvent[] open = PopupManager.Instance.GetComponentsInChildren<PopupEvent>();
+		return open.Length == 0 ? null : open[open.Length - 1];
+	}
+
+	// Whether the last message popup is the error popup of this code: its title ends with the code.
+	static bool Shows(Common.EErrorCode code)
+	{
+		PopupEvent popup = Message();
+		return popup != null && Util.FindChildObject(popup.gameObject, "Label_Subject").GetComponent<UILabel>().text.EndsWith("(" + (int)code + ")");
+	}
+
+	static bool In(StateManager.eState state)
+	{
+		return StateManager.Instance.eCurState == state;
+	}
+
+	static void NewGuest(string name)
+	{
+		Scene();
+		title.OnClick_Guest();
+		EnterName(name);
+		Assert.True(GameFixture.RunUntil(() => In(StateManager.eState.BOSS_LEAGUE), 10f));
 	}
 
 	[Fact]
 	public void NewAccountIsCreatedAndLogsInAgainFromItsSavedLogin()
 	{
-		Title title = Scene();
-		title.OnClick_Guest();
-		EnterName("Newcomer");
-		Assert.True(GameFixture.RunUntil(InLeague, 10f));
+		NewGuest("Newcomer");
 		long serial = SendPacket.Instance.dic.account_serial_no;
 		Assert.NotEqual(0, serial);
+		Assert.True(Util.FindChildObject(StateManager.Instance.objRootMenu, "Panel_LeagueBoss").activeSelf);
 		string saved = File.ReadAllText(Path.Combine(Application.persistentDataPath, "LoginData_Dev"));
 		Assert.DoesNotContain("Newcomer", saved);
 
 		// The game starts again on this device: TALMERIA_CI reads the saved login, Start logs in with it.
-		title = Scene(Environment.GetEnvironmentVariable("ENGINE_DATA_PATH"));
-		StateManager.Instance.SetState(StateManager.eState.TALMERIA_CI);
+		Scene(Environment.GetEnvironmentVariable("ENGINE_DATA_PATH"));
 		Assert.Equal("Newcomer", SendPacket.Instance.dic.account_name);
 		title.RefreshButton();
 		Assert.True(Util.FindChildObject(title.gameObject, "Button_Start").activeSelf);
 		title.OnClick_Start();
-		Assert.True(GameFixture.RunUntil(InLeague, 10f));
+		Assert.True(GameFixture.RunUntil(() => In(StateManager.eState.BOSS_LEAGUE), 10f));
 		Assert.Equal(serial, Global.Instance.m_accountInfo.account_serial_no);
 	}
 
 	[Fact]
 	public void EmptyAndTakenNamesGetTheirErrors()
 	{
-		Title title = Scene();
-		title.OnClick_Guest();
-		EnterName("Taken");
-		Assert.True(GameFixture.RunUntil(InLeague, 10f));
+		NewGuest("Taken");
 
-		title = Scene();
+		Scene();
 		title.OnClick_Guest();
 		EnterName("");
 		Assert.False(SendPacket.Instance._Receives.ContainsKey("ResLogin"));
 		EnterName(" ");
-		Assert.True(GameFixture.RunUntil(() => Message() != null, 5f));
-		Assert.Equal("Account_Empty_Name", Message());
+		Assert.True(GameFixture.RunUntil(() => Shows(Common.EErrorCode.Account_Empty_Name), 5f));
 		EnterName("Taken");
-		Assert.True(GameFixture.RunUntil(() => Message() == "Account_Dulplicated_Name", 5f));
-		Assert.NotEqual(StateManager.eState.BOSS_LEAGUE, StateManager.Instance.eCurState);
+		Assert.True(GameFixture.RunUntil(() => Shows(Common.EErrorCode.Account_Dulplicated_Name), 5f));
+		Assert.False(In(StateManager.eState.BOSS_LEAGUE));
+	}
+
+	[Fact]
+	public void StaleTokenGetsTheSessionTimeoutAndLogsInAgain()
+	{
+		NewGuest("Sleeper");
+		// The same account logs in on another device; the keep-alive then carries this device's stale token.
+		GameFixture.Server.State.Login(GameFixture.Server.State.FindByName("Sleeper"));
+		for (int frame = 0; frame < 183; frame++)
+		{
+			EngineLoop.RunFrame(1f / 3);
+		}
+		Assert.True(GameFixture.RunUntil(() => Shows(Common.EErrorCode.Invalid_Otp), 5f));
+		Assert.True(Global.Instance.m_sessionTimeOut);
+
+		Message().OnClick_CenterButton();
+		Assert.True(GameFixture.RunUntil(() => In(StateManager.eState.TALMERIA_CI), 5f));
+		Assert.Equal("Sleeper", SendPacket.Instance.dic.account_name);
+		title.OnClick_Start();
+		Assert.True(GameFixture.RunUntil(() => In(StateManager.eState.BOSS_LEAGUE), 10f));
+	}
+
+	[Fact]
+	public void GoogleSignInNeedsASignedInUser()
+	{
+		Scene();
+		title.OnClick_Login();
+		Assert.False(SendPacket.Instance._Receives.ContainsKey("ResLogin"));
+		Assert.NotNull(Message());
+
+		// Signed in, an unknown Google user is asked for a name and gets an account linked to its id.
+		SignIn.PlayGamesSession.SignIn("google-7");
+		title.OnClick_Login();
+		Assert.True(GameFixture.RunUntil(() => PopupManager.Instance.GetComponentInChildren<PopupAccountName>() != null, 5f));
+		EnterName("Googler");
+		Assert.True(GameFixture.RunUntil(() => In(StateManager.eState.BOSS_LEAGUE), 10f));
+		Assert.Equal(Common.EAccountLoginType.Google, SendPacket.Instance.dic.login_type);
+		Assert.Equal("google-7", SendPacket.Instance.dic.login_id);
+	}
+
+	[Fact]
+	public void GuestLinksGoogleAndLogsOut()
+	{
+		NewGuest("Linker");
+		PopupManager.Instance.OpenOption();
+		EngineLoop.RunFrame();
+		PopupOption option = PopupManager.Instance.GetComponentInChildren<PopupOption>();
+		option.OnClick_GoogleLogin();
+		Message().OnClick_RightButton();
+		Assert.False(SendPacket.Instance._Receives.ContainsKey("ResGoogleLogin"));
+
+		SignIn.PlayGamesSession.SignIn("google-8");
+		option.OnClick_GoogleLogin();
+		Message().OnClick_RightButton();
+		Assert.True(GameFixture.RunUntil(() => !SendPacket.Instance._Receives.ContainsKey("ResGoogleLogin"), 5f));
+		Assert.Equal("google-8", GameFixture.Server.State.FindByName("Linker").info.login_id);
+		SendPacket.Instance.LoadLoginData();
+		Assert.Equal(Common.EAccountLoginType.Google, SendPacket.Instance.dic.login_type);
+
+		option.OnClick_LogOut();
+		Message().OnClick_RightButton();
+		Assert.True(GameFixture.RunUntil(() => In(StateManager.eState.TALMERIA_CI), 5f));
+		Assert.Equal("", SendPacket.Instance.dic.account_name);
+		Assert.Equal(0, SendPacket.Instance.dic.account_serial_no);
+		Assert.Equal("", SignIn.PlayGamesSession.UserId);
+		Assert.True(Util.FindChildObject(title.gameObject, "Button_Guest").activeSelf);
 	}
 }
