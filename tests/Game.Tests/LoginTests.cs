@@ -51,6 +51,7 @@ public class LoginTests : IDisposable
 			option.m_botton_facebook_undo = Child(prefab, "Button_Google");
 			option.m_botton_facebook_undo_apple = Child(prefab, "Button_Apple");
 		}
+		EngineLoop.LevelLoaded -= Level;
 		EngineLoop.LevelLoaded += Level;
 		EngineLoop.RunFrames(2);
 		PopupManager.Instance.ClosePopupAll();
@@ -159,6 +160,7 @@ public class LoginTests : IDisposable
 		// The game starts again on this device: TALMERIA_CI reads the saved login, Start logs in with it.
 		Scene(Environment.GetEnvironmentVariable("ENGINE_DATA_PATH"));
 		Assert.Equal("Newcomer", SendPacket.Instance.dic.account_name);
+		Assert.Equal(1, Option.Instance.m_attendanceDay);
 		title.RefreshButton();
 		Assert.True(Util.FindChildObject(title.gameObject, "Button_Start").activeSelf);
 		title.OnClick_Start();
@@ -208,7 +210,7 @@ public class LoginTests : IDisposable
 		Scene();
 		title.OnClick_Login();
 		Assert.False(SendPacket.Instance._Receives.ContainsKey("ResLogin"));
-		Assert.NotNull(Message());
+		Assert.Equal(DesignText.Instance.GetText(281), Util.FindChildObject(Message().gameObject, "Label_Description").GetComponent<UILabel>().text);
 
 		// Signed in, an unknown Google user is asked for a name and gets an account linked to its id.
 		SignIn.PlayGamesSession.SignIn("google-7");
