@@ -205,8 +205,9 @@ public class MenuTests
 		GameObject patch = new GameObject("Patch");
 		patch.AddComponent<FileCache>();
 		patch.AddComponent<Patch>();
-		Assert.True(GameFixture.RunUntil(() => Application.loadedLevelName == "AdventureMenu", 5));
+		bool patched = GameFixture.RunUntil(() => Application.loadedLevelName == "AdventureMenu", 5);
 		server.Stop();
+		Assert.True(patched);
 		Option.Instance.Load();
 		GameObject root = Menu();
 		GameObject menu = Child(root, "Panel_TutorialMenu");
