@@ -83,7 +83,7 @@ public class Global : Singleton<Global>
     public string rankedName;
     public DateTime nextNoticeReqTime;
     public int SelectStageInfo;
-    public int rank;
+    public int rank { get { return (int)m_myRankingAllCount; } }
     public DateTime prevRefDiaChargeTime;
     public DateTime ShopOpenTime;
     public string currentMedalId;
