@@ -111,13 +111,18 @@ public class LeagueTests
 		p.cellWidth = 300f;
 		p.cellHeight = 100f;
 		p.itemStepInLine = 1;
+		p.templatePrefab = Go("Template", null);
+		p.templatePrefab.SetActive(false);
+		p.templatePrefab.AddComponent<UIWidget>();
 		return p;
 	}
 
 	// A list row template (a prefab in the game), kept inactive.
 	static GameObject Row<T>(UIDraggableLoadingPanel panel) where T : Component
 	{
-		return Screen<T>("Row", null, false, panel).gameObject;
+		GameObject row = Screen<T>("Row", null, false, panel).gameObject;
+		row.AddComponent<UIWidget>();
+		return row;
 	}
 
 	static LeagueFriends FriendsScreen()
@@ -137,6 +142,26 @@ public class LeagueTests
 		return friends;
 	}
 
+	// The popup prefab (art, not in the repository) with the parts PopupManager fills in.
+	static void PopupTemplate(string field, params Type[] scripts)
+	{
+		GameObject popup = Go(field, null);
+		popup.SetActive(false);
+		popup.AddComponent<UIPanel>();
+		foreach (Type t in scripts)
+			popup.AddComponent(t);
+		foreach (string side in new[] { "Left", "Center", "Right" })
+			Go("Label_" + side, Go("Button_" + side, popup.transform).transform).AddComponent<UILabel>();
+		Go("Label_Subject", popup.transform).AddComponent<UILabel>();
+		Go("Label_Description", popup.transform).AddComponent<UILabel>();
+		typeof(PopupManager).GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(PopupManager.Instance, popup);
+	}
+
+	static GameObject LastPopup()
+	{
+		return PopupManager.Instance.transform.Cast<Transform>().Last().gameObject;
+	}
+
 	static T Find<T>(string name) where T : Component
 	{
 		return Util.FindChildObject(menuRoot, name).GetComponent<T>();
@@ -147,13 +172,62 @@ public class LeagueTests
 		return Global.Instance.m_friendList.friendList.Cast<ResData.FriendInfo>().ToList();
 	}
 
+	static LeagueManageFriendsListItem FriendRow(string name)
+	{
+		return Find<LeagueManageFriends>("LeagueManageFriends").m_LoadingPanel.GetItemList().Select(r => r.go.GetComponent<LeagueManageFriendsListItem>())
+			.First(r => r.m_FriendName.text == name);
+	}
+
+	static void Search(string name)
+	{
+		Find<UIInput>("Nickname").text = name;
+		Find<LeaguePlayerSearch>("LeaguePlayerSearch").OnClickSearch();
+	}
+
 	[Fact]
 	public void FriendsRequestAcceptListDelete()
 	{
 		Account[] a = Start();
+		LeagueFriends friends = Find<LeagueFriends>("Panel_LeagueFriends");
+		UIDraggableLoadingPanel searchList = Find<LeaguePlayerSearch>("LeaguePlayerSearch").panelAnimation;
 		ActAs(a[0]);
 		Find<LeagueRanking>("Panel_LeagueRanking").OnClickFriends();
-		Assert.True(GameFixture.RunUntil(() => Find<LeagueFriends>("Panel_LeagueFriends").gameObject.activeSelf, 5f));
+		Assert.True(GameFixture.RunUntil(() => friends.gameObject.activeSelf, 5f));
 		Assert.Empty(Friends());
+
+		// A searches: nothing for an unknown name, B by name; A asks B and the row leaves the search list.
+		friends.OnClickTabPlayerSearch();
+		Assert.True(GameFixture.RunUntil(() => friends.goTabPlayerSearch.activeSelf, 5f));
+		PopupTemplate("m_popupDefafult", typeof(PopupEvent));
+		Search("nobody" + a[0].Name);
+		Assert.True(GameFixture.RunUntil(() => LastPopup().name.EndsWith("_PopupDefault"), 5f));
+		Assert.Contains(((int)EErrorCode.Facebook_Invalid_Friend).ToString(), Util.FindChildObject(LastPopup(), "Label_Subject").GetComponent<UILabel>().text);
+		Assert.DoesNotContain(searchList.GetItemList(), r => r.go.GetComponent<LeaguePlayerSearchListItem>().LabelNickname.text.StartsWith("nobody"));
+		PopupManager.Instance.ClosePopup();
+		Search(a[1].Name);
+		Assert.True(GameFixture.RunUntil(() => !SendPacket.Instance._Receives.ContainsKey("ResFriend"), 5f));
+		Assert.Equal(a[1].Name, Assert.Single(searchList.GetItemList()).go.GetComponent<LeaguePlayerSearchListItem>().LabelNickname.text);
+		searchList.GetItemList()[0].go.GetComponent<LeaguePlayerSearchListItem>().OnClickDefaultAdd();
+		Assert.True(GameFixture.RunUntil(() => searchList.GetItemList().Count == 0, 5f));
+		Assert.Equal(Client.Enum.eFriendState.RequestTrue, Assert.Single(Friends()).state);
+
+		// B sees the request waiting and accepts it; both list each other.
+		ActAs(a[1]);
+		friends.OnClickTabManageFriends();
+		Assert.True(GameFixture.RunUntil(() => friends.goTabManageFriends.activeSelf && Global.Instance.m_friendList.friendList.Count == 1, 5f));
+		EngineLoop.RunFrames(3);
+		FriendRow(a[0].Name).OnClickWaitOK();
+		Assert.True(GameFixture.RunUntil(() => Friends().Any(f => f.state == Client.Enum.eFriendState.RealFriend), 5f));
+		Assert.Equal(a[0].Serial, Assert.Single(Friends()).userNo);
+		ActAs(a[0]);
+		friends.OnClickTabManageFriends();
+		Assert.True(GameFixture.RunUntil(() => Friends().Any(f => f.userNo == a[1].Serial && f.state == Client.Enum.eFriendState.RealFriend), 5f));
+
+		// A deletes B after confirming.
+		EngineLoop.RunFrames(3);
+		FriendRow(a[1].Name).OnClickDefaultDel();
+		LastPopup().GetComponent<PopupEvent>().OnClick_RightButton();
+		Assert.True(GameFixture.RunUntil(() => Friends().Count == 0, 5f));
+		Assert.Empty(GameFixture.Server.State.Find(a[1].Serial).friends);
 	}
 }
