@@ -31,6 +31,7 @@ public class LeagueTests
 		ranking.PanelMyRankingInfo = Screen<LeagueMyRankingInfo>("PanelMyRankingInfo", ranking.transform).gameObject;
 		FriendsScreen();
 		Go("KochavaManager", null).AddComponent<KochavaManager>();
+		Go("SoundFXManager", null).AddComponent<SoundFXManager>();
 		Assert.True(GameFixture.RunUntil(() => System.IO.File.Exists(UtilFile.PathForDocumentsFile("TableVersion_" + SendPacket.Instance.dia)), 10f));
 		Go("StateManager", null).AddComponent<StateManager>();
 		return new[] { Create(), Create() };
@@ -154,6 +155,11 @@ public class LeagueTests
 			Go("Label_" + side, Go("Button_" + side, popup.transform).transform).AddComponent<UILabel>();
 		Go("Label_Subject", popup.transform).AddComponent<UILabel>();
 		Go("Label_Description", popup.transform).AddComponent<UILabel>();
+		if (popup.GetComponent<PopupRandomMatch>() != null)
+		{
+			popup.GetComponent<PopupRandomMatch>().m_msgLabel = popup.AddComponent<UILabel>();
+			popup.GetComponent<PopupRandomMatch>().m_countLabel = popup.GetComponent<UILabel>();
+		}
 		typeof(PopupManager).GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(PopupManager.Instance, popup);
 	}
 
@@ -229,5 +235,44 @@ public class LeagueTests
 		LastPopup().GetComponent<PopupEvent>().OnClick_RightButton();
 		Assert.True(GameFixture.RunUntil(() => Friends().Count == 0, 5f));
 		Assert.Empty(GameFixture.Server.State.Find(a[1].Serial).friends);
+	}
+
+	[Fact]
+	public void RankingOrdersAccountsByPoints()
+	{
+		Account[] a = Start();
+		ActAs(a[0]);
+		OpenLeague();
+		Call(cb => SendPacket.Instance.ReqStartTcgBattle(EMatchType.Target, a[1].Serial, cb));
+		Call(cb => SendPacket.Instance.ReqEndTcgBattle(ETcgResultType.Win, cb));
+		Find<MenuBottomUI>("Panel_BottomUI").OnClick_League();
+		LeagueRanking ranking = Find<LeagueRanking>("Panel_LeagueRanking");
+		UIDraggableLoadingPanel rows = Find<LeagueRankingList>("LeagueRankingList").panelAnimation;
+		Assert.True(GameFixture.RunUntil(() => ranking.gameObject.activeSelf && rows.GetItemList().Count > 0, 5f));
+
+		List<RankingInfo> list = Global.Instance.m_rankingList.ranking.Cast<RankingInfo>().ToList();
+		Assert.Equal(list.OrderByDescending(r => r.user.point).Select(r => r.user.user_no), list.Select(r => r.user.user_no));
+		Assert.True(list.FindIndex(r => r.user.user_no == a[0].Serial) < list.FindIndex(r => r.user.user_no == a[1].Serial));
+		Assert.Equal("1", rows.GetItemList()[0].go.GetComponent<LeagueRankingListItem>().LabelRank.text);
+		LeagueMyRankingInfo mine = ranking.PanelMyRankingInfo.GetComponent<LeagueMyRankingInfo>();
+		Assert.Equal((list.FindIndex(r => r.user.user_no == a[0].Serial) + 1).ToString(), mine.LabelRank.text);
+		Assert.Equal(a[0].Name, mine.LabelNickname.text);
+		Assert.StartsWith("Reset", ranking.LabelTime.text);
+	}
+
+	[Fact]
+	public void RandomMatchStartsABattleAgainstAnotherAccount()
+	{
+		Account[] a = Start();
+		ActAs(a[0]);
+		OpenLeague();
+		PopupTemplate("m_popupRandomMatch", typeof(PopupRandomMatch));
+		Find<LeagueRanking>("Panel_LeagueRanking").OnClickRandomMatch();
+		LastPopup().GetComponent<PopupRandomMatch>().OnClick_OK();
+		Assert.True(GameFixture.RunUntil(() => Application.loadedLevelName == "TCGGame", 5f));
+		long enemy = Global.Instance.m_resStartTcgBattle.enemyInfo.match.account_serial_no;
+		Assert.NotEqual(a[0].Serial, enemy);
+		Assert.NotNull(GameFixture.Server.State.Find(enemy));
+		Assert.Equal(enemy, GameFixture.Server.State.Find(a[0].Serial).enemy);
 	}
 }
