@@ -138,6 +138,7 @@ public class LeagueTests
 		search.listItem = Row<LeaguePlayerSearchListItem>(search.panelAnimation);
 		LeagueFacebookFriends fb = Screen<LeagueFacebookFriends>("LeagueFacebookFriends", friends.goTabFacebookFriends.transform);
 		fb.itemPrefab = Row<LeagueFacebookFriendsListItem>(fb.uiLoadScroll);
+		Go("Default", fb.itemPrefab.transform);
 		LeagueFacebookInvite invite = Screen<LeagueFacebookInvite>("LeagueFacebookInvite", friends.goTabFacebookInvite.transform);
 		invite.itemPrefab = Row<LeagueFacebookInviteListItem>(invite.uiLoadScroll);
 		return friends;
@@ -274,5 +275,73 @@ public class LeagueTests
 		Assert.NotEqual(a[0].Serial, enemy);
 		Assert.NotNull(GameFixture.Server.State.Find(enemy));
 		Assert.Equal(enemy, GameFixture.Server.State.Find(a[0].Serial).enemy);
+	}
+
+	static SignIn.FacebookSession.Person Person(Account a)
+	{
+		return new SignIn.FacebookSession.Person { Id = "fb" + a.Name, Name = a.Name };
+	}
+
+	[Fact]
+	public void FacebookAnswersNobodyIsLoggedInUnlessSignedIn()
+	{
+		Account[] a = Start();
+		LeagueFriends friends = Find<LeagueFriends>("Panel_LeagueFriends");
+		friends.gameObject.SetActive(true);
+		SignIn.FacebookSession.SignOut();
+		ActAs(a[0]);
+		friends.OnClickTabFacebookFriends();
+		Assert.True(friends.goProgram_LeagueFacebookFriendsNone.activeSelf);
+		friends.OnClickFacebookLogin();
+		EngineLoop.RunFrames(30);
+		Assert.Equal("", GameFixture.Server.State.Find(a[0].Serial).info.facebook_id);
+		try
+		{
+			ActAs(a[1]);
+			SignIn.FacebookSession.SignIn(Person(a[1]));
+			friends.OnClickFacebookLogin();
+			Assert.True(GameFixture.RunUntil(() => GameFixture.Server.State.Find(a[1].Serial).info.facebook_id == "fb" + a[1].Name, 5f));
+
+			// A signs in with B as a playing friend and two to invite: B is listed, an invitation leaves the invite list.
+			ActAs(a[0]);
+			SignIn.FacebookSession.Person[] invitable = { new SignIn.FacebookSession.Person { Id = "x1", Name = "X1" }, new SignIn.FacebookSession.Person { Id = "x2", Name = "X2" } };
+			SignIn.FacebookSession.SignIn(Person(a[0]), new[] { Person(a[1]) }, invitable);
+			friends.OnClickFacebookLogin();
+			Assert.True(GameFixture.RunUntil(() => friends.goTabFacebookFriends.activeSelf, 5f));
+			UIDraggableLoadingPanel fbRows = Find<LeagueFacebookFriends>("LeagueFacebookFriends").uiLoadScroll;
+			Assert.True(GameFixture.RunUntil(() => fbRows.GetItemList().Count == 1, 5f));
+			Assert.Equal(a[1].Name, fbRows.GetItemList()[0].go.GetComponent<LeagueFacebookFriendsListItem>().m_infoName.text);
+			friends.OnClickTabFacebookInvite();
+			UIDraggableLoadingPanel inviteRows = Find<LeagueFacebookInvite>("LeagueFacebookInvite").uiLoadScroll;
+			Assert.True(GameFixture.RunUntil(() => inviteRows.GetItemList().Count == 2, 5f));
+			inviteRows.GetItemList()[0].go.GetComponent<LeagueFacebookInviteListItem>().OnClickDefaultAdd();
+			Assert.Equal("x1", SignIn.FacebookSession.Requests.Last().Value);
+			Assert.Equal("X2", Assert.Single(inviteRows.GetItemList()).go.GetComponent<LeagueFacebookInviteListItem>().m_infoName.text);
+		}
+		finally
+		{
+			SignIn.FacebookSession.SignOut();
+		}
+	}
+
+	[Fact]
+	public void LoadingListAddsAndRemovesRowsAsItsDataChanges()
+	{
+		Account[] a = Start();
+		Account c = Create();
+		ActAs(a[0]);
+		Call(cb => SendPacket.Instance.ReqRequestFriend(a[1].Serial, cb));
+		LeagueFriends friends = Find<LeagueFriends>("Panel_LeagueFriends");
+		friends.gameObject.SetActive(true);
+		friends.OnClickTabManageFriends();
+		UIDraggableLoadingPanel rows = Find<LeagueManageFriends>("LeagueManageFriends").m_LoadingPanel;
+		Assert.True(GameFixture.RunUntil(() => rows.GetItemList().Count == 1, 5f));
+		Call(cb => SendPacket.Instance.ReqRequestFriend(c.Serial, cb));
+		friends.OnClickTabManageFriends();
+		Assert.True(GameFixture.RunUntil(() => rows.GetItemList().Count == 2, 5f));
+		FriendRow(a[1].Name).OnClickRequestCancel();
+		Assert.True(GameFixture.RunUntil(() => rows.GetItemList().Count == 1, 5f));
+		Assert.Equal(c.Name, rows.GetItemList()[0].go.GetComponent<LeagueManageFriendsListItem>().m_FriendName.text);
+		Assert.Empty(GameFixture.Server.State.Find(a[1].Serial).invitedBy);
 	}
 }
