@@ -307,7 +307,8 @@ public class LeagueTests
 			SignIn.FacebookSession.Person[] invitable = { new SignIn.FacebookSession.Person { Id = "x1", Name = "X1" }, new SignIn.FacebookSession.Person { Id = "x2", Name = "X2" } };
 			SignIn.FacebookSession.SignIn(Person(a[0]), new[] { Person(a[1]) }, invitable);
 			friends.OnClickFacebookLogin();
-			Assert.True(GameFixture.RunUntil(() => friends.goTabFacebookFriends.activeSelf, 5f));
+			Assert.True(GameFixture.RunUntil(() => GameFixture.Server.State.Find(a[0].Serial).info.facebook_id == "fb" + a[0].Name, 5f));
+			friends.OnClickTabFacebookFriends();
 			UIDraggableLoadingPanel fbRows = Find<LeagueFacebookFriends>("LeagueFacebookFriends").uiLoadScroll;
 			Assert.True(GameFixture.RunUntil(() => fbRows.GetItemList().Count == 1, 5f));
 			Assert.Equal(a[1].Name, fbRows.GetItemList()[0].go.GetComponent<LeagueFacebookFriendsListItem>().m_infoName.text);
