@@ -18,23 +18,35 @@ public class LeagueTests
 	{
 		GameFixture.Boot();
 		SendPacket.Instance.SetStart();
-		menuRoot = Go("MenuRoot", Go("UI Root", null).transform);
+		Menu();
 		Go("Panel_PatchTable", menuRoot.transform).AddComponent<PatchTable>();
+		Go("KochavaManager", null).AddComponent<KochavaManager>();
+		foreach (Type sound in new[] { typeof(SoundFXManager), typeof(SoundBGMManager), typeof(SoundFXBGMManager) })
+		{
+			GameObject go = Go(sound.Name, null);
+			go.AddComponent<AudioSource>();
+			go.AddComponent(sound);
+		}
+		Assert.True(GameFixture.RunUntil(() => System.IO.File.Exists(UtilFile.PathForDocumentsFile("TableVersion_" + SendPacket.Instance.dia)), 10f));
+		Go("StateManager", null).AddComponent<StateManager>();
+		return new[] { Create(), Create() };
+	}
+
+	// The menu scene's objects that the league screens use (the scene file is not in the repository).
+	static void Menu()
+	{
+		menuRoot = Go("MenuRoot", Go("UI Root", null).transform);
 		foreach (string name in new[] { "Panel_PatternBG", "Panel_TopUI", "Panel_StoryNote" })
 			Go(name, menuRoot.transform);
 		Screen<MenuBottomUI>("Panel_BottomUI", menuRoot.transform);
 		LeagueRanking ranking = Screen<LeagueRanking>("Panel_LeagueRanking", menuRoot.transform, false);
 		LeagueRankingList list = Screen<LeagueRankingList>("LeagueRankingList", ranking.transform, false);
 		list.listItem = Row<LeagueRankingListItem>(list.panelAnimation);
+		list.panelAnimation.GetComponent<UIPanel>().mRect = new Vector4(0f, 0f, 300f, 10000f);
 		list.listItem.GetComponent<LeagueRankingListItem>().panelLeague = menuRoot;
 		ranking.PanelMatchInfo = Screen<LeagueMatchInfo>("PanelMatchInfo", ranking.transform, false).gameObject;
 		ranking.PanelMyRankingInfo = Screen<LeagueMyRankingInfo>("PanelMyRankingInfo", ranking.transform).gameObject;
 		FriendsScreen();
-		Go("KochavaManager", null).AddComponent<KochavaManager>();
-		Go("SoundFXManager", null).AddComponent<SoundFXManager>();
-		Assert.True(GameFixture.RunUntil(() => System.IO.File.Exists(UtilFile.PathForDocumentsFile("TableVersion_" + SendPacket.Instance.dia)), 10f));
-		Go("StateManager", null).AddComponent<StateManager>();
-		return new[] { Create(), Create() };
 	}
 
 	static Account Create()
@@ -51,6 +63,7 @@ public class LeagueTests
 	{
 		SendPacket.Instance.GameVersion = a.Token;
 		Call(cb => SendPacket.Instance.ReqAccount(cb));
+		Call(cb => SendPacket.Instance.ReqMapList(cb));
 		Call(cb => SendPacket.Instance.ReqStageList(cb));
 	}
 
@@ -108,6 +121,7 @@ public class LeagueTests
 
 	static UIDraggableLoadingPanel List(GameObject go)
 	{
+		go.AddComponent<UIPanel>();
 		UIDraggableLoadingPanel p = go.AddComponent<UIDraggableLoadingPanel>();
 		p.cellWidth = 300f;
 		p.cellHeight = 100f;
@@ -238,23 +252,50 @@ public class LeagueTests
 		Assert.Empty(GameFixture.Server.State.Find(a[1].Serial).friends);
 	}
 
+	static List<RankingInfo> Ranking()
+	{
+		return Global.Instance.m_rankingList.ranking.Cast<RankingInfo>().ToList();
+	}
+
+	static LeagueRankingListItem RankingRow(long serial)
+	{
+		return Find<LeagueRankingList>("LeagueRankingList").panelAnimation.GetItemList().Select(r => r.go.GetComponent<LeagueRankingListItem>())
+			.FirstOrDefault(r => r.LabelRank.text == (Ranking().FindIndex(i => i.user.user_no == serial) + 1).ToString());
+	}
+
 	[Fact]
-	public void RankingOrdersAccountsByPoints()
+	public void RankingOrdersAccountsByPointsAndARankedPlayerCanBeChallenged()
 	{
 		Account[] a = Start();
 		ActAs(a[0]);
 		OpenLeague();
-		Call(cb => SendPacket.Instance.ReqStartTcgBattle(EMatchType.Target, a[1].Serial, cb));
-		Call(cb => SendPacket.Instance.ReqEndTcgBattle(ETcgResultType.Win, cb));
 		Find<MenuBottomUI>("Panel_BottomUI").OnClick_League();
-		LeagueRanking ranking = Find<LeagueRanking>("Panel_LeagueRanking");
-		UIDraggableLoadingPanel rows = Find<LeagueRankingList>("LeagueRankingList").panelAnimation;
-		Assert.True(GameFixture.RunUntil(() => ranking.gameObject.activeSelf && rows.GetItemList().Count > 0, 5f));
+		Assert.True(GameFixture.RunUntil(() => Find<LeagueRanking>("Panel_LeagueRanking").gameObject.activeSelf && RankingRow(a[1].Serial) != null, 5f));
 
-		List<RankingInfo> list = Global.Instance.m_rankingList.ranking.Cast<RankingInfo>().ToList();
+		// A challenges B from the ranking and wins; back in the menu the ranking puts A above B.
+		RankingRow(a[1].Serial).OnClickDrag();
+		LeagueMatchInfo match = Find<LeagueRanking>("Panel_LeagueRanking").PanelMatchInfo.GetComponent<LeagueMatchInfo>();
+		Assert.Equal(a[1].Name, match.nameLabel.text);
+		match.OnMatchingGame();
+		Assert.True(GameFixture.RunUntil(() => Application.loadedLevelName == "TCGGame", 5f));
+		Assert.Equal(a[1].Serial, Global.Instance.m_resStartTcgBattle.enemyInfo.match.account_serial_no);
+		Call(cb => SendPacket.Instance.ReqEndTcgBattle(ETcgResultType.Win, cb));
+		Action<string> scene = level => { if (level == "AdventureMenu") Menu(); };
+		EngineLoop.LevelLoaded += scene;
+		try
+		{
+			StateManager.Instance.ReturnLevel_RankingMode();
+			Assert.True(GameFixture.RunUntil(() => Application.loadedLevelName == "AdventureMenu" && StateManager.Instance.eCurState == StateManager.eState.RANKING_MATCH, 5f));
+		}
+		finally
+		{
+			EngineLoop.LevelLoaded -= scene;
+		}
+		LeagueRanking ranking = Find<LeagueRanking>("Panel_LeagueRanking");
+		Assert.True(GameFixture.RunUntil(() => RankingRow(a[0].Serial) != null, 5f));
+		List<RankingInfo> list = Ranking();
 		Assert.Equal(list.OrderByDescending(r => r.user.point).Select(r => r.user.user_no), list.Select(r => r.user.user_no));
 		Assert.True(list.FindIndex(r => r.user.user_no == a[0].Serial) < list.FindIndex(r => r.user.user_no == a[1].Serial));
-		Assert.Equal("1", rows.GetItemList()[0].go.GetComponent<LeagueRankingListItem>().LabelRank.text);
 		LeagueMyRankingInfo mine = ranking.PanelMyRankingInfo.GetComponent<LeagueMyRankingInfo>();
 		Assert.Equal((list.FindIndex(r => r.user.user_no == a[0].Serial) + 1).ToString(), mine.LabelRank.text);
 		Assert.Equal(a[0].Name, mine.LabelNickname.text);
