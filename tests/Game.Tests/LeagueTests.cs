@@ -46,7 +46,7 @@ public class LeagueTests
 		list.listItem.GetComponent<LeagueRankingListItem>().panelLeague = menuRoot;
 		ranking.PanelMatchInfo = Screen<LeagueMatchInfo>("PanelMatchInfo", ranking.transform, false).gameObject;
 		ranking.PanelMyRankingInfo = Screen<LeagueMyRankingInfo>("PanelMyRankingInfo", ranking.transform).gameObject;
-		FriendsScreen();
+		FriendsScreen().goLeagueRanking = ranking.gameObject;
 	}
 
 	static Account Create()
@@ -359,6 +359,12 @@ public class LeagueTests
 			inviteRows.GetItemList()[0].go.GetComponent<LeagueFacebookInviteListItem>().OnClickDefaultAdd();
 			Assert.Equal("x1", SignIn.FacebookSession.Requests.Last().Value);
 			Assert.Equal("X2", Assert.Single(inviteRows.GetItemList()).go.GetComponent<LeagueFacebookInviteListItem>().m_infoName.text);
+
+			// Leaving the friends screen takes A's Facebook profile and playing friends to the ranking.
+			friends.OnClickEscape();
+			Assert.True(GameFixture.RunUntil(() => !friends.gameObject.activeSelf && StateManager.Instance.eCurState == StateManager.eState.RANKING_MATCH, 5f));
+			Assert.Equal("fb" + a[0].Name, Global.Instance.m_facebookInfo.id);
+			Assert.Equal(a[1].Name, ((ResData.ResFacebookFriend)Assert.Single(Global.Instance.m_facebookFriendList.gameFriendList)).friendInfo.nickname);
 		}
 		finally
 		{
