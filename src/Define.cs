@@ -7,7 +7,7 @@ public class Define
 {
     public static readonly System.Version COUNTRY_CODE = new System.Version(1, 0, 0, 0); // client version sent with login
 
-    public enum ShopType : byte { SHOP_CHARACTER = 0, SHOP_LIMITED = 1 }   // shop tab keys of Global.m_shopData.dicShopInfo
+    public enum ShopType : byte { SHOP_CHARACTER = 3, SHOP_LIMITED = 1 }   // shop tab keys of Global.m_shopData.dicShopInfo (3: the CP tab, where the cash goods are listed)
 
     /// <summary>
     /// Being const, these flags are folded into callers, so changing them needs a rebuild of every

@@ -67,7 +67,7 @@ public class PopupStoreBuy : MonoBehaviour
 		// Each localized name holds ';'-separated parts: this popup shows part 1, the AP list
 		// shows part 0. For "a;b" the label is "b"; a name without ';' makes index 1 throw.
 		string name = this.ShopInfo.data.names[ (int)Singleton<Option>.Instance.m_currentLanguage ];
-		string price = this.ShopInfo.data.price.ToString();
+		string price = this.ShopInfo.data.Price.ToString();
 		
 		if( this.ShopInfo.data.payType == 1 )
 		{
@@ -134,7 +134,7 @@ public class PopupStoreBuy : MonoBehaviour
 		else if( this.ShopInfo.data.payType == 0 )
 		{
 			// Regular and bonus AP together must cover the price.
-			if( Singleton<Global>.Instance.AccountInfo.info.cp+Singleton<Global>.Instance.AccountInfo.info.bonus_cp < this.ShopInfo.data.price )
+			if( Singleton<Global>.Instance.AccountInfo.info.cp+Singleton<Global>.Instance.AccountInfo.info.bonus_cp < this.ShopInfo.data.Price )
 			{
 				DontDestroy<PopupManager>.Instance.OpenPopupDefault( 226, 230, null, "Popup_00005" );
 				return;

@@ -16,7 +16,7 @@ public class StoreItemAP : StoreItem {
 		string badgeName = string.Empty;
 		string name = this.ShopInfo.data.names[ (int)Singleton<Option>.Instance.m_currentLanguage ];
 		string count = this.ShopInfo.data.count.ToString();
-		string price = this.ShopInfo.data.price.ToString();
+		string price = this.ShopInfo.data.Price.ToString();
 
 		SetItem( iconName, badgeName, name, count, price );
 	}

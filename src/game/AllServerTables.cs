@@ -448,8 +448,10 @@ namespace game {
         public ref string Icon { get { return ref icon; } }
         public ref string iconName { get { return ref icon; } }
         public ref uint Price { get { return ref consume_count; } }
-        public List<string> names = new List<string>(), title = new List<string>();
-        public ref List<string> Name { get { return ref names; } }
+        public List<string> title = new List<string>();
+        // The goods' name in each language: the design text named by its reward pack group.
+        public List<string> names { get { design.tbl_reward_pack_group g; design.tbl_text t; return Singleton<DesignTable>.Instance.LoadedObjects.Tbl_RewardPackGroup.byKey.TryGetValue(reward_pack_group_id, out g) && Singleton<DesignTable>.Instance.LoadedObjects.Tbl_Text.DicTable.TryGetValue(g.name, out t) ? t.text : new List<string>(); } }
+        public List<string> Name { get { return names; } }
         public uint count, value1, value2;
         public ref uint Count { get { return ref count; } }
         public ref string desc { get { return ref guide_text; } }
