@@ -13,6 +13,7 @@ public class StoreTests
 	{
 		GameFixture.Boot();
 		EngineLoop.RunFrames(3);
+		PopupManager.Instance.ClosePopupAll();
 		SendPacket.Instance.SetStart();
 		string name = "store" + Guid.NewGuid().ToString("N").Substring(0, 8);
 		bool done = false;
@@ -101,5 +102,31 @@ public class StoreTests
 		Assert.Equal(15u, p.account.m_CP);
 		Assert.Empty(p.shopPeriod);
 		Assert.Equal("Notice|Not enough CP.", TopPopup());
+	}
+
+	[Fact]
+	public void CashPurchaseStaysUnpaidUnlessPaidAndThenTheServerRefusesTheReceiptWhichIsKeptAndSentAgain()
+	{
+		LogIn();
+		OpenStore();
+		PopupStoreBuy buy = BuyPopup(3);
+		int popups = PopupManager.Instance.transform.childCount;
+
+		buy.OnClick_Buy();
+		EngineLoop.RunFrames(10);
+		Assert.False(PlayerPrefs.HasKey(PopupStoreBuy.PREFS_IAP_ITEM_ID));
+		Assert.Equal(popups, PopupManager.Instance.transform.childCount);
+
+		Soomla.Store.StoreInventory.PayNextPurchase("order-1");
+		buy.OnClick_Buy();
+		Assert.True(GameFixture.RunUntil(() => PopupManager.Instance.transform.childCount == popups + 1, 5));
+		Assert.Equal("Store(7005)|The payment could not be verified.", TopPopup());
+		Assert.Equal(3, PlayerPrefs.GetInt(PopupStoreBuy.PREFS_IAP_ITEM_ID));
+		Assert.Contains("order-1", PlayerPrefs.GetString(PopupStoreBuy.PREFS_IAP_PAYLOAD));
+
+		Soomla.Store.StoreInventory.PayNextPurchase("order-2");
+		buy.OnClick_Buy();
+		Assert.True(GameFixture.RunUntil(() => PopupManager.Instance.transform.childCount == popups + 2, 5));
+		Assert.Contains("order-1", PlayerPrefs.GetString(PopupStoreBuy.PREFS_IAP_PAYLOAD));
 	}
 }
