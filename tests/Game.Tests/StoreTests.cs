@@ -129,4 +129,54 @@ public class StoreTests
 		Assert.True(GameFixture.RunUntil(() => PopupManager.Instance.transform.childCount == popups + 2, 5));
 		Assert.Contains("order-1", PlayerPrefs.GetString(PopupStoreBuy.PREFS_IAP_PAYLOAD));
 	}
+
+	[Fact]
+	public void ReceivedGiftLeavesTheBoxAndChangesTheAccount()
+	{
+		Player p = LogIn();
+		GameFixture.Server.State.AddGift(p, EObjectType.CP, 0, 7);
+		GameFixture.Server.State.AddGift(p, EObjectType.AP, 0, 5);
+		GameObject menu = new GameObject("Menu");
+		LeagueBoss leagueBoss = new GameObject("LeagueBoss", typeof(LeagueBoss)).GetComponent<LeagueBoss>();
+		leagueBoss.enabled = false;
+		leagueBoss.transform.parent = menu.transform;
+		GameObject canvas = new GameObject("Panel_Message");
+		canvas.transform.parent = menu.transform;
+		Messagelist messages = new GameObject("MessageList", typeof(Messagelist)).GetComponent<Messagelist>();
+		messages.transform.parent = canvas.transform;
+		messages.mDraggablePanel = new GameObject("Scroll", typeof(UIDraggableLoadingPanel)).GetComponent<UIDraggableLoadingPanel>();
+		messages.mDraggablePanel.transform.parent = messages.transform;
+		messages.mDraggablePanel.itemStepInLine = 1;
+		messages.mDraggablePanel.cellHeight = 100f;
+		MessageListItem row = new GameObject("Row", typeof(MessageListItem), typeof(UIWidget)).GetComponent<MessageListItem>();
+		row.gameObject.SetActive(false);
+		row.transform.parent = menu.transform;
+		row._panel = messages.mDraggablePanel;
+		row._giftLabel = new GameObject("Gift", typeof(UILabel)).GetComponent<UILabel>();
+		row._timeLabel = new GameObject("Time", typeof(UILabel)).GetComponent<UILabel>();
+		row._giftLabel.transform.parent = row._timeLabel.transform.parent = row.transform;
+		messages.mItemPrefab = row.gameObject;
+		EngineLoop.RunFrame();
+
+		leagueBoss.OnClickGiftBox();
+		Assert.True(GameFixture.RunUntil(() => Global.Instance.m_NewGiftBoxCount == 2 && messages.mDraggablePanel.GetItemList().Count > 0, 5));
+		Assert.Equal(2, Global.Instance.m_recieveGift.itemList.Count);
+		MessageListItem first = messages.mDraggablePanel.GetItemList()[0].go.GetComponent<MessageListItem>();
+		Assert.Equal("7 CP", first._giftLabel.text);
+
+		first.OnClickReceive();
+		Assert.True(GameFixture.RunUntil(() => Global.Instance.m_NewGiftBoxCount == 1, 5));
+		Assert.Equal(27, Global.Instance.AccountInfo.cp);
+		Assert.Equal(27u, p.account.m_CP);
+		Assert.Single(p.gifts);
+		Assert.Single(Global.Instance.m_recieveGift.itemList);
+		Assert.Equal("Gift box|7 CP", TopPopup());
+
+		int ap = Global.Instance.AccountInfo.ap;
+		messages.OnClickAllReceive();
+		Assert.True(GameFixture.RunUntil(() => Global.Instance.m_recieveGift.itemList.Count == 0 && Global.Instance.AccountInfo.ap == ap + 5, 5));
+		Assert.Equal(0, Global.Instance.m_NewGiftBoxCount);
+		Assert.Empty(p.gifts);
+		Assert.Equal("Gift box|5 AP", TopPopup());
+	}
 }
