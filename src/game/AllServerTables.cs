@@ -333,7 +333,9 @@ namespace game {
         public uint repeat_count, repeat_term;
         public System.DateTime end_time, create_time;
         public ref List<string> text { get { return ref message; } }
-        public List<string> image_url = new List<string>(), url = new List<string>();
+        // The wire carries no image or link for a notice: none in each of its languages.
+        public List<string> image_url { get { return message.ConvertAll(m => string.Empty); } }
+        public List<string> url { get { return message.ConvertAll(m => string.Empty); } }
 
         public tbl_notice(){
         }

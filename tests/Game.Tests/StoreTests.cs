@@ -27,6 +27,7 @@ public class StoreTests
 		Option.Instance.m_isPlayedTutorialTCG = true;
 		Popups();
 		new GameObject("KochavaManager").AddComponent<KochavaManager>();
+		new GameObject("SoundFXManager").AddComponent<SoundFXManager>();
 		return GameFixture.Server.State.Players.Values.First(p => p.Name == name);
 	}
 
@@ -59,6 +60,17 @@ public class StoreTests
 			store.AddComponent<UIPanel>();
 			PopupStore popupStore = store.AddComponent<PopupStore>();
 			popupStore.m_contentList = popupStore.m_buttonList = new GameObject[0];
+		}
+		GameObject notice = (GameObject)Resources.Load("UI/Prefabs/Popup/PopupNotice");
+		if (notice.GetComponent<UIPanel>() == null)
+		{
+			notice.AddComponent<UIPanel>();
+			PopupNotice popupNotice = notice.AddComponent<PopupNotice>();
+			popupNotice.m_image = popupNotice.m_web = popupNotice.m_text = popupNotice.m_todayReaded = new GameObject("Part");
+			popupNotice.m_image.transform.parent = notice.transform;
+			popupNotice.m_popupTitleLabel = new UILabel[0];
+			popupNotice.m_popupTextLabel = new[] { new GameObject("Label_Text", typeof(UILabel)).GetComponent<UILabel>() };
+			popupNotice.m_popupTextLabel[0].transform.parent = notice.transform;
 		}
 		GameObject popup = (GameObject)Resources.Load("UI/Prefabs/Popup/PopupDefault");
 		if (popup.GetComponent<UIPanel>() == null)
@@ -178,5 +190,53 @@ public class StoreTests
 		Assert.Equal(0, Global.Instance.m_NewGiftBoxCount);
 		Assert.Empty(p.gifts);
 		Assert.Equal("Gift box|5 AP", TopPopup());
+	}
+
+	[Fact]
+	public void AttendanceRewardsADayOnce()
+	{
+		Player p = LogIn();
+		int ap = Global.Instance.AccountInfo.ap;
+		bool done = false;
+		SendPacket.Instance.ReqAttendance(o => done = true);
+		Assert.True(GameFixture.RunUntil(() => done, 5));
+		Assert.Equal(1u, Global.Instance.m_resAttendance.attendance_today);
+		Assert.Equal(1, Option.Instance.m_attendanceDay);
+		Assert.Equal(5u, Global.Instance.m_resAttendance.reward_package_list.Single().AP);
+		Assert.Equal(ap + 5, Global.Instance.AccountInfo.ap);
+
+		done = false;
+		SendPacket.Instance.ReqAttendance(o => done = true);
+		Assert.True(GameFixture.RunUntil(() => done, 5));
+		Assert.Equal(1u, Global.Instance.m_resAttendance.attendance_today);
+		Assert.Empty(Global.Instance.m_resAttendance.reward_package_list);
+		Assert.Equal(ap + 5, Global.Instance.AccountInfo.ap);
+		Assert.Equal((uint)(ap + 5), p.account.m_AP);
+	}
+
+	[Fact]
+	public void NoticeHiddenTodayIsNotShownAgainThatDay()
+	{
+		LogIn();
+		bool done = false;
+		SendPacket.Instance.ReqRunShopPeriod(o => true);
+		SendPacket.Instance.ReqAttendance(o => true);
+		SendPacket.Instance.ReqNoticeList(o => done = true);
+		Assert.True(GameFixture.RunUntil(() => done, 5));
+		game.tbl_notice notice = Global.Instance.NoticeList.Single();
+
+		PopupManager.Instance.OpenNotice(notice);
+		PopupNotice popup = PopupManager.Instance.GetComponentsInChildren<PopupNotice>().Single();
+		Assert.StartsWith("Welcome, commander!", popup.m_popupTextLabel[0].text);
+		GameObject check = new GameObject("Check");
+		check.SetActive(false);
+		popup.OnClick_TodayReaded(check);
+		popup.OnClick_Close();
+		Assert.Equal("See you tomorrow!|Here is today's reward.", TopPopup());
+
+		done = false;
+		SendPacket.Instance.ReqNoticeList(o => done = true);
+		Assert.True(GameFixture.RunUntil(() => done, 5));
+		Assert.Empty(Global.Instance.NoticeList);
 	}
 }
