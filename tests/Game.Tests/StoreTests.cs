@@ -27,7 +27,7 @@ public class StoreTests
 		Option.Instance.m_isPlayedTutorialTCG = true;
 		Popups();
 		new GameObject("KochavaManager").AddComponent<KochavaManager>();
-		new GameObject("SoundFXManager").AddComponent<SoundFXManager>();
+		new GameObject("SoundFXManager", typeof(AudioSource)).AddComponent<SoundFXManager>();
 		return GameFixture.Server.State.Players.Values.First(p => p.Name == name);
 	}
 
@@ -110,10 +110,21 @@ public class StoreTests
 		Assert.Equal("Gift box|10 AP", TopPopup());
 
 		BuyPopup(4).OnClick_Buy();
-		EngineLoop.RunFrames(10);
+		Assert.False(SendPacket.Instance._Receives.ContainsKey("ResRunShop"));
 		Assert.Equal(15u, p.account.m_CP);
 		Assert.Empty(p.shopPeriod);
 		Assert.Equal("Notice|Not enough CP.", TopPopup());
+
+		// A period purchase gives nothing at once; its first day comes through the period shop's request.
+		GameFixture.Server.State.Give(p, EObjectType.CP, 0, 5);
+		SendPacket.Instance.ReqAccount(o => true);
+		Assert.True(GameFixture.RunUntil(() => Global.Instance.AccountInfo.cp == 20, 5));
+		BuyPopup(4).OnClick_Buy();
+		Assert.True(GameFixture.RunUntil(() => Global.Instance.m_runShopPeriodData.runShopPeriod != null, 5));
+		Assert.Equal(5u, Global.Instance.m_runShopPeriodData.runShopPeriod.Single().AP);
+		Assert.Equal(ap + 15, Global.Instance.AccountInfo.ap);
+		Assert.Equal(0, Global.Instance.AccountInfo.cp);
+		Assert.Equal(6u, p.shopPeriod.Single().remain_count);
 	}
 
 	[Fact]
@@ -125,7 +136,7 @@ public class StoreTests
 		int popups = PopupManager.Instance.transform.childCount;
 
 		buy.OnClick_Buy();
-		EngineLoop.RunFrames(10);
+		Assert.False(SendPacket.Instance._Receives.ContainsKey("ResRunShop"));
 		Assert.False(PlayerPrefs.HasKey(PopupStoreBuy.PREFS_IAP_ITEM_ID));
 		Assert.Equal(popups, PopupManager.Instance.transform.childCount);
 
