@@ -38,16 +38,16 @@ public class StoreTests
 		Assert.True(GameFixture.RunUntil(() => Global.Instance.m_shopData.dicShopInfo.Count == 4, 5));
 	}
 
+	// A goods item of the store's list chosen: the store opens its buy popup.
 	static PopupStoreBuy BuyPopup(uint shopId)
 	{
 		ShopInfo info = Global.Instance.m_shopData.dicShopInfo.Values.SelectMany(l => l).First(s => s.shop.id == shopId);
 		StoreItem item = new GameObject("StoreItem").AddComponent<StoreItem>();
 		item.ShopInfo = info;
 		item.Index = Global.Instance.m_shopData.dicShopInfo[(byte)(info.shop.index + 1)].IndexOf(info);
-		PopupStoreBuy buy = new GameObject("PopupStoreBuy").AddComponent<PopupStoreBuy>();
-		buy.Item = item;
+		PopupManager.Instance.GetComponentsInChildren<PopupStore>().Single().OnClick_StoreItem(item);
 		EngineLoop.RunFrame();
-		return buy;
+		return PopupManager.Instance.GetComponentsInChildren<PopupStoreBuy>().Last();
 	}
 
 	// The popups' art is missing: the blank placeholders get the parts PopupManager reads, so a handler that opens
@@ -60,6 +60,17 @@ public class StoreTests
 			store.AddComponent<UIPanel>();
 			PopupStore popupStore = store.AddComponent<PopupStore>();
 			popupStore.m_contentList = popupStore.m_buttonList = new GameObject[0];
+		}
+		GameObject buy = (GameObject)Resources.Load("UI/Prefabs/Popup/PopupStoreBuy");
+		if (buy.GetComponent<UIPanel>() == null)
+		{
+			buy.AddComponent<UIPanel>();
+			PopupStoreBuy popupStoreBuy = buy.AddComponent<PopupStoreBuy>();
+			popupStoreBuy.iconRoot = buy.transform;
+			popupStoreBuy.apMark = new GameObject("AP");
+			popupStoreBuy.nameLabel = new GameObject("Name", typeof(UILabel)).GetComponent<UILabel>();
+			popupStoreBuy.priceLabel = new GameObject("Price", typeof(UILabel)).GetComponent<UILabel>();
+			popupStoreBuy.apMark.transform.parent = popupStoreBuy.nameLabel.transform.parent = popupStoreBuy.priceLabel.transform.parent = buy.transform;
 		}
 		GameObject notice = (GameObject)Resources.Load("UI/Prefabs/Popup/PopupNotice");
 		if (notice.GetComponent<UIPanel>() == null)
@@ -101,10 +112,15 @@ public class StoreTests
 		Assert.Equal(new[] { 1, 4 }, Global.Instance.m_shopData.dicShopInfo[2].Select(s => (int)s.shop.id));
 		Assert.Equal(new[] { 3 }, Global.Instance.m_shopData.dicShopInfo[3].Select(s => (int)s.shop.id));
 		int ap = Global.Instance.AccountInfo.ap;
+		UILabel cpLabel = new GameObject("CP", typeof(UILabel), typeof(TopUICP)).GetComponent<UILabel>();
 
-		BuyPopup(1).OnClick_Buy();
+		PopupStoreBuy buy = BuyPopup(1);
+		Assert.Equal("10 AP|5", buy.nameLabel.text + "|" + buy.priceLabel.text);
+		buy.OnClick_Buy();
 		Assert.True(GameFixture.RunUntil(() => Global.Instance.AccountInfo.cp == 15, 5));
 		Assert.Equal(15u, p.account.m_CP);
+		EngineLoop.RunFrame();
+		Assert.Equal("15", cpLabel.text);
 		Assert.Equal(10u, Global.Instance.m_runShopData.runShopResult.Single().AP);
 		Assert.Equal(ap + 10, Global.Instance.AccountInfo.ap);
 		Assert.Equal("Gift box|10 AP", TopPopup());
@@ -133,6 +149,7 @@ public class StoreTests
 		LogIn();
 		OpenStore();
 		PopupStoreBuy buy = BuyPopup(3);
+		Assert.Equal("50 CP|$0.99", buy.nameLabel.text + "|" + buy.priceLabel.text);
 		int popups = PopupManager.Instance.transform.childCount;
 
 		buy.OnClick_Buy();
