@@ -69,7 +69,7 @@ public class Global : Singleton<Global>
     public uint m_myRankingAllCount;
     public int m_contentOpeningState;                       // index of the next notice to show
     public ResMapList m_season_result_data = new ResMapList(); // act clear counts last seen
-    public string m_NoticeURL;
+    public string m_NoticeURL { get { return rankedName; } set { rankedName = value; } } // the ranking the title keeps for the ranking reward notice
     public bool m_isOpenedGetRewardPack;
     public DateTime m_pointSaveTime;
     public uint nextPlaceId;

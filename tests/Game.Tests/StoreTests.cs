@@ -225,19 +225,20 @@ public class StoreTests
 	{
 		Player p = LogIn();
 		int ap = Global.Instance.AccountInfo.ap;
-		bool done = false;
-		SendPacket.Instance.ReqAttendance(o => done = true);
-		Assert.True(GameFixture.RunUntil(() => done, 5));
+		Global.Instance.NoticeList = new System.Collections.Generic.List<game.tbl_notice>();
+		LeagueBoss.m_isFromTitle = false;
+		new GameObject("LeagueBoss").AddComponent<LeagueBoss>();
+		Assert.True(GameFixture.RunUntil(() => Option.Instance.m_attendanceDay == 1, 5));
 		Assert.Equal(1u, Global.Instance.m_resAttendance.attendance_today);
 		Assert.Equal(1, Option.Instance.m_attendanceDay);
 		Assert.Equal(5u, Global.Instance.m_resAttendance.reward_package_list.Single().AP);
 		Assert.Equal(ap + 5, Global.Instance.AccountInfo.ap);
+		Assert.Equal("See you tomorrow!|Here is today's reward.", TopPopup());
 
-		done = false;
-		SendPacket.Instance.ReqAttendance(o => done = true);
-		Assert.True(GameFixture.RunUntil(() => done, 5));
+		PopupManager.Instance.ClosePopupAll();
+		Global.Instance.m_pointSaveTime = Global.Instance.NowServerTime.AddMinutes(-31);
+		Assert.True(GameFixture.RunUntil(() => Global.Instance.m_resAttendance.reward_package_list.Count == 0, 5));
 		Assert.Equal(1u, Global.Instance.m_resAttendance.attendance_today);
-		Assert.Empty(Global.Instance.m_resAttendance.reward_package_list);
 		Assert.Equal(ap + 5, Global.Instance.AccountInfo.ap);
 		Assert.Equal((uint)(ap + 5), p.account.m_AP);
 	}
