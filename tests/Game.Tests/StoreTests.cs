@@ -252,9 +252,12 @@ public class StoreTests
 		SendPacket.Instance.ReqAttendance(o => true);
 		SendPacket.Instance.ReqNoticeList(o => done = true);
 		Assert.True(GameFixture.RunUntil(() => done, 5));
-		game.tbl_notice notice = Global.Instance.NoticeList.Single();
+		Assert.Single(Global.Instance.NoticeList);
 
-		PopupManager.Instance.OpenNotice(notice);
+		Global.Instance.m_pointSaveTime = Global.Instance.NowServerTime;
+		LeagueBoss.m_isFromTitle = true;
+		new GameObject("LeagueBoss").AddComponent<LeagueBoss>();
+		Assert.True(GameFixture.RunUntil(() => PopupManager.Instance.GetComponentsInChildren<PopupNotice>().Length == 1, 5));
 		PopupNotice popup = PopupManager.Instance.GetComponentsInChildren<PopupNotice>().Single();
 		Assert.StartsWith("Welcome, commander!", popup.m_popupTextLabel[0].text);
 		GameObject check = new GameObject("Check");
