@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using Common;
 using StandInServer;
 using UnityEngine;
@@ -32,19 +33,16 @@ public class StoreTests
 	}
 
 	// The store opened from its manager: the goods and the shop list, split into the tabs.
-	static void OpenStore()
+	static void OpenStore(int tab)
 	{
-		new GameObject("StoreManager").AddComponent<StoreManager>().OpenStore(0);
-		Assert.True(GameFixture.RunUntil(() => Global.Instance.m_shopData.dicShopInfo.Count == 4, 5));
+		new GameObject("StoreManager").AddComponent<StoreManager>().OpenStore(tab);
+		Assert.True(GameFixture.RunUntil(() => PopupManager.Instance.GetComponentsInChildren<StoreItem>().Length > 0, 5));
 	}
 
-	// A goods item of the store's list chosen: the store opens its buy popup.
+	// A goods item of the store's open tab chosen: the store opens its buy popup.
 	static PopupStoreBuy BuyPopup(uint shopId)
 	{
-		ShopInfo info = Global.Instance.m_shopData.dicShopInfo.Values.SelectMany(l => l).First(s => s.shop.id == shopId);
-		StoreItem item = new GameObject("StoreItem").AddComponent<StoreItem>();
-		item.ShopInfo = info;
-		item.Index = Global.Instance.m_shopData.dicShopInfo[(byte)(info.shop.index + 1)].IndexOf(info);
+		StoreItem item = PopupManager.Instance.GetComponentsInChildren<StoreItem>().First(i => i.ShopInfo != null && i.ShopInfo.shop.id == shopId);
 		PopupManager.Instance.GetComponentsInChildren<PopupStore>().Single().OnClick_StoreItem(item);
 		EngineLoop.RunFrame();
 		return PopupManager.Instance.GetComponentsInChildren<PopupStoreBuy>().Last();
@@ -59,7 +57,9 @@ public class StoreTests
 		{
 			store.AddComponent<UIPanel>();
 			PopupStore popupStore = store.AddComponent<PopupStore>();
-			popupStore.m_contentList = popupStore.m_buttonList = new GameObject[0];
+			popupStore.m_buttonList = new GameObject[0];
+			popupStore.m_contentList = new[] { Tab(store, typeof(StoreCardScrollView), typeof(StoreItemCard)), Tab(store, typeof(StoreLimitedScrollView), typeof(StoreItemLimited)),
+				Tab(store, typeof(StoreAPScrollView), typeof(StoreItemAP)), Tab(store, typeof(StoreCPScrollView), typeof(StoreItemCP)) };
 		}
 		GameObject buy = (GameObject)Resources.Load("UI/Prefabs/Popup/PopupStoreBuy");
 		if (buy.GetComponent<UIPanel>() == null)
@@ -96,6 +96,38 @@ public class StoreTests
 		}
 	}
 
+	// A store tab: its list with a hidden row to copy, each with the parts their scripts name.
+	static GameObject Tab(GameObject store, Type list, Type row)
+	{
+		GameObject tab = Hidden(store.transform, list.Name);
+		tab.AddComponent<UIScrollView>();
+		GameObject item = Hidden(tab.transform, row.Name);
+		Parts(item.AddComponent(row), null);
+		Parts(tab.AddComponent(list), item);
+		return tab;
+	}
+
+	static GameObject Hidden(Transform parent, string name)
+	{
+		GameObject go = new GameObject(name);
+		go.SetActive(false);
+		go.transform.parent = parent;
+		return go;
+	}
+
+	static void Parts(Component script, GameObject row)
+	{
+		foreach (FieldInfo field in script.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
+		{
+			GameObject part = new GameObject(field.Name);
+			part.transform.parent = script.transform;
+			if (field.FieldType == typeof(UILabel)) field.SetValue(script, part.AddComponent<UILabel>());
+			else if (field.FieldType == typeof(UIGrid)) field.SetValue(script, part.AddComponent<UIGrid>());
+			else if (field.FieldType == typeof(Transform)) field.SetValue(script, part.transform);
+			else if (field.FieldType == typeof(GameObject)) field.SetValue(script, row ?? part);
+		}
+	}
+
 	// The texts of the popup on top.
 	static string TopPopup()
 	{
@@ -107,10 +139,11 @@ public class StoreTests
 	public void CpPurchaseChangesTheAccountAndBringsRewardsAndTooLittleCpIsRefused()
 	{
 		Player p = LogIn();
-		OpenStore();
+		OpenStore(2);
 		Assert.Equal(new[] { 2 }, Global.Instance.m_shopData.dicShopInfo[0].Select(s => (int)s.shop.id));
 		Assert.Equal(new[] { 1, 4 }, Global.Instance.m_shopData.dicShopInfo[2].Select(s => (int)s.shop.id));
 		Assert.Equal(new[] { 3 }, Global.Instance.m_shopData.dicShopInfo[3].Select(s => (int)s.shop.id));
+		Assert.Equal(new[] { "AP pack 5", "Daily AP 20" }, PopupManager.Instance.GetComponentsInChildren<StoreItemAP>().Select(i => i.nameLabel.text + " " + i.priceLabel.text));
 		int ap = Global.Instance.AccountInfo.ap;
 		UILabel cpLabel = new GameObject("CP", typeof(UILabel), typeof(TopUICP)).GetComponent<UILabel>();
 
@@ -147,7 +180,7 @@ public class StoreTests
 	public void CashPurchaseStaysUnpaidUnlessPaidAndThenTheServerRefusesTheReceiptWhichIsKeptAndSentAgain()
 	{
 		LogIn();
-		OpenStore();
+		OpenStore(3);
 		PopupStoreBuy buy = BuyPopup(3);
 		Assert.Equal("50 CP|$0.99", buy.nameLabel.text + "|" + buy.priceLabel.text);
 		int popups = PopupManager.Instance.transform.childCount;
