@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using System.Linq;
 using System.Reflection;
 using Common;
@@ -65,20 +64,14 @@ public class StoreTests
 		if (buy.GetComponent<UIPanel>() == null)
 		{
 			buy.AddComponent<UIPanel>();
-			PopupStoreBuy popupStoreBuy = buy.AddComponent<PopupStoreBuy>();
-			popupStoreBuy.iconRoot = buy.transform;
-			popupStoreBuy.apMark = new GameObject("AP");
-			popupStoreBuy.nameLabel = new GameObject("Name", typeof(UILabel)).GetComponent<UILabel>();
-			popupStoreBuy.priceLabel = new GameObject("Price", typeof(UILabel)).GetComponent<UILabel>();
-			popupStoreBuy.apMark.transform.parent = popupStoreBuy.nameLabel.transform.parent = popupStoreBuy.priceLabel.transform.parent = buy.transform;
+			Parts(buy.AddComponent<PopupStoreBuy>(), null);
 		}
 		GameObject notice = (GameObject)Resources.Load("UI/Prefabs/Popup/PopupNotice");
 		if (notice.GetComponent<UIPanel>() == null)
 		{
 			notice.AddComponent<UIPanel>();
 			PopupNotice popupNotice = notice.AddComponent<PopupNotice>();
-			popupNotice.m_image = popupNotice.m_web = popupNotice.m_text = popupNotice.m_todayReaded = new GameObject("Part");
-			popupNotice.m_image.transform.parent = notice.transform;
+			Parts(popupNotice, null);
 			popupNotice.m_popupTitleLabel = new UILabel[0];
 			popupNotice.m_popupTextLabel = new[] { new GameObject("Label_Text", typeof(UILabel)).GetComponent<UILabel>() };
 			popupNotice.m_popupTextLabel[0].transform.parent = notice.transform;
