@@ -333,7 +333,9 @@ namespace game {
         public uint repeat_count, repeat_term;
         public System.DateTime end_time, create_time;
         public ref List<string> text { get { return ref message; } }
-        public List<string> image_url = new List<string>(), url = new List<string>();
+        // The wire carries no image or link for a notice: none in each of its languages.
+        public List<string> image_url { get { return message.ConvertAll(m => string.Empty); } }
+        public List<string> url { get { return message.ConvertAll(m => string.Empty); } }
 
         public tbl_notice(){
         }
@@ -448,8 +450,10 @@ namespace game {
         public ref string Icon { get { return ref icon; } }
         public ref string iconName { get { return ref icon; } }
         public ref uint Price { get { return ref consume_count; } }
-        public List<string> names = new List<string>(), title = new List<string>();
-        public ref List<string> Name { get { return ref names; } }
+        public List<string> title = new List<string>();
+        // The goods' name in each language: the design text named by its reward pack group.
+        public List<string> names { get { design.tbl_reward_pack_group g; design.tbl_text t; return Singleton<DesignTable>.Instance.LoadedObjects.Tbl_RewardPackGroup.byKey.TryGetValue(reward_pack_group_id, out g) && Singleton<DesignTable>.Instance.LoadedObjects.Tbl_Text.DicTable.TryGetValue(g.name, out t) ? t.text : new List<string>(); } }
+        public List<string> Name { get { return names; } }
         public uint count, value1, value2;
         public ref uint Count { get { return ref count; } }
         public ref string desc { get { return ref guide_text; } }
