@@ -501,6 +501,8 @@ public partial class MyMarshaller : Api.Marshaller
         Write(message, msg_struct.m_CardDeckID);
         Write(message, msg_struct.m_UpdateTime);
         Write(message, msg_struct.m_DeleteTime);
+        Write(message, msg_struct.card_inventory_ids);
+        Write(message, msg_struct.buffs);
     }
 
     public static void Read(global::Api.Message message, out account.tbl_card_deck msg_struct) 
@@ -512,6 +514,8 @@ public partial class MyMarshaller : Api.Marshaller
         Read(message, out msg_struct.m_CardDeckID);
         Read(message, out msg_struct.m_UpdateTime);
         Read(message, out msg_struct.m_DeleteTime);
+        Read(message, out msg_struct.card_inventory_ids);
+        Read(message, out msg_struct.buffs);
     }
 
     /// <summary>

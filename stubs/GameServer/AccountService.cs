@@ -170,8 +170,8 @@ namespace StandInServer
 		}
 
 		/// <summary>
-		/// The deck record on the wire holds its number and times only; the cards' own card_deck_id says which
-		/// deck each belongs to, so this stores the times.
+		/// Stores the deck's slots (card inventory ids, 0 = empty; ids of cards the account doesn't own become 0)
+		/// and its times; each card's card_deck_id then names the deck whose slots hold it.
 		/// </summary>
 		public bool ReqSetCardDeck(IRmiContext context, string otp, account.tbl_card_deck cardDeck)
 		{
@@ -184,6 +184,18 @@ namespace StandInServer
 			if (deck == null)
 			{
 				return m_send.ResCardError(context, EErrorCode.CardDeck_Invalid_CardDeck);
+			}
+			deck.card_inventory_ids = cardDeck.card_inventory_ids.Select(id => p.cards.Any(c => c.m_SerialNo == id) ? id : 0).ToList();
+			foreach (account.tbl_card card in p.cards)
+			{
+				if (deck.card_inventory_ids.Contains(card.m_SerialNo))
+				{
+					card.card_deck_id = deck.m_CardDeckID;
+				}
+				else if (card.card_deck_id == deck.m_CardDeckID)
+				{
+					card.card_deck_id = 0;
+				}
 			}
 			deck.m_UpdateTime = DateTime.Now;
 			deck.m_DeleteTime = cardDeck.m_DeleteTime;

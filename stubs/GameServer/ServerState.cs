@@ -75,7 +75,7 @@ namespace StandInServer
 			return Players.TryGetValue(serial, out p) ? p : null;
 		}
 
-		/// <summary>A new account: the design's starting AP, CP and cards (all in deck 1, the leader deck), empty decks up to the default count.</summary>
+		/// <summary>A new account: the design's starting AP, CP and cards (all in deck 1, the leader deck, in its slots), empty decks up to the default count.</summary>
 		public Player Create(byte loginType, string loginId, byte osType, string name, string pushId)
 		{
 			DateTime now = DateTime.Now;
@@ -109,7 +109,9 @@ namespace StandInServer
 			{
 				for (uint n = 0; n < row.quantity; n++)
 				{
-					AddCard(p, row.card_id, 1).card_deck_id = 1;
+					account.tbl_card card = AddCard(p, row.card_id, 1);
+					card.card_deck_id = 1;
+					p.decks[0].card_inventory_ids.Add(card.m_SerialNo);
 				}
 			}
 			p.match.id = serial;
@@ -172,13 +174,12 @@ namespace StandInServer
 			return deck;
 		}
 
-		/// <summary>A card at the given level, its values from the design card and its grade's level row.</summary>
+		/// <summary>A card at the given level, its values from the design card and its grade's level row; its serial is its inventory id.</summary>
 		public account.tbl_card AddCard(Player p, uint cardId, uint level)
 		{
 			tbl_card design = m_design.Card(cardId);
 			account.tbl_card card = new account.tbl_card();
-			card.m_Index = p.Serial;
-			card.m_SerialNo = NextSerial();
+			card.m_Index = card.m_SerialNo = NextSerial();
 			card.card_id = cardId;
 			card.level = 1;
 			card.cost = design.cost;

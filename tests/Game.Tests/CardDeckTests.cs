@@ -1,0 +1,228 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using Common;
+using StandInServer;
+using UnityEngine;
+using Xunit;
+
+public class CardDeckTests
+{
+	/// <summary>Boot, start the client behind the signature check, create an account, load the design tables through PatchTable, then the cards and decks as the card menu loads them.</summary>
+	static Player Login()
+	{
+		GameFixture.Boot();
+		SendPacket.Instance.SetStart();
+		string name = "c" + Guid.NewGuid().ToString("N").Substring(0, 10);
+		bool done = false;
+		SendPacket.Instance.ReqCreateAccount(EAccountLoginType.Guest, name, EAccountLoginOSType.Google, name, "", o => done = true);
+		Assert.True(GameFixture.RunUntil(() => done, 5f));
+		done = false;
+		SendPacket.Instance.ReqAccount(o => done = true);
+		Assert.True(GameFixture.RunUntil(() => done, 5f));
+		PatchTable patch = new GameObject("PatchTable").AddComponent<PatchTable>();
+		Assert.True(GameFixture.RunUntil(() => patch.m_patchCount > 0 && patch.m_step == patch.m_patchCount, 10f));
+		// What StateManager's next state (TALMERIA_CI) loads; the menu root it needs is in the scene.
+		NewCardCheck.Instance.Load();
+		return GameFixture.Server.State.FindByName(name);
+	}
+
+	static void LoadCards()
+	{
+		CardDeckManager.Instance.m_card_deck_list.Clear();
+		new GameObject("MenuBottomUI").AddComponent<MenuBottomUI>().ReqCardList_Card();
+		Assert.True(GameFixture.RunUntil(() => CardDeckManager.Instance.Count() > 0, 5f));
+	}
+
+	static T Add<T>(GameObject parent, string name) where T : Component
+	{
+		GameObject go = new GameObject(name);
+		go.transform.parent = parent.transform;
+		return go.AddComponent<T>();
+	}
+
+	static uint Cp()
+	{
+		return Global.Instance.AccountInfo.tblAccount.m_CP;
+	}
+
+	static Card Owned(uint cardId)
+	{
+		return CardInventoryManager.Instance.m_cardList[cardId];
+	}
+
+	/// <summary>Calls a handler as the engine calls a button's: an exception (a blank popup's missing parts) is logged and the frame goes on.</summary>
+	static void Press(Action handler)
+	{
+		try
+		{
+			handler();
+		}
+		catch (NullReferenceException e)
+		{
+			Debug.LogException(e);
+		}
+	}
+
+	/// <summary>The card collection screen with the parts its handlers read, on the page of grade B (the leader card 1001's).</summary>
+	static CardInventory OpenCardInventory()
+	{
+		Option.Instance.m_isPlayedTutorialTCG = false;
+		new GameObject("UI Root");
+		GameObject root = new GameObject("Panel_CardInventory");
+		root.SetActive(false);
+		CardInventory inventory = root.AddComponent<CardInventory>();
+		inventory.m_cardInfo = new GameObject("CardInfo");
+		foreach (string n in new[] { "CardName", "RankName", "TypeName", "LevelNumber", "CostNumber", "LifeNumber", "ValueSubject", "ValueNumber", "RangeNumber", "SkillText" })
+		{
+			Add<UILabel>(inventory.m_cardInfo, n);
+		}
+		Add<UISprite>(inventory.m_cardInfo, "RankIcon");
+		Add<UISprite>(inventory.m_cardInfo, "TypeIcon");
+		Add<Transform>(inventory.m_cardInfo, "Range");
+		Add<Transform>(inventory.m_cardInfo, "LevelupLock");
+		Add<CardInfo>(inventory.m_cardInfo, "CardIcon");
+		inventory.m_spriteRankPrev = Add<UISprite>(root, "RankPrev");
+		inventory.m_spriteRankNow = Add<UISprite>(root, "RankNow");
+		inventory.m_spriteRankNext = Add<UISprite>(root, "RankNext");
+		inventory.m_cover = Add<Transform>(root, "Cover").gameObject;
+		inventory.m_pagePrev = Add<Transform>(root, "PagePrev").gameObject;
+		inventory.m_cursorLeft = Add<Transform>(root, "CursorLeft").gameObject;
+		inventory.m_charInfo = Add<CharInfo>(root, "CharInfo");
+		root.SetActive(true);
+		inventory.NextPage();
+		inventory.NextPage();
+		return inventory;
+	}
+
+	/// <summary>The popup's OK button calls this handler of the screen (the popup itself is a blank placeholder).</summary>
+	static void LevelUpBuy(CardInventory inventory)
+	{
+		Press(() => typeof(CardInventory).GetMethod("OnClick_LevelUpBuy", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(inventory, BindingFlags.DoNotWrapExceptions, null, null, null));
+	}
+
+	[Fact]
+	public void UpgradeRaisesTheLevelAndTakesItsPrice()
+	{
+		Player player = Login();
+		LoadCards();
+		CardInventory inventory = OpenCardInventory();
+		Card card = Owned(1001);
+		uint cp = Cp();
+		LevelUpBuy(inventory);
+		Assert.True(GameFixture.RunUntil(() => card.GetLevel() == 2, 5f));
+		Assert.Equal(cp - 1, Cp());
+		Assert.Equal(card.GetCardData().hp + 1, card.GetHP());
+		Assert.Equal(2u, player.cards.Single(c => c.card_id == 1001).level);
+	}
+
+	[Fact]
+	public void BoughtSlotsCostCpAndGiveDecksAndWithoutCpSlotAndUpgradeAreRefused()
+	{
+		Player player = Login();
+		LoadCards();
+		PopupExtendDeck popup = new GameObject("PopupExtendDeck").AddComponent<PopupExtendDeck>();
+		int price = DesignCommonValue.Instance.GetValue(ECommonValue.Card_Deck_Add_CP);
+		for (int n = 4; n <= 5; n++)
+		{
+			uint cp = Cp();
+			popup.OnClick_Buy();
+			Assert.True(GameFixture.RunUntil(() => CardDeckManager.Instance.Count() == n, 5f));
+			Assert.Equal(cp - (uint)price, Cp());
+			Assert.Equal(n, CardDeckManager.Instance.m_card_deck_list.Last().deck_number);
+			Assert.Equal(n, player.decks.Count);
+		}
+		Assert.True(Cp() < price && Cp() < 1);
+		CardInventory inventory = OpenCardInventory();
+		Press(popup.OnClick_Buy);
+		LevelUpBuy(inventory);
+		EngineLoop.RunFrames(10);
+		Assert.Equal(5, CardDeckManager.Instance.Count());
+		Assert.Equal(5, player.decks.Count);
+		Assert.Equal(1u, Owned(1001).GetLevel());
+		Assert.Equal(1u, player.cards.Single(c => c.card_id == 1001).level);
+	}
+
+	static DeckTable Table()
+	{
+		return Add<DeckTable>(new GameObject("DeckSetting"), "DeckTable");
+	}
+
+	[Fact]
+	public void ASavedDeckComesBackAsSavedAndBecomesTheLeaderDeck()
+	{
+		Player player = Login();
+		// A second leader card, as a reward would bring it: the first is in deck 1.
+		GameFixture.Server.State.Give(player, EObjectType.Card, 2001, 1);
+		LoadCards();
+		Option.Instance.m_isPlayedTutorialTCG = true;
+		DeckTable table = Table();
+		CardDeckManager.EditDeck deck = CardDeckManager.Instance.cloneDeck;
+		deck.SetDeckClone(1);
+		Assert.Equal(DeckTable.EIsCanDeck.HasDeck, table.IsCanDeckEquip(Owned(1002)));
+		Assert.Equal(DeckTable.EIsCanDeck.OK, table.IsCanDeckEquip(Owned(2001)));
+		Assert.True(deck.AddStartCard(Owned(2001)));
+		List<long> sent = new List<long>(deck.DeckData.card_inventory_ids);
+		BottomUIDeckSetting bottom = new GameObject("BottomUIDeckSetting").AddComponent<BottomUIDeckSetting>();
+		bottom.OnClick_SaveDeck();
+		Assert.True(GameFixture.RunUntil(() => Owned(2001).CardData.card_deck_id == 2, 5f));
+		Assert.Equal(2, player.cards.Single(c => c.card_id == 2001).card_deck_id);
+		LoadCards();
+		Assert.Equal(sent, CardDeckManager.Instance.m_card_deck_list[1].card_inventory_ids);
+		Assert.Equal(2, Owned(2001).CardData.card_deck_id);
+
+		deck.SetDeckClone(1);
+		Assert.Equal(1, CardDeckManager.Instance.GetMainDeckId());
+		bottom.OnClick_MakeLeader();
+		Assert.True(GameFixture.RunUntil(() => CardDeckManager.Instance.GetMainDeckId() == 2, 5f));
+		Assert.Equal(2, player.account.m_LeaderDeckID);
+	}
+
+	[Fact]
+	public void ADeckThatBreaksARuleIsRefusedBeforeItIsSent()
+	{
+		Player player = Login();
+		GameFixture.Server.State.Give(player, EObjectType.Card, 2001, 1);
+		LoadCards();
+		DeckTable table = Table();
+		CardDeckManager.EditDeck deck = CardDeckManager.Instance.cloneDeck;
+		deck.SetDeckClone(0);
+		Assert.Equal(DeckTable.EIsCanDeck.Leader_Conflict, table.IsCanDeckEquip(Owned(2001)));
+		Assert.True(deck.RemoveCard(Owned(1001).CardData.id));
+		Assert.False(deck.IsCanMakeDeck());
+		Press(new GameObject("BottomUIDeckSetting").AddComponent<BottomUIDeckSetting>().OnClick_SaveDeck);
+		bool sent = false;
+		SendPacket.Instance.ReqCardDeckList(o => sent = true);
+		Assert.True(GameFixture.RunUntil(() => sent, 5f));
+		Assert.Equal(1, player.cards.Single(c => c.card_id == 1001).card_deck_id);
+		Assert.Contains(Owned(1001).CardData.id, player.decks[0].card_inventory_ids);
+	}
+
+	[Fact]
+	public void SortingAndFilteringOrderTheCardsAsTheCodeSays()
+	{
+		Login();
+		LoadCards();
+		CardDeckSettingManager screen = CardDeckSettingManager.Instance;
+		screen.fillterUI = new GameObject("DeckFillter").AddComponent<DeckFillter>();
+		screen.sortUI = new GameObject("DeckSort").AddComponent<DeckSort>();
+		screen.fillterUI.mCurrentType = (int)CardInventoryManager.EFilterType.Type_002;
+		screen.InitFillterSortCardList();
+		screen.sortUI.InitStartSort();
+		Assert.Equal(new uint[] { 1006, 1002 }, screen.GetCardList().Select(c => c.GetCardId()));
+		screen.fillterUI.mCurrentType = (int)CardInventoryManager.EFilterType.Leader;
+		screen.InitFillterSortCardList();
+		Assert.Equal(new uint[] { 1001 }, screen.GetCardList().Select(c => c.GetCardId()));
+		screen.fillterUI.mCurrentType = (int)CardInventoryManager.EFilterType.None;
+		screen.fillterUI.mCurrentGrade = (int)CardInventoryManager.EFilterGrade.C;
+		screen.InitFillterSortCardList();
+		Assert.Equal(new uint[] { 1004, 1005, 1006 }, screen.GetCardList().Select(c => c.GetCardId()).OrderBy(id => id));
+		screen.fillterUI.mCurrentGrade = (int)CardInventoryManager.EFilterGrade.None;
+		screen.InitFillterSortCardList();
+		List<Card> list = screen.GetCardList();
+		CardInventoryManager.Instance.SortFilter(list, CardInventoryManager.ESortState.Cost, true);
+		// Cost 5, then the two of cost 4 by grade (C before D), the two of 3 likewise, then the leader's 0.
+		Assert.Equal(new uint[] { 1006, 1005, 1003, 1004, 1002, 1001 }, list.Select(c => c.GetCardId()));
+	}
+}
