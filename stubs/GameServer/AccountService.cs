@@ -146,7 +146,22 @@ namespace StandInServer
 		public bool ReqCardDeckList(IRmiContext context, string otp)
 		{
 			Player p = Session(context, otp);
-			return p != null && m_send.ResCardDeckList(context, p.decks);
+			if (p == null)
+			{
+				return false;
+			}
+			p.decks.ForEach(d => BuffSlots(p, d));
+			return m_send.ResCardDeckList(context, p.decks);
+		}
+
+		/// <summary>A deck's buff list has one slot (0 = empty) for each buff the account may set on a deck.</summary>
+		private account.tbl_card_deck BuffSlots(Player p, account.tbl_card_deck deck)
+		{
+			while (deck.buffs.Count < BuffCount(p))
+			{
+				deck.buffs.Add(0);
+			}
+			return deck;
 		}
 
 		private account.tbl_card_deck Deck(Player p, byte deckNo)
@@ -219,7 +234,7 @@ namespace StandInServer
 				return m_send.ResCardError(context, EErrorCode.Account_Low_CP);
 			}
 			p.account.m_CP -= price;
-			return m_send.ResPurchaseCardDeck(context, m_state.AddDeck(p, DateTime.Now), Info(p));
+			return m_send.ResPurchaseCardDeck(context, BuffSlots(p, m_state.AddDeck(p, DateTime.Now)), Info(p));
 		}
 
 		/// <summary>The buffs whose condition (tbl_card_deck_buff_by_condition, same id) the account's cards meet.</summary>
@@ -278,18 +293,18 @@ namespace StandInServer
 			{
 				return m_send.ResCardError(context, EErrorCode.CardDeck_Invalid_CardDeck);
 			}
-			if (buffs.Count > BuffCount(p))
+			if (buffs.Count(id => id != 0) > BuffCount(p))
 			{
 				return m_send.ResCardError(context, EErrorCode.CardDeckBuff_Invalid_CardDeckBuff_Max_Count);
 			}
 			List<account.tbl_card_deck_buff> open = OpenBuffs(p);
-			if (buffs.Any(id => !open.Any(b => b.card_deck_buff_id == id)))
+			if (buffs.Any(id => id != 0 && !open.Any(b => b.card_deck_buff_id == id)))
 			{
 				return m_send.ResCardError(context, EErrorCode.CardDeckBuff_Invalid_CardDeckBuff_ID);
 			}
-			deck.buffs = new List<uint>(buffs);
+			deck.buffs = buffs.Where(id => id != 0).ToList();
 			deck.m_UpdateTime = DateTime.Now;
-			return m_send.ResSetCardDeckBuff(context, deck);
+			return m_send.ResSetCardDeckBuff(context, BuffSlots(p, deck));
 		}
 
 		private CardDeckInfo LeaderDeck(Player p)
@@ -300,7 +315,7 @@ namespace StandInServer
 			info.cards = p.cards.Where(c => c.card_deck_id == p.account.m_LeaderDeckID).ToList();
 			if (deck != null)
 			{
-				foreach (uint id in deck.buffs)
+				foreach (uint id in deck.buffs.Where(id => id != 0))
 				{
 					account.tbl_card_deck_buff buff = new account.tbl_card_deck_buff();
 					buff.m_Index = id;

@@ -150,33 +150,61 @@ public class CardDeckTests
 	}
 
 	[Fact]
-	public void ASavedDeckComesBackAsSavedAndBecomesTheLeaderDeck()
+	public void ASavedDeckComesBackAsSavedWithItsBuff()
+	{
+		Player player = Login();
+		LoadCards();
+		Option.Instance.m_isPlayedTutorialTCG = true;
+		CardDeckManager.EditDeck deck = CardDeckManager.Instance.cloneDeck;
+		deck.SetDeckClone(0);
+		Assert.True(deck.RemoveCard(Owned(1006).CardData.id));
+		List<long> sent = new List<long>(deck.DeckData.card_inventory_ids);
+		BottomUIDeckSetting bottom = new GameObject("BottomUIDeckSetting").AddComponent<BottomUIDeckSetting>();
+		bottom.OnClick_SaveDeck();
+		Assert.True(GameFixture.RunUntil(() => Owned(1006).CardData.card_deck_id == 0, 5f));
+		Assert.Equal(0, player.cards.Single(c => c.card_id == 1006).card_deck_id);
+		LoadCards();
+		Assert.Equal(sent, CardDeckManager.Instance.m_card_deck_list[0].card_inventory_ids);
+		Assert.Equal(0, Owned(1006).CardData.card_deck_id);
+
+		// Its buffs: one slot (no map cleared yet); buff 2 needs a card of level 2, buff 3 two rare cards.
+		deck.SetDeckClone(0);
+		bottom.OnClick_ManageBuff();
+		Assert.True(GameFixture.RunUntil(() => Global.Instance.m_cardDeckBuffListData.cardDeckBuffList != null, 5f));
+		GameObject go = new GameObject("PopupDeckBuffList");
+		go.SetActive(false);
+		PopupDeckBuffList popup = go.AddComponent<PopupDeckBuffList>();
+		popup.CheckCountLabel = popup.MaxCountLabel = popup.AttackStatLabel = popup.HealStatLabel = popup.HpStatLabel = popup.CostStatLabel = popup.TurnCostStatLabel = popup.TimeStatLabel = go.AddComponent<UILabel>();
+		go.SetActive(true);
+		EngineLoop.RunFrames(2);
+		popup.CheckAdd(1);
+		popup.CheckAdd(2);
+		popup.CheckAdd(0);
+		Assert.Equal(1, popup.checkCount);
+		popup.OnClick_SaveBuff();
+		Assert.True(GameFixture.RunUntil(() => CardDeckManager.Instance.m_card_deck_list[0].buffs.Contains(3u), 5f));
+		Assert.Equal(new List<uint> { 3 }, player.decks[0].buffs);
+	}
+
+	[Fact]
+	public void TheLeaderDeckChanges()
 	{
 		Player player = Login();
 		// A second leader card, as a reward would bring it: the first is in deck 1.
 		GameFixture.Server.State.Give(player, EObjectType.Card, 2001, 1);
 		LoadCards();
 		Option.Instance.m_isPlayedTutorialTCG = true;
-		DeckTable table = Table();
+		new GameObject("KochavaManager").AddComponent<KochavaManager>();
 		CardDeckManager.EditDeck deck = CardDeckManager.Instance.cloneDeck;
 		deck.SetDeckClone(1);
-		Assert.Equal(DeckTable.EIsCanDeck.HasDeck, table.IsCanDeckEquip(Owned(1002)));
-		Assert.Equal(DeckTable.EIsCanDeck.OK, table.IsCanDeckEquip(Owned(2001)));
+		Assert.Equal(DeckTable.EIsCanDeck.OK, Table().IsCanDeckEquip(Owned(2001)));
 		Assert.True(deck.AddStartCard(Owned(2001)));
-		List<long> sent = new List<long>(deck.DeckData.card_inventory_ids);
-		BottomUIDeckSetting bottom = new GameObject("BottomUIDeckSetting").AddComponent<BottomUIDeckSetting>();
-		bottom.OnClick_SaveDeck();
-		Assert.True(GameFixture.RunUntil(() => Owned(2001).CardData.card_deck_id == 2, 5f));
-		Assert.Equal(2, player.cards.Single(c => c.card_id == 2001).card_deck_id);
-		LoadCards();
-		Assert.Equal(sent, CardDeckManager.Instance.m_card_deck_list[1].card_inventory_ids);
-		Assert.Equal(2, Owned(2001).CardData.card_deck_id);
-
-		deck.SetDeckClone(1);
 		Assert.Equal(1, CardDeckManager.Instance.GetMainDeckId());
-		bottom.OnClick_MakeLeader();
+		// Deck 2 as saved has no leader yet: the button saves it first, then makes it the leader deck.
+		new GameObject("BottomUIDeckSetting").AddComponent<BottomUIDeckSetting>().OnClick_MakeLeader();
 		Assert.True(GameFixture.RunUntil(() => CardDeckManager.Instance.GetMainDeckId() == 2, 5f));
 		Assert.Equal(2, player.account.m_LeaderDeckID);
+		Assert.Equal(2, player.cards.Single(c => c.card_id == 2001).card_deck_id);
 	}
 
 	[Fact]
@@ -189,6 +217,9 @@ public class CardDeckTests
 		CardDeckManager.EditDeck deck = CardDeckManager.Instance.cloneDeck;
 		deck.SetDeckClone(0);
 		Assert.Equal(DeckTable.EIsCanDeck.Leader_Conflict, table.IsCanDeckEquip(Owned(2001)));
+		deck.SetDeckClone(1);
+		Assert.Equal(DeckTable.EIsCanDeck.HasDeck, table.IsCanDeckEquip(Owned(1002)));
+		deck.SetDeckClone(0);
 		Assert.True(deck.RemoveCard(Owned(1001).CardData.id));
 		Assert.False(deck.IsCanMakeDeck());
 		Press(new GameObject("BottomUIDeckSetting").AddComponent<BottomUIDeckSetting>().OnClick_SaveDeck);
