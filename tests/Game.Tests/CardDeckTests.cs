@@ -9,7 +9,7 @@ using Xunit;
 
 public class CardDeckTests
 {
-	/// <summary>Boot, start the client behind the signature check, create an account, load the design tables through PatchTable, then the cards and decks as the card menu loads them.</summary>
+	/// <summary>Boot, start the client behind the signature check, create an account and load the design tables through PatchTable.</summary>
 	static Player Login()
 	{
 		GameFixture.Boot();
@@ -28,6 +28,7 @@ public class CardDeckTests
 		return GameFixture.Server.State.FindByName(name);
 	}
 
+	/// <summary>The cards and decks, as the card menu loads them.</summary>
 	static void LoadCards()
 	{
 		CardDeckManager.Instance.m_card_deck_list.Clear();
