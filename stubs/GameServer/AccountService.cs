@@ -146,7 +146,22 @@ namespace StandInServer
 		public bool ReqCardDeckList(IRmiContext context, string otp)
 		{
 			Player p = Session(context, otp);
-			return p != null && m_send.ResCardDeckList(context, p.decks);
+			if (p == null)
+			{
+				return false;
+			}
+			p.decks.ForEach(d => BuffSlots(p, d));
+			return m_send.ResCardDeckList(context, p.decks);
+		}
+
+		/// <summary>A deck's buff list has one slot (0 = empty) for each buff the account may set on a deck.</summary>
+		private account.tbl_card_deck BuffSlots(Player p, account.tbl_card_deck deck)
+		{
+			while (deck.buffs.Count < BuffCount(p))
+			{
+				deck.buffs.Add(0);
+			}
+			return deck;
 		}
 
 		private account.tbl_card_deck Deck(Player p, byte deckNo)
@@ -170,8 +185,8 @@ namespace StandInServer
 		}
 
 		/// <summary>
-		/// The deck record on the wire holds its number and times only; the cards' own card_deck_id says which
-		/// deck each belongs to, so this stores the times.
+		/// Stores the deck's slots (card inventory ids, 0 = empty; ids of cards the account doesn't own become 0)
+		/// and its times; each card's card_deck_id then names the deck whose slots hold it.
 		/// </summary>
 		public bool ReqSetCardDeck(IRmiContext context, string otp, account.tbl_card_deck cardDeck)
 		{
@@ -184,6 +199,18 @@ namespace StandInServer
 			if (deck == null)
 			{
 				return m_send.ResCardError(context, EErrorCode.CardDeck_Invalid_CardDeck);
+			}
+			deck.card_inventory_ids = cardDeck.card_inventory_ids.Select(id => p.cards.Any(c => c.m_SerialNo == id) ? id : 0).ToList();
+			foreach (account.tbl_card card in p.cards)
+			{
+				if (deck.card_inventory_ids.Contains(card.m_SerialNo))
+				{
+					card.card_deck_id = deck.m_CardDeckID;
+				}
+				else if (card.card_deck_id == deck.m_CardDeckID)
+				{
+					card.card_deck_id = 0;
+				}
 			}
 			deck.m_UpdateTime = DateTime.Now;
 			deck.m_DeleteTime = cardDeck.m_DeleteTime;
@@ -207,7 +234,7 @@ namespace StandInServer
 				return m_send.ResCardError(context, EErrorCode.Account_Low_CP);
 			}
 			p.account.m_CP -= price;
-			return m_send.ResPurchaseCardDeck(context, m_state.AddDeck(p, DateTime.Now), Info(p));
+			return m_send.ResPurchaseCardDeck(context, BuffSlots(p, m_state.AddDeck(p, DateTime.Now)), Info(p));
 		}
 
 		/// <summary>The buffs whose condition (tbl_card_deck_buff_by_condition, same id) the account's cards meet.</summary>
@@ -266,18 +293,18 @@ namespace StandInServer
 			{
 				return m_send.ResCardError(context, EErrorCode.CardDeck_Invalid_CardDeck);
 			}
-			if (buffs.Count > BuffCount(p))
+			if (buffs.Count(id => id != 0) > BuffCount(p))
 			{
 				return m_send.ResCardError(context, EErrorCode.CardDeckBuff_Invalid_CardDeckBuff_Max_Count);
 			}
 			List<account.tbl_card_deck_buff> open = OpenBuffs(p);
-			if (buffs.Any(id => !open.Any(b => b.card_deck_buff_id == id)))
+			if (buffs.Any(id => id != 0 && !open.Any(b => b.card_deck_buff_id == id)))
 			{
 				return m_send.ResCardError(context, EErrorCode.CardDeckBuff_Invalid_CardDeckBuff_ID);
 			}
-			deck.buffs = new List<uint>(buffs);
+			deck.buffs = buffs.Where(id => id != 0).ToList();
 			deck.m_UpdateTime = DateTime.Now;
-			return m_send.ResSetCardDeckBuff(context, deck);
+			return m_send.ResSetCardDeckBuff(context, BuffSlots(p, deck));
 		}
 
 		private CardDeckInfo LeaderDeck(Player p)
@@ -288,7 +315,7 @@ namespace StandInServer
 			info.cards = p.cards.Where(c => c.card_deck_id == p.account.m_LeaderDeckID).ToList();
 			if (deck != null)
 			{
-				foreach (uint id in deck.buffs)
+				foreach (uint id in deck.buffs.Where(id => id != 0))
 				{
 					account.tbl_card_deck_buff buff = new account.tbl_card_deck_buff();
 					buff.m_Index = id;
