@@ -3,6 +3,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using StandInServer;
 using UnityEngine;
 using Xunit;
@@ -30,6 +31,8 @@ public static class GameFixture
 	public static void Reset()
 	{
 		EngineLoop.Reset();
+		// Loaded placeholders (popup templates that a test filled in) don't outlive their test.
+		((System.Collections.IDictionary)typeof(Resources).GetField("loaded", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Clear();
 		Environment.SetEnvironmentVariable("ENGINE_DATA_PATH", Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N")));
 		foreach (Type type in typeof(Global).Assembly.GetTypes().Where(t => !t.IsGenericTypeDefinition))
 		{
