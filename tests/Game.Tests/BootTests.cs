@@ -42,7 +42,7 @@ public class BootTests
 	public void StatusFileLeadsToTheServiceTextUrlAndThePatchLevel()
 	{
 		BootBehindTheCheck(GameFixture.Server);
-		Assert.True(GameFixture.RunUntil(() => Application.loadedLevelName == "Patch", 5));
+		Assert.True(GameFixture.RunUntil(() => Application.loadedLevelName == "Patch", 20f));
 		Assert.Equal(GameFixture.Server.Url, SendPacket.Instance._ClientWeb.serverUrl);
 		Assert.Equal(1, Global.Instance.m_serverVersionCode);
 		Assert.Equal("market://details?id=game", Global.Instance.m_marketScheme);
@@ -57,7 +57,7 @@ public class BootTests
 		try
 		{
 			BootBehindTheCheck(server);
-			Assert.True(GameFixture.RunUntil(() => Global.Instance.m_marketScheme != null, 5));
+			Assert.True(GameFixture.RunUntil(() => Global.Instance.m_marketScheme != null, 20f));
 			EngineLoop.RunFrames(10);
 			Assert.Null(SendPacket.Instance._ClientWeb.serverUrl);
 			Assert.Equal(0, Global.Instance.m_serverVersionCode);

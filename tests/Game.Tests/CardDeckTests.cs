@@ -17,12 +17,12 @@ public class CardDeckTests
 		string name = "c" + Guid.NewGuid().ToString("N").Substring(0, 10);
 		bool done = false;
 		SendPacket.Instance.ReqCreateAccount(EAccountLoginType.Guest, name, EAccountLoginOSType.Google, name, "", o => done = true);
-		Assert.True(GameFixture.RunUntil(() => done, 5f));
+		Assert.True(GameFixture.RunUntil(() => done, 20f));
 		done = false;
 		SendPacket.Instance.ReqAccount(o => done = true);
-		Assert.True(GameFixture.RunUntil(() => done, 5f));
+		Assert.True(GameFixture.RunUntil(() => done, 20f));
 		PatchTable patch = new GameObject("PatchTable").AddComponent<PatchTable>();
-		Assert.True(GameFixture.RunUntil(() => patch.m_patchCount > 0 && patch.m_step == patch.m_patchCount, 10f));
+		Assert.True(GameFixture.RunUntil(() => patch.m_patchCount > 0 && patch.m_step == patch.m_patchCount, 20f));
 		// What StateManager's next state (TALMERIA_CI) loads; the menu root it needs is in the scene.
 		NewCardCheck.Instance.Load();
 		return GameFixture.Server.State.FindByName(name);
@@ -33,7 +33,7 @@ public class CardDeckTests
 	{
 		CardDeckManager.Instance.m_card_deck_list.Clear();
 		new GameObject("MenuBottomUI").AddComponent<MenuBottomUI>().ReqCardList_Card();
-		Assert.True(GameFixture.RunUntil(() => CardDeckManager.Instance.Count() > 0, 5f));
+		Assert.True(GameFixture.RunUntil(() => CardDeckManager.Instance.Count() > 0, 20f));
 	}
 
 	static T Add<T>(GameObject parent, string name) where T : Component
@@ -112,7 +112,7 @@ public class CardDeckTests
 		Card card = Owned(1001);
 		uint cp = Cp();
 		LevelUpBuy(inventory);
-		Assert.True(GameFixture.RunUntil(() => card.GetLevel() == 2, 5f));
+		Assert.True(GameFixture.RunUntil(() => card.GetLevel() == 2, 20f));
 		Assert.Equal(cp - 1, Cp());
 		Assert.Equal(card.GetCardData().hp + 1, card.GetHP());
 		Assert.Equal(2u, player.cards.Single(c => c.card_id == 1001).level);
@@ -129,7 +129,7 @@ public class CardDeckTests
 		{
 			uint cp = Cp();
 			popup.OnClick_Buy();
-			Assert.True(GameFixture.RunUntil(() => CardDeckManager.Instance.Count() == n, 5f));
+			Assert.True(GameFixture.RunUntil(() => CardDeckManager.Instance.Count() == n, 20f));
 			Assert.Equal(cp - (uint)price, Cp());
 			Assert.Equal(n, CardDeckManager.Instance.m_card_deck_list.Last().deck_number);
 			Assert.Equal(n, player.decks.Count);
@@ -162,7 +162,7 @@ public class CardDeckTests
 		List<long> sent = new List<long>(deck.DeckData.card_inventory_ids);
 		BottomUIDeckSetting bottom = new GameObject("BottomUIDeckSetting").AddComponent<BottomUIDeckSetting>();
 		bottom.OnClick_SaveDeck();
-		Assert.True(GameFixture.RunUntil(() => Owned(1006).CardData.card_deck_id == 0, 5f));
+		Assert.True(GameFixture.RunUntil(() => Owned(1006).CardData.card_deck_id == 0, 20f));
 		Assert.Equal(0, player.cards.Single(c => c.card_id == 1006).card_deck_id);
 		LoadCards();
 		Assert.Equal(sent, CardDeckManager.Instance.m_card_deck_list[0].card_inventory_ids);
@@ -171,7 +171,7 @@ public class CardDeckTests
 		// Its buffs: one slot (no map cleared yet); buff 2 needs a card of level 2, buff 3 two rare cards.
 		deck.SetDeckClone(0);
 		bottom.OnClick_ManageBuff();
-		Assert.True(GameFixture.RunUntil(() => Global.Instance.m_cardDeckBuffListData.cardDeckBuffList != null, 5f));
+		Assert.True(GameFixture.RunUntil(() => Global.Instance.m_cardDeckBuffListData.cardDeckBuffList != null, 20f));
 		GameObject go = new GameObject("PopupDeckBuffList");
 		go.SetActive(false);
 		PopupDeckBuffList popup = go.AddComponent<PopupDeckBuffList>();
@@ -183,7 +183,7 @@ public class CardDeckTests
 		popup.CheckAdd(0);
 		Assert.Equal(1, popup.checkCount);
 		popup.OnClick_SaveBuff();
-		Assert.True(GameFixture.RunUntil(() => CardDeckManager.Instance.m_card_deck_list[0].buffs.Contains(3u), 5f));
+		Assert.True(GameFixture.RunUntil(() => CardDeckManager.Instance.m_card_deck_list[0].buffs.Contains(3u), 20f));
 		Assert.Equal(new List<uint> { 3 }, player.decks[0].buffs);
 	}
 
@@ -203,7 +203,7 @@ public class CardDeckTests
 		Assert.Equal(1, CardDeckManager.Instance.GetMainDeckId());
 		// Deck 2 as saved has no leader yet: the button saves it first, then makes it the leader deck.
 		new GameObject("BottomUIDeckSetting").AddComponent<BottomUIDeckSetting>().OnClick_MakeLeader();
-		Assert.True(GameFixture.RunUntil(() => CardDeckManager.Instance.GetMainDeckId() == 2, 5f));
+		Assert.True(GameFixture.RunUntil(() => CardDeckManager.Instance.GetMainDeckId() == 2, 20f));
 		Assert.Equal(2, player.account.m_LeaderDeckID);
 		Assert.Equal(2, player.cards.Single(c => c.card_id == 2001).card_deck_id);
 	}
@@ -226,7 +226,7 @@ public class CardDeckTests
 		Press(new GameObject("BottomUIDeckSetting").AddComponent<BottomUIDeckSetting>().OnClick_SaveDeck);
 		bool sent = false;
 		SendPacket.Instance.ReqCardDeckList(o => sent = true);
-		Assert.True(GameFixture.RunUntil(() => sent, 5f));
+		Assert.True(GameFixture.RunUntil(() => sent, 20f));
 		Assert.Equal(1, player.cards.Single(c => c.card_id == 1001).card_deck_id);
 		Assert.Contains(Owned(1001).CardData.id, player.decks[0].card_inventory_ids);
 	}

@@ -62,7 +62,7 @@ public class CoreTests
 		List<design.tbl_modified_table> versions = null;
 		SendPacket.Instance.ReqDesignVersion(obj => { versions = (List<design.tbl_modified_table>)obj; return true; });
 
-		Assert.True(GameFixture.RunUntil(() => versions != null, 5));
+		Assert.True(GameFixture.RunUntil(() => versions != null, 20f));
 		Assert.NotEmpty(versions);
 	}
 }

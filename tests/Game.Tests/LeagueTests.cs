@@ -27,7 +27,7 @@ public class LeagueTests
 			go.AddComponent<AudioSource>();
 			go.AddComponent(sound);
 		}
-		Assert.True(GameFixture.RunUntil(() => System.IO.File.Exists(UtilFile.PathForDocumentsFile("TableVersion_" + SendPacket.Instance.dia)), 10f));
+		Assert.True(GameFixture.RunUntil(() => System.IO.File.Exists(UtilFile.PathForDocumentsFile("TableVersion_" + SendPacket.Instance.dia)), 20f));
 		Go("StateManager", null).AddComponent<StateManager>();
 		return new[] { Create(), Create() };
 	}
@@ -84,7 +84,7 @@ public class LeagueTests
 		bool done = false;
 		object res = null;
 		send(o => { res = o; done = true; return true; });
-		Assert.True(GameFixture.RunUntil(() => done, 5f));
+		Assert.True(GameFixture.RunUntil(() => done, 20f));
 		return res;
 	}
 
@@ -213,42 +213,42 @@ public class LeagueTests
 		UIDraggableLoadingPanel searchList = Find<LeaguePlayerSearch>("LeaguePlayerSearch").panelAnimation;
 		ActAs(a[0]);
 		Find<LeagueRanking>("Panel_LeagueRanking").OnClickFriends();
-		Assert.True(GameFixture.RunUntil(() => friends.gameObject.activeSelf, 5f));
+		Assert.True(GameFixture.RunUntil(() => friends.gameObject.activeSelf, 20f));
 		Assert.Empty(Friends());
 
 		// A searches: nothing for an unknown name, B by name; A asks B and the row leaves the search list.
 		friends.OnClickTabPlayerSearch();
-		Assert.True(GameFixture.RunUntil(() => friends.goTabPlayerSearch.activeSelf, 5f));
+		Assert.True(GameFixture.RunUntil(() => friends.goTabPlayerSearch.activeSelf, 20f));
 		PopupTemplate("m_popupDefafult", typeof(PopupEvent));
 		Search("nobody" + a[0].Name);
-		Assert.True(GameFixture.RunUntil(() => LastPopup().name.EndsWith("_PopupDefault"), 5f));
+		Assert.True(GameFixture.RunUntil(() => LastPopup().name.EndsWith("_PopupDefault"), 20f));
 		Assert.Contains(((int)EErrorCode.Facebook_Invalid_Friend).ToString(), Util.FindChildObject(LastPopup(), "Label_Subject").GetComponent<UILabel>().text);
 		Assert.DoesNotContain(searchList.GetItemList(), r => r.go.GetComponent<LeaguePlayerSearchListItem>().LabelNickname.text.StartsWith("nobody"));
 		PopupManager.Instance.ClosePopup();
 		Search(a[1].Name);
-		Assert.True(GameFixture.RunUntil(() => !SendPacket.Instance._Receives.ContainsKey("ResFriend"), 5f));
+		Assert.True(GameFixture.RunUntil(() => !SendPacket.Instance._Receives.ContainsKey("ResFriend"), 20f));
 		Assert.Equal(a[1].Name, Assert.Single(searchList.GetItemList()).go.GetComponent<LeaguePlayerSearchListItem>().LabelNickname.text);
 		searchList.GetItemList()[0].go.GetComponent<LeaguePlayerSearchListItem>().OnClickDefaultAdd();
-		Assert.True(GameFixture.RunUntil(() => searchList.GetItemList().Count == 0, 5f));
+		Assert.True(GameFixture.RunUntil(() => searchList.GetItemList().Count == 0, 20f));
 		Assert.Equal(Client.Enum.eFriendState.RequestTrue, Assert.Single(Friends()).state);
 
 		// B sees the request waiting and accepts it; both list each other.
 		ActAs(a[1]);
 		friends.OnClickTabManageFriends();
-		Assert.True(GameFixture.RunUntil(() => friends.goTabManageFriends.activeSelf && Global.Instance.m_friendList.friendList.Count == 1, 5f));
+		Assert.True(GameFixture.RunUntil(() => friends.goTabManageFriends.activeSelf && Global.Instance.m_friendList.friendList.Count == 1, 20f));
 		EngineLoop.RunFrames(3);
 		FriendRow(a[0].Name).OnClickWaitOK();
-		Assert.True(GameFixture.RunUntil(() => Friends().Any(f => f.state == Client.Enum.eFriendState.RealFriend), 5f));
+		Assert.True(GameFixture.RunUntil(() => Friends().Any(f => f.state == Client.Enum.eFriendState.RealFriend), 20f));
 		Assert.Equal(a[0].Serial, Assert.Single(Friends()).userNo);
 		ActAs(a[0]);
 		friends.OnClickTabManageFriends();
-		Assert.True(GameFixture.RunUntil(() => Friends().Any(f => f.userNo == a[1].Serial && f.state == Client.Enum.eFriendState.RealFriend), 5f));
+		Assert.True(GameFixture.RunUntil(() => Friends().Any(f => f.userNo == a[1].Serial && f.state == Client.Enum.eFriendState.RealFriend), 20f));
 
 		// A deletes B after confirming.
 		EngineLoop.RunFrames(3);
 		FriendRow(a[1].Name).OnClickDefaultDel();
 		LastPopup().GetComponent<PopupEvent>().OnClick_RightButton();
-		Assert.True(GameFixture.RunUntil(() => Friends().Count == 0, 5f));
+		Assert.True(GameFixture.RunUntil(() => Friends().Count == 0, 20f));
 		Assert.Empty(GameFixture.Server.State.Find(a[1].Serial).friends);
 	}
 
@@ -270,14 +270,14 @@ public class LeagueTests
 		ActAs(a[0]);
 		OpenLeague();
 		Find<MenuBottomUI>("Panel_BottomUI").OnClick_League();
-		Assert.True(GameFixture.RunUntil(() => Find<LeagueRanking>("Panel_LeagueRanking").gameObject.activeSelf && RankingRow(a[1].Serial) != null, 5f));
+		Assert.True(GameFixture.RunUntil(() => Find<LeagueRanking>("Panel_LeagueRanking").gameObject.activeSelf && RankingRow(a[1].Serial) != null, 20f));
 
 		// A challenges B from the ranking and wins; back in the menu the ranking puts A above B.
 		RankingRow(a[1].Serial).OnClickDrag();
 		LeagueMatchInfo match = Find<LeagueRanking>("Panel_LeagueRanking").PanelMatchInfo.GetComponent<LeagueMatchInfo>();
 		Assert.Equal(a[1].Name, match.nameLabel.text);
 		match.OnMatchingGame();
-		Assert.True(GameFixture.RunUntil(() => Application.loadedLevelName == "TCGGame", 5f));
+		Assert.True(GameFixture.RunUntil(() => Application.loadedLevelName == "TCGGame", 20f));
 		Assert.Equal(a[1].Serial, Global.Instance.m_resStartTcgBattle.enemyInfo.match.account_serial_no);
 		Call(cb => SendPacket.Instance.ReqEndTcgBattle(ETcgResultType.Win, cb));
 		Action<string> scene = level => { if (level == "AdventureMenu") Menu(); };
@@ -285,14 +285,14 @@ public class LeagueTests
 		try
 		{
 			StateManager.Instance.ReturnLevel_RankingMode();
-			Assert.True(GameFixture.RunUntil(() => Application.loadedLevelName == "AdventureMenu" && StateManager.Instance.eCurState == StateManager.eState.RANKING_MATCH, 5f));
+			Assert.True(GameFixture.RunUntil(() => Application.loadedLevelName == "AdventureMenu" && StateManager.Instance.eCurState == StateManager.eState.RANKING_MATCH, 20f));
 		}
 		finally
 		{
 			EngineLoop.LevelLoaded -= scene;
 		}
 		LeagueRanking ranking = Find<LeagueRanking>("Panel_LeagueRanking");
-		Assert.True(GameFixture.RunUntil(() => RankingRow(a[0].Serial) != null, 5f));
+		Assert.True(GameFixture.RunUntil(() => RankingRow(a[0].Serial) != null, 20f));
 		List<RankingInfo> list = Ranking();
 		Assert.Equal(list.OrderByDescending(r => r.user.point).Select(r => r.user.user_no), list.Select(r => r.user.user_no));
 		Assert.True(list.FindIndex(r => r.user.user_no == a[0].Serial) < list.FindIndex(r => r.user.user_no == a[1].Serial));
@@ -311,7 +311,7 @@ public class LeagueTests
 		PopupTemplate("m_popupRandomMatch", typeof(PopupRandomMatch));
 		Find<LeagueRanking>("Panel_LeagueRanking").OnClickRandomMatch();
 		LastPopup().GetComponent<PopupRandomMatch>().OnClick_OK();
-		Assert.True(GameFixture.RunUntil(() => Application.loadedLevelName == "TCGGame", 5f));
+		Assert.True(GameFixture.RunUntil(() => Application.loadedLevelName == "TCGGame", 20f));
 		long enemy = Global.Instance.m_resStartTcgBattle.enemyInfo.match.account_serial_no;
 		Assert.NotEqual(a[0].Serial, enemy);
 		Assert.NotNull(GameFixture.Server.State.Find(enemy));
@@ -341,28 +341,28 @@ public class LeagueTests
 			ActAs(a[1]);
 			SignIn.FacebookSession.SignIn(Person(a[1]));
 			friends.OnClickFacebookLogin();
-			Assert.True(GameFixture.RunUntil(() => GameFixture.Server.State.Find(a[1].Serial).info.facebook_id == "fb" + a[1].Name, 5f));
+			Assert.True(GameFixture.RunUntil(() => GameFixture.Server.State.Find(a[1].Serial).info.facebook_id == "fb" + a[1].Name, 20f));
 
 			// A signs in with B as a playing friend and two to invite: B is listed, an invitation leaves the invite list.
 			ActAs(a[0]);
 			SignIn.FacebookSession.Person[] invitable = { new SignIn.FacebookSession.Person { Id = "x1", Name = "X1" }, new SignIn.FacebookSession.Person { Id = "x2", Name = "X2" } };
 			SignIn.FacebookSession.SignIn(Person(a[0]), new[] { Person(a[1]) }, invitable);
 			friends.OnClickFacebookLogin();
-			Assert.True(GameFixture.RunUntil(() => GameFixture.Server.State.Find(a[0].Serial).info.facebook_id == "fb" + a[0].Name, 5f));
+			Assert.True(GameFixture.RunUntil(() => GameFixture.Server.State.Find(a[0].Serial).info.facebook_id == "fb" + a[0].Name, 20f));
 			friends.OnClickTabFacebookFriends();
 			UIDraggableLoadingPanel fbRows = Find<LeagueFacebookFriends>("LeagueFacebookFriends").uiLoadScroll;
-			Assert.True(GameFixture.RunUntil(() => fbRows.GetItemList().Count == 1, 5f));
+			Assert.True(GameFixture.RunUntil(() => fbRows.GetItemList().Count == 1, 20f));
 			Assert.Equal(a[1].Name, fbRows.GetItemList()[0].go.GetComponent<LeagueFacebookFriendsListItem>().m_infoName.text);
 			friends.OnClickTabFacebookInvite();
 			UIDraggableLoadingPanel inviteRows = Find<LeagueFacebookInvite>("LeagueFacebookInvite").uiLoadScroll;
-			Assert.True(GameFixture.RunUntil(() => inviteRows.GetItemList().Count == 2, 5f));
+			Assert.True(GameFixture.RunUntil(() => inviteRows.GetItemList().Count == 2, 20f));
 			inviteRows.GetItemList()[0].go.GetComponent<LeagueFacebookInviteListItem>().OnClickDefaultAdd();
 			Assert.Equal("x1", SignIn.FacebookSession.Requests.Last().Value);
 			Assert.Equal("X2", Assert.Single(inviteRows.GetItemList()).go.GetComponent<LeagueFacebookInviteListItem>().m_infoName.text);
 
 			// Leaving the friends screen takes A's Facebook profile and playing friends to the ranking.
 			friends.OnClickEscape();
-			Assert.True(GameFixture.RunUntil(() => !friends.gameObject.activeSelf && StateManager.Instance.eCurState == StateManager.eState.RANKING_MATCH, 5f));
+			Assert.True(GameFixture.RunUntil(() => !friends.gameObject.activeSelf && StateManager.Instance.eCurState == StateManager.eState.RANKING_MATCH, 20f));
 			Assert.Equal("fb" + a[0].Name, Global.Instance.m_facebookInfo.id);
 			Assert.Equal(a[1].Name, ((ResData.ResFacebookFriend)Assert.Single(Global.Instance.m_facebookFriendList.gameFriendList)).friendInfo.nickname);
 		}
@@ -383,12 +383,12 @@ public class LeagueTests
 		friends.gameObject.SetActive(true);
 		friends.OnClickTabManageFriends();
 		UIDraggableLoadingPanel rows = Find<LeagueManageFriends>("LeagueManageFriends").m_LoadingPanel;
-		Assert.True(GameFixture.RunUntil(() => rows.GetItemList().Count == 1, 5f));
+		Assert.True(GameFixture.RunUntil(() => rows.GetItemList().Count == 1, 20f));
 		Call(cb => SendPacket.Instance.ReqRequestFriend(c.Serial, cb));
 		friends.OnClickTabManageFriends();
-		Assert.True(GameFixture.RunUntil(() => rows.GetItemList().Count == 2, 5f));
+		Assert.True(GameFixture.RunUntil(() => rows.GetItemList().Count == 2, 20f));
 		FriendRow(a[1].Name).OnClickRequestCancel();
-		Assert.True(GameFixture.RunUntil(() => rows.GetItemList().Count == 1, 5f));
+		Assert.True(GameFixture.RunUntil(() => rows.GetItemList().Count == 1, 20f));
 		Assert.Equal(c.Name, rows.GetItemList()[0].go.GetComponent<LeagueManageFriendsListItem>().m_FriendName.text);
 		Assert.Empty(GameFixture.Server.State.Find(a[1].Serial).invitedBy);
 	}

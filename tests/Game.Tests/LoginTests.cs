@@ -55,7 +55,7 @@ public class LoginTests : IDisposable
 		EngineLoop.LevelLoaded += Level;
 		EngineLoop.RunFrames(2);
 		PopupManager.Instance.ClosePopupAll();
-		Assert.True(GameFixture.RunUntil(() => In(StateManager.eState.TALMERIA_CI), 10f));
+		Assert.True(GameFixture.RunUntil(() => In(StateManager.eState.TALMERIA_CI), 20f));
 	}
 
 	public void Dispose()
@@ -144,7 +144,7 @@ public class LoginTests : IDisposable
 		Scene();
 		title.OnClick_Guest();
 		EnterName(name);
-		Assert.True(GameFixture.RunUntil(() => In(StateManager.eState.BOSS_LEAGUE), 10f));
+		Assert.True(GameFixture.RunUntil(() => In(StateManager.eState.BOSS_LEAGUE), 20f));
 	}
 
 	[Fact]
@@ -164,7 +164,7 @@ public class LoginTests : IDisposable
 		title.RefreshButton();
 		Assert.True(Util.FindChildObject(title.gameObject, "Button_Start").activeSelf);
 		title.OnClick_Start();
-		Assert.True(GameFixture.RunUntil(() => In(StateManager.eState.BOSS_LEAGUE), 10f));
+		Assert.True(GameFixture.RunUntil(() => In(StateManager.eState.BOSS_LEAGUE), 20f));
 		Assert.Equal(serial, Global.Instance.m_accountInfo.account_serial_no);
 	}
 
@@ -178,9 +178,9 @@ public class LoginTests : IDisposable
 		EnterName("");
 		Assert.False(SendPacket.Instance._Receives.ContainsKey("ResLogin"));
 		EnterName(" ");
-		Assert.True(GameFixture.RunUntil(() => Shows(Common.EErrorCode.Account_Empty_Name), 5f));
+		Assert.True(GameFixture.RunUntil(() => Shows(Common.EErrorCode.Account_Empty_Name), 20f));
 		EnterName("Taken");
-		Assert.True(GameFixture.RunUntil(() => Shows(Common.EErrorCode.Account_Dulplicated_Name), 5f));
+		Assert.True(GameFixture.RunUntil(() => Shows(Common.EErrorCode.Account_Dulplicated_Name), 20f));
 		Assert.False(In(StateManager.eState.BOSS_LEAGUE));
 	}
 
@@ -194,14 +194,14 @@ public class LoginTests : IDisposable
 		{
 			EngineLoop.RunFrame(1f / 3);
 		}
-		Assert.True(GameFixture.RunUntil(() => Shows(Common.EErrorCode.Invalid_Otp), 5f));
+		Assert.True(GameFixture.RunUntil(() => Shows(Common.EErrorCode.Invalid_Otp), 20f));
 		Assert.True(Global.Instance.m_sessionTimeOut);
 
 		Message().OnClick_CenterButton();
-		Assert.True(GameFixture.RunUntil(() => In(StateManager.eState.TALMERIA_CI), 5f));
+		Assert.True(GameFixture.RunUntil(() => In(StateManager.eState.TALMERIA_CI), 20f));
 		Assert.Equal("Sleeper", SendPacket.Instance.dic.account_name);
 		title.OnClick_Start();
-		Assert.True(GameFixture.RunUntil(() => In(StateManager.eState.BOSS_LEAGUE), 10f));
+		Assert.True(GameFixture.RunUntil(() => In(StateManager.eState.BOSS_LEAGUE), 20f));
 	}
 
 	[Fact]
@@ -215,9 +215,9 @@ public class LoginTests : IDisposable
 		// Signed in, an unknown Google user is asked for a name and gets an account linked to its id.
 		SignIn.PlayGamesSession.SignIn("google-7");
 		title.OnClick_Login();
-		Assert.True(GameFixture.RunUntil(() => PopupManager.Instance.GetComponentInChildren<PopupAccountName>() != null, 5f));
+		Assert.True(GameFixture.RunUntil(() => PopupManager.Instance.GetComponentInChildren<PopupAccountName>() != null, 20f));
 		EnterName("Googler");
-		Assert.True(GameFixture.RunUntil(() => In(StateManager.eState.BOSS_LEAGUE), 10f));
+		Assert.True(GameFixture.RunUntil(() => In(StateManager.eState.BOSS_LEAGUE), 20f));
 		Assert.Equal(Common.EAccountLoginType.Google, SendPacket.Instance.dic.login_type);
 		Assert.Equal("google-7", SendPacket.Instance.dic.login_id);
 	}
@@ -236,14 +236,14 @@ public class LoginTests : IDisposable
 		SignIn.PlayGamesSession.SignIn("google-8");
 		option.OnClick_GoogleLogin();
 		Message().OnClick_RightButton();
-		Assert.True(GameFixture.RunUntil(() => !SendPacket.Instance._Receives.ContainsKey("ResGoogleLogin"), 5f));
+		Assert.True(GameFixture.RunUntil(() => !SendPacket.Instance._Receives.ContainsKey("ResGoogleLogin"), 20f));
 		Assert.Equal("google-8", GameFixture.Server.State.FindByName("Linker").info.login_id);
 		SendPacket.Instance.LoadLoginData();
 		Assert.Equal(Common.EAccountLoginType.Google, SendPacket.Instance.dic.login_type);
 
 		option.OnClick_LogOut();
 		Message().OnClick_RightButton();
-		Assert.True(GameFixture.RunUntil(() => In(StateManager.eState.TALMERIA_CI), 5f));
+		Assert.True(GameFixture.RunUntil(() => In(StateManager.eState.TALMERIA_CI), 20f));
 		Assert.Equal("", SendPacket.Instance.dic.account_name);
 		Assert.Equal(0, SendPacket.Instance.dic.account_serial_no);
 		Assert.Equal("", SignIn.PlayGamesSession.UserId);

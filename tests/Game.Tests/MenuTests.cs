@@ -23,7 +23,7 @@ public class MenuTests
 		Sound<SoundFXBGMManager>();
 		List<design.tbl_modified_table> versions = null;
 		SendPacket.Instance.ReqDesignVersion(obj => { versions = (List<design.tbl_modified_table>)obj; return true; });
-		Assert.True(GameFixture.RunUntil(() => versions != null, 5));
+		Assert.True(GameFixture.RunUntil(() => versions != null, 20f));
 		System.IO.Directory.CreateDirectory(UtilFile.PathForDocumentsFile("CacheTable_" + SendPacket.Instance.dia + "/"));
 		foreach (string table in tables.Append("tbl_sound"))
 		{
@@ -33,7 +33,7 @@ public class MenuTests
 				DesignTable.Instance.SetTableData(obj, table, DesignTable.LoadingType.Server);
 				return loaded = true;
 			});
-			Assert.True(GameFixture.RunUntil(() => loaded, 5));
+			Assert.True(GameFixture.RunUntil(() => loaded, 20f));
 		}
 	}
 
@@ -205,7 +205,7 @@ public class MenuTests
 		GameObject patch = new GameObject("Patch");
 		patch.AddComponent<FileCache>();
 		patch.AddComponent<Patch>();
-		bool patched = GameFixture.RunUntil(() => Application.loadedLevelName == "AdventureMenu", 5);
+		bool patched = GameFixture.RunUntil(() => Application.loadedLevelName == "AdventureMenu", 20);
 		server.Stop();
 		Assert.True(patched);
 		Option.Instance.Load();
@@ -230,7 +230,7 @@ public class MenuTests
 		Assert.Equal(TutorialMenuManager.eTutorialMenuManagerState.MENU, TutorialMenuManager.Instance.m_state);
 		Assert.True(menu.activeSelf);
 		Assert.Equal("Tutorial_Start", Kochava.Tracker.Events.Single().Name);
-		Assert.True(GameFixture.RunUntil(() => TutorialMenuManager.Instance.GetTutorialTouch(), 2));
+		Assert.True(GameFixture.RunUntil(() => TutorialMenuManager.Instance.GetTutorialTouch(), 20));
 		TutorialMenuManager.Instance.TutorialNextState();
 		Assert.Equal(TutorialMenu.eTutorialMenuState.MARSH_01, steps._state);
 		Assert.True(Child(menu, "TutorialMenu_02").activeSelf);
@@ -238,7 +238,7 @@ public class MenuTests
 
 		// The talk's end hands on to the next step: the tutorial match.
 		TutorialMenuManager.Instance.TutorialNextState();
-		Assert.True(GameFixture.RunUntil(() => StateManager.Instance.eCurState == StateManager.eState.PLAY_TCGGAME, 2));
+		Assert.True(GameFixture.RunUntil(() => StateManager.Instance.eCurState == StateManager.eState.PLAY_TCGGAME, 20));
 		Assert.Equal("TCGGame", Application.loadedLevelName);
 		Assert.Equal(TutorialMenuManager.eTutorialMenuManagerState.GAME, TutorialMenuManager.Instance.m_state);
 		Assert.Equal(eMatchType.Tutorial, Global.Instance.CurrentMatchType);

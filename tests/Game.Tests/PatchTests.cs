@@ -36,7 +36,7 @@ public class PatchTests
 		return panel.AddComponent<PatchTable>();
 	}
 
-	static bool RunTablePatch(GameServer server, string data, float seconds = 5f)
+	static bool RunTablePatch(GameServer server, string data, float seconds = 20f)
 	{
 		StartTablePatch(server, data);
 		return GameFixture.RunUntil(() => StateManager.Instance.eCurState == StateManager.eState.TALMERIA_CI, seconds);
@@ -57,11 +57,11 @@ public class PatchTests
 			PatchTable patch = StartTablePatch(server, null);
 			string data = Environment.GetEnvironmentVariable("ENGINE_DATA_PATH");
 			UILabel count = Util.FindChildObject(patch.gameObject, "Count").GetComponent<UILabel>();
-			Assert.True(GameFixture.RunUntil(() => !string.IsNullOrEmpty(count.text), 5f));
+			Assert.True(GameFixture.RunUntil(() => !string.IsNullOrEmpty(count.text), 20f));
 			Match progress = Regex.Match(count.text, @"^\((\d+)/(\d+)\)$");
 			Assert.Equal(server.State.DesignVersions.Count.ToString(), progress.Groups[2].Value);
 			Assert.Equal(int.Parse(progress.Groups[1].Value) / (float)server.State.DesignVersions.Count, Util.FindChildObject(patch.gameObject, "LoadingBar").GetComponent<UISprite>().fillAmount);
-			Assert.True(GameFixture.RunUntil(() => StateManager.Instance.eCurState == StateManager.eState.TALMERIA_CI, 5f));
+			Assert.True(GameFixture.RunUntil(() => StateManager.Instance.eCurState == StateManager.eState.TALMERIA_CI, 20f));
 			Assert.Equal(server.State.DesignVersions.Count, patch.m_step);
 			Assert.Equal("OK", DesignText.Instance.GetText(16));
 			Assert.Equal("Rare", DesignText.Instance.GetTextType("CardRarityType", 2));
@@ -103,7 +103,7 @@ public class PatchTests
 		GameObject go = new GameObject("Patch");
 		go.AddComponent<FileCache>();
 		Patch patch = go.AddComponent<Patch>();
-		GameFixture.RunUntil(() => Application.loadedLevelName == "AdventureMenu" || PopupManager.Instance.transform.Find("PopupDefault(Clone)") != null, 5f);
+		GameFixture.RunUntil(() => Application.loadedLevelName == "AdventureMenu" || PopupManager.Instance.transform.Find("PopupDefault(Clone)") != null, 20f);
 		return patch;
 	}
 

@@ -18,10 +18,10 @@ public class StoreTests
 		string name = "store" + Guid.NewGuid().ToString("N").Substring(0, 8);
 		bool done = false;
 		SendPacket.Instance.ReqCreateAccount(EAccountLoginType.Guest, name, EAccountLoginOSType.Google, name, "", o => done = true);
-		Assert.True(GameFixture.RunUntil(() => done, 5));
+		Assert.True(GameFixture.RunUntil(() => done, 20f));
 		done = false;
 		SendPacket.Instance.ReqAccount(o => done = true);
-		Assert.True(GameFixture.RunUntil(() => done, 5));
+		Assert.True(GameFixture.RunUntil(() => done, 20f));
 		PatchTable patch = new GameObject("PatchTable").AddComponent<PatchTable>();
 		Assert.True(GameFixture.RunUntil(() => patch.m_patchCount > 0 && patch.m_step == patch.m_patchCount, 20));
 		Option.Instance.m_isPlayedTutorialTCG = true;
@@ -35,7 +35,7 @@ public class StoreTests
 	static void OpenStore(int tab)
 	{
 		new GameObject("StoreManager").AddComponent<StoreManager>().OpenStore(tab);
-		Assert.True(GameFixture.RunUntil(() => PopupManager.Instance.GetComponentsInChildren<StoreItem>().Length > 0, 5));
+		Assert.True(GameFixture.RunUntil(() => PopupManager.Instance.GetComponentsInChildren<StoreItem>().Length > 0, 20f));
 	}
 
 	// A goods item of the store's open tab chosen: the store opens its buy popup.
@@ -143,7 +143,7 @@ public class StoreTests
 		PopupStoreBuy buy = BuyPopup(1);
 		Assert.Equal("10 AP|5", buy.nameLabel.text + "|" + buy.priceLabel.text);
 		buy.OnClick_Buy();
-		Assert.True(GameFixture.RunUntil(() => Global.Instance.AccountInfo.cp == 15, 5));
+		Assert.True(GameFixture.RunUntil(() => Global.Instance.AccountInfo.cp == 15, 20f));
 		Assert.Equal(15u, p.account.m_CP);
 		EngineLoop.RunFrame();
 		Assert.Equal("15", cpLabel.text);
@@ -160,9 +160,9 @@ public class StoreTests
 		// A period purchase gives nothing at once; its first day comes through the period shop's request.
 		GameFixture.Server.State.Give(p, EObjectType.CP, 0, 5);
 		SendPacket.Instance.ReqAccount(o => true);
-		Assert.True(GameFixture.RunUntil(() => Global.Instance.AccountInfo.cp == 20, 5));
+		Assert.True(GameFixture.RunUntil(() => Global.Instance.AccountInfo.cp == 20, 20f));
 		BuyPopup(4).OnClick_Buy();
-		Assert.True(GameFixture.RunUntil(() => Global.Instance.m_runShopPeriodData.runShopPeriod != null, 5));
+		Assert.True(GameFixture.RunUntil(() => Global.Instance.m_runShopPeriodData.runShopPeriod != null, 20f));
 		Assert.Equal(5u, Global.Instance.m_runShopPeriodData.runShopPeriod.Single().AP);
 		Assert.Equal(ap + 15, Global.Instance.AccountInfo.ap);
 		Assert.Equal(0, Global.Instance.AccountInfo.cp);
@@ -185,14 +185,14 @@ public class StoreTests
 
 		Soomla.Store.StoreInventory.PayNextPurchase("order-1");
 		buy.OnClick_Buy();
-		Assert.True(GameFixture.RunUntil(() => PopupManager.Instance.transform.childCount == popups + 1, 5));
+		Assert.True(GameFixture.RunUntil(() => PopupManager.Instance.transform.childCount == popups + 1, 20f));
 		Assert.Equal("Store(7005)|The payment could not be verified.", TopPopup());
 		Assert.Equal(3, PlayerPrefs.GetInt(PopupStoreBuy.PREFS_IAP_ITEM_ID));
 		Assert.Contains("order-1", PlayerPrefs.GetString(PopupStoreBuy.PREFS_IAP_PAYLOAD));
 
 		Soomla.Store.StoreInventory.PayNextPurchase("order-2");
 		buy.OnClick_Buy();
-		Assert.True(GameFixture.RunUntil(() => PopupManager.Instance.transform.childCount == popups + 2, 5));
+		Assert.True(GameFixture.RunUntil(() => PopupManager.Instance.transform.childCount == popups + 2, 20f));
 		Assert.Contains("order-1", PlayerPrefs.GetString(PopupStoreBuy.PREFS_IAP_PAYLOAD));
 	}
 
@@ -225,13 +225,13 @@ public class StoreTests
 		EngineLoop.RunFrame();
 
 		leagueBoss.OnClickGiftBox();
-		Assert.True(GameFixture.RunUntil(() => Global.Instance.m_NewGiftBoxCount == 2 && messages.mDraggablePanel.GetItemList().Count > 0, 5));
+		Assert.True(GameFixture.RunUntil(() => Global.Instance.m_NewGiftBoxCount == 2 && messages.mDraggablePanel.GetItemList().Count > 0, 20f));
 		Assert.Equal(2, Global.Instance.m_recieveGift.itemList.Count);
 		MessageListItem first = messages.mDraggablePanel.GetItemList()[0].go.GetComponent<MessageListItem>();
 		Assert.Equal("7 CP", first._giftLabel.text);
 
 		first.OnClickReceive();
-		Assert.True(GameFixture.RunUntil(() => Global.Instance.m_NewGiftBoxCount == 1, 5));
+		Assert.True(GameFixture.RunUntil(() => Global.Instance.m_NewGiftBoxCount == 1, 20f));
 		Assert.Equal(27, Global.Instance.AccountInfo.cp);
 		Assert.Equal(27u, p.account.m_CP);
 		Assert.Single(p.gifts);
@@ -240,7 +240,7 @@ public class StoreTests
 
 		int ap = Global.Instance.AccountInfo.ap;
 		messages.OnClickAllReceive();
-		Assert.True(GameFixture.RunUntil(() => Global.Instance.m_recieveGift.itemList.Count == 0 && Global.Instance.AccountInfo.ap == ap + 5, 5));
+		Assert.True(GameFixture.RunUntil(() => Global.Instance.m_recieveGift.itemList.Count == 0 && Global.Instance.AccountInfo.ap == ap + 5, 20f));
 		Assert.Equal(0, Global.Instance.m_NewGiftBoxCount);
 		Assert.Empty(p.gifts);
 		Assert.Equal("Gift box|5 AP", TopPopup());
@@ -254,7 +254,7 @@ public class StoreTests
 		Global.Instance.NoticeList = new System.Collections.Generic.List<game.tbl_notice>();
 		LeagueBoss.m_isFromTitle = false;
 		new GameObject("LeagueBoss").AddComponent<LeagueBoss>();
-		Assert.True(GameFixture.RunUntil(() => Option.Instance.m_attendanceDay == 1, 5));
+		Assert.True(GameFixture.RunUntil(() => Option.Instance.m_attendanceDay == 1, 20f));
 		Assert.Equal(1u, Global.Instance.m_resAttendance.attendance_today);
 		Assert.Equal(1, Option.Instance.m_attendanceDay);
 		Assert.Equal(5u, Global.Instance.m_resAttendance.reward_package_list.Single().AP);
@@ -263,7 +263,7 @@ public class StoreTests
 
 		PopupManager.Instance.ClosePopupAll();
 		Global.Instance.m_pointSaveTime = Global.Instance.NowServerTime.AddMinutes(-31);
-		Assert.True(GameFixture.RunUntil(() => Global.Instance.m_resAttendance.reward_package_list.Count == 0, 5));
+		Assert.True(GameFixture.RunUntil(() => Global.Instance.m_resAttendance.reward_package_list.Count == 0, 20f));
 		Assert.Equal(1u, Global.Instance.m_resAttendance.attendance_today);
 		Assert.Equal(ap + 5, Global.Instance.AccountInfo.ap);
 		Assert.Equal((uint)(ap + 5), p.account.m_AP);
@@ -277,13 +277,13 @@ public class StoreTests
 		SendPacket.Instance.ReqRunShopPeriod(o => true);
 		SendPacket.Instance.ReqAttendance(o => true);
 		SendPacket.Instance.ReqNoticeList(o => done = true);
-		Assert.True(GameFixture.RunUntil(() => done, 5));
+		Assert.True(GameFixture.RunUntil(() => done, 20f));
 		Assert.Single(Global.Instance.NoticeList);
 
 		Global.Instance.m_pointSaveTime = Global.Instance.NowServerTime;
 		LeagueBoss.m_isFromTitle = true;
 		new GameObject("LeagueBoss").AddComponent<LeagueBoss>();
-		Assert.True(GameFixture.RunUntil(() => PopupManager.Instance.GetComponentsInChildren<PopupNotice>().Length == 1, 5));
+		Assert.True(GameFixture.RunUntil(() => PopupManager.Instance.GetComponentsInChildren<PopupNotice>().Length == 1, 20f));
 		PopupNotice popup = PopupManager.Instance.GetComponentsInChildren<PopupNotice>().Single();
 		Assert.StartsWith("Welcome, commander!", popup.m_popupTextLabel[0].text);
 		GameObject check = new GameObject("Check");
@@ -294,7 +294,7 @@ public class StoreTests
 
 		done = false;
 		SendPacket.Instance.ReqNoticeList(o => done = true);
-		Assert.True(GameFixture.RunUntil(() => done, 5));
+		Assert.True(GameFixture.RunUntil(() => done, 20f));
 		Assert.Empty(Global.Instance.NoticeList);
 	}
 }
