@@ -1,0 +1,135 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class BattleTests
+{
+	static readonly Type[] Tables = { typeof(design.tbl_card), typeof(design.tbl_card_type), typeof(design.tbl_card_skill), typeof(design.tbl_card_skill_area), typeof(design.tbl_card_buff), typeof(design.tbl_text) };
+
+	static GameObject Child(GameObject parent, string name, params Type[] components)
+	{
+		GameObject go = new GameObject(name, components);
+		go.transform.parent = parent == null ? null : parent.transform;
+		return go;
+	}
+
+	/// <summary>The battle scene's objects the managers find (the scene isn't written), the design tables loaded through
+	/// DesignTable from the server's rows, and both decks: player card ids, then enemy card ids.</summary>
+	static TCGManager Table(uint[] player, uint[] enemy)
+	{
+		GameFixture.Boot();
+		System.IO.Directory.CreateDirectory(UtilFile.PathForDocumentsFile(PatchTable.strCachePath + SendPacket.Instance.dia + "/"));
+		StandInServer.DesignData data = new StandInServer.DesignData(GameFixture.Server.DataDir);
+		foreach (Type t in Tables)
+		{
+			Singleton<DesignTable>.Instance.SetTableData(data.Rows(t.Name, typeof(List<>).MakeGenericType(t)), t.Name, DesignTable.LoadingType.Server);
+		}
+		Singleton<Option>.Instance.m_isPlayedTutorialTCG = true;
+		Singleton<Option>.Instance.m_isPlayedTutorialFreeGame = true;
+		Child(null, "SoundBGMManager", typeof(AudioSource), typeof(SoundBGMManager));
+		Child(null, "SoundFXBGMManager", typeof(AudioSource), typeof(SoundFXBGMManager));
+		GameObject ui = Child(null, "UI Root");
+		foreach (string n in new[] { "Panel_TCG_Team_VS", "Panel_TCG_Team_VS_Tutorial", "Panel_TCG_Result" })
+		{
+			Child(ui, n);
+		}
+		Child(ui, "Panel_TCG_Player_Turn", typeof(TCGTurn));
+		Child(ui, "Panel_TCG_Enemy_Turn", typeof(TCGTurn));
+		Child(Child(ui, "WarningInfo"), "Label_Info", typeof(UILabel)).transform.parent.gameObject.AddComponent<WarningInfo>();
+		GameObject play = Child(ui, "Panel_PlayUI");
+		GameObject turn = Child(play, "PlayerTurn");
+		Child(turn, "Label_Cost", typeof(UILabel));
+		Child(turn, "Button_TurnOff", typeof(TweenScale));
+		Child(play, "EnemyTurn");
+		Child(play, "RevengeTimeOutBar");
+		Child(Child(play, "TimeOutBar"), "Close");
+		play.AddComponent<PlayUI>();
+		GameObject status = Resources.Load("UI/Prefabs/TCG/Status_UI") as GameObject;
+		if (status.transform.FindChild("Value") == null)
+		{
+			Child(status, "Value", typeof(UILabel), typeof(TweenPosition));
+		}
+		Child(null, "Main Camera", typeof(TCGCameraPerformance));
+		Child(null, "TCGTableManager", typeof(TCGTableManager)).GetComponent<TCGTableManager>().enabled = false;
+		Child(null, "TCGTouch", typeof(TCGTouch)).GetComponent<TCGTouch>().enabled = false;
+		TCGTableManager.Instance.TableAllStatus.m_goTable = Child(null, "table");
+		Child(null, "TCGDeckManager", typeof(TCGDeckManager));
+		Child(null, "TCGGameAI", typeof(TCGGameAI));
+		TCGManager tcg = Child(null, "TCGManager", typeof(TCGManager)).GetComponent<TCGManager>();
+		Deck(TCGDeckManager.Instance.m_pDECK, player, true);
+		Deck(TCGDeckManager.Instance.m_pENEMY_DECK, enemy, false);
+		EngineLoop.RunFrame();
+		// The cursors are art prefabs (not shipped): plain objects in their place.
+		tcg.m_eStart_Cursor = Child(null, "StartCursor");
+		tcg.m_eCurrent_Cursor = Child(null, "CurrentCursor");
+		tcg.m_eTarget_Cursor = Child(null, "TargetCursor");
+		tcg.m_eRevenge_Cursor = Child(null, "RevengeCursor");
+		return tcg;
+	}
+
+	static void Deck(TCGDeckManager.Deck deck, uint[] ids, bool isPlayer)
+	{
+		deck.Clear();
+		foreach (uint id in ids)
+		{
+			Card card = new Card();
+			card.SetTableData(id);
+			Block(deck.AddMainDeck(card, isPlayer));
+		}
+	}
+
+	/// <summary>A card block on the table as TCGTableManager.CreateCardObject leaves it, with the card's scripts.</summary>
+	static GameObject Block(BattleCard card)
+	{
+		GameObject block = Child(null, "CardBlock", typeof(CardBlock));
+		Child(block, "Dec_Card_position");
+		GameObject go = Child(block, "Card");
+		foreach (string n in new[] { "Char", "Buf", "Card_UI", "Card_Alpha", "Card_Target" })
+		{
+			Child(go, n);
+		}
+		go.AddComponent<TCGCardReady>();
+		go.AddComponent<TCGCardTurn>().SetHideCard(!card.IsPlayer());
+		go.AddComponent<TCGCardAnim>();
+		go.AddComponent<TCGStatusEffect>();
+		block.GetComponent<CardBlock>().SetBatteCard(card);
+		block.GetComponent<CardBlock>().SetBatteCardObject(go);
+		card.SetStatusEffect();
+		TCGTableManager.TCGGameTable side = card.IsPlayer() ? TCGTableManager.Instance.TableAllStatus.MyStatus : TCGTableManager.Instance.TableAllStatus.EnemyStatus;
+		(new[] { side.m_listCardBlock1, side.m_listCardBlock2, side.m_listCardBlock3 })[card.GetTypePosition() - 1].Add(block);
+		return block;
+	}
+
+	static BattleCard Find(TCGDeckManager.Deck deck, uint id)
+	{
+		return deck.m_BattleCardList.First(c => c.GetCardData().id == id);
+	}
+
+	[Fact]
+	public void CardAttacksAnEnemyWithinRangeAndTheDamageIsApplied()
+	{
+		TCGManager tcg = Table(new uint[] { 1002 }, new uint[] { 2001, 2002 });
+		TCGDeckManager decks = TCGDeckManager.Instance;
+		BattleCard sword = decks.m_pDECK.m_BattleCardList[0], leader = Find(decks.m_pENEMY_DECK, 2001), bandit = Find(decks.m_pENEMY_DECK, 2002);
+		tcg.SetState(TCGManager.eState.PLAY);
+		tcg.SetPlayState(TCGManager.ePlayState.PLAYER_TURN);
+
+		Assert.False(tcg.IsCanAttackTarget(sword, leader));
+		Assert.True(tcg.IsCanAttackTarget(sword, bandit));
+		GameObject target = bandit.GetBattleCardParentGameObject();
+		Assert.True(tcg.SetStartCursor(sword.GetBattleCardParentGameObject()));
+		Assert.True(tcg.SetCurrentCursor(target));
+		Assert.True(tcg.SetTargetCursor(target));
+		tcg.SetPlayingState(TCGManager.ePlayingState.SELECT_TARGET_CARD);
+		Assert.True(GameFixture.RunUntil(() => sword.IsCost, 3f));
+		// The shot's effect is art (not shipped): its projectile, flown by the game's ProjectileFX, reports the hit.
+		Child(null, "Card_fx_n_000", typeof(ProjectileFX)).GetComponent<ProjectileFX>().SetFX(sword.goCard, bandit.goCard, tcg.m_fTraceEffectSpeed);
+		Assert.True(GameFixture.RunUntil(() => tcg.PlayingState == TCGManager.ePlayingState.PLAY_WAIT, 10f));
+
+		Assert.Equal(6u - 3u, bandit.GetHP());
+		Assert.Equal(25u, leader.GetHP());
+		Assert.Equal(5 - 3, decks.m_pDECK.MyCost);
+	}
+}
