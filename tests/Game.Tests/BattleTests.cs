@@ -17,7 +17,7 @@ public class BattleTests
 
 	/// <summary>The battle scene's objects the managers find (the scene isn't written), the design tables loaded through
 	/// DesignTable from the server's rows, and both decks: player card ids, then enemy card ids.</summary>
-	static TCGManager Table(uint[] player, uint[] enemy)
+	static TCGManager Table(uint[] player, uint[] enemy, Action decks = null)
 	{
 		GameFixture.Boot();
 		System.IO.Directory.CreateDirectory(UtilFile.PathForDocumentsFile(PatchTable.strCachePath + SendPacket.Instance.dia + "/"));
@@ -52,14 +52,31 @@ public class BattleTests
 			Child(status, "Value", typeof(UILabel), typeof(TweenPosition));
 		}
 		Child(null, "Main Camera", typeof(TCGCameraPerformance));
-		Child(null, "TCGTableManager", typeof(TCGTableManager)).GetComponent<TCGTableManager>().enabled = false;
+		GameObject table = Child(null, "TCGTableManager", typeof(TCGTableManager));
+		table.GetComponent<TCGTableManager>().enabled = false;
+		GameObject cameras = Child(table, "Camera");
+		foreach (string n in new[] { "PlayerTurn_Camera", "FOCUS_ATTACK_CARD", "FOLLOW_EFFECT" })
+		{
+			Child(cameras, n);
+		}
 		Child(null, "TCGTouch", typeof(TCGTouch)).GetComponent<TCGTouch>().enabled = false;
 		TCGTableManager.Instance.TableAllStatus.m_goTable = Child(null, "table");
 		Child(null, "TCGDeckManager", typeof(TCGDeckManager));
 		Child(null, "TCGGameAI", typeof(TCGGameAI));
 		TCGManager tcg = Child(null, "TCGManager", typeof(TCGManager)).GetComponent<TCGManager>();
-		Deck(TCGDeckManager.Instance.m_pDECK, player, true);
-		Deck(TCGDeckManager.Instance.m_pENEMY_DECK, enemy, false);
+		if (decks != null)
+		{
+			decks();
+		}
+		else
+		{
+			Deck(TCGDeckManager.Instance.m_pDECK, player, true);
+			Deck(TCGDeckManager.Instance.m_pENEMY_DECK, enemy, false);
+		}
+		foreach (BattleCard card in TCGDeckManager.Instance.m_pDECK.m_BattleCardList.Concat(TCGDeckManager.Instance.m_pENEMY_DECK.m_BattleCardList))
+		{
+			Block(card);
+		}
 		EngineLoop.RunFrame();
 		// The cursors are art prefabs (not shipped): plain objects in their place.
 		tcg.m_eStart_Cursor = Child(null, "StartCursor");
@@ -76,7 +93,7 @@ public class BattleTests
 		{
 			Card card = new Card();
 			card.SetTableData(id);
-			Block(deck.AddMainDeck(card, isPlayer));
+			deck.AddMainDeck(card, isPlayer);
 		}
 	}
 
@@ -131,5 +148,71 @@ public class BattleTests
 		Assert.Equal(6u - 3u, bandit.GetHP());
 		Assert.Equal(25u, leader.GetHP());
 		Assert.Equal(5 - 3, decks.m_pDECK.MyCost);
+	}
+
+	[Fact]
+	public void TauntDecidesTheTarget()
+	{
+		TCGManager tcg = Table(new uint[] { 1003, 1002 }, new uint[] { 2001, 2002, 1004 });
+		TCGDeckManager decks = TCGDeckManager.Instance;
+		BattleCard archer = Find(decks.m_pDECK, 1003), sword = Find(decks.m_pDECK, 1002);
+		BattleCard bandit = Find(decks.m_pENEMY_DECK, 2002), guardian = Find(decks.m_pENEMY_DECK, 1004);
+
+		Assert.True(tcg.IsCanAttackTarget(archer, guardian));
+		Assert.False(tcg.IsCanAttackTarget(archer, bandit));
+		Assert.False(tcg.IsCanAttackTarget(sword, bandit));
+		guardian.DecreaseHP((int)guardian.GetHP());
+		decks.Die(decks.m_pENEMY_DECK, guardian);
+		Assert.True(tcg.IsCanAttackTarget(archer, bandit));
+		Assert.True(tcg.IsCanAttackTarget(sword, bandit));
+	}
+
+	[Fact]
+	public void SkillHitsItsArea()
+	{
+		TCGManager tcg = Table(new uint[] { 1002 }, new uint[] { 1001, 2002, 2003 });
+		TCGDeckManager decks = TCGDeckManager.Instance;
+
+		// The player's turn ends: the enemy leader's turn start skill raises the attack of all its allies by 1.
+		tcg.TurnOff();
+
+		Assert.Equal(new uint[] { 4, 3, 3 }, decks.m_pENEMY_DECK.m_BattleCardList.Select(c => c.GetValue()));
+		Assert.Equal(3u, decks.m_pDECK.m_BattleCardList[0].GetValue());
+		Assert.Equal(TCGManager.ePlayState.ENEMY_TURN, tcg.PlayState);
+		Assert.Equal(5 + 5, decks.m_pDECK.MyCost);
+	}
+
+	[Fact]
+	public void BuffChangesAStatAndEndsAfterItsTurns()
+	{
+		TCGManager tcg = Table(new uint[] { 1002, 1001 }, new uint[] { 2002 });
+		TCGDeckManager decks = TCGDeckManager.Instance;
+		BattleCard sword = Find(decks.m_pDECK, 1002), bandit = decks.m_pENEMY_DECK.m_BattleCardList[0];
+		design.tbl_card_skill skill = Singleton<DesignTable>.Instance.tbl_card_skill.dataArray[2];
+		sword.m_BuffList.AddBuff(bandit, sword, skill, 2, false);
+		bandit.m_BuffList.AddBuff(sword, bandit, skill, 2, false);
+
+		Assert.Equal(3u + 2u, sword.GetValue());
+		tcg.TurnOff();
+		Assert.Equal(3u, sword.GetValue());
+		Assert.Equal(2u + 2u, bandit.GetValue());
+		tcg.TurnOff();
+		Assert.Equal(2u, bandit.GetValue());
+		Assert.Empty(bandit.m_BuffList.buffList);
+	}
+
+	[Fact]
+	public void AiPicksACardItCanAfford()
+	{
+		TCGManager tcg = Table(new uint[] { 1002 }, new uint[] { 1006, 2002, 2003 });
+		TCGDeckManager decks = TCGDeckManager.Instance;
+		tcg.SetPlayState(TCGManager.ePlayState.ENEMY_TURN);
+		decks.m_pENEMY_DECK.MyCost = 4;
+
+		TCGGameAI.Instance.OnSelectAttackCard(false);
+
+		Assert.Equal(2002u, tcg.StartBattleCard.GetCardData().id);
+		Assert.Equal(TCGManager.ePlayingState.ATTACK_OPERATION_APPLICATION, tcg.PlayingState);
+		Assert.True(tcg.TargetBattleCard.IsPlayer());
 	}
 }
