@@ -177,8 +177,8 @@ namespace StandInServer
 		{
 			tbl_card design = m_design.Card(cardId);
 			account.tbl_card card = new account.tbl_card();
-			card.m_Index = p.Serial;
 			card.m_SerialNo = NextSerial();
+			card.m_Index = card.m_SerialNo;
 			card.card_id = cardId;
 			card.level = 1;
 			card.cost = design.cost;

@@ -215,4 +215,47 @@ public class BattleTests
 		Assert.Equal(TCGManager.ePlayingState.ATTACK_OPERATION_APPLICATION, tcg.PlayingState);
 		Assert.True(tcg.TargetBattleCard.IsPlayer());
 	}
+
+	static void Login(string name)
+	{
+		SendPacket.Instance._Url = GameFixture.Server.Url;
+		SendPacket.Instance.SetStart();
+		bool done = false;
+		SendPacket.Instance.ReqCreateAccount(Common.EAccountLoginType.Guest, string.Empty, Common.EAccountLoginOSType.Google, name, string.Empty, o => done = true);
+		Assert.True(GameFixture.RunUntil(() => done, 5f));
+	}
+
+	[Fact]
+	public void BattleEndSendsItsResultAndTheMatchRecordChangesOnTheServer()
+	{
+		string name = "Battler" + Guid.NewGuid().ToString("N").Substring(0, 8);
+		TCGManager tcg = Table(null, null, () =>
+		{
+			Login(name);
+			SendPacket.Instance.ReqStartTcgBattle(Common.EMatchType.Normal, 0, o => (Global.Instance.m_resStartTcgBattle = (ResData.ResStartTcgBattle)o) != null);
+			Assert.True(GameFixture.RunUntil(() => Global.Instance.m_resStartTcgBattle != null, 5f));
+			TCGDeckManager.Instance.InitCardBlock(Global.Instance.m_resStartTcgBattle);
+		});
+		TCGDeckManager decks = TCGDeckManager.Instance;
+		StandInServer.Player me = GameFixture.Server.State.Players.Values.First(p => p.Name == name);
+		uint points = me.match.point;
+		Assert.Equal(me.cards.Select(c => c.card_id).OrderBy(i => i), decks.m_pDECK.m_BattleCardList.Select(c => c.GetCardData().id).Concat(decks.m_pDECK.SubDeck.Select(c => c.GetCardData().id)).OrderBy(i => i));
+		Assert.NotNull(decks.GetDectToLeaderCard(decks.m_pENEMY_DECK));
+		// The play check: after 60 s of battle the game asks the server whether the battle still stands.
+		Global.Instance.RefreshAccountInfo(null);
+		for (int i = 0; i < 185; i++)
+		{
+			EngineLoop.RunFrame(Time.maximumDeltaTime);
+		}
+		Assert.True(GameFixture.RunUntil(() => Global.Instance.accountInfo != null, 5f));
+
+		BattleCard leader = decks.GetDectToLeaderCard(decks.m_pENEMY_DECK);
+		leader.DecreaseHP((int)leader.GetHP());
+		Assert.Equal(TCGManager.eState.RESULT, tcg.State);
+		Assert.True(GameFixture.RunUntil(() => tcg.Result_Root.activeSelf, 5f));
+
+		Assert.False(me.inBattle);
+		Assert.Equal(1u, me.match.win_count);
+		Assert.True(me.match.point > points);
+	}
 }
