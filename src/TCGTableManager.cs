@@ -306,7 +306,7 @@ public class TCGTableManager : SingletonMonoBehaviour<TCGTableManager>
 			// response object.
 			if ((int)Singleton<Global>.Instance.CurrentMatchType == (int)Client.Enum.eMatchType.Story)
 			{
-				SingletonMonoBehaviour<TCGDeckManager>.Instance.InitCardBlock(Singleton<Global>.Instance.m_resStartTcgBattle);
+				SingletonMonoBehaviour<TCGDeckManager>.Instance.InitCardBlock(Singleton<Global>.Instance.m_resEnterStage);
 			}
 			else
 			{

@@ -28,6 +28,7 @@ public class BattleTests
 		}
 		Singleton<Option>.Instance.m_isPlayedTutorialTCG = true;
 		Singleton<Option>.Instance.m_isPlayedTutorialFreeGame = true;
+		Child(null, "KochavaManager", typeof(KochavaManager));
 		Child(null, "SoundBGMManager", typeof(AudioSource), typeof(SoundBGMManager));
 		Child(null, "SoundFXBGMManager", typeof(AudioSource), typeof(SoundFXBGMManager));
 		GameObject ui = Child(null, "UI Root");
@@ -237,6 +238,18 @@ public class BattleTests
 			TCGDeckManager.Instance.InitCardBlock(Global.Instance.m_resStartTcgBattle);
 		});
 		TCGDeckManager decks = TCGDeckManager.Instance;
+		TCGGameResult result = tcg.Result_Root.AddComponent<TCGGameResult>();
+		result.m_TCGGameResult = tcg.Result_Root;
+		result.m_spriteGameResult = Child(tcg.Result_Root, "Title", typeof(UISprite)).GetComponent<UISprite>();
+		result.m_tweenAlpha = result.m_spriteGameResult.gameObject.AddComponent<TweenAlpha>();
+		foreach (string[] part in new[] { new[] { "Result", "ResultVictory", "ResultDefeat", "ResultTouch" }, new[] { "Indemnify", "IndemnifyCard", "IndemnifyCoin", "IndemnifyTouch" }, new[] { "Menu", "MenuNext", "MenuRetry", "MenuTouch" } })
+		{
+			GameObject go = Child(tcg.Result_Root, part[0]);
+			foreach (string n in part.Skip(1))
+			{
+				Child(go, n);
+			}
+		}
 		StandInServer.Player me = GameFixture.Server.State.Players.Values.First(p => p.Name == name);
 		uint points = me.match.point;
 		Assert.Equal(me.cards.Select(c => c.card_id).OrderBy(i => i), decks.m_pDECK.m_BattleCardList.Select(c => c.GetCardData().id).Concat(decks.m_pDECK.SubDeck.Select(c => c.GetCardData().id)).OrderBy(i => i));
@@ -253,6 +266,8 @@ public class BattleTests
 		leader.DecreaseHP((int)leader.GetHP());
 		Assert.Equal(TCGManager.eState.RESULT, tcg.State);
 		Assert.True(GameFixture.RunUntil(() => tcg.Result_Root.activeSelf, 5f));
+		Assert.Equal(TCGGameResult.RESULT_STATE.GAME_RESULT, result.m_ResultState);
+		Assert.True(tcg.Result_Root.transform.FindChild("Result/ResultVictory").gameObject.activeSelf);
 
 		Assert.False(me.inBattle);
 		Assert.Equal(1u, me.match.win_count);
