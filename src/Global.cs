@@ -76,7 +76,7 @@ public class Global : Singleton<Global>
     public uint level;
     public long vigilanteId;
     public bool Is1vs1Battle;
-    public bool IsOptPlay;
+    public bool IsOptPlay { get { return !Singleton<Option>.Instance.m_isPlayedTutorialTCG; } }
     public bool IsReturningBack;
     public bool isEqualMilestone;
     public uint m_lp;
