@@ -1,0 +1,276 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class BattleTests
+{
+	static readonly Type[] Tables = { typeof(design.tbl_card), typeof(design.tbl_card_type), typeof(design.tbl_card_skill), typeof(design.tbl_card_skill_area), typeof(design.tbl_card_buff), typeof(design.tbl_text) };
+
+	static GameObject Child(GameObject parent, string name, params Type[] components)
+	{
+		GameObject go = new GameObject(name, components);
+		go.transform.parent = parent == null ? null : parent.transform;
+		return go;
+	}
+
+	/// <summary>The battle scene's objects the managers find (the scene isn't written), the design tables loaded through
+	/// DesignTable from the server's rows, and both decks: player card ids, then enemy card ids.</summary>
+	static TCGManager Table(uint[] player, uint[] enemy, Action decks = null)
+	{
+		GameFixture.Boot();
+		System.IO.Directory.CreateDirectory(UtilFile.PathForDocumentsFile(PatchTable.strCachePath + SendPacket.Instance.dia + "/"));
+		StandInServer.DesignData data = new StandInServer.DesignData(GameFixture.Server.DataDir);
+		foreach (Type t in Tables)
+		{
+			Singleton<DesignTable>.Instance.SetTableData(data.Rows(t.Name, typeof(List<>).MakeGenericType(t)), t.Name, DesignTable.LoadingType.Server);
+		}
+		Singleton<Option>.Instance.m_isPlayedTutorialTCG = true;
+		Singleton<Option>.Instance.m_isPlayedTutorialFreeGame = true;
+		Child(null, "KochavaManager", typeof(KochavaManager));
+		Child(null, "SoundBGMManager", typeof(AudioSource), typeof(SoundBGMManager));
+		Child(null, "SoundFXBGMManager", typeof(AudioSource), typeof(SoundFXBGMManager));
+		GameObject ui = Child(null, "UI Root");
+		foreach (string n in new[] { "Panel_TCG_Team_VS", "Panel_TCG_Team_VS_Tutorial", "Panel_TCG_Result" })
+		{
+			Child(ui, n);
+		}
+		Child(ui, "Panel_TCG_Player_Turn", typeof(TCGTurn));
+		Child(ui, "Panel_TCG_Enemy_Turn", typeof(TCGTurn));
+		Child(Child(ui, "WarningInfo"), "Label_Info", typeof(UILabel)).transform.parent.gameObject.AddComponent<WarningInfo>();
+		GameObject play = Child(ui, "Panel_PlayUI");
+		GameObject turn = Child(play, "PlayerTurn");
+		Child(turn, "Label_Cost", typeof(UILabel));
+		Child(turn, "Button_TurnOff", typeof(TweenScale));
+		Child(play, "EnemyTurn");
+		Child(play, "RevengeTimeOutBar");
+		Child(Child(play, "TimeOutBar"), "Close");
+		play.AddComponent<PlayUI>();
+		GameObject status = Resources.Load("UI/Prefabs/TCG/Status_UI") as GameObject;
+		if (status.transform.FindChild("Value") == null)
+		{
+			Child(status, "Value", typeof(UILabel), typeof(TweenPosition));
+		}
+		Child(null, "Main Camera", typeof(TCGCameraPerformance));
+		GameObject table = Child(null, "TCGTableManager", typeof(TCGTableManager));
+		table.GetComponent<TCGTableManager>().enabled = false;
+		GameObject cameras = Child(table, "Camera");
+		foreach (string n in new[] { "PlayerTurn_Camera", "FOCUS_ATTACK_CARD", "FOLLOW_EFFECT" })
+		{
+			Child(cameras, n);
+		}
+		Child(null, "TCGTouch", typeof(TCGTouch)).GetComponent<TCGTouch>().enabled = false;
+		TCGTableManager.Instance.TableAllStatus.m_goTable = Child(null, "table");
+		Child(null, "TCGDeckManager", typeof(TCGDeckManager));
+		Child(null, "TCGGameAI", typeof(TCGGameAI));
+		TCGManager tcg = Child(null, "TCGManager", typeof(TCGManager)).GetComponent<TCGManager>();
+		if (decks != null)
+		{
+			decks();
+		}
+		else
+		{
+			Deck(TCGDeckManager.Instance.m_pDECK, player, true);
+			Deck(TCGDeckManager.Instance.m_pENEMY_DECK, enemy, false);
+		}
+		foreach (BattleCard card in TCGDeckManager.Instance.m_pDECK.m_BattleCardList.Concat(TCGDeckManager.Instance.m_pENEMY_DECK.m_BattleCardList))
+		{
+			Block(card);
+		}
+		EngineLoop.RunFrame();
+		// The cursors are art prefabs (not shipped): plain objects in their place.
+		tcg.m_eStart_Cursor = Child(null, "StartCursor");
+		tcg.m_eCurrent_Cursor = Child(null, "CurrentCursor");
+		tcg.m_eTarget_Cursor = Child(null, "TargetCursor");
+		tcg.m_eRevenge_Cursor = Child(null, "RevengeCursor");
+		return tcg;
+	}
+
+	static void Deck(TCGDeckManager.Deck deck, uint[] ids, bool isPlayer)
+	{
+		deck.Clear();
+		foreach (uint id in ids)
+		{
+			Card card = new Card();
+			card.SetTableData(id);
+			deck.AddMainDeck(card, isPlayer);
+		}
+	}
+
+	/// <summary>A card block on the table as TCGTableManager.CreateCardObject leaves it, with the card's scripts.</summary>
+	static GameObject Block(BattleCard card)
+	{
+		GameObject block = Child(null, "CardBlock", typeof(CardBlock));
+		Child(block, "Dec_Card_position");
+		GameObject go = Child(block, "Card");
+		foreach (string n in new[] { "Char", "Buf", "Card_UI", "Card_Alpha", "Card_Target" })
+		{
+			Child(go, n);
+		}
+		go.AddComponent<TCGCardReady>();
+		go.AddComponent<TCGCardTurn>().SetHideCard(!card.IsPlayer());
+		go.AddComponent<TCGCardAnim>();
+		go.AddComponent<TCGStatusEffect>();
+		block.GetComponent<CardBlock>().SetBatteCard(card);
+		block.GetComponent<CardBlock>().SetBatteCardObject(go);
+		card.SetStatusEffect();
+		TCGTableManager.TCGGameTable side = card.IsPlayer() ? TCGTableManager.Instance.TableAllStatus.MyStatus : TCGTableManager.Instance.TableAllStatus.EnemyStatus;
+		(new[] { side.m_listCardBlock1, side.m_listCardBlock2, side.m_listCardBlock3 })[card.GetTypePosition() - 1].Add(block);
+		return block;
+	}
+
+	static BattleCard Find(TCGDeckManager.Deck deck, uint id)
+	{
+		return deck.m_BattleCardList.First(c => c.GetCardData().id == id);
+	}
+
+	[Fact]
+	public void CardAttacksAnEnemyWithinRangeAndTheDamageIsApplied()
+	{
+		TCGManager tcg = Table(new uint[] { 1002 }, new uint[] { 2001, 2002 });
+		TCGDeckManager decks = TCGDeckManager.Instance;
+		BattleCard sword = decks.m_pDECK.m_BattleCardList[0], leader = Find(decks.m_pENEMY_DECK, 2001), bandit = Find(decks.m_pENEMY_DECK, 2002);
+		tcg.SetState(TCGManager.eState.PLAY);
+		tcg.SetPlayState(TCGManager.ePlayState.PLAYER_TURN);
+
+		Assert.False(tcg.IsCanAttackTarget(sword, leader));
+		Assert.True(tcg.IsCanAttackTarget(sword, bandit));
+		GameObject target = bandit.GetBattleCardParentGameObject();
+		Assert.True(tcg.SetStartCursor(sword.GetBattleCardParentGameObject()));
+		Assert.True(tcg.SetCurrentCursor(target));
+		Assert.True(tcg.SetTargetCursor(target));
+		tcg.SetPlayingState(TCGManager.ePlayingState.SELECT_TARGET_CARD);
+		Assert.True(GameFixture.RunUntil(() => sword.IsCost, 3f));
+		// The shot's effect is art (not shipped): its projectile, flown by the game's ProjectileFX, reports the hit.
+		Child(null, "Card_fx_n_000", typeof(ProjectileFX)).GetComponent<ProjectileFX>().SetFX(sword.goCard, bandit.goCard, tcg.m_fTraceEffectSpeed);
+		Assert.True(GameFixture.RunUntil(() => tcg.PlayingState == TCGManager.ePlayingState.PLAY_WAIT, 10f));
+
+		Assert.Equal(6u - 3u, bandit.GetHP());
+		Assert.Equal(25u, leader.GetHP());
+		Assert.Equal(5 - 3, decks.m_pDECK.MyCost);
+	}
+
+	[Fact]
+	public void TauntDecidesTheTarget()
+	{
+		TCGManager tcg = Table(new uint[] { 1003, 1002 }, new uint[] { 2001, 2002, 1004 });
+		TCGDeckManager decks = TCGDeckManager.Instance;
+		BattleCard archer = Find(decks.m_pDECK, 1003), sword = Find(decks.m_pDECK, 1002);
+		BattleCard bandit = Find(decks.m_pENEMY_DECK, 2002), guardian = Find(decks.m_pENEMY_DECK, 1004);
+
+		Assert.True(tcg.IsCanAttackTarget(archer, guardian));
+		Assert.False(tcg.IsCanAttackTarget(archer, bandit));
+		Assert.False(tcg.IsCanAttackTarget(sword, bandit));
+		guardian.DecreaseHP((int)guardian.GetHP());
+		decks.Die(decks.m_pENEMY_DECK, guardian);
+		Assert.True(tcg.IsCanAttackTarget(archer, bandit));
+		Assert.True(tcg.IsCanAttackTarget(sword, bandit));
+	}
+
+	[Fact]
+	public void SkillHitsItsArea()
+	{
+		TCGManager tcg = Table(new uint[] { 1002 }, new uint[] { 1001, 2002, 2003 });
+		TCGDeckManager decks = TCGDeckManager.Instance;
+
+		// The player's turn ends: the enemy leader's turn start skill raises the attack of all its allies by 1.
+		tcg.TurnOff();
+
+		Assert.Equal(new uint[] { 4, 3, 3 }, decks.m_pENEMY_DECK.m_BattleCardList.Select(c => c.GetValue()));
+		Assert.Equal(3u, decks.m_pDECK.m_BattleCardList[0].GetValue());
+		Assert.Equal(TCGManager.ePlayState.ENEMY_TURN, tcg.PlayState);
+		Assert.Equal(5 + 5, decks.m_pDECK.MyCost);
+	}
+
+	[Fact]
+	public void BuffChangesAStatAndEndsAfterItsTurns()
+	{
+		TCGManager tcg = Table(new uint[] { 1002, 1001 }, new uint[] { 2002 });
+		TCGDeckManager decks = TCGDeckManager.Instance;
+		BattleCard sword = Find(decks.m_pDECK, 1002), bandit = decks.m_pENEMY_DECK.m_BattleCardList[0];
+		design.tbl_card_skill skill = Singleton<DesignTable>.Instance.tbl_card_skill.dataArray[2];
+		sword.m_BuffList.AddBuff(bandit, sword, skill, 2, false);
+		bandit.m_BuffList.AddBuff(sword, bandit, skill, 2, false);
+
+		Assert.Equal(3u + 2u, sword.GetValue());
+		tcg.TurnOff();
+		Assert.Equal(3u, sword.GetValue());
+		Assert.Equal(2u + 2u, bandit.GetValue());
+		tcg.TurnOff();
+		Assert.Equal(2u, bandit.GetValue());
+		Assert.Empty(bandit.m_BuffList.buffList);
+	}
+
+	[Fact]
+	public void AiPicksACardItCanAfford()
+	{
+		TCGManager tcg = Table(new uint[] { 1002 }, new uint[] { 1006, 2002, 2003 });
+		TCGDeckManager decks = TCGDeckManager.Instance;
+		tcg.SetPlayState(TCGManager.ePlayState.ENEMY_TURN);
+		decks.m_pENEMY_DECK.MyCost = 4;
+
+		TCGGameAI.Instance.OnSelectAttackCard(false);
+
+		Assert.Equal(2002u, tcg.StartBattleCard.GetCardData().id);
+		Assert.Equal(TCGManager.ePlayingState.ATTACK_OPERATION_APPLICATION, tcg.PlayingState);
+		Assert.True(tcg.TargetBattleCard.IsPlayer());
+	}
+
+	static void Login(string name)
+	{
+		SendPacket.Instance._Url = GameFixture.Server.Url;
+		SendPacket.Instance.SetStart();
+		bool done = false;
+		SendPacket.Instance.ReqCreateAccount(Common.EAccountLoginType.Guest, string.Empty, Common.EAccountLoginOSType.Google, name, string.Empty, o => done = true);
+		Assert.True(GameFixture.RunUntil(() => done, 5f));
+	}
+
+	[Fact]
+	public void BattleEndSendsItsResultAndTheMatchRecordChangesOnTheServer()
+	{
+		string name = "Battler" + Guid.NewGuid().ToString("N").Substring(0, 8);
+		TCGManager tcg = Table(null, null, () =>
+		{
+			Login(name);
+			SendPacket.Instance.ReqStartTcgBattle(Common.EMatchType.Normal, 0, o => (Global.Instance.m_resStartTcgBattle = (ResData.ResStartTcgBattle)o) != null);
+			Assert.True(GameFixture.RunUntil(() => Global.Instance.m_resStartTcgBattle != null, 5f));
+			TCGDeckManager.Instance.InitCardBlock(Global.Instance.m_resStartTcgBattle);
+		});
+		TCGDeckManager decks = TCGDeckManager.Instance;
+		TCGGameResult result = tcg.Result_Root.AddComponent<TCGGameResult>();
+		result.m_TCGGameResult = tcg.Result_Root;
+		result.m_spriteGameResult = Child(tcg.Result_Root, "Title", typeof(UISprite)).GetComponent<UISprite>();
+		result.m_tweenAlpha = result.m_spriteGameResult.gameObject.AddComponent<TweenAlpha>();
+		foreach (string[] part in new[] { new[] { "Result", "ResultVictory", "ResultDefeat", "ResultTouch" }, new[] { "Indemnify", "IndemnifyCard", "IndemnifyCoin", "IndemnifyTouch" }, new[] { "Menu", "MenuNext", "MenuRetry", "MenuTouch" } })
+		{
+			GameObject go = Child(tcg.Result_Root, part[0]);
+			foreach (string n in part.Skip(1))
+			{
+				Child(go, n);
+			}
+		}
+		StandInServer.Player me = GameFixture.Server.State.Players.Values.First(p => p.Name == name);
+		uint points = me.match.point;
+		Assert.Equal(me.cards.Select(c => c.card_id).OrderBy(i => i), decks.m_pDECK.m_BattleCardList.Select(c => c.GetCardData().id).Concat(decks.m_pDECK.SubDeck.Select(c => c.GetCardData().id)).OrderBy(i => i));
+		Assert.NotNull(decks.GetDectToLeaderCard(decks.m_pENEMY_DECK));
+		// The play check: after 60 s of battle the game asks the server whether the battle still stands.
+		Global.Instance.RefreshAccountInfo(null);
+		for (int i = 0; i < 185; i++)
+		{
+			EngineLoop.RunFrame(Time.maximumDeltaTime);
+		}
+		Assert.True(GameFixture.RunUntil(() => Global.Instance.accountInfo != null, 5f));
+
+		BattleCard leader = decks.GetDectToLeaderCard(decks.m_pENEMY_DECK);
+		leader.DecreaseHP((int)leader.GetHP());
+		Assert.Equal(TCGManager.eState.RESULT, tcg.State);
+		Assert.True(GameFixture.RunUntil(() => tcg.Result_Root.activeSelf, 5f));
+		Assert.Equal(TCGGameResult.RESULT_STATE.GAME_RESULT, result.m_ResultState);
+		Assert.True(tcg.Result_Root.transform.FindChild("Result/ResultVictory").gameObject.activeSelf);
+
+		Assert.False(me.inBattle);
+		Assert.Equal(1u, me.match.win_count);
+		Assert.True(me.match.point > points);
+	}
+}
