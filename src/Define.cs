@@ -5,7 +5,7 @@ using System.Security.Cryptography;
 /// </summary>
 public class Define
 {
-    public static readonly System.Version COUNTRY_CODE = new System.Version(1, 0, 0); // client version sent with login
+    public static readonly System.Version COUNTRY_CODE = new System.Version(1, 0, 0, 0); // client version sent with login
 
     public enum ShopType : byte { SHOP_CHARACTER = 0, SHOP_LIMITED = 1 }   // shop tab keys of Global.m_shopData.dicShopInfo
 

@@ -1,0 +1,181 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using Common;
+using StandInServer;
+using UnityEngine;
+using Xunit;
+
+public class StoryTests : IDisposable
+{
+	// The menu scene's panels that the story states show and hide, made again each time the scene loads.
+	static void MenuScene(string n)
+	{
+		if (n != "AdventureMenu") return;
+		GameObject root = Child(Child(null, "UI Root"), "MenuRoot");
+		foreach (string panel in new[] { "Panel_PatchTable", "Panel_TalmeriaCI", "Panel_PatternBG", "Panel_TopUI", "Panel_BottomUI", "Panel_LeagueRanking", "Panel_StoryNote", "Panel_LeagueBoss" })
+			Child(root, panel);
+	}
+
+	readonly Action<string> menuScene = MenuScene;
+
+	public StoryTests() { EngineLoop.LevelLoaded += menuScene; }
+
+	public void Dispose() { EngineLoop.LevelLoaded -= menuScene; }
+
+	// Behind the signature check: the web client started, the design tables loaded by the patch state, a new account,
+	// and its maps, stages, cards and decks read by the chain that returns to the story map.
+	static Player LogIn()
+	{
+		GameFixture.Boot();
+		SendPacket.Instance.SetStart();
+		PatchTable patch = Child(null, "PatchTable", typeof(PatchTable)).GetComponent<PatchTable>();
+		Assert.True(GameFixture.RunUntil(() => patch.m_patchCount > 0 && patch.m_step == patch.m_patchCount, 20));
+		MenuScene("AdventureMenu");
+		Child(null, "StateManager", typeof(StateManager));
+		string name = "s" + Guid.NewGuid().ToString("N").Substring(0, 8);
+		Call(cb => SendPacket.Instance.ReqCreateAccount(EAccountLoginType.Guest, "", EAccountLoginOSType.Google, name, "", cb));
+		Child(null, "KochavaManager", typeof(KochavaManager));
+		foreach (Type t in new[] { typeof(SoundBGMManager), typeof(SoundFXBGMManager), typeof(SoundFXManager) })
+			Child(null, t.Name, typeof(AudioSource), t);
+		Option.Instance.m_isPlayedTutorialTCG = true;
+		Art();
+		ToMap();
+		return GameFixture.Server.State.FindByName(name);
+	}
+
+	static void ToMap()
+	{
+		Popup("PopupFadeIn");
+		StateManager.Instance.ReturnLevel_StoryMode();
+		Assert.True(GameFixture.RunUntil(() => StateManager.Instance.eCurState == StateManager.eState.BOSS_LEAGUE, 5));
+		PopupManager.Instance.ClosePopupLoading();
+	}
+
+	// The art bundles are not shipped: the asset patch's table holds blank ones, whose assets are blank placeholders.
+	static void Art()
+	{
+		var table = (Dictionary<string, AssetBundles.PatchData>)typeof(AssetBundles.PatchData).Assembly.GetType("AssetBundles.PrefabPlay").GetField("patchTable", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+		foreach (string f in new[] { "Art_DialogBG_bg_forest", "Art_GameChar_JR", "Art_Facial_JR", "Art_Portrait_JR", "Art_CutScenes_JR" })
+			table[f] = new AssetBundles.PatchData { path = f, asset = AssetBundle.CreateFromMemory(new byte[1]).assetBundle };
+	}
+
+	static object Call(Action<ReceiveDelegate> send)
+	{
+		bool done = false;
+		object res = null;
+		send(o => { res = o; done = true; return true; });
+		Assert.True(GameFixture.RunUntil(() => done, 5));
+		return res;
+	}
+
+	static GameObject Child(GameObject parent, string name, params Type[] components)
+	{
+		GameObject go = new GameObject(name, components);
+		go.transform.parent = parent == null ? null : parent.transform;
+		return go;
+	}
+
+	// A scene object with its script, the script's widget and object fields filled with children, woken once filled.
+	static T Screen<T>(GameObject parent, string name) where T : Component
+	{
+		GameObject go = Child(parent, name);
+		go.SetActive(false);
+		T c = go.AddComponent<T>();
+		Parts(c);
+		go.SetActive(true);
+		return c;
+	}
+
+	static void Parts(Component c)
+	{
+		foreach (FieldInfo f in c.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance).Where(f => f.GetValue(c) == null))
+		{
+			if (f.FieldType == typeof(GameObject))
+				f.SetValue(c, Child(c.gameObject, f.Name));
+			else if (f.FieldType == typeof(GameObject[]))
+				f.SetValue(c, new[] { Child(c.gameObject, f.Name), Child(c.gameObject, f.Name), Child(c.gameObject, f.Name) });
+			else if (typeof(UIWidget).IsAssignableFrom(f.FieldType))
+				f.SetValue(c, Child(c.gameObject, f.Name, f.FieldType).GetComponent(f.FieldType));
+		}
+	}
+
+	// A popup's prefab (missing art: a blank placeholder) given its panel and script with their parts.
+	static void Popup(string path, Type script = null)
+	{
+		GameObject popup = (GameObject)Resources.Load("UI/Prefabs/Popup/" + path);
+		if (popup.GetComponent<UIPanel>() == null)
+		{
+			popup.AddComponent<UIPanel>();
+			if (script != null) Parts(popup.AddComponent(script));
+			if (script == typeof(PopupEvent))
+				foreach (string part in new[] { "Subject", "Description", "Left", "Center", "Right" })
+				{
+					Child(popup, "Label_" + part, typeof(UILabel));
+					Child(popup, "Button_" + part);
+				}
+		}
+	}
+
+	static T Top<T>() where T : Component
+	{
+		return PopupManager.Instance.transform.Cast<Transform>().Select(t => t.GetComponent<T>()).LastOrDefault(c => c != null);
+	}
+
+	// The map's stage icon as BossMapManager.LoadMap leaves it, clicked.
+	static void ClickStage(int map, int stage, string state)
+	{
+		GameObject icon = Child(Child(null, "Map_" + map), "Stage_" + stage);
+		foreach (string s in new[] { "Lock", "Open", "Clear", "Vigilante" })
+			Child(icon, s).SetActive(s == state);
+		icon.transform.parent.gameObject.AddComponent<BossMap>().OnClick_StageIcon(icon);
+		EngineLoop.RunFrame();
+	}
+
+	static BossMapManager Map()
+	{
+		GameObject go = Child(Child(null, "UI Root"), "BossMap");
+		go.SetActive(false);
+		foreach (string n in new[] { "LeftArrow", "RightArrow" })
+			Child(go, n, typeof(UIDragObject));
+		Child(Child(go, "MapSubject"), "Label_MapSubject", typeof(UILabel));
+		go.AddComponent<UIDragObject>();
+		go.AddComponent<UIPanel>();
+		BossMapManager map = go.AddComponent<BossMapManager>();
+		go.SetActive(true);
+		return map;
+	}
+
+	[Fact]
+	public void EnteringAStageTakesItsApAndIsRefusedWithoutIt()
+	{
+		Player p = LogIn();
+		Popup("PopupStageInfo", typeof(PopupStageInfo));
+		Popup("PopupDefault", typeof(PopupEvent));
+		Map();
+		p.account.m_AP = 1;
+		Global.Instance.RefreshAccountInfo((AccountInfo)Call(cb => SendPacket.Instance.ReqAccount(cb)));
+
+		ClickStage(1, 1, "Open");
+		PopupStageInfo info = Top<PopupStageInfo>();
+		Assert.Equal("-2", info.m_costLabel.text);
+		info.OnClick_Start();
+		EngineLoop.RunFrames(5);
+		Assert.Null(Top<PopupStageInfo>());
+		Assert.NotNull(Top<PopupEvent>());
+		Assert.Equal(1u, p.account.m_AP);
+		Assert.Equal(0u, p.stage);
+
+		p.account.m_AP = 30;
+		Global.Instance.RefreshAccountInfo((AccountInfo)Call(cb => SendPacket.Instance.ReqAccount(cb)));
+		PopupManager.Instance.ClosePopupAll();
+		ClickStage(1, 1, "Open");
+		Top<PopupStageInfo>().OnClick_Start();
+		Assert.True(GameFixture.RunUntil(() => StateManager.Instance.eCurState == StateManager.eState.PLAY_STORY_START, 5));
+		Assert.Equal("StoryDialog", Application.loadedLevelName);
+		Assert.Equal(28u, p.account.m_AP);
+		Assert.Equal(28, Global.Instance.AccountInfo.ap);
+		Assert.Equal(101u, Global.Instance.m_resEnterStage.m_stageInfo.stage_id);
+	}
+}
