@@ -119,12 +119,12 @@ public class StoryDialogManager : SingletonMonoBehaviour<StoryDialogManager>
 		m_IsSkipped = true;
 
 		// 스토리모드의 시작
-		if( Singleton<Global>.Instance.CurrentMatchType == Client.Enum.eMatchType.Story )
+		if( Singleton<Global>.Instance.m_dialogType == Client.Enum.eDialogType.Start )
 		{
 			// leak 방지를 위해 StartState 로 이동하기 전에 데이터를 정리한다.
 			Singleton<DesignTable>.Instance.SetTableData( null, "tbl_card", DesignTable.LoadingType.File );
-			// In story mode the dialog plays before the battle, so finishing it starts the card
-			// game; otherwise it returns to the story mode screen.
+			// The start dialog plays before the battle, so finishing it starts the card game; the
+			// end dialog returns to the story mode screen.
 			DontDestroy<StateManager>.Instance.LoadLevel( "TCGGame", StateManager.eState.PLAY_TCGGAME );
 		}
 		// 스토리모드 
@@ -275,7 +275,7 @@ public class StoryDialogManager : SingletonMonoBehaviour<StoryDialogManager>
 	public string GetDialogCharacter( uint _id )
 	{
 		if( _id == 0 ) return string.Empty;
-		return Singleton<DesignTable>.Instance.LoadedObjects.card.ids[ _id ].card_prefab;
+		return Singleton<DesignTable>.Instance.data.character.character_list[ _id ].card_prefab;
 	}
 
 	/// <summary>
@@ -283,9 +283,9 @@ public class StoryDialogManager : SingletonMonoBehaviour<StoryDialogManager>
 	/// </summary>
 	private void SetDialogData()
 	{
-		// Story mode plays the stage's start dialog; other modes play its end dialog.
+		// The start dialog plays before the battle, the end dialog after it.
 		design.tbl_stage data = Singleton<DesignTable>.Instance.Data.StageTable.Stages[ Singleton<Global>.Instance.m_resEnterStage.m_stageInfo.stage_id ];
-		if( Singleton<Global>.Instance.CurrentMatchType == Client.Enum.eMatchType.Story )
+		if( Singleton<Global>.Instance.m_dialogType == Client.Enum.eDialogType.Start )
 		{
 			m_DialogData = Singleton<DesignTable>.Instance.Data.DialogTable.Dialogs[ data.start_dialog_id ];
 		}

@@ -191,10 +191,15 @@ public static class Util
 	}
 
 	/// <summary>
-	/// Gives every material under obj (obj included) the shader named shaderName.
+	/// Gives every material under obj (obj included) the shader named shaderName; obj may be null
+	/// (DialogCharacter passes its character before one is shown).
 	/// </summary>
 	public static void ChangeShader(GameObject obj, string shaderName)
 	{
+		if (obj == null)
+		{
+			return;
+		}
 		Shader shader = Shader.Find(shaderName);
 		foreach (Material material in GetMaterials(obj))
 		{

@@ -36,12 +36,16 @@ public class StoryTests : IDisposable
 		Child(null, "StateManager", typeof(StateManager));
 		string name = "s" + Guid.NewGuid().ToString("N").Substring(0, 8);
 		Call(cb => SendPacket.Instance.ReqCreateAccount(EAccountLoginType.Guest, "", EAccountLoginOSType.Google, name, "", cb));
+		Global.Instance.RefreshAccountInfo((AccountInfo)Call(cb => SendPacket.Instance.ReqAccount(cb)));
 		Child(null, "KochavaManager", typeof(KochavaManager));
 		foreach (Type t in new[] { typeof(SoundBGMManager), typeof(SoundFXBGMManager), typeof(SoundFXManager) })
 			Child(null, t.Name, typeof(AudioSource), t);
 		Option.Instance.m_isPlayedTutorialTCG = true;
 		Art();
 		ToMap();
+		Popup("PopupStageInfo", typeof(PopupStageInfo));
+		Popup("PopupDefault", typeof(PopupEvent));
+		Map();
 		return GameFixture.Server.State.FindByName(name);
 	}
 
@@ -72,8 +76,10 @@ public class StoryTests : IDisposable
 
 	static GameObject Child(GameObject parent, string name, params Type[] components)
 	{
-		GameObject go = new GameObject(name, components);
+		GameObject go = new GameObject(name);
 		go.transform.parent = parent == null ? null : parent.transform;
+		foreach (Type t in components)
+			go.AddComponent(t);
 		return go;
 	}
 
@@ -147,13 +153,48 @@ public class StoryTests : IDisposable
 		return map;
 	}
 
+	// The dialog scene's objects as the scene holds them: the talk bubble's tween sets the line's text, the typewriter's
+	// end shows the next icon.
+	static StoryDialogManager DialogScene()
+	{
+		GameObject root = Child(null, "StoryDialog");
+		root.SetActive(false);
+		StoryDialogManager m = root.AddComponent<StoryDialogManager>();
+		Parts(m);
+		m.m_Background = Child(root, "Background", typeof(DialogBackbround)).GetComponent<DialogBackbround>();
+		DialogUpLabel up = m.m_LabelUp = Child(root, "LabelUp", typeof(DialogUpLabel)).GetComponent<DialogUpLabel>();
+		Parts(up);
+		up.m_Effect = up.m_Label_Up.gameObject.AddComponent<TypewriterEffect>();
+		up.m_Effect.charsPerSecond = 200;
+		up.m_Effect.onFinished.Add(new EventDelegate(up.m_NextUI.gameObject.AddComponent<DialogNextIcon>().OnEvent_Enable));
+		Parts(m.m_LabelCenter = Child(root, "LabelCenter", typeof(DialogCenterLabel)).GetComponent<DialogCenterLabel>());
+		DialogCharacter ch = Child(root, "Character", typeof(DialogCharacter)).GetComponent<DialogCharacter>();
+		(ch.m_ShowCharacter = Child(root, "Show", typeof(DialogShowCharacter)).GetComponent<DialogShowCharacter>()).m_Dialog_Character = ch;
+		ch.m_HideCharacter = Child(root, "Hide", typeof(DialogHideCharacter)).GetComponent<DialogHideCharacter>();
+		ch.m_objTalk = Child(root, "Talk", typeof(TweenScale));
+		ch.m_objTalk.GetComponent<TweenScale>().duration = 0.2f;
+		ch.m_objTalk.GetComponent<TweenScale>().onFinished.Add(new EventDelegate(up.OnEvent_SetText));
+		ch.m_objTalk.AddComponent<EnablePlayTween>();
+		ch.m_objTalk.SetActive(false);
+		ch.m_UpLabel = up;
+		ch.m_memoDialog = Child(root, "Memo");
+		root.SetActive(true);
+		return m;
+	}
+
+	// Opens the stage's popup from its map icon and starts it; true once the next scene's state is set.
+	static bool Enter(int stage, StateManager.eState next)
+	{
+		PopupManager.Instance.ClosePopupAll();
+		ClickStage(1, stage, "Open");
+		Top<PopupStageInfo>().OnClick_Start();
+		return GameFixture.RunUntil(() => StateManager.Instance.eCurState == next, 5);
+	}
+
 	[Fact]
 	public void EnteringAStageTakesItsApAndIsRefusedWithoutIt()
 	{
 		Player p = LogIn();
-		Popup("PopupStageInfo", typeof(PopupStageInfo));
-		Popup("PopupDefault", typeof(PopupEvent));
-		Map();
 		p.account.m_AP = 1;
 		Global.Instance.RefreshAccountInfo((AccountInfo)Call(cb => SendPacket.Instance.ReqAccount(cb)));
 
@@ -169,13 +210,37 @@ public class StoryTests : IDisposable
 
 		p.account.m_AP = 30;
 		Global.Instance.RefreshAccountInfo((AccountInfo)Call(cb => SendPacket.Instance.ReqAccount(cb)));
-		PopupManager.Instance.ClosePopupAll();
-		ClickStage(1, 1, "Open");
-		Top<PopupStageInfo>().OnClick_Start();
-		Assert.True(GameFixture.RunUntil(() => StateManager.Instance.eCurState == StateManager.eState.PLAY_STORY_START, 5));
+		Assert.True(Enter(1, StateManager.eState.PLAY_STORY_START));
 		Assert.Equal("StoryDialog", Application.loadedLevelName);
 		Assert.Equal(28u, p.account.m_AP);
 		Assert.Equal(28, Global.Instance.AccountInfo.ap);
 		Assert.Equal(101u, Global.Instance.m_resEnterStage.m_stageInfo.stage_id);
+	}
+
+	[Fact]
+	public void DialogWalksItsLinesInOrderThenGoesToTheBattleOrBackToTheMap()
+	{
+		LogIn();
+		Assert.True(Enter(1, StateManager.eState.PLAY_STORY_START));
+		StoryDialogManager dialog = DialogScene();
+		DialogUpLabel up = dialog.m_LabelUp;
+		foreach (string line in new[] { "c_knight:Bandits block the road ahead.", "n_bandit_chief:Stand aside, or fight!" })
+		{
+			Assert.True(GameFixture.RunUntil(() => up.m_NextUI.enabled && up.m_Label_Up.text == up.m_Label, 5));
+			Assert.Equal(line, DialogCharacter.Instance.m_curCharName + ":" + up.m_Label_Up.text);
+			up.NextStep();
+		}
+		Assert.True(GameFixture.RunUntil(() => StateManager.Instance.eCurState == StateManager.eState.PLAY_TCGGAME, 5));
+		Assert.Equal("TCGGame", Application.loadedLevelName);
+
+		// After the battle the stage's end dialog (TCGGameResult.OnClickNext); skipped, it goes back to the map.
+		Global.Instance.m_resEnterStage.m_stageInfo.stage_id = 103;
+		Global.Instance.m_dialogType = Client.Enum.eDialogType.End;
+		StateManager.Instance.LoadLevel("StoryDialog", StateManager.eState.PLAY_STORY_END);
+		Assert.True(GameFixture.RunUntil(() => StateManager.Instance.eCurState == StateManager.eState.PLAY_STORY_END, 5));
+		dialog = DialogScene();
+		Assert.True(GameFixture.RunUntil(() => dialog.m_LabelUp.m_Label_Up.text == "The road is clear again.", 5));
+		Child(null, "Skip", typeof(DialogStorySkip)).GetComponent<DialogStorySkip>().OnClick_Skip();
+		Assert.True(GameFixture.RunUntil(() => StateManager.Instance.eCurState == StateManager.eState.BOSS_LEAGUE, 5));
 	}
 }
