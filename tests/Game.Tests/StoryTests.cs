@@ -243,4 +243,46 @@ public class StoryTests : IDisposable
 		Child(null, "Skip", typeof(DialogStorySkip)).GetComponent<DialogStorySkip>().OnClick_Skip();
 		Assert.True(GameFixture.RunUntil(() => StateManager.Instance.eCurState == StateManager.eState.BOSS_LEAGUE, 5));
 	}
+
+	// The battle's end as TCGManager reports a win, then its result screen's Next back to the map.
+	static ResData.ResCompleteStage Win()
+	{
+		var res = (ResData.ResCompleteStage)Call(cb => SendPacket.Instance.ReqCompleteStage(Global.Instance.m_resEnterStage.m_stageInfo.stage_id, true, cb));
+		ToMap();
+		Map();
+		return res;
+	}
+
+	[Fact]
+	public void CompletingAStageOpensTheNextAndBringsItsRewards()
+	{
+		Player p = LogIn();
+		Assert.False(Global.Instance.IsCanEnterLeagueMode());
+		Assert.True(Enter(1, StateManager.eState.PLAY_STORY_START));
+		ResData.ResCompleteStage res = Win();
+
+		Assert.Equal(new[] { "CP 2", "Card 1007" }, res.lstGetItem.Select(r => (EObjectType)r.reward_type + " " + (r.reward_type == 0 ? r.reward_value : r.reward_num)));
+		Assert.Equal(22, Global.Instance.AccountInfo.cp);
+		Assert.True(CardInventoryManager.Instance.IsHaveCard(1007));
+		Assert.True(BossMapManager.Instance.IsOnlyClear(101));
+		Assert.False(BossMapManager.Instance.IsOnlyClear(102));
+
+		Assert.True(Enter(2, StateManager.eState.PLAY_TCGGAME));
+		Assert.Equal(26u, p.account.m_AP);
+		Win();
+		Assert.True(BossMapManager.Instance.IsOnlyClear(102));
+		Assert.True(Global.Instance.IsCanEnterLeagueMode());
+	}
+
+	[Fact]
+	public void StoryNoteListsTheClearedStagesWithTheirDialogs()
+	{
+		LogIn();
+		Assert.True(Enter(1, StateManager.eState.PLAY_STORY_START));
+		Win();
+		StoryNote note = Screen<StoryNote>(null, "Panel_StoryNote");
+		Assert.Equal(new[] { "Forest Road\nAmbush|Day 1", "Sir Aldric of the Royal Guard:Bandits block the road ahead.", "Bandit Chief:Stand aside, or fight!" },
+			StoryNoteData.Instance.mList.Select(n => n.mNameData != null ? n.mNameData + "|" + n.mDateData : n.mStrNameData + ":" + n.mDialogData));
+		Assert.False(note.mBtnNext.activeSelf);
+	}
 }
