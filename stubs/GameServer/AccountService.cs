@@ -313,8 +313,9 @@ namespace StandInServer
 		}
 
 		/// <summary>
-		/// Costs TCG_AP. The enemy is the account named (Target, Vigilante_Corps), or for Normal a random other
-		/// account with cards in its leader deck, else the NPC deck of tbl_tcg_battle's first row.
+		/// Costs TCG_AP. The enemy is the account named (Target), the target of the vigilante corps row named
+		/// (Vigilante_Corps), or for Normal a random other account with cards in its leader deck, else the NPC
+		/// deck of tbl_tcg_battle's first row.
 		/// </summary>
 		public bool ReqStartTcgBattle(IRmiContext context, string otp, byte matchType, long enemySerial)
 		{
@@ -322,6 +323,11 @@ namespace StandInServer
 			if (p == null)
 			{
 				return false;
+			}
+			if (matchType == (byte)EMatchType.Vigilante_Corps)
+			{
+				account.tbl_vigilante_corps corps = p.vigilante.FirstOrDefault(v => v.id == enemySerial);
+				enemySerial = corps == null ? 0 : corps.target_account_serial_no;
 			}
 			Player enemy = null;
 			if (enemySerial != 0 || matchType != (byte)EMatchType.Normal)
@@ -651,6 +657,7 @@ namespace StandInServer
 				foreach (account.tbl_map map in p.maps.Where(m => m.clear_count > 0 && !p.vigilante.Any(v => v.map_id == m.map_id)))
 				{
 					account.tbl_vigilante_corps row = new account.tbl_vigilante_corps();
+					row.id = (uint)m_state.NextSerial();
 					row.m_SerialNo = p.Serial;
 					row.map_id = map.map_id;
 					row.stage_id = m_design.Rows<tbl_stage>().Where(s => s.group_id == map.map_id).Select(s => s.id).LastOrDefault();

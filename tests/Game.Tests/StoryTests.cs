@@ -183,10 +183,10 @@ public class StoryTests : IDisposable
 	}
 
 	// Opens the stage's popup from its map icon and starts it; true once the next scene's state is set.
-	static bool Enter(int stage, StateManager.eState next)
+	static bool Enter(int stage, StateManager.eState next, string icon = "Open")
 	{
 		PopupManager.Instance.ClosePopupAll();
-		ClickStage(1, stage, "Open");
+		ClickStage(1, stage, icon);
 		Top<PopupStageInfo>().OnClick_Start();
 		return GameFixture.RunUntil(() => StateManager.Instance.eCurState == next, 5);
 	}
@@ -272,6 +272,19 @@ public class StoryTests : IDisposable
 		Win();
 		Assert.True(BossMapManager.Instance.IsOnlyClear(102));
 		Assert.True(Global.Instance.IsCanEnterLeagueMode());
+
+		// The map's last stage: the map counts one clear, its reward goes to the gift box, and its vigilante corps
+		// stage opens against another account.
+		GameFixture.Server.State.Create(0, "", 0, "r" + p.Name, "");
+		Assert.True(Enter(3, StateManager.eState.PLAY_TCGGAME));
+		Win();
+		Assert.Equal(1u, Global.Instance.userMapInfo.mapList.Single().clear_count);
+		Assert.Equal(10u, p.gifts.Single(g => g.object_type == (byte)EObjectType.CP).count);
+		Assert.Equal(103u, Global.Instance.vigilanteList.Single().stage_id);
+		Assert.True(Enter(3, StateManager.eState.PLAY_TCGGAME, "Vigilante"));
+		Assert.Equal(Client.Enum.eMatchType.Vigilante_Corps, Global.Instance.CurrentMatchType);
+		Assert.Equal(Global.Instance.vigilanteList.Single().target_account_serial_no, p.enemy);
+		Assert.Equal(22u, p.account.m_AP);
 	}
 
 	[Fact]
