@@ -253,6 +253,14 @@ public class StoryTests : IDisposable
 		return res;
 	}
 
+	// The map screen's menu script, back from a stage.
+	static void Boss()
+	{
+		Popup("PopupActClear", typeof(PopupActClear));
+		LeagueBoss.m_isFromTitle = false;
+		GameObject.Find("Panel_LeagueBoss").AddComponent<LeagueBoss>();
+	}
+
 	[Fact]
 	public void CompletingAStageOpensTheNextAndBringsItsRewards()
 	{
@@ -273,18 +281,24 @@ public class StoryTests : IDisposable
 		Assert.True(BossMapManager.Instance.IsOnlyClear(102));
 		Assert.True(Global.Instance.IsCanEnterLeagueMode());
 
-		// The map's last stage: the map counts one clear, its reward goes to the gift box, and its vigilante corps
-		// stage opens against another account.
+		// The map's last stage: the map counts one clear (the act-clear popup on the map), its reward goes to the gift
+		// box, and its vigilante corps stage opens against another account.
+		Boss();
+		Assert.True(GameFixture.RunUntil(() => Global.Instance.m_season_result_data.mapList != null, 2));
 		GameFixture.Server.State.Create(0, "", 0, "r" + p.Name, "");
 		Assert.True(Enter(3, StateManager.eState.PLAY_TCGGAME));
 		Win();
 		Assert.Equal(1u, Global.Instance.userMapInfo.mapList.Single().clear_count);
 		Assert.Equal(10u, p.gifts.Single(g => g.object_type == (byte)EObjectType.CP).count);
 		Assert.Equal(103u, Global.Instance.vigilanteList.Single().stage_id);
+		Boss();
+		Assert.True(GameFixture.RunUntil(() => Top<PopupActClear>() != null, 2));
+		Assert.Equal("1", Top<PopupActClear>().Label_ClearActNo.text);
+		uint ap = p.account.m_AP;
 		Assert.True(Enter(3, StateManager.eState.PLAY_TCGGAME, "Vigilante"));
 		Assert.Equal(Client.Enum.eMatchType.Vigilante_Corps, Global.Instance.CurrentMatchType);
 		Assert.Equal(Global.Instance.vigilanteList.Single().target_account_serial_no, p.enemy);
-		Assert.Equal(22u, p.account.m_AP);
+		Assert.Equal(ap - 2, p.account.m_AP);
 	}
 
 	[Fact]
