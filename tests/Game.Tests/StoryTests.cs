@@ -22,7 +22,12 @@ public class StoryTests : IDisposable
 
 	public StoryTests() { EngineLoop.LevelLoaded += menuScene; }
 
-	public void Dispose() { EngineLoop.LevelLoaded -= menuScene; }
+	public void Dispose()
+	{
+		EngineLoop.LevelLoaded -= menuScene;
+		foreach (string f in artBundles)
+			BundleTable().Remove(f);
+	}
 
 	// Behind the signature check: the web client started, the design tables loaded by the patch state, a new account,
 	// and its maps, stages, cards and decks read by the chain that returns to the story map.
@@ -58,11 +63,17 @@ public class StoryTests : IDisposable
 	}
 
 	// The art bundles are not shipped: the asset patch's table holds blank ones, whose assets are blank placeholders.
+	static readonly string[] artBundles = { "Art_DialogBG_bg_forest", "Art_GameChar_JR", "Art_Facial_JR", "Art_Portrait_JR", "Art_CutScenes_JR" };
+
+	static Dictionary<string, AssetBundles.PatchData> BundleTable()
+	{
+		return (Dictionary<string, AssetBundles.PatchData>)typeof(AssetBundles.PatchData).Assembly.GetType("AssetBundles.PrefabPlay").GetField("patchTable", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+	}
+
 	static void Art()
 	{
-		var table = (Dictionary<string, AssetBundles.PatchData>)typeof(AssetBundles.PatchData).Assembly.GetType("AssetBundles.PrefabPlay").GetField("patchTable", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
-		foreach (string f in new[] { "Art_DialogBG_bg_forest", "Art_GameChar_JR", "Art_Facial_JR", "Art_Portrait_JR", "Art_CutScenes_JR" })
-			table[f] = new AssetBundles.PatchData { path = f, asset = AssetBundle.CreateFromMemory(new byte[1]).assetBundle };
+		foreach (string f in artBundles)
+			BundleTable()[f] = new AssetBundles.PatchData { path = f, asset = AssetBundle.CreateFromMemory(new byte[1]).assetBundle };
 	}
 
 	static object Call(Action<ReceiveDelegate> send)
