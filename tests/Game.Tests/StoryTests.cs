@@ -54,6 +54,7 @@ public class StoryTests : IDisposable
 		return GameFixture.Server.State.FindByName(name);
 	}
 
+	// Back to the map by the game's chain (maps, stages, cards, decks, vigilante corps); the menu's tween ends the fade.
 	static void ToMap()
 	{
 		Popup("PopupFadeIn");
@@ -165,7 +166,7 @@ public class StoryTests : IDisposable
 	}
 
 	// The dialog scene's objects as the scene holds them: the talk bubble's tween sets the line's text, the typewriter's
-	// end shows the next icon.
+	// end shows the next icon, the memo's tween sets a line without a speaker.
 	static StoryDialogManager DialogScene()
 	{
 		GameObject root = Child(null, "StoryDialog");
@@ -188,7 +189,10 @@ public class StoryTests : IDisposable
 		ch.m_objTalk.AddComponent<EnablePlayTween>();
 		ch.m_objTalk.SetActive(false);
 		ch.m_UpLabel = up;
-		ch.m_memoDialog = Child(root, "Memo");
+		ch.m_memoDialog = Child(root, "Memo", typeof(TweenScale));
+		ch.m_memoDialog.GetComponent<TweenScale>().onFinished.Add(new EventDelegate(m.m_LabelCenter.OnEvent_SetText));
+		ch.m_memoDialog.AddComponent<EnablePlayTween>();
+		ch.m_memoDialog.SetActive(false);
 		root.SetActive(true);
 		return m;
 	}
@@ -244,13 +248,17 @@ public class StoryTests : IDisposable
 		Assert.True(GameFixture.RunUntil(() => StateManager.Instance.eCurState == StateManager.eState.PLAY_TCGGAME, 5));
 		Assert.Equal("TCGGame", Application.loadedLevelName);
 
-		// After the battle the stage's end dialog (TCGGameResult.OnClickNext); skipped, it goes back to the map.
+		// After the battle the stage's end dialog, as TCGGameResult.OnClickNext opens it: the speaker leaves for a line
+		// without one; skipped, it goes back to the map.
 		Global.Instance.m_resEnterStage.m_stageInfo.stage_id = 103;
 		Global.Instance.m_dialogType = Client.Enum.eDialogType.End;
 		StateManager.Instance.LoadLevel("StoryDialog", StateManager.eState.PLAY_STORY_END);
 		Assert.True(GameFixture.RunUntil(() => StateManager.Instance.eCurState == StateManager.eState.PLAY_STORY_END, 5));
 		dialog = DialogScene();
-		Assert.True(GameFixture.RunUntil(() => dialog.m_LabelUp.m_Label_Up.text == "The road is clear again.", 5));
+		up = dialog.m_LabelUp;
+		Assert.True(GameFixture.RunUntil(() => up.m_NextUI.enabled && up.m_Label_Up.text == "The road is clear again.", 5));
+		up.NextStep();
+		Assert.True(GameFixture.RunUntil(() => dialog.m_LabelCenter.m_textLabel.text == "The bandits flee into the forest." && DialogCharacter.Instance.m_curChar == null, 5));
 		Child(null, "Skip", typeof(DialogStorySkip)).GetComponent<DialogStorySkip>().OnClick_Skip();
 		Assert.True(GameFixture.RunUntil(() => StateManager.Instance.eCurState == StateManager.eState.BOSS_LEAGUE, 5));
 	}
