@@ -326,9 +326,17 @@ public class StoryTests : IDisposable
 		LogIn();
 		Assert.True(Enter(1, StateManager.eState.PLAY_STORY_START));
 		Win();
+		// The note's list and its row (prefab art: the row's parts made here).
+		GameObject row = Child(null, "StoryNoteItem");
+		row.SetActive(false);
+		Parts(row.AddComponent<StoryNoteItem>());
 		StoryNote note = Screen<StoryNote>(null, "Panel_StoryNote");
-		Assert.Equal(new[] { "Forest Road\nAmbush|Day 1", "Sir Aldric of the Royal Guard:Bandits block the road ahead.", "Bandit Chief:Stand aside, or fight!" },
-			StoryNoteData.Instance.mList.Select(n => n.mNameData != null ? n.mNameData + "|" + n.mDateData : n.mStrNameData + ":" + n.mDialogData));
+		note.mDragPanel = Child(note.gameObject, "List", typeof(UIPanel), typeof(UIDraggablePanel2)).GetComponent<UIDraggablePanel2>();
+		note.mDragPanel.itemPrefab = row;
+		Assert.True(GameFixture.RunUntil(() => note.mDragPanel.transform.childCount == 3, 2));
+		Assert.Equal(new[] { "Forest Road\nAmbush|Day 1", "< Sir Aldric of the Royal Guard:Bandits block the road ahead.", "> Bandit Chief:Stand aside, or fight!" },
+			note.mDragPanel.GetComponentsInChildren<StoryNoteItem>().Select(r => r.mClearInfo.activeSelf ? r.lbClearName.text + "|" + r.lbClearDate.text
+				: r.mCharInfo_Left.activeSelf ? "< " + r.lbCharName_Left.text + ":" + r.lbDialog_Left.text : "> " + r.lbCharName_Right.text + ":" + r.lbDialog_Right.text));
 		Assert.False(note.mBtnNext.activeSelf);
 	}
 }
