@@ -313,6 +313,10 @@ public class StoryTests : IDisposable
 		Boss();
 		Assert.True(GameFixture.RunUntil(() => Top<PopupActClear>() != null, 2));
 		Assert.Equal("1", Top<PopupActClear>().Label_ClearActNo.text);
+		MapClearAchievment clears = Screen<MapClearAchievment>(null, "MapClearAchievment");
+		UILabel page = Child(null, "MapPage", typeof(UILabel), typeof(MapPage)).GetComponent<UILabel>();
+		EngineLoop.RunFrame();
+		Assert.Equal("1 1/1", clears.LabelCount.text + " " + page.text);
 		uint ap = p.account.m_AP;
 		Assert.True(Enter(3, StateManager.eState.PLAY_TCGGAME, "Vigilante"));
 		Assert.Equal(Client.Enum.eMatchType.Vigilante_Corps, Global.Instance.CurrentMatchType);
