@@ -25,6 +25,7 @@ public class StoryTests : IDisposable
 	public void Dispose()
 	{
 		EngineLoop.LevelLoaded -= menuScene;
+		LeagueBoss.m_isFromTitle = true;
 		foreach (string f in artBundles)
 			BundleTable().Remove(f);
 	}
