@@ -34,6 +34,7 @@ public partial class MyMarshaller : Api.Marshaller
 		Api.Marshaller.Read(msg, out v.reward_value);
 		Api.Marshaller.Read(msg, out v.reward_num);
 		Api.Marshaller.Read(msg, out v.reward_grade);
+		if (v.reward_type == (byte)Common.EObjectType.Card) v.card.card_id = v.reward_value;
 		return true;
 	}
 

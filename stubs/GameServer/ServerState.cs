@@ -113,7 +113,7 @@ namespace StandInServer
 				{
 					account.tbl_card card = AddCard(p, row.card_id, 1);
 					card.card_deck_id = 1;
-					p.decks[0].card_inventory_ids.Add(card.m_SerialNo);
+					p.decks[0].card_inventory_ids[p.decks[0].card_inventory_ids.IndexOf(0)] = card.m_SerialNo;
 				}
 			}
 			p.match.id = serial;
@@ -171,6 +171,7 @@ namespace StandInServer
 			deck.m_Index = p.Serial;
 			deck.m_SerialNo = NextSerial();
 			deck.m_CardDeckID = (byte)(p.decks.Count + 1);
+			deck.card_inventory_ids.AddRange(new long[CardDeckManager.START_COUNT + CardDeckManager.SUB_COUNT]);
 			deck.m_UpdateTime = now;
 			p.decks.Add(deck);
 			return deck;

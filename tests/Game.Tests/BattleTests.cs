@@ -6,7 +6,7 @@ using Xunit;
 
 public class BattleTests
 {
-	static readonly Type[] Tables = { typeof(design.tbl_card), typeof(design.tbl_card_type), typeof(design.tbl_card_skill), typeof(design.tbl_card_skill_area), typeof(design.tbl_card_buff), typeof(design.tbl_text) };
+	static readonly Type[] Tables = { typeof(design.tbl_card), typeof(design.tbl_card_type), typeof(design.tbl_card_skill), typeof(design.tbl_card_skill_area), typeof(design.tbl_card_buff), typeof(design.tbl_text), typeof(design.tbl_stage) };
 
 	static GameObject Child(GameObject parent, string name, params Type[] components)
 	{
@@ -226,18 +226,9 @@ public class BattleTests
 		Assert.True(GameFixture.RunUntil(() => done, 5f));
 	}
 
-	[Fact]
-	public void BattleEndSendsItsResultAndTheMatchRecordChangesOnTheServer()
+	/// <summary>The result screen (its prefab isn't shipped): the parts TCGGameResult finds by name.</summary>
+	static TCGGameResult Result(TCGManager tcg)
 	{
-		string name = "Battler" + Guid.NewGuid().ToString("N").Substring(0, 8);
-		TCGManager tcg = Table(null, null, () =>
-		{
-			Login(name);
-			SendPacket.Instance.ReqStartTcgBattle(Common.EMatchType.Normal, 0, o => (Global.Instance.m_resStartTcgBattle = (ResData.ResStartTcgBattle)o) != null);
-			Assert.True(GameFixture.RunUntil(() => Global.Instance.m_resStartTcgBattle != null, 5f));
-			TCGDeckManager.Instance.InitCardBlock(Global.Instance.m_resStartTcgBattle);
-		});
-		TCGDeckManager decks = TCGDeckManager.Instance;
 		TCGGameResult result = tcg.Result_Root.AddComponent<TCGGameResult>();
 		result.m_TCGGameResult = tcg.Result_Root;
 		result.m_spriteGameResult = Child(tcg.Result_Root, "Title", typeof(UISprite)).GetComponent<UISprite>();
@@ -250,6 +241,22 @@ public class BattleTests
 				Child(go, n);
 			}
 		}
+		return result;
+	}
+
+	[Fact]
+	public void BattleEndSendsItsResultAndTheMatchRecordChangesOnTheServer()
+	{
+		string name = "Battler" + Guid.NewGuid().ToString("N").Substring(0, 8);
+		TCGManager tcg = Table(null, null, () =>
+		{
+			Login(name);
+			SendPacket.Instance.ReqStartTcgBattle(Common.EMatchType.Normal, 0, o => (Global.Instance.m_resStartTcgBattle = (ResData.ResStartTcgBattle)o) != null);
+			Assert.True(GameFixture.RunUntil(() => Global.Instance.m_resStartTcgBattle != null, 5f));
+			TCGDeckManager.Instance.InitCardBlock(Global.Instance.m_resStartTcgBattle);
+		});
+		TCGDeckManager decks = TCGDeckManager.Instance;
+		TCGGameResult result = Result(tcg);
 		StandInServer.Player me = GameFixture.Server.State.Players.Values.First(p => p.Name == name);
 		uint points = me.match.point;
 		Assert.Equal(me.cards.Select(c => c.card_id).OrderBy(i => i), decks.m_pDECK.m_BattleCardList.Select(c => c.GetCardData().id).Concat(decks.m_pDECK.SubDeck.Select(c => c.GetCardData().id)).OrderBy(i => i));
@@ -272,5 +279,39 @@ public class BattleTests
 		Assert.False(me.inBattle);
 		Assert.Equal(1u, me.match.win_count);
 		Assert.True(me.match.point > points);
+	}
+	[Fact]
+	public void StoryBattleEndsWithTheStageClearedAndItsRewardOnTheResultScreen()
+	{
+		string name = "Story" + Guid.NewGuid().ToString("N").Substring(0, 8);
+		TCGManager tcg = Table(null, null, () =>
+		{
+			Login(name);
+			NewCardCheck.Instance.Load(); // as the state after the patch (TALMERIA_CI) loads it
+			bool done = false;
+			SendPacket.Instance.ReqCardList(o => { CardInventoryManager.Instance.LoadSeverData((List<account.tbl_card>)o); return true; });
+			SendPacket.Instance.ReqCardDeckList(o => { CardDeckManager.Instance.LoadSeverData((List<account.tbl_card_deck>)o); return done = true; });
+			Assert.True(GameFixture.RunUntil(() => done, 5f));
+			Global.Instance.CurrentMatchType = Client.Enum.eMatchType.Story;
+			SendPacket.Instance.ReqEnterStage(101, o => (Global.Instance.m_resEnterStage = (ResData.ResEnterStage)o) != null);
+			Assert.True(GameFixture.RunUntil(() => Global.Instance.m_resEnterStage != null, 5f));
+			TCGDeckManager.Instance.InitCardBlock(Global.Instance.m_resEnterStage);
+		});
+		TCGDeckManager decks = TCGDeckManager.Instance;
+		TCGGameResult result = Result(tcg);
+		UILabel points = Child(tcg.Result_Root.transform.FindChild("Indemnify/IndemnifyCoin").gameObject, "Point", typeof(UILabel)).GetComponent<UILabel>();
+		StandInServer.Player me = GameFixture.Server.State.Players.Values.First(p => p.Name == name);
+		Assert.Equal(me.cards.Select(c => c.card_id).OrderBy(i => i), decks.m_pDECK.m_BattleCardList.Select(c => c.GetCardData().id).Concat(decks.m_pDECK.SubDeck.Select(c => c.GetCardData().id)).OrderBy(i => i));
+		BattleCard leader = decks.GetDectToLeaderCard(decks.m_pENEMY_DECK);
+		leader.DecreaseHP((int)leader.GetHP());
+		Assert.True(GameFixture.RunUntil(() => tcg.Result_Root.activeSelf, 5f));
+		Assert.Equal(1, me.stages.Single(s => s.stage_id == 101).is_clear);
+
+		// The rewards the server sent, as the screen reads them: the CP shown first, then the card (its art isn't shipped).
+		result.OnClickGameResult();
+		Assert.Equal(TCGGameResult.RESULT_STATE.INDEMNIFY, result.m_ResultState);
+		Assert.Equal("+2 points", points.text);
+		Assert.Equal(1007u, Global.Instance.m_resCompleteStage.lstGetItem[1].m_card.card_id);
+		Assert.True(NewCardCheck.Instance.IsNewCard(1007));
 	}
 }

@@ -29,6 +29,7 @@ public class LeagueTests
 		}
 		Assert.True(GameFixture.RunUntil(() => System.IO.File.Exists(UtilFile.PathForDocumentsFile("TableVersion_" + SendPacket.Instance.dia)), 20f));
 		Go("StateManager", null).AddComponent<StateManager>();
+		NewCardCheck.Instance.Load(); // as the state after the patch (TALMERIA_CI) loads it
 		return new[] { Create(), Create() };
 	}
 

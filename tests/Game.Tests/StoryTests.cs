@@ -38,6 +38,7 @@ public class StoryTests : IDisposable
 		SendPacket.Instance.SetStart();
 		PatchTable patch = Child(null, "PatchTable", typeof(PatchTable)).GetComponent<PatchTable>();
 		Assert.True(GameFixture.RunUntil(() => patch.m_patchCount > 0 && patch.m_step == patch.m_patchCount, 20));
+		NewCardCheck.Instance.Load(); // as the state after the patch (TALMERIA_CI) loads it
 		MenuScene("AdventureMenu");
 		Child(null, "StateManager", typeof(StateManager));
 		string name = "s" + Guid.NewGuid().ToString("N").Substring(0, 8);
