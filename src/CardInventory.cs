@@ -538,7 +538,7 @@ public class CardInventory : MonoBehaviour
 
 	private void OnClick_LevelUpBuy()
 	{
-		// With no gold the level-up request is never sent and a popup is shown instead.
+		// With no CP the level-up request is never sent and a popup is shown instead.
 		if( Singleton<Global>.instance.AccountInfo.info.cp < 1 )
 		{
 			DontDestroy<PopupManager>.instance.OpenPopupDefault( 226, 232, null, "Popup_00005" );

@@ -10,7 +10,7 @@ public class LeagueBoss : MonoBehaviour {
 	
 	// Use this for initialization
 	void Start () {
-		// Tries Facebook login only with a league URL and no earlier refusal; a failed login sets
+		// Tries Facebook login only with a Facebook account and no earlier refusal; a failed login sets
 		// the ignore flag so it is not retried.
 		if( !string.IsNullOrEmpty(Singleton<Global>.Instance.fbAccount) && !FacebookHelper.IsLoggedIn() && Option.Instance.m_isIgnoreFacebookLogin == false ) {
 			FacebookHelper.facebook_login_callback = Facebook_LoginCallback;
@@ -113,13 +113,13 @@ public class LeagueBoss : MonoBehaviour {
 
 			if( Global.Instance.m_season_result_data.mapList != null ) {
 				uint prev_act_clear_count = 0;
-				// m_prev_act is 1-based; an act missing from the saved list counts as 0 clears, so
+				// CurMapIndex is 1-based; an act missing from the saved list counts as 0 clears, so
 				// its first clear still pops up.
 				if( BossMapManager.Instance.CurMapIndex - 1 < Global.Instance.m_season_result_data.mapList.Count ) {
 					prev_act_clear_count = Global.Instance.m_season_result_data.mapList[BossMapManager.Instance.CurMapIndex - 1].clear_count;
 				}
 
-				// This index has no bounds check, so m_prev_act must be within the current act
+				// This index has no bounds check, so CurMapIndex must be within the current act
 				// list.
 				uint current_act_clear_count = Global.Instance.m_mapListData.mapList[BossMapManager.Instance.CurMapIndex - 1].clear_count;
 				if( current_act_clear_count > prev_act_clear_count ) {

@@ -41,7 +41,7 @@ public class LeagueFacebookFriends : MonoBehaviour {
 	}
 	
 	public void OnItemChangeCallback( UILoadingListItem item, object info ) {
-		// m_ranking itself is not null-checked here; callbacks rely on Init having seen it.
+		// m_facebookFriendList itself is not null-checked here; callbacks rely on Init having seen it.
 		if( Global.Instance.m_facebookFriendList.gameFriendList != null && 
 		    Global.Instance.m_facebookFriendList.gameFriendList.Count > 0 ){
 			// フレンド一覧.

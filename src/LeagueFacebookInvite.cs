@@ -38,7 +38,7 @@ public class LeagueFacebookInvite : MonoBehaviour {
 	}
 	
 	public void OnItemChangeCallback( UILoadingListItem item, object info ) {
-		// m_leagueFriendList itself is not null-checked; this assumes Init already saw it.
+		// m_facebookInviteFriendList itself is not null-checked; this assumes Init already saw it.
 		if( Global.Instance.m_facebookInviteFriendList.facebookInviteList != null && 
 		   Global.Instance.m_facebookInviteFriendList.facebookInviteList.Count > 0 ){
 			// 招待一覧.

@@ -157,7 +157,7 @@ public class MenuBottomUI : MonoBehaviour
 				f0.daoList.Add (f);	
 				facebookIdList.Add (f._facebookID);
 			}
-			// Data must be set before the server request, because OnFacebookFriend reads daoList
+			// m_facebookFriendList must be set before the server request, because OnFacebookFriend reads daoList
 			// from it.
 			Global._instance.m_facebookFriendList = f0;		
 			

@@ -14,7 +14,7 @@ public class PopupExtendDeck : MonoBehaviour
     {
         // 공통 재화 정보
         int unLockPrice = DesignCommonValue.Instance.GetValue(Common.ECommonValue.Card_Deck_Add_CP);
-        // Gold and points are added together and cast to long before the comparison. When the sum
+        // CP and bonus CP are added together and cast to long before the comparison. When the sum
         // is short, an error popup opens and no request is sent.
         if ((long)(Global.Instance.AccountInfo.info.cp + Global.Instance.AccountInfo.info.bonus_cp) < unLockPrice)
         {

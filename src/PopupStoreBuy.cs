@@ -133,7 +133,7 @@ public class PopupStoreBuy : MonoBehaviour
 		}
 		else if( this.ShopInfo.data.payType == 0 )
 		{
-			// Regular and bonus AP together must cover the price.
+			// Regular and bonus CP together must cover the price.
 			if( Singleton<Global>.Instance.AccountInfo.info.cp+Singleton<Global>.Instance.AccountInfo.info.bonus_cp < this.ShopInfo.data.Price )
 			{
 				DontDestroy<PopupManager>.Instance.OpenPopupDefault( 226, 230, null, "Popup_00005" );

@@ -65,8 +65,8 @@ public class ServiceAccount : Account_Res.Receiver, IWebClientAliveEvent, Accoun
 	
 	/// <summary>
 	/// Only the first timeout opens the popup. Later timeouts return at once because
-	/// m_sessionTimeOut is never reset here. Confirming the popup closes every popup and loads the
-	/// OTPError scene.
+	/// m_sessionTimeOut is never reset here. Confirming the popup closes every popup, drops the
+	/// pending reply callbacks and loads the OTPError scene.
 	/// </summary>
 	public bool ResSessionTimeOut(Api.IRmiContext _rmiContext, Common.EErrorCode _error)
 	{

@@ -220,7 +220,7 @@ public class StoryDialogManager : SingletonMonoBehaviour<StoryDialogManager>
 	{
 		if( m_RootDialog.activeSelf == false ) m_RootDialog.SetActive( true );
 
-		// The background is created only once, from the end stage's image.
+		// The background is created only once, from the entered stage's image.
 		if( m_Background.m_curBG == null )
 		{
 			design.tbl_stage temp = Singleton<DesignTable>.Instance.Data.StageTable.Stages[ Singleton<Global>.Instance.m_resEnterStage.m_stageInfo.stage_id ];

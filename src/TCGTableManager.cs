@@ -302,8 +302,8 @@ public class TCGTableManager : SingletonMonoBehaviour<TCGTableManager>
 			}
 			else
 			{
-			// Story matches load the player's response, and other match types load the enemy
-			// response object.
+			// Story matches load the stage entry reply, and other match types the battle start
+			// reply.
 			if ((int)Singleton<Global>.Instance.CurrentMatchType == (int)Client.Enum.eMatchType.Story)
 			{
 				SingletonMonoBehaviour<TCGDeckManager>.Instance.InitCardBlock(Singleton<Global>.Instance.m_resEnterStage);

@@ -222,7 +222,7 @@ namespace AssetBundles
                         fileCache.LoadFromFileCacheOrDownload(Patch.ࢣ + patch.cdu + ".asset", patch.cdt);
                     }
 
-                    // dif is polled as the completion flag and dig as progress.
+                    // done is polled as the completion flag and dig as progress.
                     while (!fileCache.done)
                     {
                         Data.progress = fileCache.dig;
