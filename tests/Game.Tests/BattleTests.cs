@@ -3,17 +3,11 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static GameFixture;
 
 public class BattleTests
 {
 	static readonly Type[] Tables = { typeof(design.tbl_card), typeof(design.tbl_card_type), typeof(design.tbl_card_skill), typeof(design.tbl_card_skill_area), typeof(design.tbl_card_buff), typeof(design.tbl_text) };
-
-	static GameObject Child(GameObject parent, string name, params Type[] components)
-	{
-		GameObject go = new GameObject(name, components);
-		go.transform.parent = parent == null ? null : parent.transform;
-		return go;
-	}
 
 	/// <summary>The battle scene's objects the managers find (the scene isn't written), the design tables loaded through
 	/// DesignTable from the server's rows, and both decks: player card ids, then enemy card ids.</summary>

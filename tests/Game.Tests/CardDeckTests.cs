@@ -13,19 +13,10 @@ public class CardDeckTests
 	static Player Login()
 	{
 		GameFixture.Boot();
-		SendPacket.Instance.SetStart();
-		string name = "c" + Guid.NewGuid().ToString("N").Substring(0, 10);
-		bool done = false;
-		SendPacket.Instance.ReqCreateAccount(EAccountLoginType.Guest, name, EAccountLoginOSType.Google, name, "", o => done = true);
-		Assert.True(GameFixture.RunUntil(() => done, 20f));
-		done = false;
-		SendPacket.Instance.ReqAccount(o => done = true);
-		Assert.True(GameFixture.RunUntil(() => done, 20f));
-		PatchTable patch = new GameObject("PatchTable").AddComponent<PatchTable>();
-		Assert.True(GameFixture.RunUntil(() => patch.m_patchCount > 0 && patch.m_step == patch.m_patchCount, 20f));
+		Player player = GameFixture.NewAccount("c" + Guid.NewGuid().ToString("N").Substring(0, 10));
 		// What StateManager's next state (TALMERIA_CI) loads; the menu root it needs is in the scene.
 		NewCardCheck.Instance.Load();
-		return GameFixture.Server.State.FindByName(name);
+		return player;
 	}
 
 	/// <summary>The cards and decks, as the card menu loads them.</summary>

@@ -57,4 +57,34 @@ public static class GameFixture
 	{
 		return EngineLoop.RunUntil(condition, seconds);
 	}
+
+	/// <summary>Sends a request and waits for its reply; returns what the reply callback got.</summary>
+	public static object Call(Action<ReceiveDelegate> send)
+	{
+		bool done = false;
+		object res = null;
+		send(o => { res = o; done = true; return true; });
+		Assert.True(RunUntil(() => done, 20f));
+		return res;
+	}
+
+	public static GameObject Child(GameObject parent, string name, params Type[] components)
+	{
+		GameObject go = new GameObject(name);
+		go.transform.parent = parent == null ? null : parent.transform;
+		foreach (Type t in components)
+			go.AddComponent(t);
+		return go;
+	}
+
+	/// <summary>Behind the signature check: the web client started, a new account created and read, the design tables loaded through PatchTable.</summary>
+	public static Player NewAccount(string name)
+	{
+		SendPacket.Instance.SetStart();
+		Call(cb => SendPacket.Instance.ReqCreateAccount(Common.EAccountLoginType.Guest, name, Common.EAccountLoginOSType.Google, name, "", cb));
+		Call(cb => SendPacket.Instance.ReqAccount(cb));
+		PatchTable patch = new GameObject("PatchTable").AddComponent<PatchTable>();
+		Assert.True(RunUntil(() => patch.m_patchCount > 0 && patch.m_step == patch.m_patchCount, 20f));
+		return Server.State.FindByName(name);
+	}
 }

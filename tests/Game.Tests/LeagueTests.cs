@@ -5,6 +5,7 @@ using System.Reflection;
 using Common;
 using UnityEngine;
 using Xunit;
+using static GameFixture;
 
 public class LeagueTests
 {
@@ -77,15 +78,6 @@ public class LeagueTests
 		}
 		Call(cb => SendPacket.Instance.ReqStageList(cb));
 		Assert.True(Global.Instance.IsCanEnterLeagueMode());
-	}
-
-	static object Call(Action<ReceiveDelegate> send)
-	{
-		bool done = false;
-		object res = null;
-		send(o => { res = o; done = true; return true; });
-		Assert.True(GameFixture.RunUntil(() => done, 20f));
-		return res;
 	}
 
 	static GameObject Go(string name, Transform parent)

@@ -14,21 +14,12 @@ public class StoreTests
 		GameFixture.Boot();
 		EngineLoop.RunFrames(3);
 		PopupManager.Instance.ClosePopupAll();
-		SendPacket.Instance.SetStart();
-		string name = "store" + Guid.NewGuid().ToString("N").Substring(0, 8);
-		bool done = false;
-		SendPacket.Instance.ReqCreateAccount(EAccountLoginType.Guest, name, EAccountLoginOSType.Google, name, "", o => done = true);
-		Assert.True(GameFixture.RunUntil(() => done, 20f));
-		done = false;
-		SendPacket.Instance.ReqAccount(o => done = true);
-		Assert.True(GameFixture.RunUntil(() => done, 20f));
-		PatchTable patch = new GameObject("PatchTable").AddComponent<PatchTable>();
-		Assert.True(GameFixture.RunUntil(() => patch.m_patchCount > 0 && patch.m_step == patch.m_patchCount, 20));
+		Player player = GameFixture.NewAccount("store" + Guid.NewGuid().ToString("N").Substring(0, 8));
 		Option.Instance.m_isPlayedTutorialTCG = true;
 		Popups();
 		new GameObject("KochavaManager").AddComponent<KochavaManager>();
 		new GameObject("SoundFXManager", typeof(AudioSource)).AddComponent<SoundFXManager>();
-		return GameFixture.Server.State.Players.Values.First(p => p.Name == name);
+		return player;
 	}
 
 	// The store opened from its manager: the goods and the shop list, split into the tabs.

@@ -6,6 +6,7 @@ using Common;
 using StandInServer;
 using UnityEngine;
 using Xunit;
+using static GameFixture;
 
 public class StoryTests : IDisposable
 {
@@ -76,24 +77,6 @@ public class StoryTests : IDisposable
 	{
 		foreach (string f in artBundles)
 			BundleTable()[f] = new AssetBundles.PatchData { path = f, asset = AssetBundle.CreateFromMemory(new byte[1]).assetBundle };
-	}
-
-	static object Call(Action<ReceiveDelegate> send)
-	{
-		bool done = false;
-		object res = null;
-		send(o => { res = o; done = true; return true; });
-		Assert.True(GameFixture.RunUntil(() => done, 5));
-		return res;
-	}
-
-	static GameObject Child(GameObject parent, string name, params Type[] components)
-	{
-		GameObject go = new GameObject(name);
-		go.transform.parent = parent == null ? null : parent.transform;
-		foreach (Type t in components)
-			go.AddComponent(t);
-		return go;
 	}
 
 	// A scene object with its script, the script's widget and object fields filled with children, woken once filled.
