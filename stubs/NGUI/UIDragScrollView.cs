@@ -1,4 +1,4 @@
-// Replacement for NGUI: UIDragScrollView hands presses and wheel turns on its object to a scroll view.
+// Replacement for NGUI: UIDragScrollView hands presses on its object to a scroll view.
 using UnityEngine;
 
 public class UIDragScrollView : MonoBehaviour
@@ -18,8 +18,4 @@ public class UIDragScrollView : MonoBehaviour
 		if (scrollView != null && enabled) scrollView.Press(pressed);
 	}
 
-	void OnScroll(float delta)
-	{
-		if (scrollView != null && enabled) scrollView.Scroll(delta);
-	}
 }

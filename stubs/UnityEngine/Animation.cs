@@ -22,7 +22,6 @@ namespace UnityEngine
 		public bool enabled { get; set; }
 		public float speed { get; set; } = 1f;
 		public float time { get; set; }
-		public float normalizedTime { get; set; }
 		public float weight { get; set; }
 		public float length { get { return clip != null ? clip.length : 0f; } }
 		public WrapMode wrapMode { get; set; }
@@ -34,13 +33,10 @@ namespace UnityEngine
 		string playing;
 
 		public AnimationClip clip { get; set; }
-		public bool playAutomatically { get; set; } = true;
 		public WrapMode wrapMode { get; set; }
 		public bool isPlaying { get { return playing != null; } }
 		public AnimationState this[string name] { get { return states.TryGetValue(name, out AnimationState s) ? s : null; } }
 
-		public void AddClip(AnimationClip c, string newName) { states[newName] = new AnimationState { name = newName, clip = c, wrapMode = c.wrapMode }; }
-		public void RemoveClip(string clipName) { states.Remove(clipName); }
 		public int GetClipCount() { return states.Count; }
 		public bool Play() { return clip != null && Play(clip.name); }
 		public bool Play(PlayMode mode) { return Play(); }
@@ -48,7 +44,6 @@ namespace UnityEngine
 		public bool Play(string animation, PlayMode mode) { return Play(animation); }
 		public void CrossFade(string animation) { Play(animation); }
 		public void CrossFade(string animation, float fadeLength) { Play(animation); }
-		public AnimationState PlayQueued(string animation) { Play(animation); return this[animation]; }
 		public bool IsPlaying(string name) { return playing == name; }
 		public void Stop() { playing = null; }
 		public void Stop(string name) { if (playing == name) playing = null; }
@@ -68,8 +63,6 @@ namespace UnityEngine
 	public class AnimationCurve
 	{
 		public Keyframe[] keys;
-		public WrapMode preWrapMode { get; set; }
-		public WrapMode postWrapMode { get; set; }
 
 		public AnimationCurve(params Keyframe[] keys) { this.keys = keys ?? new Keyframe[0]; }
 		public AnimationCurve() : this(new Keyframe[0]) { }
@@ -101,10 +94,6 @@ namespace UnityEngine
 		{
 			float s = (valueEnd - valueStart) / (timeEnd - timeStart);
 			return new AnimationCurve(new Keyframe(timeStart, valueStart, 0f, s), new Keyframe(timeEnd, valueEnd, s, 0f));
-		}
-		public static AnimationCurve EaseInOut(float timeStart, float valueStart, float timeEnd, float valueEnd)
-		{
-			return new AnimationCurve(new Keyframe(timeStart, valueStart), new Keyframe(timeEnd, valueEnd));
 		}
 	}
 }

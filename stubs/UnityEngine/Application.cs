@@ -24,15 +24,8 @@ namespace UnityEngine
 		public static string persistentDataPath { get { return Folder("persistent"); } }
 		public static string dataPath { get { return Folder("data"); } }
 		public static string temporaryCachePath { get { return Folder("cache"); } }
-		public static string streamingAssetsPath { get { return Folder("data/StreamingAssets"); } }
 		public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
-		public static bool isEditor { get { return false; } }
 		public static bool isPlaying { get { return true; } }
-		public static bool isMobilePlatform { get { return true; } }
-		public static bool runInBackground { get; set; }
-		public static int targetFrameRate { get; set; } = -1;
-		public static string unityVersion { get { return "4.6.0f3"; } }
-		public static NetworkReachability internetReachability { get { return NetworkReachability.ReachableViaLocalAreaNetwork; } }
 
 		public static SystemLanguage systemLanguage
 		{
@@ -89,7 +82,6 @@ namespace UnityEngine
 		WindowsEditor = 7, IPhonePlayer = 8, XBOX360 = 10, PS3 = 9, Android = 11, LinuxPlayer = 13, WP8Player = 20
 	}
 
-	public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
 
 	public enum SystemLanguage
 	{

@@ -4,9 +4,7 @@ namespace UnityEngine
 	public class AudioClip : Object
 	{
 		public float length { get; set; }
-		public int samples { get; set; }
 		public int channels { get; set; } = 2;
-		public int frequency { get; set; } = 44100;
 	}
 
 	public class AudioSource : Behaviour
@@ -14,21 +12,16 @@ namespace UnityEngine
 		public AudioClip clip { get; set; }
 		public bool isPlaying { get; private set; }
 		public bool loop { get; set; }
-		public bool mute { get; set; }
-		public bool playOnAwake { get; set; } = true;
 		public float volume { get; set; } = 1f;
-		public float pitch { get; set; } = 1f;
 		public float time { get; set; }
 		public int priority { get; set; } = 128;
 
 		public void Play() { isPlaying = true; }
 		public void Play(ulong delay) { Play(); }
-		public void PlayDelayed(float delay) { Play(); }
 		public void PlayOneShot(AudioClip clip) { }
 		public void PlayOneShot(AudioClip clip, float volumeScale) { }
 		public void Stop() { isPlaying = false; time = 0f; }
 		public void Pause() { isPlaying = false; }
-		public static void PlayClipAtPoint(AudioClip clip, Vector3 position) { }
 	}
 
 	public class AudioListener : Behaviour

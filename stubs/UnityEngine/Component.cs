@@ -61,6 +61,5 @@ namespace UnityEngine
 					EngineLoop.Call(b, value ? "OnEnable" : "OnDisable");
 			}
 		}
-		public bool isActiveAndEnabled { get { return m_enabled && go != null && go.activeInHierarchy; } }
 	}
 }

@@ -21,29 +21,15 @@ namespace UnityEngine
 		public static bool GetButton(string buttonName) { return false; }
 		public static bool GetButtonDown(string buttonName) { return false; }
 		public static bool GetButtonUp(string buttonName) { return false; }
-		public static float GetAxis(string axisName) { return 0f; }
-		public static float GetAxisRaw(string axisName) { return 0f; }
-		public static bool GetMouseButton(int button) { return false; }
-		public static bool GetMouseButtonDown(int button) { return false; }
-		public static bool GetMouseButtonUp(int button) { return false; }
-		public static bool anyKey { get { return down.Count > 0; } }
-		public static bool anyKeyDown { get { return down.Count > 0; } }
-		public static string inputString { get { return ""; } }
 		public static Vector3 mousePosition { get { return Vector3.zero; } }
-		public static Vector3 acceleration { get { return Vector3.zero; } }
-		public static bool multiTouchEnabled { get; set; } = true;
 		public static int touchCount { get { return 0; } }
 		public static Touch[] touches { get { return noTouches; } }
-		public static Touch GetTouch(int index) { return noTouches[index]; }
 	}
 
 	public struct Touch
 	{
-		public int fingerId { get; set; }
 		public Vector2 position { get; set; }
-		public Vector2 deltaPosition { get; set; }
 		public float deltaTime { get; set; }
-		public int tapCount { get; set; }
 		public TouchPhase phase { get; set; }
 	}
 

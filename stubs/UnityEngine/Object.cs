@@ -14,7 +14,6 @@ namespace UnityEngine
 		internal bool destroyed;
 
 		public virtual string name { get { return m_name ?? ""; } set { m_name = value; } }
-		public HideFlags hideFlags { get; set; }
 
 		public int GetInstanceID() { if (id == 0) id = ++nextId; return id; }
 		public override string ToString() { return name + " (" + GetType().FullName + ")"; }
@@ -134,7 +133,4 @@ namespace UnityEngine
 			}
 		}
 	}
-
-	[Flags]
-	public enum HideFlags { None = 0, HideInHierarchy = 1, HideInInspector = 2, DontSave = 4, NotEditable = 8, HideAndDontSave = 13 }
 }

@@ -46,6 +46,5 @@ namespace UnityEngine
 		public static float GetFloat(string key, float defaultValue) { return Data.floats.TryGetValue(key, out float v) ? v : defaultValue; }
 		public static bool HasKey(string key) { Store s = Data; return s.strings.ContainsKey(key) || s.ints.ContainsKey(key) || s.floats.ContainsKey(key); }
 		public static void DeleteKey(string key) { Remove(Data, key); Save(); }
-		public static void DeleteAll() { Store s = Data; s.strings.Clear(); s.ints.Clear(); s.floats.Clear(); Save(); }
 	}
 }

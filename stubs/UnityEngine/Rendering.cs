@@ -5,7 +5,6 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public enum CameraClearFlags { Skybox = 1, SolidColor = 2, Depth = 3, Nothing = 4 }
 
 	public class Camera : Behaviour
 	{
@@ -16,11 +15,7 @@ namespace UnityEngine
 		public float farClipPlane { get; set; } = 1000f;
 		public float depth { get; set; }
 		public int cullingMask { get; set; } = -1;
-		public int eventMask { get; set; } = -1;
-		public CameraClearFlags clearFlags { get; set; } = CameraClearFlags.Skybox;
-		public Color backgroundColor { get; set; } = new Color(0.192f, 0.302f, 0.475f, 0f);
 		public Rect rect { get; set; } = new Rect(0f, 0f, 1f, 1f);
-		public RenderTexture targetTexture { get; set; }
 		public float aspect { get { return pixelHeight > 0f ? pixelWidth / pixelHeight : 1f; } }
 		public float pixelWidth { get { return Screen.width * rect.width; } }
 		public float pixelHeight { get { return Screen.height * rect.height; } }
@@ -32,7 +27,6 @@ namespace UnityEngine
 		}
 		public static Camera current { get { return main; } }
 		public static Camera[] allCameras { get { return Array.FindAll(Object.FindObjectsOfType<Camera>(), c => c.enabled); } }
-		public static int allCamerasCount { get { return allCameras.Length; } }
 
 		float HalfHeight(float z) { return orthographic ? orthographicSize : z * (float)Math.Tan(fieldOfView * Mathf.Deg2Rad / 2f); }
 
@@ -59,7 +53,6 @@ namespace UnityEngine
 			return new Ray(near, far - near);
 		}
 		public Ray ScreenPointToRay(Vector3 s) { return ViewportPointToRay(ScreenToViewportPoint(s)); }
-		public void Render() { }
 	}
 
 	public class Renderer : Component
@@ -69,13 +62,7 @@ namespace UnityEngine
 		bool m_own;
 
 		public bool enabled { get; set; } = true;
-		public bool isVisible { get { return false; } }
 		public int sortingOrder { get; set; }
-		public string sortingLayerName { get; set; } = "Default";
-		public int lightmapIndex { get; set; } = -1;
-		public Vector4 lightmapTilingOffset { get; set; }
-		public bool castShadows { get; set; } = true;
-		public bool receiveShadows { get; set; } = true;
 		public Bounds bounds { get { return new Bounds(transform.position, Vector3.zero); } }
 
 		public Material sharedMaterial { get { return m_material; } set { m_material = value; m_own = false; m_materials = null; } }
@@ -97,9 +84,6 @@ namespace UnityEngine
 	}
 
 	public class MeshRenderer : Renderer { }
-	public class SkinnedMeshRenderer : Renderer { }
-	public class ParticleRenderer : Renderer { }
-	public class ParticleSystemRenderer : Renderer { }
 
 	public class Material : Object
 	{
@@ -122,15 +106,12 @@ namespace UnityEngine
 			mainTextureOffset = mat.mainTextureOffset; mainTextureScale = mat.mainTextureScale;
 			foreach (KeyValuePair<string, object> p in mat.props) props[p.Key] = p.Value;
 		}
-		public bool HasProperty(string propertyName) { return props.ContainsKey(propertyName); }
 		public void SetTexture(string propertyName, Texture texture) { props[propertyName] = texture; }
 		public Texture GetTexture(string propertyName) { return props.TryGetValue(propertyName, out object v) ? v as Texture : null; }
 		public void SetColor(string propertyName, Color color) { props[propertyName] = color; }
 		public Color GetColor(string propertyName) { return props.TryGetValue(propertyName, out object v) && v is Color c ? c : Color.white; }
 		public void SetFloat(string propertyName, float value) { props[propertyName] = value; }
 		public float GetFloat(string propertyName) { return props.TryGetValue(propertyName, out object v) && v is float f ? f : 0f; }
-		public void SetVector(string propertyName, Vector4 vector) { props[propertyName] = vector; }
-		public Vector4 GetVector(string propertyName) { return props.TryGetValue(propertyName, out object v) && v is Vector4 f ? f : Vector4.zero; }
 	}
 
 	public class Shader : Object
@@ -142,23 +123,16 @@ namespace UnityEngine
 			if (!shaders.TryGetValue(name, out Shader s)) shaders[name] = s = new Shader { name = name };
 			return s;
 		}
-		public bool isSupported { get { return true; } }
-		public static void SetGlobalFloat(string propertyName, float value) { }
-		public static void SetGlobalColor(string propertyName, Color color) { }
 	}
 
 	public enum TextureFormat { Alpha8 = 1, ARGB4444 = 2, RGB24 = 3, RGBA32 = 4, ARGB32 = 5, RGB565 = 7 }
-	public enum FilterMode { Point, Bilinear, Trilinear }
 	public enum TextureWrapMode { Repeat, Clamp }
 
 	public class Texture : Object
 	{
 		public virtual int width { get; set; }
 		public virtual int height { get; set; }
-		public FilterMode filterMode { get; set; } = FilterMode.Bilinear;
 		public TextureWrapMode wrapMode { get; set; }
-		public int anisoLevel { get; set; } = 1;
-		public Vector2 texelSize { get { return new Vector2(width > 0 ? 1f / width : 0f, height > 0 ? 1f / height : 0f); } }
 	}
 
 	public class Texture2D : Texture
@@ -169,14 +143,8 @@ namespace UnityEngine
 		public Texture2D(int width, int height, TextureFormat format, bool mipmap) : this(width, height) { this.format = format; }
 
 		public TextureFormat format { get; private set; } = TextureFormat.ARGB32;
-		public static Texture2D whiteTexture { get { return new Texture2D(4, 4) { name = "white" }; } }
-		public static Texture2D blackTexture { get { return new Texture2D(4, 4) { name = "black" }; } }
-		public bool LoadImage(byte[] bytes) { data = bytes ?? new byte[0]; return bytes != null && bytes.Length > 0; }
-		public byte[] EncodeToPNG() { return data; }
 		public void Apply() { }
 		public void Apply(bool updateMipmaps) { }
-		public Color GetPixel(int x, int y) { return Color.white; }
-		public void SetPixel(int x, int y, Color color) { }
 		public bool Resize(int w, int h) { width = w; height = h; return true; }
 	}
 
@@ -188,18 +156,15 @@ namespace UnityEngine
 		public void Release() { }
 	}
 
-	public enum LightmapsMode { Single, Dual, Directional }
 
 	public sealed class LightmapData
 	{
 		public Texture2D lightmapFar { get; set; }
-		public Texture2D lightmapNear { get; set; }
 	}
 
 	public static class LightmapSettings
 	{
 		public static LightmapData[] lightmaps { get; set; } = new LightmapData[0];
-		public static LightmapsMode lightmapsMode { get; set; }
 	}
 
 	public static class GUI
@@ -211,8 +176,6 @@ namespace UnityEngine
 		public static bool Button(Rect position, Texture image) { return false; }
 		public static void Label(Rect position, string text) { }
 		public static void Box(Rect position, string text) { }
-		public static string TextField(Rect position, string text) { return text; }
-		public static void DrawTexture(Rect position, Texture image) { }
 	}
 
 	public struct LayerMask
@@ -233,6 +196,5 @@ namespace UnityEngine
 			names.Add(layerName);
 			return names.Count - 1;
 		}
-		public static string LayerToName(int layer) { return layer >= 0 && layer < names.Count ? names[layer] : ""; }
 	}
 }

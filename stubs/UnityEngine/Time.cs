@@ -10,12 +10,8 @@ namespace UnityEngine
 		public static float unscaledTime { get; private set; }
 		public static float unscaledDeltaTime { get; private set; }
 		public static float realtimeSinceStartup { get { return unscaledTime; } }
-		public static float smoothDeltaTime { get { return deltaTime; } }
-		public static float fixedDeltaTime { get; set; } = 0.02f;
-		public static float fixedTime { get { return time; } }
 		public static float maximumDeltaTime { get; set; } = 0.3333333f;
 		public static int frameCount { get; internal set; }
-		public static float timeSinceLevelLoad { get { return time - levelStart; } }
 		public static float timeScale { get { return m_timeScale; } set { m_timeScale = value < 0f ? 0f : value; } }
 		internal static float levelStart;
 
