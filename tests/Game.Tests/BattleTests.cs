@@ -215,9 +215,7 @@ public class BattleTests
 	{
 		SendPacket.Instance._Url = GameFixture.Server.Url;
 		SendPacket.Instance.SetStart();
-		bool done = false;
-		SendPacket.Instance.ReqCreateAccount(Common.EAccountLoginType.Guest, string.Empty, Common.EAccountLoginOSType.Google, name, string.Empty, o => done = true);
-		Assert.True(GameFixture.RunUntil(() => done, 5f));
+		Call(cb => SendPacket.Instance.ReqCreateAccount(Common.EAccountLoginType.Guest, string.Empty, Common.EAccountLoginOSType.Google, name, string.Empty, cb));
 	}
 
 	[Fact]
