@@ -495,7 +495,7 @@ public partial class MyMarshaller : Api.Marshaller
     /// </summary>
     public static void Write(global::Api.Message message, account.tbl_card_deck msg_struct) 
     {
-        // The deck record sends five fields, including both update and delete times.
+        // The deck record sends seven fields: both update and delete times, then its card ids and buffs.
         Write(message, msg_struct.m_Index);
         Write(message, msg_struct.m_SerialNo);
         Write(message, msg_struct.m_CardDeckID);
