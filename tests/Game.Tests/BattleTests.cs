@@ -3,17 +3,11 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static GameFixture;
 
 public class BattleTests
 {
 	static readonly Type[] Tables = { typeof(design.tbl_card), typeof(design.tbl_card_type), typeof(design.tbl_card_skill), typeof(design.tbl_card_skill_area), typeof(design.tbl_card_buff), typeof(design.tbl_text), typeof(design.tbl_stage) };
-
-	static GameObject Child(GameObject parent, string name, params Type[] components)
-	{
-		GameObject go = new GameObject(name, components);
-		go.transform.parent = parent == null ? null : parent.transform;
-		return go;
-	}
 
 	/// <summary>The battle scene's objects the managers find (the scene isn't written), the design tables loaded through
 	/// DesignTable from the server's rows, and both decks: player card ids, then enemy card ids.</summary>
@@ -221,9 +215,7 @@ public class BattleTests
 	{
 		SendPacket.Instance._Url = GameFixture.Server.Url;
 		SendPacket.Instance.SetStart();
-		bool done = false;
-		SendPacket.Instance.ReqCreateAccount(Common.EAccountLoginType.Guest, string.Empty, Common.EAccountLoginOSType.Google, name, string.Empty, o => done = true);
-		Assert.True(GameFixture.RunUntil(() => done, 5f));
+		Call(cb => SendPacket.Instance.ReqCreateAccount(Common.EAccountLoginType.Guest, string.Empty, Common.EAccountLoginOSType.Google, name, string.Empty, cb));
 	}
 
 	/// <summary>The result screen (its prefab isn't shipped): the parts TCGGameResult finds by name.</summary>
