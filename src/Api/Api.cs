@@ -510,8 +510,8 @@ namespace Api
 			m_Socket = socket;
 			m_State = ETcpState.Connecting;
 			m_Address = ((System.Net.IPEndPoint)m_Socket.RemoteEndPoint).Address;
-			m_Socket.BeginReceive(m_RecvBuffer.dhk, System.Net.Sockets.SocketFlags.None, m_RecvCallback, m_Socket);
 			m_State = ETcpState.Connected;
+			m_Socket.BeginReceive(m_RecvBuffer.dhk, System.Net.Sockets.SocketFlags.None, m_RecvCallback, m_Socket);
 		}
 
 		protected override void _OnDisconnect()

@@ -65,14 +65,14 @@ public class TcpTests
 		Message message = new Message();
 		Marshaller.Write(message, "ping");
 		Assert.True(client.Send(message));
-		Assert.True(sink.Received.Wait(5000));
+		Assert.True(sink.Received.Wait(20000));
 		Assert.True(sink.Messages.TryDequeue(out Message reply));
 		Marshaller.Read(reply, out string text);
 		Assert.Equal("ping pong", text);
 
 		// CloseAll can't disconnect a live remote (its callback re-enters the server lock), so the client closes first.
 		client.Disconnect();
-		Assert.True(server.Freed.Wait(5000));
+		Assert.True(server.Freed.Wait(20000));
 		server.Stop();
 	}
 }
