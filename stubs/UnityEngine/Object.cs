@@ -124,8 +124,10 @@ namespace UnityEngine
 					for (int i = 0; i < copy.Length; i++) if (copy.GetValue(i) is Object e && map.TryGetValue(e, out Object m)) copy.SetValue(m, i);
 					f.SetValue(c, copy);
 				}
-				else if (v is IList list && v.GetType().IsGenericType && typeof(Object).IsAssignableFrom(v.GetType().GetGenericArguments()[0]))
+				else if (v is Array data) f.SetValue(c, data.Clone());
+				else if (v is IList list && v.GetType().IsGenericType && v.GetType().GetGenericTypeDefinition() == typeof(List<>))
 				{
+					// Each copy gets its own list, as the engine copies serialized lists.
 					IList copy = (IList)Activator.CreateInstance(v.GetType());
 					foreach (object e in list) copy.Add(e is Object eo && map.TryGetValue(eo, out Object m) ? m : e);
 					f.SetValue(c, copy);
