@@ -104,9 +104,9 @@ public class DeckBuffListItem : cUIScrollListBase
 
 	private void UpdateTextUI( int _deckBuffId )
 	{
-		// Both tables are looked up by the same id, so every buff needs an entry in each of them.
-		var card_deck_buff_by_condition = Singleton<DesignTable>.instance.LoadedObjects.card_deck_buff_by_condition.ids[ (uint)_deckBuffId ];
-		var card_deck_buff = Singleton<DesignTable>.instance.LoadedObjects.card_deck_buff.ids[ (uint)_deckBuffId ];
+		// Both tables are read at the row's position, so every buff needs a row in each of them, in the same order.
+		var card_deck_buff_by_condition = Singleton<DesignTable>.instance.LoadedObjects.card_deck_buff_by_condition.Datas[ _deckBuffId ];
+		var card_deck_buff = Singleton<DesignTable>.instance.LoadedObjects.card_deck_buff.Datas[ _deckBuffId ];
 
 		uint descId = card_deck_buff.name;
 		string descString = Singleton<DesignText>.instance.GetText( descId );

@@ -116,9 +116,9 @@ public class LeagueRanking : MonoBehaviour
 		
 		int cost = Singleton<DesignCommonValue>.instance.GetValue(Common.ECommonValue.TCG_AP);
 		
-		// The check is against maxap compared with the TCG_AP cost. A shortfall offers to close
+		// The current AP is compared with the TCG_AP cost. A shortfall offers to close
 		// the popup or open the store.
-		if (Singleton<Global>.instance.AccountInfo.info.max_ap < cost)
+		if (Singleton<Global>.instance.AccountInfo.info.ap < cost)
 		{
 			PopupManager.Instance.ClosePopup();
 			PopupManager.Instance.OpenPopupDefault(226, 352, delegate()

@@ -397,8 +397,9 @@ namespace account
 		public System.DateTime end_time;
 		public byte where, object_type;
 		public Int64 target_id;
-		public UInt32 object_id, count;
+		public UInt32 count;
 		public System.DateTime create_time, expire_time;
+		public ref UInt32 object_id { get { return ref item_id; } }
 		public ref byte type { get { return ref object_type; } }
 		public ref byte bxg_type { get { return ref object_type; } }
 		public ref byte gift_type { get { return ref object_type; } }

@@ -279,7 +279,6 @@ namespace StandInServer
 			gift.serial_no = p.Serial;
 			gift.object_type = (byte)type;
 			gift.object_id = id;
-			gift.item_id = type == EObjectType.Card ? id : 0;
 			gift.count = count;
 			gift.create_time = now;
 			gift.expire_time = now.AddDays(m_design.Common(ECommonValue.GiftBox_Expire_Time));

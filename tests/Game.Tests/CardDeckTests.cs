@@ -167,8 +167,23 @@ public class CardDeckTests
 		go.SetActive(false);
 		PopupDeckBuffList popup = go.AddComponent<PopupDeckBuffList>();
 		popup.CheckCountLabel = popup.MaxCountLabel = popup.AttackStatLabel = popup.HealStatLabel = popup.HpStatLabel = popup.CostStatLabel = popup.TurnCostStatLabel = popup.TimeStatLabel = go.AddComponent<UILabel>();
+		// The list's rows, as the popup's prefab holds them: each shows its buff's condition and stats.
+		popup.uiDragPanel = Add<UIDraggablePanel2>(go, "List");
+		popup.uiDragPanel.gameObject.AddComponent<UIPanel>().mRect = new Vector4(0f, 0f, 300f, 300f);
+		DeckBuffListItem row = Add<DeckBuffListItem>(go, "Row");
+		row.gameObject.SetActive(false);
+		row.m_parent = popup;
+		row.m_sprites = new UISprite[0];
+		row.m_labels = new UILabel[0];
+		row.m_lockObject = row.m_clockObject = row.m_checkObject = new GameObject("Mark");
+		row.m_contentLabel = row.gameObject.AddComponent<UILabel>();
+		popup.uiDragPanel.itemPrefab = row.gameObject;
 		go.SetActive(true);
 		EngineLoop.RunFrames(2);
+		List<DeckBuffListItem> rows = popup.uiDragPanel.GetComponentsInChildren<DeckBuffListItem>().ToList();
+		Assert.Equal(3, rows.Count);
+		Assert.StartsWith(string.Format(DesignText.Instance.GetText(6001), 6), rows[0].m_contentLabel.text);
+		Assert.Equal(DeckBuffListItem.EState.Lock, rows[1].state);
 		popup.CheckAdd(1);
 		popup.CheckAdd(2);
 		popup.CheckAdd(0);

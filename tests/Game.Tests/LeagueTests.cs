@@ -302,6 +302,15 @@ public class LeagueTests
 		ActAs(a[0]);
 		OpenLeague();
 		PopupTemplate("m_popupRandomMatch", typeof(PopupRandomMatch));
+		PopupTemplate("m_popupDefafult", typeof(PopupEvent));
+		// Less AP than a battle costs: the store is offered and nothing is sent.
+		GameFixture.Server.State.Find(a[0].Serial).account.m_AP = 1;
+		Call(cb => SendPacket.Instance.ReqAccount(cb));
+		Find<LeagueRanking>("Panel_LeagueRanking").OnClickRandomMatch();
+		LastPopup().GetComponent<PopupRandomMatch>().OnClick_OK();
+		Assert.Equal(DesignText.Instance.GetText(352), Util.FindChildObject(LastPopup(), "Label_Description").GetComponent<UILabel>().text);
+		GameFixture.Server.State.Find(a[0].Serial).account.m_AP = 2;
+		Call(cb => SendPacket.Instance.ReqAccount(cb));
 		Find<LeagueRanking>("Panel_LeagueRanking").OnClickRandomMatch();
 		LastPopup().GetComponent<PopupRandomMatch>().OnClick_OK();
 		Assert.True(GameFixture.RunUntil(() => Application.loadedLevelName == "TCGGame", 20f));

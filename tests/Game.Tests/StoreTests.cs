@@ -193,6 +193,8 @@ public class StoreTests
 		Player p = LogIn();
 		GameFixture.Server.State.AddGift(p, EObjectType.CP, 0, 7);
 		GameFixture.Server.State.AddGift(p, EObjectType.AP, 0, 5);
+		GameFixture.Server.State.AddGift(p, EObjectType.Card, 2001, 1);
+		NewCardCheck.Instance.Load();
 		GameObject menu = new GameObject("Menu");
 		LeagueBoss leagueBoss = new GameObject("LeagueBoss", typeof(LeagueBoss)).GetComponent<LeagueBoss>();
 		leagueBoss.enabled = false;
@@ -216,17 +218,17 @@ public class StoreTests
 		EngineLoop.RunFrame();
 
 		leagueBoss.OnClickGiftBox();
-		Assert.True(GameFixture.RunUntil(() => Global.Instance.m_NewGiftBoxCount == 2 && messages.mDraggablePanel.GetItemList().Count > 0, 20f));
-		Assert.Equal(2, Global.Instance.m_recieveGift.itemList.Count);
+		Assert.True(GameFixture.RunUntil(() => Global.Instance.m_NewGiftBoxCount == 3 && messages.mDraggablePanel.GetItemList().Count > 0, 20f));
+		Assert.Equal(3, Global.Instance.m_recieveGift.itemList.Count);
 		MessageListItem first = messages.mDraggablePanel.GetItemList()[0].go.GetComponent<MessageListItem>();
 		Assert.Equal("7 CP", first._giftLabel.text);
 
 		first.OnClickReceive();
-		Assert.True(GameFixture.RunUntil(() => Global.Instance.m_NewGiftBoxCount == 1, 20f));
+		Assert.True(GameFixture.RunUntil(() => Global.Instance.m_NewGiftBoxCount == 2, 20f));
 		Assert.Equal(27, Global.Instance.AccountInfo.cp);
 		Assert.Equal(27u, p.account.m_CP);
-		Assert.Single(p.gifts);
-		Assert.Single(Global.Instance.m_recieveGift.itemList);
+		Assert.Equal(2, p.gifts.Count);
+		Assert.Equal(2, Global.Instance.m_recieveGift.itemList.Count);
 		Assert.Equal("Gift box|7 CP", TopPopup());
 
 		int ap = Global.Instance.AccountInfo.ap;
@@ -234,6 +236,7 @@ public class StoreTests
 		Assert.True(GameFixture.RunUntil(() => Global.Instance.m_recieveGift.itemList.Count == 0 && Global.Instance.AccountInfo.ap == ap + 5, 20f));
 		Assert.Equal(0, Global.Instance.m_NewGiftBoxCount);
 		Assert.Empty(p.gifts);
+		Assert.True(NewCardCheck.Instance.IsNewCard(2001));
 		Assert.Equal("Gift box|5 AP", TopPopup());
 	}
 
