@@ -6,6 +6,8 @@
 // RunFrames(n) runs n frames (fewer if Application.Quit() was called) and returns how many ran. RunUntil(condition,
 // timeoutSeconds) runs frames until the condition holds (true) or the time passes (false), each frame as long as the real
 // time it took, so game timers keep pace with real downloads. PressKey(key) holds a key down during the next frame.
+// Pointer(screenPoint, pressed) holds the pointer (the button "Fire1", the mouse, one touch) at a screen point, pressed or
+// released, from the next frame on: a frame that finds it newly pressed or released has the button's down or up edge.
 // Quitting tells whether Application.Quit() was called. LevelLoaded(name) lets the host build a loaded level's objects
 // (the scenes are not in the repository). Reset() destroys every object and starts time and levels again.
 // An exception thrown from a script's callback or coroutine is logged and the loop goes on.
@@ -41,6 +43,8 @@ namespace UnityEngine
 		}
 
 		public static void PressKey(KeyCode key) { pressed.Add(key); }
+
+		public static void Pointer(Vector3 screenPoint, bool pressed) { Input.Pointer(screenPoint, pressed); }
 
 		public static void RunFrame() { RunFrame(FrameTime); }
 
@@ -98,7 +102,7 @@ namespace UnityEngine
 			Application.SetLoadedLevel("");
 			Application.isLoadingLevel = false;
 			Time.Restart();
-			Input.EndFrame();
+			Input.Reset();
 		}
 
 		static bool Ready(MonoBehaviour b, bool started)

@@ -95,7 +95,7 @@ public class BattleTests
 	/// <summary>A card block on the table as TCGTableManager.CreateCardObject leaves it, with the card's scripts.</summary>
 	static GameObject Block(BattleCard card)
 	{
-		GameObject block = Child(null, "CardBlock", typeof(CardBlock));
+		GameObject block = Child(null, "CardBlock", typeof(CardBlock), typeof(BoxCollider));
 		Child(block, "Dec_Card_position");
 		GameObject go = Child(block, "Card");
 		foreach (string n in new[] { "Char", "Buf", "Card_UI", "Card_Alpha", "Card_Target" })
@@ -130,11 +130,25 @@ public class BattleTests
 
 		Assert.False(tcg.IsCanAttackTarget(sword, leader));
 		Assert.True(tcg.IsCanAttackTarget(sword, bandit));
-		GameObject target = bandit.GetBattleCardParentGameObject();
-		Assert.True(tcg.SetStartCursor(sword.GetBattleCardParentGameObject()));
-		Assert.True(tcg.SetCurrentCursor(target));
-		Assert.True(tcg.SetTargetCursor(target));
-		tcg.SetPlayingState(TCGManager.ePlayingState.SELECT_TARGET_CARD);
+		GameObject from = sword.GetBattleCardParentGameObject(), target = bandit.GetBattleCardParentGameObject();
+		// The attack is dragged from the sword to the bandit through TCGTouch, on the battle camera; the table places the blocks.
+		GameObject touch = TCGTouch.Instance.gameObject;
+		touch.tag = "MainCamera";
+		touch.transform.position = new Vector3(0f, 0f, -10f);
+		Camera camera = touch.AddComponent<Camera>();
+		touch.AddComponent<TCGTouchCursor>();
+		touch.GetComponent<TCGTouch>().enabled = true;
+		from.transform.position = new Vector3(0f, -1f, 0f);
+		target.transform.position = new Vector3(0f, 1f, 0f);
+		Vector3 aim = camera.WorldToScreenPoint(target.transform.position);
+		EngineLoop.Pointer(camera.WorldToScreenPoint(from.transform.position), true);
+		EngineLoop.RunFrame();
+		EngineLoop.Pointer(aim, true);
+		EngineLoop.RunFrame();
+		EngineLoop.Pointer(aim, false);
+		EngineLoop.RunFrame();
+		Assert.Same(bandit, tcg.TargetBattleCard);
+		Assert.True(tcg.m_eTarget_Cursor.activeSelf);
 		Assert.True(GameFixture.RunUntil(() => sword.IsCost, 3f));
 		// The shot's effect is art (not shipped): its projectile, flown by the game's ProjectileFX, reports the hit.
 		Child(null, "Card_fx_n_000", typeof(ProjectileFX)).GetComponent<ProjectileFX>().SetFX(sword.goCard, bandit.goCard, tcg.m_fTraceEffectSpeed);
