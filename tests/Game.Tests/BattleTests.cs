@@ -302,7 +302,7 @@ public class BattleTests
 		// The rewards the server sent, as the screen reads them: the CP shown first, then the card (its art isn't shipped).
 		result.OnClickGameResult();
 		Assert.Equal(TCGGameResult.RESULT_STATE.INDEMNIFY, result.m_ResultState);
-		Assert.Equal("+2 points", points.text);
+		Assert.Equal("+2 CP", points.text);
 		Assert.Equal(1007u, Global.Instance.m_resCompleteStage.lstGetItem[1].m_card.card_id);
 		Assert.True(NewCardCheck.Instance.IsNewCard(1007));
 	}

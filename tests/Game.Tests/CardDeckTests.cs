@@ -16,6 +16,7 @@ public class CardDeckTests
 		Player player = GameFixture.NewAccount("c" + Guid.NewGuid().ToString("N").Substring(0, 10));
 		// What StateManager's next state (TALMERIA_CI) loads; the menu root it needs is in the scene.
 		NewCardCheck.Instance.Load();
+		GameFixture.PopupDefault();
 		return player;
 	}
 
@@ -176,6 +177,7 @@ public class CardDeckTests
 		popup.OnClick_SaveBuff();
 		Assert.True(GameFixture.RunUntil(() => CardDeckManager.Instance.m_card_deck_list[0].buffs.Contains(3u), 20f));
 		Assert.Equal(new List<uint> { 3 }, player.decks[0].buffs);
+		Assert.Equal("Deck|The deck is saved.", GameFixture.TopPopup());
 	}
 
 	[Fact]
@@ -209,12 +211,15 @@ public class CardDeckTests
 		CardDeckManager.EditDeck deck = CardDeckManager.Instance.cloneDeck;
 		deck.SetDeckClone(0);
 		Assert.Equal(DeckTable.EIsCanDeck.Leader_Conflict, table.IsCanDeckEquip(Owned(2001)));
+		table.OnClickCardDeckList(null, Owned(2001));
+		Assert.Equal("Deck|The deck already has a leader card.", GameFixture.TopPopup());
 		deck.SetDeckClone(1);
 		Assert.Equal(DeckTable.EIsCanDeck.HasDeck, table.IsCanDeckEquip(Owned(1002)));
 		deck.SetDeckClone(0);
 		Assert.True(deck.RemoveCard(Owned(1001).CardData.id));
 		Assert.False(deck.IsCanMakeDeck());
 		Press(new GameObject("BottomUIDeckSetting").AddComponent<BottomUIDeckSetting>().OnClick_SaveDeck);
+		Assert.Equal("Deck|The deck needs a leader card.", GameFixture.TopPopup());
 		bool sent = false;
 		SendPacket.Instance.ReqCardDeckList(o => sent = true);
 		Assert.True(GameFixture.RunUntil(() => sent, 20f));

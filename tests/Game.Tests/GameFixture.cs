@@ -77,6 +77,28 @@ public static class GameFixture
 		return go;
 	}
 
+	/// <summary>The default popup's prefab (missing art: a blank placeholder) given the parts PopupManager fills in.</summary>
+	public static void PopupDefault()
+	{
+		GameObject popup = (GameObject)Resources.Load("UI/Prefabs/Popup/PopupDefault");
+		if (popup.GetComponent<UIPanel>() != null)
+			return;
+		popup.AddComponent<UIPanel>();
+		popup.AddComponent<PopupEvent>();
+		foreach (string part in new[] { "Subject", "Description", "Left", "Center", "Right" })
+		{
+			Child(popup, "Label_" + part, typeof(UILabel));
+			Child(popup, "Button_" + part);
+		}
+	}
+
+	/// <summary>The texts of the popup on top: its subject and description.</summary>
+	public static string TopPopup()
+	{
+		Transform top = PopupManager.Instance.transform.Cast<Transform>().Last(t => t.GetComponent<PopupEvent>() != null);
+		return top.gameObject.FindChildObject("Label_Subject").GetComponent<UILabel>().text + "|" + top.gameObject.FindChildObject("Label_Description").GetComponent<UILabel>().text;
+	}
+
 	/// <summary>Behind the signature check: the web client started, a new account created and read, the design tables loaded through PatchTable.</summary>
 	public static Player NewAccount(string name)
 	{

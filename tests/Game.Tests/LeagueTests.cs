@@ -293,6 +293,10 @@ public class LeagueTests
 		Assert.Equal((list.FindIndex(r => r.user.user_no == a[0].Serial) + 1).ToString(), mine.LabelRank.text);
 		Assert.Equal(a[0].Name, mine.LabelNickname.text);
 		Assert.StartsWith("Reset", ranking.LabelTime.text);
+		// A's match info (1 win, no loss), as a row's tap sets it.
+		ranking.SetMatchInfo(list.Single(r => r.user.user_no == a[0].Serial));
+		match = ranking.PanelMatchInfo.GetComponent<LeagueMatchInfo>();
+		Assert.Equal("Wins 1|Losses 0|Win rate 100%", match.starLabel.text + "|" + match.winRateLabel.text + "|" + match.getRateLabel.text);
 	}
 
 	[Fact]

@@ -165,7 +165,7 @@ public class MenuTests
 	[Fact]
 	public void TheBackKeyClosesTheTopPopupBeforeAnythingElse()
 	{
-		GameFixture.Boot();
+		BootWithSound(null, "tbl_text");
 		Option.Instance.m_isPlayedTutorialTCG = true;
 		GameObject root = Menu();
 		GameObject message = Child(root, "Panel_Message");
@@ -195,6 +195,13 @@ public class MenuTests
 		EngineLoop.PressKey(KeyCode.Escape);
 		EngineLoop.RunFrame();
 		Assert.False(message.activeSelf);
+
+		// With nothing left open, at TITLE it asks whether to quit.
+		StateManager.Instance.SetState(StateManager.eState.TITLE);
+		EngineLoop.PressKey(KeyCode.Escape);
+		EngineLoop.RunFrame();
+		GameObject quit = Child(PopupManager.Instance.gameObject, "0_PopupDefault");
+		Assert.Equal("Quit|Quit the game?", Child(quit, "Label_Subject").GetComponent<UILabel>().text + "|" + Child(quit, "Label_Description").GetComponent<UILabel>().text);
 	}
 
 	[Fact]

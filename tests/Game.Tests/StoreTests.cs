@@ -5,6 +5,7 @@ using Common;
 using StandInServer;
 using UnityEngine;
 using Xunit;
+using static GameFixture;
 
 public class StoreTests
 {
@@ -67,17 +68,7 @@ public class StoreTests
 			popupNotice.m_popupTextLabel = new[] { new GameObject("Label_Text", typeof(UILabel)).GetComponent<UILabel>() };
 			popupNotice.m_popupTextLabel[0].transform.parent = notice.transform;
 		}
-		GameObject popup = (GameObject)Resources.Load("UI/Prefabs/Popup/PopupDefault");
-		if (popup.GetComponent<UIPanel>() == null)
-		{
-			popup.AddComponent<UIPanel>();
-			popup.AddComponent<PopupEvent>();
-			foreach (string part in new[] { "Subject", "Description", "Left", "Center", "Right" })
-			{
-				new GameObject("Label_" + part, typeof(UILabel)).transform.parent = popup.transform;
-				new GameObject("Button_" + part).transform.parent = popup.transform;
-			}
-		}
+		PopupDefault();
 	}
 
 	// A store tab: its list with a hidden row to copy, each with the parts their scripts name.
@@ -112,13 +103,6 @@ public class StoreTests
 		}
 	}
 
-	// The texts of the popup on top.
-	static string TopPopup()
-	{
-		Transform top = PopupManager.Instance.transform.Cast<Transform>().Last(t => t.GetComponent<PopupEvent>() != null);
-		return top.gameObject.FindChildObject("Label_Subject").GetComponent<UILabel>().text + "|" + top.gameObject.FindChildObject("Label_Description").GetComponent<UILabel>().text;
-	}
-
 	[Fact]
 	public void CpPurchaseChangesTheAccountAndBringsRewardsAndTooLittleCpIsRefused()
 	{
@@ -140,7 +124,7 @@ public class StoreTests
 		Assert.Equal("15", cpLabel.text);
 		Assert.Equal(10u, Global.Instance.m_runShopData.runShopResult.Single().AP);
 		Assert.Equal(ap + 10, Global.Instance.AccountInfo.ap);
-		Assert.Equal("Gift box|10 AP", TopPopup());
+		Assert.Equal("Received|10 AP", TopPopup());
 
 		BuyPopup(4).OnClick_Buy();
 		Assert.False(SendPacket.Instance._Receives.ContainsKey("ResRunShop"));
@@ -227,14 +211,14 @@ public class StoreTests
 		Assert.Equal(27u, p.account.m_CP);
 		Assert.Single(p.gifts);
 		Assert.Single(Global.Instance.m_recieveGift.itemList);
-		Assert.Equal("Gift box|7 CP", TopPopup());
+		Assert.Equal("Received|7 CP", TopPopup());
 
 		int ap = Global.Instance.AccountInfo.ap;
 		messages.OnClickAllReceive();
 		Assert.True(GameFixture.RunUntil(() => Global.Instance.m_recieveGift.itemList.Count == 0 && Global.Instance.AccountInfo.ap == ap + 5, 20f));
 		Assert.Equal(0, Global.Instance.m_NewGiftBoxCount);
 		Assert.Empty(p.gifts);
-		Assert.Equal("Gift box|5 AP", TopPopup());
+		Assert.Equal("Received|5 AP", TopPopup());
 	}
 
 	[Fact]

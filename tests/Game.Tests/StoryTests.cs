@@ -126,10 +126,10 @@ public class StoryTests : IDisposable
 		return PopupManager.Instance.transform.Cast<Transform>().Select(t => t.GetComponent<T>()).LastOrDefault(c => c != null);
 	}
 
-	// The map's stage icon as BossMapManager.LoadMap leaves it, clicked.
+	// The map's stage icon as BossMapManager.LoadMap leaves it (in the grid named after the map's background_image), clicked.
 	static void ClickStage(int map, int stage, string state)
 	{
-		GameObject icon = Child(Child(null, "Map_" + map), "Stage_" + stage);
+		GameObject icon = Child(Child(null, DesignTable.Instance.Tables.Map.List[map - 1].background_image), "Stage_" + stage);
 		foreach (string s in new[] { "Lock", "Open", "Clear", "Vigilante" })
 			Child(icon, s).SetActive(s == state);
 		icon.transform.parent.gameObject.AddComponent<BossMap>().OnClick_StageIcon(icon);
