@@ -27,7 +27,7 @@ namespace Account_Res
             // free number and moving the upper bound if needed.
             const ushort __rmiID = 20001;
             Api.Marshaller.Write(msg, __rmiID);
-            MyMarshaller.Write(msg, info);
+            Account_Res.MyMarshaller.Write(msg, info);
             // Every method returns true after calling Send, so the return value never reports
             // whether sending succeeded.
             ࡆ.Send(__context, msg);
@@ -39,7 +39,7 @@ namespace Account_Res
             Api.Message msg = __context.ࡁ;
             const ushort __rmiID = 20002;
             Api.Marshaller.Write(msg, __rmiID);
-            MyMarshaller.Write(msg, code);
+            Account_Res.MyMarshaller.Write(msg, code);
             ࡆ.Send(__context, msg);
             return true;
         }
@@ -49,7 +49,7 @@ namespace Account_Res
             Api.Message msg = __context.ࡁ;
             const ushort __rmiID = 20003;
             Api.Marshaller.Write(msg, __rmiID);
-            MyMarshaller.Write(msg, code);
+            Account_Res.MyMarshaller.Write(msg, code);
             ࡆ.Send(__context, msg);
             return true;
         }
@@ -80,7 +80,7 @@ namespace Account_Res
             Api.Message msg = __context.ࡁ;
             const ushort __rmiID = 20005;
             Api.Marshaller.Write(msg, __rmiID);
-            MyMarshaller.Write(msg, cardList);
+            Account_Res.MyMarshaller.Write(msg, cardList);
             ࡆ.Send(__context, msg);
             return true;
         }
@@ -94,8 +94,8 @@ namespace Account_Res
             Api.Message msg = __context.ࡁ;
             const ushort __rmiID = 20006;
             Api.Marshaller.Write(msg, __rmiID);
-            MyMarshaller.Write(msg, upgradeCard);
-            MyMarshaller.Write(msg, accountInfo);
+            Account_Res.MyMarshaller.Write(msg, upgradeCard);
+            Account_Res.MyMarshaller.Write(msg, accountInfo);
             ࡆ.Send(__context, msg);
             return true;
         }
@@ -107,7 +107,7 @@ namespace Account_Res
             Api.Message msg = __context.ࡁ;
             const ushort __rmiID = 20007;
             Api.Marshaller.Write(msg, __rmiID);
-            MyMarshaller.Write(msg, deckList);
+            Account_Res.MyMarshaller.Write(msg, deckList);
             ࡆ.Send(__context, msg);
             return true;
         }
@@ -117,7 +117,7 @@ namespace Account_Res
             Api.Message msg = __context.ࡁ;
             const ushort __rmiID = 20008;
             Api.Marshaller.Write(msg, __rmiID);
-            MyMarshaller.Write(msg, accountInfo);
+            Account_Res.MyMarshaller.Write(msg, accountInfo);
             ࡆ.Send(__context, msg);
             return true;
         }
@@ -127,7 +127,7 @@ namespace Account_Res
             Api.Message msg = __context.ࡁ;
             const ushort __rmiID = 20009;
             Api.Marshaller.Write(msg, __rmiID);
-            MyMarshaller.Write(msg, deck);
+            Account_Res.MyMarshaller.Write(msg, deck);
             ࡆ.Send(__context, msg);
             return true;
         }
@@ -137,8 +137,8 @@ namespace Account_Res
             Api.Message msg = __context.ࡁ;
             const ushort __rmiID = 20010;
             Api.Marshaller.Write(msg, __rmiID);
-            MyMarshaller.Write(msg, deck);
-            MyMarshaller.Write(msg, accountInfo);
+            Account_Res.MyMarshaller.Write(msg, deck);
+            Account_Res.MyMarshaller.Write(msg, accountInfo);
             ࡆ.Send(__context, msg);
             return true;
         }
@@ -168,7 +168,7 @@ namespace Account_Res
             const ushort __rmiID = 20012;
             Api.Marshaller.Write(msg, __rmiID);
             Api.Marshaller.Write(msg, deckBuffPurchased);
-            MyMarshaller.Write(msg, deckBuffList);
+            Account_Res.MyMarshaller.Write(msg, deckBuffList);
             ࡆ.Send(__context, msg);
             return true;
         }
@@ -182,7 +182,7 @@ namespace Account_Res
             Api.Message msg = __context.ࡁ;
             const ushort __rmiID = 20013;
             Api.Marshaller.Write(msg, __rmiID);
-            MyMarshaller.Write(msg, deckBuff);
+            Account_Res.MyMarshaller.Write(msg, deckBuff);
             ࡆ.Send(__context, msg);
             return true;
         }
@@ -193,7 +193,7 @@ namespace Account_Res
             Api.Message msg = __context.ࡁ;
             const ushort __rmiID = 20014;
             Api.Marshaller.Write(msg, __rmiID);
-            MyMarshaller.Write(msg, code);
+            Account_Res.MyMarshaller.Write(msg, code);
             ࡆ.Send(__context, msg);
             return true;
         }
@@ -205,7 +205,7 @@ namespace Account_Res
             Api.Message msg = __context.ࡁ;
             const ushort __rmiID = 20015;
             Api.Marshaller.Write(msg, __rmiID);
-            MyMarshaller.Write(msg, accountInfo);
+            Account_Res.MyMarshaller.Write(msg, accountInfo);
             ࡆ.Send(__context, msg);
             return true;
         }
@@ -219,10 +219,10 @@ namespace Account_Res
             Api.Message msg = __context.ࡁ;
             const ushort __rmiID = 20016;
             Api.Marshaller.Write(msg, __rmiID);
-            MyMarshaller.Write(msg, enemyInfo);
-            MyMarshaller.Write(msg, cardDeckInfo);
-            MyMarshaller.Write(msg, oppDeckInfo);
-            MyMarshaller.Write(msg, accountInfo);
+            Account_Res.MyMarshaller.Write(msg, enemyInfo);
+            Account_Res.MyMarshaller.Write(msg, cardDeckInfo);
+            Account_Res.MyMarshaller.Write(msg, oppDeckInfo);
+            Account_Res.MyMarshaller.Write(msg, accountInfo);
             ࡆ.Send(__context, msg);
             return true;
         }
@@ -237,8 +237,8 @@ namespace Account_Res
             const ushort __rmiID = 20017;
             Api.Marshaller.Write(msg, __rmiID);
             Api.Marshaller.Write(msg, isWin);
-            MyMarshaller.Write(msg, match);
-            MyMarshaller.Write(msg, accountInfo);
+            Account_Res.MyMarshaller.Write(msg, match);
+            Account_Res.MyMarshaller.Write(msg, accountInfo);
             ࡆ.Send(__context, msg);
             return true;
         }
@@ -248,7 +248,7 @@ namespace Account_Res
             Api.Message msg = __context.ࡁ;
             const ushort __rmiID = 20018;
             Api.Marshaller.Write(msg, __rmiID);
-            MyMarshaller.Write(msg, code);
+            Account_Res.MyMarshaller.Write(msg, code);
             ࡆ.Send(__context, msg);
             return true;
         }
@@ -270,7 +270,7 @@ namespace Account_Res
             Api.Message msg = __context.ࡁ;
             const ushort __rmiID = 20020;
             Api.Marshaller.Write(msg, __rmiID);
-            MyMarshaller.Write(msg, giftBoxList);
+            Account_Res.MyMarshaller.Write(msg, giftBoxList);
             ࡆ.Send(__context, msg);
             return true;
         }
@@ -285,8 +285,8 @@ namespace Account_Res
             const ushort __rmiID = 20021;
             Api.Marshaller.Write(msg, __rmiID);
             Api.Marshaller.Write(msg, bisSuccess);
-            MyMarshaller.Write(msg, recvGiftBoxList);
-            MyMarshaller.Write(msg, accountInfo);
+            Account_Res.MyMarshaller.Write(msg, recvGiftBoxList);
+            Account_Res.MyMarshaller.Write(msg, accountInfo);
             ࡆ.Send(__context, msg);
             return true;
         }
@@ -301,8 +301,8 @@ namespace Account_Res
             const ushort __rmiID = 20022;
             Api.Marshaller.Write(msg, __rmiID);
             Api.Marshaller.Write(msg, bisSuccess);
-            MyMarshaller.Write(msg, recvGiftBoxList);
-            MyMarshaller.Write(msg, accountInfo);
+            Account_Res.MyMarshaller.Write(msg, recvGiftBoxList);
+            Account_Res.MyMarshaller.Write(msg, accountInfo);
             ࡆ.Send(__context, msg);
             return true;
         }
@@ -312,7 +312,7 @@ namespace Account_Res
             Api.Message msg = __context.ࡁ;
             const ushort __rmiID = 20023;
             Api.Marshaller.Write(msg, __rmiID);
-            MyMarshaller.Write(msg, code);
+            Account_Res.MyMarshaller.Write(msg, code);
             ࡆ.Send(__context, msg);
             return true;
         }
@@ -324,7 +324,7 @@ namespace Account_Res
             Api.Message msg = __context.ࡁ;
             const ushort __rmiID = 20024;
             Api.Marshaller.Write(msg, __rmiID);
-            MyMarshaller.Write(msg, storyList);
+            Account_Res.MyMarshaller.Write(msg, storyList);
             ࡆ.Send(__context, msg);
             return true;
         }
@@ -334,7 +334,7 @@ namespace Account_Res
             Api.Message msg = __context.ࡁ;
             const ushort __rmiID = 20025;
             Api.Marshaller.Write(msg, __rmiID);
-            MyMarshaller.Write(msg, mapList);
+            Account_Res.MyMarshaller.Write(msg, mapList);
             ࡆ.Send(__context, msg);
             return true;
         }
@@ -344,7 +344,7 @@ namespace Account_Res
             Api.Message msg = __context.ࡁ;
             const ushort __rmiID = 20026;
             Api.Marshaller.Write(msg, __rmiID);
-            MyMarshaller.Write(msg, stageList);
+            Account_Res.MyMarshaller.Write(msg, stageList);
             ࡆ.Send(__context, msg);
             return true;
         }
@@ -354,9 +354,9 @@ namespace Account_Res
             Api.Message msg = __context.ࡁ;
             const ushort __rmiID = 20027;
             Api.Marshaller.Write(msg, __rmiID);
-            MyMarshaller.Write(msg, stage);
-            MyMarshaller.Write(msg, cardDeckInfo);
-            MyMarshaller.Write(msg, accountInfo);
+            Account_Res.MyMarshaller.Write(msg, stage);
+            Account_Res.MyMarshaller.Write(msg, cardDeckInfo);
+            Account_Res.MyMarshaller.Write(msg, accountInfo);
             ࡆ.Send(__context, msg);
             return true;
         }
@@ -370,9 +370,9 @@ namespace Account_Res
             Api.Message msg = __context.ࡁ;
             const ushort __rmiID = 20028;
             Api.Marshaller.Write(msg, __rmiID);
-            MyMarshaller.Write(msg, stage);
-            MyMarshaller.Write(msg, rewardPackList);
-            MyMarshaller.Write(msg, accountInfo);
+            Account_Res.MyMarshaller.Write(msg, stage);
+            Account_Res.MyMarshaller.Write(msg, rewardPackList);
+            Account_Res.MyMarshaller.Write(msg, accountInfo);
             ࡆ.Send(__context, msg);
             return true;
         }
@@ -382,7 +382,7 @@ namespace Account_Res
             Api.Message msg = __context.ࡁ;
             const ushort __rmiID = 20029;
             Api.Marshaller.Write(msg, __rmiID);
-            MyMarshaller.Write(msg, accountInfo);
+            Account_Res.MyMarshaller.Write(msg, accountInfo);
             ࡆ.Send(__context, msg);
             return true;
         }
@@ -396,8 +396,8 @@ namespace Account_Res
             Api.Message msg = __context.ࡁ;
             const ushort __rmiID = 20030;
             Api.Marshaller.Write(msg, __rmiID);
-            MyMarshaller.Write(msg, vcHistory);
-            MyMarshaller.Write(msg, vcCheck);
+            Account_Res.MyMarshaller.Write(msg, vcHistory);
+            Account_Res.MyMarshaller.Write(msg, vcCheck);
             ࡆ.Send(__context, msg);
             return true;
         }
@@ -407,8 +407,8 @@ namespace Account_Res
             Api.Message msg = __context.ࡁ;
             const ushort __rmiID = 20031;
             Api.Marshaller.Write(msg, __rmiID);
-            MyMarshaller.Write(msg, vcHistory);
-            MyMarshaller.Write(msg, vcCheck);
+            Account_Res.MyMarshaller.Write(msg, vcHistory);
+            Account_Res.MyMarshaller.Write(msg, vcCheck);
             ࡆ.Send(__context, msg);
             return true;
         }
@@ -418,7 +418,7 @@ namespace Account_Res
             Api.Message msg = __context.ࡁ;
             const ushort __rmiID = 20032;
             Api.Marshaller.Write(msg, __rmiID);
-            MyMarshaller.Write(msg, code);
+            Account_Res.MyMarshaller.Write(msg, code);
             ࡆ.Send(__context, msg);
             return true;
         }
@@ -430,7 +430,7 @@ namespace Account_Res
             Api.Message msg = __context.ࡁ;
             const ushort __rmiID = 20033;
             Api.Marshaller.Write(msg, __rmiID);
-            MyMarshaller.Write(msg, rewardPackList);
+            Account_Res.MyMarshaller.Write(msg, rewardPackList);
             ࡆ.Send(__context, msg);
             return true;
         }
@@ -440,7 +440,7 @@ namespace Account_Res
             Api.Message msg = __context.ࡁ;
             const ushort __rmiID = 20034;
             Api.Marshaller.Write(msg, __rmiID);
-            MyMarshaller.Write(msg, code);
+            Account_Res.MyMarshaller.Write(msg, code);
             ࡆ.Send(__context, msg);
             return true;
         }
@@ -453,7 +453,7 @@ namespace Account_Res
             const ushort __rmiID = 20035;
             Api.Marshaller.Write(msg, __rmiID);
             Api.Marshaller.Write(msg, ranking);
-            MyMarshaller.Write(msg, match);
+            Account_Res.MyMarshaller.Write(msg, match);
             ࡆ.Send(__context, msg);
             return true;
         }
@@ -468,7 +468,7 @@ namespace Account_Res
             const ushort __rmiID = 20036;
             Api.Marshaller.Write(msg, __rmiID);
             Api.Marshaller.Write(msg, pageIndex);
-            MyMarshaller.Write(msg, rankingList);
+            Account_Res.MyMarshaller.Write(msg, rankingList);
             ࡆ.Send(__context, msg);
             return true;
         }
@@ -493,7 +493,7 @@ namespace Account_Res
             Api.Message msg = __context.ࡁ;
             const ushort __rmiID = 20038;
             Api.Marshaller.Write(msg, __rmiID);
-            MyMarshaller.Write(msg, code);
+            Account_Res.MyMarshaller.Write(msg, code);
             ࡆ.Send(__context, msg);
             return true;
         }
@@ -519,9 +519,9 @@ namespace Account_Res
             Api.Message msg = __context.ࡁ;
             const ushort __rmiID = 20040;
             Api.Marshaller.Write(msg, __rmiID);
-            MyMarshaller.Write(msg, shopList);
-            MyMarshaller.Write(msg, shoponlyList);
-            MyMarshaller.Write(msg, shopPeriodList);
+            Account_Res.MyMarshaller.Write(msg, shopList);
+            Account_Res.MyMarshaller.Write(msg, shoponlyList);
+            Account_Res.MyMarshaller.Write(msg, shopPeriodList);
             ࡆ.Send(__context, msg);
             return true;
         }
@@ -535,8 +535,8 @@ namespace Account_Res
             Api.Message msg = __context.ࡁ;
             const ushort __rmiID = 20041;
             Api.Marshaller.Write(msg, __rmiID);
-            MyMarshaller.Write(msg, acccountInfo);
-            MyMarshaller.Write(msg, rewardPackList);
+            Account_Res.MyMarshaller.Write(msg, acccountInfo);
+            Account_Res.MyMarshaller.Write(msg, rewardPackList);
             ࡆ.Send(__context, msg);
             return true;
         }
@@ -546,8 +546,8 @@ namespace Account_Res
             Api.Message msg = __context.ࡁ;
             const ushort __rmiID = 20042;
             Api.Marshaller.Write(msg, __rmiID);
-            MyMarshaller.Write(msg, accountInfo);
-            MyMarshaller.Write(msg, rewardPackList);
+            Account_Res.MyMarshaller.Write(msg, accountInfo);
+            Account_Res.MyMarshaller.Write(msg, rewardPackList);
             ࡆ.Send(__context, msg);
             return true;
         }
@@ -557,7 +557,7 @@ namespace Account_Res
             Api.Message msg = __context.ࡁ;
             const ushort __rmiID = 20043;
             Api.Marshaller.Write(msg, __rmiID);
-            MyMarshaller.Write(msg, code);
+            Account_Res.MyMarshaller.Write(msg, code);
             ࡆ.Send(__context, msg);
             return true;
         }
@@ -583,7 +583,7 @@ namespace Account_Res
             Api.Message msg = __context.ࡁ;
             const ushort __rmiID = 20045;
             Api.Marshaller.Write(msg, __rmiID);
-            MyMarshaller.Write(msg, code);
+            Account_Res.MyMarshaller.Write(msg, code);
             ࡆ.Send(__context, msg);
             return true;
         }
@@ -603,7 +603,7 @@ namespace Account_Res
             Api.Message msg = __context.ࡁ;
             const ushort __rmiID = 20047;
             Api.Marshaller.Write(msg, __rmiID);
-            MyMarshaller.Write(msg, code);
+            Account_Res.MyMarshaller.Write(msg, code);
             ࡆ.Send(__context, msg);
             return true;
         }
@@ -625,7 +625,7 @@ namespace Account_Res
             Api.Message msg = __context.ࡁ;
             const ushort __rmiID = 20049;
             Api.Marshaller.Write(msg, __rmiID);
-            MyMarshaller.Write(msg, friendInvited);
+            Account_Res.MyMarshaller.Write(msg, friendInvited);
             ࡆ.Send(__context, msg);
             return true;
         }
@@ -635,7 +635,7 @@ namespace Account_Res
             Api.Message msg = __context.ࡁ;
             const ushort __rmiID = 20050;
             Api.Marshaller.Write(msg, __rmiID);
-            MyMarshaller.Write(msg, friendInvited);
+            Account_Res.MyMarshaller.Write(msg, friendInvited);
             ࡆ.Send(__context, msg);
             return true;
         }
@@ -645,7 +645,7 @@ namespace Account_Res
             Api.Message msg = __context.ࡁ;
             const ushort __rmiID = 20051;
             Api.Marshaller.Write(msg, __rmiID);
-            MyMarshaller.Write(msg, friendInfo);
+            Account_Res.MyMarshaller.Write(msg, friendInfo);
             ࡆ.Send(__context, msg);
             return true;
         }
@@ -668,7 +668,7 @@ namespace Account_Res
             Api.Message msg = __context.ࡁ;
             const ushort __rmiID = 20053;
             Api.Marshaller.Write(msg, __rmiID);
-            MyMarshaller.Write(msg, friendInfo);
+            Account_Res.MyMarshaller.Write(msg, friendInfo);
             ࡆ.Send(__context, msg);
             return true;
         }
@@ -678,7 +678,7 @@ namespace Account_Res
             Api.Message msg = __context.ࡁ;
             const ushort __rmiID = 20054;
             Api.Marshaller.Write(msg, __rmiID);
-            MyMarshaller.Write(msg, friendList);
+            Account_Res.MyMarshaller.Write(msg, friendList);
             ࡆ.Send(__context, msg);
             return true;
         }
@@ -691,8 +691,8 @@ namespace Account_Res
             Api.Message msg = __context.ࡁ;
             const ushort __rmiID = 20055;
             Api.Marshaller.Write(msg, __rmiID);
-            MyMarshaller.Write(msg, friendList);
-            MyMarshaller.Write(msg, friendInvitedInfoList);
+            Account_Res.MyMarshaller.Write(msg, friendList);
+            Account_Res.MyMarshaller.Write(msg, friendInvitedInfoList);
             ࡆ.Send(__context, msg);
             return true;
         }
@@ -702,7 +702,7 @@ namespace Account_Res
             Api.Message msg = __context.ࡁ;
             const ushort __rmiID = 20056;
             Api.Marshaller.Write(msg, __rmiID);
-            MyMarshaller.Write(msg, code);
+            Account_Res.MyMarshaller.Write(msg, code);
             ࡆ.Send(__context, msg);
             return true;
         }
@@ -714,7 +714,7 @@ namespace Account_Res
             Api.Message msg = __context.ࡁ;
             const ushort __rmiID = 20057;
             Api.Marshaller.Write(msg, __rmiID);
-            MyMarshaller.Write(msg, noticeList);
+            Account_Res.MyMarshaller.Write(msg, noticeList);
             ࡆ.Send(__context, msg);
             return true;
         }
@@ -731,9 +731,9 @@ namespace Account_Res
             const ushort __rmiID = 20058;
             Api.Marshaller.Write(msg, __rmiID);
             Api.Marshaller.Write(msg, err);
-            MyMarshaller.Write(msg, attendance);
-            MyMarshaller.Write(msg, rewardPackList);
-            MyMarshaller.Write(msg, accountInfo);
+            Account_Res.MyMarshaller.Write(msg, attendance);
+            Account_Res.MyMarshaller.Write(msg, rewardPackList);
+            Account_Res.MyMarshaller.Write(msg, accountInfo);
             ࡆ.Send(__context, msg);
             return true;
         }
