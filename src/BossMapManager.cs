@@ -556,7 +556,7 @@ public class BossMapManager : SingletonMonoBehaviour<BossMapManager>
 		// 지목 수배단 설정
 		if(bVigilante == true)
 		{
-			Singleton<Global>.Instance.CurrentMatchType = Client.Enum.eMatchType.Vigilante_Corps;
+			Singleton<Global>.Instance.matchType = Client.Enum.eMatchType.Vigilante_Corps;
 			// vigilanteId keeps its previous value if no squad is on this stage.
 			for(int i=0; i<Singleton<Global>.Instance.vigilanteList.Count; i++)
 			{
@@ -570,7 +570,7 @@ public class BossMapManager : SingletonMonoBehaviour<BossMapManager>
 		else
 		{
 			// 스토리 매치
-			Singleton<Global>.Instance.CurrentMatchType = Client.Enum.eMatchType.Story;
+			Singleton<Global>.Instance.matchType = Client.Enum.eMatchType.Story;
 		}
 
 		// 맵의 시작 카드 레벨 설정

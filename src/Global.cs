@@ -96,6 +96,19 @@ public class Global : Singleton<Global>
     public ResMapList userMapInfo { get { return m_mapListData; } }
     public ResStageList userStageInfo { get { return m_stageListData; } }
     public List<account.tbl_vigilante_corps> vigilanteList { get { return m_vigilanteCorps; } }
+    public ResRealFriendList m_ResLeagueFriendList { get { return m_friendList; } set { m_friendList = value; } }
+    public ResRealFriendList m_ResRandomFriendList { get { return friendSearch; } set { friendSearch = value; } }
+    public ResFacebookInviteList m_leagueFriendList { get { return m_facebookInviteFriendList; } }
+    public ResFacebookFriendList m_ranking { get { return m_facebookFriendList; } }
+    public ResFacebookFriendList Data { get { return m_facebookFriendList; } set { m_facebookFriendList = value; } }
+    public ResData.facebookFrirnd user_Data { get { return m_facebookInfo; } }
+    public ResCompleteStage m_reward { get { return m_resCompleteStage; } }
+    public ResRecvGiftBox m_gift_box_data { get { return m_recieveGift; } set { m_recieveGift = value; } }
+    public DateTime curDateTime { get { return NowServerTime; } }
+    public eMatchType matchType { get { return m_currentMatchType; } set { m_currentMatchType = value; } }
+    public eMatchType MatchType { get { return m_currentMatchType; } }
+    public eMatchType m_matchType { get { return m_currentMatchType; } }
+    public eMatchType m_gameType { get { return m_currentMatchType; } }
 
     /// <summary>
     /// Backing field for TodayDate despite the name; it holds whatever value callers set.

@@ -193,9 +193,9 @@ public class LeagueBoss : MonoBehaviour {
 	/// </summary>
 	bool OnResGiftBoxCount( object data ) {
 		// Gift data is rebuilt from scratch each time the box is opened.
-		Singleton<Global>.Instance.m_recieveGift = null;
-		Singleton<Global>.Instance.m_recieveGift = new ResData.ResRecvGiftBox();
-		Singleton<Global>.Instance.m_recieveGift.itemList = new List<object>();
+		Singleton<Global>.Instance.m_gift_box_data = null;
+		Singleton<Global>.Instance.m_gift_box_data = new ResData.ResRecvGiftBox();
+		Singleton<Global>.Instance.m_gift_box_data.recv_list = new List<object>();
 		uint count = (uint)data;
 		// Over 30 gifts: page 0 is fetched, then page 1, giving at most two pages.
 		if( count > 30 ) {
@@ -210,7 +210,7 @@ public class LeagueBoss : MonoBehaviour {
 	bool OnResGiftBoxList30( object data ) {
 		List<account.tbl_gift_box> list = (List<account.tbl_gift_box>)data;
 		for( int i = 0; i < list.Count; i++ ) {
-			Singleton<Global>.Instance.m_recieveGift.itemList.Add( list[i] );
+			Singleton<Global>.Instance.m_gift_box_data.recv_list.Add( list[i] );
 		}
 
 		//あと30件を取ってくる
@@ -220,7 +220,7 @@ public class LeagueBoss : MonoBehaviour {
 	bool OnResGiftBoxList( object data ) {
 		List<account.tbl_gift_box> list = (List<account.tbl_gift_box>)data;
 		for( int i = 0; i < list.Count; i++ ) {
-			Singleton<Global>.Instance.m_recieveGift.itemList.Add( list[i] );
+			Singleton<Global>.Instance.m_gift_box_data.recv_list.Add( list[i] );
 		}
 
 		// Panel_Message must be a sibling under the parent, or this throws.
@@ -228,7 +228,7 @@ public class LeagueBoss : MonoBehaviour {
 		canvas.SetActive( true );
 
 		//とってきた場合のみ表示させる
-		if( Singleton<Global>.Instance.m_recieveGift.itemList.Count > 0 ) {
+		if( Singleton<Global>.Instance.m_gift_box_data.recv_list.Count > 0 ) {
 			Util.FindChildObject( canvas,"MessageList" ).SetActive( true );
 			Util.FindChildObject( canvas, "MessageList" ).GetComponent<Messagelist>().Refresh();
 		}

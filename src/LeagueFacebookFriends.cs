@@ -29,23 +29,23 @@ public class LeagueFacebookFriends : MonoBehaviour {
 	/// </summary>
 	void Init(){
 		// ランキング一覧.
-		if( Global.Instance.m_facebookFriendList != null && 
-			Global.Instance.m_facebookFriendList.gameFriendList != null && 
-			Global.Instance.m_facebookFriendList.gameFriendList.Count > 0 ){
+		if( Global.Instance.m_ranking != null && 
+			Global.Instance.m_ranking.ranking_list != null && 
+			Global.Instance.m_ranking.ranking_list.Count > 0 ){
 			isDelayInit = false;
 
 			uiLoadScroll.rowPrefab	= itemPrefab;
-			uiLoadScroll.Init( Global.Instance.m_facebookFriendList.gameFriendList, OnItemChangeCallback, OnHeadEndCallback, OnTailEndCallback);
+			uiLoadScroll.Init( Global.Instance.m_ranking.ranking_list, OnItemChangeCallback, OnHeadEndCallback, OnTailEndCallback);
 			uiLoadScroll.SetDragAmount( 0.0f, 0.0f, false);
 		}
 	}
 	
 	public void OnItemChangeCallback( UILoadingListItem item, object info ) {
-		// m_facebookFriendList itself is not null-checked here; callbacks rely on Init having seen it.
-		if( Global.Instance.m_facebookFriendList.gameFriendList != null && 
-		    Global.Instance.m_facebookFriendList.gameFriendList.Count > 0 ){
+		// m_ranking itself is not null-checked here; callbacks rely on Init having seen it.
+		if( Global.Instance.m_ranking.ranking_list != null && 
+		    Global.Instance.m_ranking.ranking_list.Count > 0 ){
 			// フレンド一覧.
-			item.ItemObject.GetComponent<LeagueFacebookFriendsListItem>().SetInfo( Global.Instance.m_facebookFriendList.gameFriendList[item.m_index] );
+			item.ItemObject.GetComponent<LeagueFacebookFriendsListItem>().SetInfo( Global.Instance.m_ranking.ranking_list[item.m_index] );
 		}
 	}
 	public void OnHeadEndCallback(){

@@ -26,23 +26,23 @@ public class LeagueFacebookInvite : MonoBehaviour {
 	
 	void Init(){
 		// 招待一覧.
-		if( Global.Instance.m_facebookInviteFriendList != null && 
-		   Global.Instance.m_facebookInviteFriendList.facebookInviteList != null && 
-		   Global.Instance.m_facebookInviteFriendList.facebookInviteList.Count > 0 ){
+		if( Global.Instance.m_leagueFriendList != null && 
+		   Global.Instance.m_leagueFriendList.facebook_list != null && 
+		   Global.Instance.m_leagueFriendList.facebook_list.Count > 0 ){
 			isDelayInit = false;
 			
 			uiLoadScroll.rowPrefab	= itemPrefab;
-			uiLoadScroll.Init( Global.Instance.m_facebookInviteFriendList.facebookInviteList, OnItemChangeCallback, OnHeadEndCallback, OnTailEndCallback);
+			uiLoadScroll.Init( Global.Instance.m_leagueFriendList.facebook_list, OnItemChangeCallback, OnHeadEndCallback, OnTailEndCallback);
 			uiLoadScroll.SetDragAmount( 0.0f, 0.0f, false);
 		}
 	}
 	
 	public void OnItemChangeCallback( UILoadingListItem item, object info ) {
-		// m_facebookInviteFriendList itself is not null-checked; this assumes Init already saw it.
-		if( Global.Instance.m_facebookInviteFriendList.facebookInviteList != null && 
-		   Global.Instance.m_facebookInviteFriendList.facebookInviteList.Count > 0 ){
+		// m_leagueFriendList itself is not null-checked; this assumes Init already saw it.
+		if( Global.Instance.m_leagueFriendList.facebook_list != null && 
+		   Global.Instance.m_leagueFriendList.facebook_list.Count > 0 ){
 			// 招待一覧.
-			item.ItemObject.GetComponent<LeagueFacebookInviteListItem>().SetInfo( Global.Instance.m_facebookInviteFriendList.facebookInviteList[item.m_index] );
+			item.ItemObject.GetComponent<LeagueFacebookInviteListItem>().SetInfo( Global.Instance.m_leagueFriendList.facebook_list[item.m_index] );
 		}
 	}
 	public void OnHeadEndCallback(){

@@ -52,7 +52,7 @@ public class LeagueFacebookInviteListItem : cUIScrollLoadingListBase {
 		// リストから削除.
 		ResData.facebookFrirnd info = (ResData.facebookFrirnd)m_data;
 		// Removes from the shared list so the friend stays gone after the list is rebuilt.
-		Global.Instance.m_facebookInviteFriendList.facebookInviteList.Remove( info );
+		Global.Instance.m_leagueFriendList.facebook_list.Remove( info );
 		scrollRoot.RemoveItem( index );
 		// スクロールを更新する.
 		scrollRoot.Scroll( 0.001f );

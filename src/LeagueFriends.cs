@@ -84,12 +84,12 @@ public class LeagueFriends : MonoBehaviour
 				// is non-empty and the user id is known; an empty friend list is fetched again
 				// every time.
 				if (Singleton<Global>.instance.m_ResFacebookFriendList != null		&& Singleton<Global>.instance.m_ResFacebookFriendList.m_FriendList.Count > 0
-				&&  Singleton<Global>.instance.m_facebookInfo != null					&& !string.IsNullOrEmpty(Singleton<Global>.instance.m_facebookInfo.m_Id))
+				&&  Singleton<Global>.instance.user_Data != null					&& !string.IsNullOrEmpty(Singleton<Global>.instance.user_Data.m_Id))
 				{
 					// 세계 순위로 이동
 					LoadWolrdRanking();
 				}
-				else if (Singleton<Global>.instance.m_facebookInfo != null && !string.IsNullOrEmpty(Singleton<Global>.instance.m_facebookInfo.m_Id))
+				else if (Singleton<Global>.instance.user_Data != null && !string.IsNullOrEmpty(Singleton<Global>.instance.user_Data.m_Id))
 				{
 					// User id is known but the friend list is missing or empty, so only the list
 					// is fetched before leaving.
@@ -133,10 +133,10 @@ public class LeagueFriends : MonoBehaviour
 				
 			// Stores the id that the branch in OnClickEscape checks before skipping the user info
 			// request.
-			Singleton<Global>.instance.m_facebookInfo.m_Id			= json.id;
-			Singleton<Global>.instance.m_facebookInfo.m_Name			= json.name;
-			Singleton<Global>.instance.m_facebookInfo.m_IsSilhouette	= json.picture.data.is_silhouette;
-			Singleton<Global>.instance.m_facebookInfo.m_PictureUrl	= json.picture.data.url;
+			Singleton<Global>.instance.user_Data.m_Id			= json.id;
+			Singleton<Global>.instance.user_Data.m_Name			= json.name;
+			Singleton<Global>.instance.user_Data.m_IsSilhouette	= json.picture.data.is_silhouette;
+			Singleton<Global>.instance.user_Data.m_PictureUrl	= json.picture.data.url;
 
 			FacebookHelper.FriendListCallback = OnFacebookFriendsEscape;
 			FacebookHelper.GetFriendList();
@@ -291,7 +291,7 @@ public class LeagueFriends : MonoBehaviour
 	{
 		// The reply replaces the whole cached list; LeagueManageFriends re-sorts it when it
 		// initialises.
-		Singleton<Global>.instance.m_friendList = (ResData.ResRealFriendList)datas;
+		Singleton<Global>.instance.m_ResLeagueFriendList = (ResData.ResRealFriendList)datas;
 		SetFriendTab(FRIEND_TAB.MANAGER_FRIENDS);
 
 		return true;
@@ -479,8 +479,8 @@ public class LeagueFriends : MonoBehaviour
 	{
 		List<FriendInfo> receiveFriendListInfo = (List<FriendInfo>)data;
 
-		Singleton<Global>.instance.friendSearch				= new ResData.ResRealFriendList();
-		Singleton<Global>.instance.friendSearch.friendList	= new List<object>();
+		Singleton<Global>.instance.m_ResRandomFriendList				= new ResData.ResRealFriendList();
+		Singleton<Global>.instance.m_ResRandomFriendList.m_FriendList	= new List<object>();
 
 		for (int i = 0; i < receiveFriendListInfo.Count; i++)
 		{
@@ -489,7 +489,7 @@ public class LeagueFriends : MonoBehaviour
 			// results.
 			if (FdInfo.m_LeagueFriendRequest_Wait == eFriendState.NotFriend)
 			{
-				Singleton<Global>.instance.friendSearch.friendList.Add(FdInfo);
+				Singleton<Global>.instance.m_ResRandomFriendList.m_FriendList.Add(FdInfo);
 			}
 		}
 		
@@ -503,7 +503,7 @@ public class LeagueFriends : MonoBehaviour
 	/// </summary>
 	public void SetFriendTab(FRIEND_TAB tab)
 	{
-		DontDestroy<StateManager>.instance.m_eFriendTab = tab;
+		DontDestroy<StateManager>.instance.m_FriendTab = tab;
 
 		m_FriendTab		= tab;
 		
@@ -573,12 +573,12 @@ public class LeagueFriends : MonoBehaviour
 	{
 		// Only a login started from a login-prompt tab fetches a list; from any other tab the
 		// login just finishes.
-		if (DontDestroy<StateManager>.instance.m_eFriendTab == FRIEND_TAB.FACEBOOK_FRIENDS_LOGIN)
+		if (DontDestroy<StateManager>.instance.m_FriendTab == FRIEND_TAB.FACEBOOK_FRIENDS_LOGIN)
 		{
 			FacebookHelper.FriendListCallback = OnFacebookFriends;
 			FacebookHelper.GetFriendList();
 		}
-		else if (DontDestroy<StateManager>.instance.m_eFriendTab == FRIEND_TAB.FACEBOOK_INVITE_LOGIN)
+		else if (DontDestroy<StateManager>.instance.m_FriendTab == FRIEND_TAB.FACEBOOK_INVITE_LOGIN)
 		{
 			FacebookHelper.InvitableListCallback = OnFacebookInvite;
 			FacebookHelper.GetInvitableList();

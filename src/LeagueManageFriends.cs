@@ -40,9 +40,9 @@ public class LeagueManageFriends : MonoBehaviour
 
 	public void Init()
 	{
-		if (Singleton<Global>.instance.m_friendList != null
-		&& Singleton<Global>.instance.m_friendList.friendList != null
-		&& Singleton<Global>.instance.m_friendList.friendList.Count > 0)
+		if (Singleton<Global>.instance.m_ResLeagueFriendList != null
+		&& Singleton<Global>.instance.m_ResLeagueFriendList.m_FriendList != null
+		&& Singleton<Global>.instance.m_ResLeagueFriendList.m_FriendList.Count > 0)
 		{
 			// Cleared only here, so an empty list keeps the retry running and the panel is never
 			// initialised.
@@ -51,7 +51,7 @@ public class LeagueManageFriends : MonoBehaviour
 			SetSortFriendList();
 
 			m_LoadingPanel.rowPrefab	= m_ListItemObject;
-			m_LoadingPanel.Init( Singleton<Global>.instance.m_friendList.friendList,
+			m_LoadingPanel.Init( Singleton<Global>.instance.m_ResLeagueFriendList.m_FriendList,
 								OnItemChangeCallback,
 								OnHeadEndCallback,
 								OnTailEndCallback );
@@ -63,10 +63,10 @@ public class LeagueManageFriends : MonoBehaviour
 
 	public void OnItemChangeCallback( UILoadingListItem item, object data )
 	{
-		if (Singleton<Global>.instance.m_friendList.friendList != null
-		&&  Singleton<Global>.instance.m_friendList.friendList.Count > 0)
+		if (Singleton<Global>.instance.m_ResLeagueFriendList.m_FriendList != null
+		&&  Singleton<Global>.instance.m_ResLeagueFriendList.m_FriendList.Count > 0)
 		{
-			item.m_pDummyGameObject.GetComponent<LeagueManageFriendsListItem>().SetInfo(Singleton<Global>.instance.m_friendList.friendList[item.index]);
+			item.m_pDummyGameObject.GetComponent<LeagueManageFriendsListItem>().SetInfo(Singleton<Global>.instance.m_ResLeagueFriendList.m_FriendList[item.index]);
 		}
 	}
 	
@@ -82,34 +82,34 @@ public class LeagueManageFriends : MonoBehaviour
 	{
 		List<ResData.FriendInfo>  rankingWeb = new List<ResData.FriendInfo>();
 		List<ResData.FriendInfo>  rankingWait = new List<ResData.FriendInfo>();
-		for (int i = 0; i < Singleton<Global>.instance.m_friendList.friendList.Count; i++)
+		for (int i = 0; i < Singleton<Global>.instance.m_ResLeagueFriendList.m_FriendList.Count; i++)
 		{
-			ResData.FriendInfo fInfo = (ResData.FriendInfo)Singleton<Global>.instance.m_friendList.friendList[i];
+			ResData.FriendInfo fInfo = (ResData.FriendInfo)Singleton<Global>.instance.m_ResLeagueFriendList.m_FriendList[i];
 			if (fInfo.m_LeagueFriendRequest_Wait == eFriendState.RequestWait)
 			{
-				rankingWait.Add((ResData.FriendInfo)Singleton<Global>.instance.m_friendList.friendList[i]);
+				rankingWait.Add((ResData.FriendInfo)Singleton<Global>.instance.m_ResLeagueFriendList.m_FriendList[i]);
 			}
 			else
 			{
-				rankingWeb.Add((ResData.FriendInfo)Singleton<Global>.instance.m_friendList.friendList[i]);
+				rankingWeb.Add((ResData.FriendInfo)Singleton<Global>.instance.m_ResLeagueFriendList.m_FriendList[i]);
 			}
 		}
 
 		rankingWeb.Sort(m_FriendRate);
 		rankingWait.Sort(m_FriendRate);
 		
-		Singleton<Global>.instance.m_friendList.friendList.Clear();
+		Singleton<Global>.instance.m_ResLeagueFriendList.m_FriendList.Clear();
 
 		for (int i = 0; i < rankingWeb.Count; i++)
 		{
-			Singleton<Global>.instance.m_friendList.friendList.Add(rankingWeb[i]);
+			Singleton<Global>.instance.m_ResLeagueFriendList.m_FriendList.Add(rankingWeb[i]);
 		}
 
 		uint rank = 1;
 		for (int i = 0; i < rankingWait.Count; i++)
 		{
 			rankingWait[i].m_Rank = rank++;
-			Singleton<Global>.instance.m_friendList.friendList.Add(rankingWait[i]);
+			Singleton<Global>.instance.m_ResLeagueFriendList.m_FriendList.Add(rankingWait[i]);
 		}
 	}
 

@@ -177,7 +177,7 @@ public class LeagueManageFriendsListItem : cUIScrollLoadingListBase
 
 	private bool OnResFriendList(object data)
 	{
-		Singleton<Global>.instance.m_friendList = (ResData.ResRealFriendList)data;
+		Singleton<Global>.instance.m_ResLeagueFriendList = (ResData.ResRealFriendList)data;
 		// Finds the list by scene path under "UI Root", so renaming either object breaks this
 		// refresh.
 		Util.FindChildObject(GameObject.Find("UI Root"), "LeagueManageFriends").GetComponent<LeagueManageFriends>().Init();
@@ -192,7 +192,7 @@ public class LeagueManageFriendsListItem : cUIScrollLoadingListBase
 	private void DelCell()
 	{
 		ResData.FriendInfo info = (ResData.FriendInfo)cellData;
-		Singleton<Global>.instance.m_friendList.friendList.Remove(info);
+		Singleton<Global>.instance.m_ResLeagueFriendList.m_FriendList.Remove(info);
 
 		m_LoadingPanel.RemoveItem(m_pItemObject);
 		m_LoadingPanel.Scroll(0.001f);

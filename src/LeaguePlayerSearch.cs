@@ -49,7 +49,7 @@ public class LeaguePlayerSearch : MonoBehaviour
 		this.panelAnimation.rowPrefab = listItem;
         
 		// 가로와 세로 형태의 동적인 리스트 형태 설정
-		this.panelAnimation.Init(Singleton<Global>.instance.friendSearch.friendList,
+		this.panelAnimation.Init(Singleton<Global>.instance.friendSearch.list,
 			new UIDraggableLoadingPanel.ChangeIndexDelegate(OnItemChangeCallback),
 			new UIDraggableLoadingPanel.HeadScrollEndDelegate(OnHeadEndCallback),
 			new UIDraggableLoadingPanel.TailScrollEndDelegate(OnTailEndCallback));
@@ -61,9 +61,9 @@ public class LeaguePlayerSearch : MonoBehaviour
 	public void OnItemChangeCallback(UILoadingListItem item, object o)
 	{
 		// Guards against rows being bound after the list was emptied or cleared.
-		if (Singleton<Global>.instance.friendSearch.friendList != null && Singleton<Global>.instance.friendSearch.friendList.Count > 0)
+		if (Singleton<Global>.instance.friendSearch.list != null && Singleton<Global>.instance.friendSearch.list.Count > 0)
 		{
-			item.itemPrefab.GetComponent<LeaguePlayerSearchListItem>().SetInfo(Singleton<Global>.instance.friendSearch.friendList[item.index]);
+			item.itemPrefab.GetComponent<LeaguePlayerSearchListItem>().SetInfo(Singleton<Global>.instance.friendSearch.list[item.index]);
 		}
 	}
 	
@@ -90,13 +90,13 @@ public class LeaguePlayerSearch : MonoBehaviour
 		List<Common.FriendInfo> friends = (List<Common.FriendInfo>)obj;
 		
 		Singleton<Global>.instance.friendSearch = new ResData.ResRealFriendList();
-		Singleton<Global>.instance.friendSearch.friendList = new List<object>();
+		Singleton<Global>.instance.friendSearch.list = new List<object>();
 		for (int i = 0; i < friends.Count; i++)
 		{
 			ResData.FriendInfo info = new ResData.FriendInfo(friends[i]);
 			if (info.state == Client.Enum.eFriendState.NotFriend)
 			{
-				Singleton<Global>.instance.friendSearch.friendList.Add(info);
+				Singleton<Global>.instance.friendSearch.list.Add(info);
 			}
 		}
 		// The panel is rebuilt at once because the list object was replaced.
@@ -122,11 +122,11 @@ public class LeaguePlayerSearch : MonoBehaviour
 		RefreshSearch();
 		
 		Singleton<Global>.instance.friendSearch = new ResData.ResRealFriendList();
-		Singleton<Global>.instance.friendSearch.friendList = new List<object>();
+		Singleton<Global>.instance.friendSearch.list = new List<object>();
 		ResData.FriendInfo info = (ResData.FriendInfo)obj;
 		if (info.state == Client.Enum.eFriendState.NotFriend)
 		{
-			Singleton<Global>.instance.friendSearch.friendList.Add(info);
+			Singleton<Global>.instance.friendSearch.list.Add(info);
 		}
 		Init();
 

@@ -70,7 +70,7 @@ public class LeaguePlayerSearchListItem : cUIScrollLoadingListBase
 		item.state = Client.Enum.eFriendState.RequestTrue;
 		Singleton<Global>.instance.m_friendList.friendList.Add(item);
 		
-		Singleton<Global>.instance.friendSearch.friendList.Remove(item);
+		Singleton<Global>.instance.friendSearch.list.Remove(item);
 		
 		affectPanel.RemoveItem(this.indexCount);
 		// A tiny scroll makes the panel lay out its rows again after the removal.

@@ -81,7 +81,7 @@ public class MenuBottomUI : MonoBehaviour
 		Singleton<CardDeckManager>.Instance.LoadSeverData(doc as System.Collections.Generic.List<account.tbl_card_deck>);
 
 		if (FacebookHelper.IsLoggedIn ()) {
-			if (Global._instance.m_facebookFriendList != null && Global._instance.m_facebookFriendList.daoList.Count > 0 && Global._instance.Info != null && !string.IsNullOrEmpty (Global._instance.Info._facebookID)) {
+			if (Global._instance.Data != null && Global._instance.Data.daoList.Count > 0 && Global._instance.Info != null && !string.IsNullOrEmpty (Global._instance.Info._facebookID)) {
 				LoadWolrdRanking ();		
 			} else if (Global._instance.Info != null && !string.IsNullOrEmpty (Global._instance.Info._facebookID)) {
 				FacebookHelper.friendListCallback = new FacebookHelper.Callback (OnFacebookFriends);
@@ -157,9 +157,9 @@ public class MenuBottomUI : MonoBehaviour
 				f0.daoList.Add (f);	
 				facebookIdList.Add (f._facebookID);
 			}
-			// m_facebookFriendList must be set before the server request, because OnFacebookFriend reads daoList
+			// Data must be set before the server request, because OnFacebookFriend reads daoList
 			// from it.
-			Global._instance.m_facebookFriendList = f0;		
+			Global._instance.Data = f0;		
 			
 			
 			SendPacket.GetInstance ().ReqFacebookFriend (facebookIdList, OnFacebookFriend);			
@@ -181,9 +181,9 @@ public class MenuBottomUI : MonoBehaviour
 				// Takes the Facebook entry by the same index i as the server list, not the
 				// looked-up ff. This pairs them correctly only if the server keeps the request
 				// order.
-				rff.facebookFriend = Global._instance.m_facebookFriendList.daoList[i] as ResData.facebookFrirnd;
+				rff.facebookFriend = Global._instance.Data.daoList[i] as ResData.facebookFrirnd;
 				rff.friendInfo = new ResData.FriendInfo (findFrined[i], Client.Enum.eFriendState.FacebookFriend);
-				Global._instance.m_facebookFriendList.gameFriendList.Add (rff);
+				Global._instance.Data.gameFriendList.Add (rff);
 			
 			}
 		}

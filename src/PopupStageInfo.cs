@@ -76,12 +76,12 @@ public class PopupStageInfo : MonoBehaviour {
         // 비용
         m_costLabel.text = Util.StringFormat("-{0}", m_stage.ap);
 
-        if (Singleton<Global>.Instance.CurrentMatchType == Client.Enum.eMatchType.Story)
+        if (Singleton<Global>.Instance.m_matchType == Client.Enum.eMatchType.Story)
         {
             m_storyHeader.SetActive(true);
             m_coporationHeader.SetActive(false);
         }
-        else if (Singleton<Global>.Instance.CurrentMatchType == Client.Enum.eMatchType.Vigilante_Corps)
+        else if (Singleton<Global>.Instance.m_matchType == Client.Enum.eMatchType.Vigilante_Corps)
         {
             m_storyHeader.SetActive(false);
             m_coporationHeader.SetActive(true);
@@ -117,9 +117,9 @@ public class PopupStageInfo : MonoBehaviour {
         }
         else
         {
-            if (Singleton<Global>.Instance.CurrentMatchType == Client.Enum.eMatchType.Story)
+            if (Singleton<Global>.Instance.m_matchType == Client.Enum.eMatchType.Story)
                 DontDestroy<SendPacket>.Instance.ReqEnterStage(Singleton<Global>.Instance.m_stageInfoData.stage_id, OnResEnterStage);
-            else if (Singleton<Global>.Instance.CurrentMatchType == Client.Enum.eMatchType.Vigilante_Corps)
+            else if (Singleton<Global>.Instance.m_matchType == Client.Enum.eMatchType.Vigilante_Corps)
                 DontDestroy<SendPacket>.Instance.ReqStartTcgBattle(Common.EMatchType.Vigilante_Corps, Singleton<Global>.Instance.vigilanteId, OnResStartTcgBattle);
         }
     }

@@ -10,6 +10,7 @@ public class StateManager : DontDestroy<StateManager>
 {
 	private GameObject m_RootObj;
 	public LeagueFriends.FRIEND_TAB m_eFriendTab;
+	public ref LeagueFriends.FRIEND_TAB m_FriendTab { get { return ref m_eFriendTab; } }
 
 	public enum eState
 	{
@@ -197,7 +198,7 @@ public class StateManager : DontDestroy<StateManager>
 					}, ()=>{
 							// Story and Vigilante_Corps matches go back through the story data
 							// chain; every other match type goes back to ranking.
-							if(Singleton<Global>.Instance.CurrentMatchType == Client.Enum.eMatchType.Story || Singleton<Global>.Instance.CurrentMatchType == Client.Enum.eMatchType.Vigilante_Corps)
+							if(Singleton<Global>.Instance.matchType == Client.Enum.eMatchType.Story || Singleton<Global>.Instance.matchType == Client.Enum.eMatchType.Vigilante_Corps)
 								ReturnLevel_StoryMode();
 							else
 								ReturnLevel_RankingMode();

@@ -71,7 +71,7 @@ public class TCGGameResult : MonoBehaviour {
     {
         // Re-running Init on each enable finds the children again and resets every panel to hidden
         // before the flow restarts.
-        Init(SingletonMonoBehaviour<TCGManager>.Instance.m_IsGameResultWin, Singleton<Global>.Instance.CurrentMatchType);
+        Init(SingletonMonoBehaviour<TCGManager>.Instance.m_IsGameResultWin, Singleton<Global>.Instance.m_gameType);
     }
 
 	void Update () {
@@ -278,8 +278,8 @@ public class TCGGameResult : MonoBehaviour {
     {
         if (m_IsGameType == Client.Enum.eMatchType.Story)
         {
-            if( Singleton<Global>.Instance.m_resCompleteStage == null                     // 削除候補
-                || Singleton<Global>.Instance.m_resCompleteStage.m_rewardPackList == null       // 削除候補
+            if( Singleton<Global>.Instance.m_reward == null                     // 削除候補
+                || Singleton<Global>.Instance.m_reward.rewardList == null       // 削除候補
               )
             {
                 SetResultState(RESULT_STATE.RESULT_MENU);
@@ -288,7 +288,7 @@ public class TCGGameResult : MonoBehaviour {
 
             // The index is used without a bounds check here, so it must be below the list count
             // when this is called.
-            if (Singleton<Global>.Instance.m_resCompleteStage.m_rewardPackList[m_IndemnifyCount].m_card.card_id > 0)    // 削除候補
+            if (Singleton<Global>.Instance.m_reward.rewardList[m_IndemnifyCount].m_card.card_id > 0)    // 削除候補
             {
                 // The card object is prepared but kept hidden by SetIndemnifyCard, and only
                 // appears here.
@@ -297,7 +297,7 @@ public class TCGGameResult : MonoBehaviour {
 
             // On the last reward (index Count - 1) the menu opens and no further tap is offered;
             // with three rewards, index 2 ends the walk.
-            if (m_IndemnifyCount >= Singleton<Global>.Instance.m_resCompleteStage.m_rewardPackList.Count - 1)    // 削除候補
+            if (m_IndemnifyCount >= Singleton<Global>.Instance.m_reward.rewardList.Count - 1)    // 削除候補
             {
                 SetResultState(RESULT_STATE.RESULT_MENU);
                 return;
@@ -357,7 +357,7 @@ public class TCGGameResult : MonoBehaviour {
     //
     public void OnClickNext()
     {
-        if (Singleton<Global>.Instance.CurrentMatchType == Client.Enum.eMatchType.Story)
+        if (Singleton<Global>.Instance.m_gameType == Client.Enum.eMatchType.Story)
         {
             // The indexer throws if the current stage id is missing from the stage table.
             tbl_stage data = Singleton<DesignTable>.Instance.LoadedObjects.stage.byKey[Singleton<Global>.Instance.m_resEnterStage.m_stageInfo.stage_id];
@@ -380,7 +380,7 @@ public class TCGGameResult : MonoBehaviour {
                 DontDestroy<StateManager>.Instance.ReturnLevel_StoryMode();
             }
         }
-        else if (Singleton<Global>.Instance.CurrentMatchType == Client.Enum.eMatchType.Vigilante_Corps)
+        else if (Singleton<Global>.Instance.m_gameType == Client.Enum.eMatchType.Vigilante_Corps)
         {
             DontDestroy<StateManager>.Instance.ReturnLevel_StoryMode();
         }
@@ -396,9 +396,9 @@ public class TCGGameResult : MonoBehaviour {
         {
             // A missing list, or an index at or past its end, ends the reward step and opens the
             // menu.
-            if( Singleton<Global>.Instance.m_resCompleteStage == null                                             // 削除候補
-                || Singleton<Global>.Instance.m_resCompleteStage.m_rewardPackList == null                               // 削除候補
-                || m_IndemnifyCount >= Singleton<Global>.Instance.m_resCompleteStage.m_rewardPackList.Count             // 削除候補
+            if( Singleton<Global>.Instance.m_reward == null                                             // 削除候補
+                || Singleton<Global>.Instance.m_reward.rewardList == null                               // 削除候補
+                || m_IndemnifyCount >= Singleton<Global>.Instance.m_reward.rewardList.Count             // 削除候補
               )
             {
                 SetResultState(RESULT_STATE.RESULT_MENU);
@@ -407,7 +407,7 @@ public class TCGGameResult : MonoBehaviour {
             
             m_IndemnifyCard.SetActive(false);
             m_IndemnifyCoin.SetActive(false);
-            Common.RewardPack reward = Singleton<Global>.Instance.m_resCompleteStage.m_rewardPackList[m_IndemnifyCount];         // 削除候補
+            Common.RewardPack reward = Singleton<Global>.Instance.m_reward.rewardList[m_IndemnifyCount];         // 削除候補
 
             // Only one reward kind is shown per entry, checked in the order card, AP, CP, LP; an
             // entry with all of them at zero shows nothing.

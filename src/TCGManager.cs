@@ -258,7 +258,7 @@ public class TCGManager : SingletonMonoBehaviour<TCGManager>
 		// request resets the timer, and it stops once a result response sets mbErrorCheck.
 		if( mfErrorCheckTime > 60f ) {
 			// OTP 플레이 체크
-			if( Global.Instance.CurrentMatchType == Client.Enum.eMatchType.Story ){
+			if( Global.Instance.MatchType == Client.Enum.eMatchType.Story ){
 				// 스테이지 클리어 -> 웹서버
 				ReqStagePlay();
 			} else {
@@ -496,7 +496,7 @@ public class TCGManager : SingletonMonoBehaviour<TCGManager>
 
                                 // Story matches report through stage completion and return early.
                                 // All other matches go through ReqEndTcgBattle.
-                                if ( Global.Instance.CurrentMatchType == Client.Enum.eMatchType.Story )
+                                if ( Global.Instance.MatchType == Client.Enum.eMatchType.Story )
                                 {
                                     // 스테이지 클리어 -> 웹서버
                                     if ( bPlayerWin )
@@ -553,7 +553,7 @@ public class TCGManager : SingletonMonoBehaviour<TCGManager>
 		SetGameResult( bPlayerWin );
 
 		// The Kochava win event fires only for wins in practice-type matches.
-		if( bPlayerWin && (int)Global.Instance.CurrentMatchType == (int)Common.EMatchType.MatchType_Practice )
+		if( bPlayerWin && (int)Global.Instance.MatchType == (int)Common.EMatchType.MatchType_Practice )
 		{
 			DontDestroy< KochavaManager >.Instance.FireEvent( KochavaManager.eEvent.Win_Rank_Match , "Win_Rank_Match" );
 		}

@@ -267,11 +267,11 @@ public class Title : MonoBehaviour
 		// Finds the next Thursday at 03:00. DayOfWeek runs from Sunday = 0 to Saturday = 6, so the
 		// offset is always 1..7 days. For example, Monday (1) gives 4 - 1 + 7 = 10, reduced to 3.
 		// Thursday itself gives 7, so the result is the following week's Thursday, never today.
-		System.DayOfWeek dayOfWeek = Global.Instance.NowServerTime.DayOfWeek;
+		System.DayOfWeek dayOfWeek = Global.Instance.curDateTime.DayOfWeek;
 		int rankReqDay = 4 - (int)dayOfWeek + 7;
 		if( rankReqDay > 7 ) rankReqDay -= 7;
 		
-		System.DateTime curWeekDay = Global.Instance.NowServerTime.AddDays( rankReqDay );
+		System.DateTime curWeekDay = Global.Instance.curDateTime.AddDays( rankReqDay );
 		// Keeps only the date part of the shifted day and pins the time to 03:00, dropping the
 		// current time of day.
 		System.DateTime curWeekResetTime = new System.DateTime( curWeekDay.Year, curWeekDay.Month, curWeekDay.Day, 3, 0, 0 );
@@ -287,7 +287,7 @@ public class Title : MonoBehaviour
 		// 1) 랭킹 정보가있고
 		// 2) 새로운 랭킹 기간이 시작되었으면
 		// 1주일 주기로 받아서, 랭킹 반영 전에 새로운 시간을 갱신.
-		if( !string.IsNullOrEmpty( ranked ) && Global.Instance.NowServerTime > Option.Instance.m_nextRankInitDateTime )
+		if( !string.IsNullOrEmpty( ranked ) && Global.Instance.curDateTime > Option.Instance.m_nextRankInitDateTime )
 		{
 			// 마지막 받은 주소기를 현재 것으로 갱신
 			Option.Instance.m_nextRankInitDateTime = GetNextRankInitDateTime();
@@ -307,7 +307,7 @@ public class Title : MonoBehaviour
 	{
 		// Sets the next notice request time to now, so a notice request is already due as soon as
 		// the league opens.
-		Global.Instance.nextNoticeReqTime = Global.Instance.NowServerTime;
+		Global.Instance.nextNoticeReqTime = Global.Instance.curDateTime;
 		
 		StartCoroutine(League_Boss());
 		

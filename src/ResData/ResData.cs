@@ -42,6 +42,7 @@ namespace ResData {
         public List<RewardPack> m_rewardPackList;
         public ref account.tbl_stage stageInfo { get { return ref m_stageInfo; } }
         public ref List<RewardPack> lstGetItem { get { return ref m_rewardPackList; } }
+        public ref List<RewardPack> rewardList { get { return ref m_rewardPackList; } }
     }
 
     /// <summary>
@@ -166,6 +167,7 @@ namespace ResData {
         public List<object> friendList;
         public ref List<object> lstFriendList { get { return ref friendList; } }
         public ref List<object> list { get { return ref friendList; } }
+        public ref List<object> m_FriendList { get { return ref friendList; } }
     }
 
     public class ResFacebookFriend
@@ -187,12 +189,14 @@ namespace ResData {
         public ref List<object> daoList { get { return ref facebookFriendList; } }
         public ref List<object> m_FriendList { get { return ref facebookFriendList; } }
         public ref List<object> m_GameFriendList { get { return ref gameFriendList; } }
+        public ref List<object> ranking_list { get { return ref gameFriendList; } }
     }
 
     public class ResFacebookInviteList
     {
         public List<object> facebookInviteList;
         public ref List<object> m_InviteList { get { return ref facebookInviteList; } }
+        public ref List<object> facebook_list { get { return ref facebookInviteList; } }
     }
 
     public class ResRecvGiftBox
@@ -202,6 +206,7 @@ namespace ResData {
         public List<object> itemList;
         public ref List<object> lstGetItem { get { return ref itemList; } }
         public ref List<object> mList { get { return ref itemList; } }
+        public ref List<object> recv_list { get { return ref itemList; } }
     }
 
     public class ResMapList
