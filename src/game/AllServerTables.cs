@@ -369,8 +369,6 @@ namespace game {
         public ref string account_name { get { return ref player_name; } }
         public string facebook_id;
         public uint win_count, lose_count, point;
-        public ref uint win { get { return ref win_count; } }
-        public ref uint lose { get { return ref lose_count; } }
         public ref string nickname { get { return ref player_name; } }
         public ref string acct { get { return ref player_name; } }
         public ref uint star { get { return ref win_count; } }
