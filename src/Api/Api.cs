@@ -7,12 +7,12 @@ namespace Api
 		public long Value;
 
 		// The names the account rows' Clone (key, token) and MyMarshaller (m_Index, m_SerialNo; id, serial_no) give these two.
-		public ref long key => ref Id;
-		public ref long m_Index => ref Id;
-		public ref long id => ref Id;
-		public ref long token => ref Value;
-		public ref long m_SerialNo => ref Value;
-		public ref long serial_no => ref Value;
+		public ref long key { get { return ref Id; } }
+		public ref long m_Index { get { return ref Id; } }
+		public ref long id { get { return ref Id; } }
+		public ref long token { get { return ref Value; } }
+		public ref long m_SerialNo { get { return ref Value; } }
+		public ref long serial_no { get { return ref Value; } }
 	}
 
 	public abstract class RmiHostImpl : IRmiHost

@@ -13,13 +13,13 @@ namespace Api
         public int    mStreamSize;
         public int    mOriginalSize;
 
-        public ref byte pk => ref mVersion;
-        public ref byte pl => ref mPlatform;
-        public ref int pm => ref mCompressType;
-        public ref int pn => ref mInlineSize;
-        public ref int po => ref mPayloadSize;
-        public ref int pp => ref mStreamSize;
-        public ref int pq => ref mOriginalSize;
+        public ref byte pk { get { return ref mVersion; } }
+        public ref byte pl { get { return ref mPlatform; } }
+        public ref int pm { get { return ref mCompressType; } }
+        public ref int pn { get { return ref mInlineSize; } }
+        public ref int po { get { return ref mPayloadSize; } }
+        public ref int pp { get { return ref mStreamSize; } }
+        public ref int pq { get { return ref mOriginalSize; } }
     }
 
     public class Tag
