@@ -515,8 +515,8 @@ public class StateManager : DontDestroy<StateManager>
 		PopupManager.Instance.OpenFadeIn ();
 		LoadLevel("AdventureMenu", eState.RANKING_MATCH);
 	
-		// Map keys are taken as 1-based count minus one; three cleared maps give key 2, and an
-		// empty list gives key 0.
+		// The map row is taken by position, count minus one; three cleared maps give row 2, and an
+		// empty list gives row 0.
 		design.tbl_map map = DesignTable.Instance.LoadedObjects.map.rows[GetLastMapIndex()-1];
 		// Music starts while the scene is still loading, and SetState for RANKING_MATCH does not
 		// change it.
@@ -527,7 +527,7 @@ public class StateManager : DontDestroy<StateManager>
 
 	private int GetLastMapIndex()
 	{
-		// An empty map list counts as 1 so the lookup above never uses key -1.
+		// An empty map list counts as 1 so the lookup above never uses row -1.
 		if(Singleton<Global>.Instance.m_mapListData.mapList.Count == 0){ return 1; }
 		return Singleton<Global>.Instance.m_mapListData.mapList.Count;
 	}

@@ -9,7 +9,7 @@ namespace AssetBundles
 
 		public static WWW www = null;
 		/// <summary>
-		/// Any value other than Web_RawZipBundle takes the file-cache download path in
+		/// Any value other than Cache_CompressedBundle takes the file-cache download path in
 		/// DownloadPatch.
 		/// </summary>
 		public static DownloadType DOWNLOAD_METHOD = DownloadType.Local_RawZipBundle;
