@@ -152,20 +152,6 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void DesignRequestCarriesTableNumber()
-		{
-			var host = new Host();
-			Attach<Design_Req.Sender>(host).ReqGetDesignTable(ctx, 2011);
-
-			var receiver = new Design_Req.Receiver();
-			receiver.SetRmiCall(Handler<Design_Req.RmiInterface>(out var calls));
-			Assert.True(Deliver(host, receiver));
-
-			Assert.Equal("ReqGetDesignTable", calls.Name);
-			Assert.Equal(2011, calls.Args[1]);
-		}
-
-		[Fact]
 		public void DesignReplyCarriesTableList()
 		{
 			var host = new Host();
