@@ -5,7 +5,6 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-
 	public class Camera : Behaviour
 	{
 		public float fieldOfView { get; set; } = 60f;
@@ -13,7 +12,6 @@ namespace UnityEngine
 		public float orthographicSize { get; set; } = 5f;
 		public float nearClipPlane { get; set; } = 0.3f;
 		public float farClipPlane { get; set; } = 1000f;
-		public float depth { get; set; }
 		public int cullingMask { get; set; } = -1;
 		public Rect rect { get; set; } = new Rect(0f, 0f, 1f, 1f);
 		public float aspect { get { return pixelHeight > 0f ? pixelWidth / pixelHeight : 1f; } }
@@ -25,7 +23,6 @@ namespace UnityEngine
 		{
 			get { foreach (Camera c in Object.FindObjectsOfType<Camera>()) if (c.enabled && c.tag == "MainCamera") return c; return null; }
 		}
-		public static Camera current { get { return main; } }
 		public static Camera[] allCameras { get { return Array.FindAll(Object.FindObjectsOfType<Camera>(), c => c.enabled); } }
 
 		float HalfHeight(float z) { return orthographic ? orthographicSize : z * (float)Math.Tan(fieldOfView * Mathf.Deg2Rad / 2f); }
@@ -61,10 +58,6 @@ namespace UnityEngine
 		Material[] m_materials;
 		bool m_own;
 
-		public bool enabled { get; set; } = true;
-		public int sortingOrder { get; set; }
-		public Bounds bounds { get { return new Bounds(transform.position, Vector3.zero); } }
-
 		public Material sharedMaterial { get { return m_material; } set { m_material = value; m_own = false; m_materials = null; } }
 		public Material material
 		{
@@ -89,14 +82,10 @@ namespace UnityEngine
 	{
 		readonly Dictionary<string, object> props = new Dictionary<string, object>();
 
-		public Material(Shader shader) { this.shader = shader; }
 		public Material(Material source) { CopyPropertiesFromMaterial(source); name = source.name; }
-		public Material(string contents) { }
 
 		public Shader shader { get; set; }
 		public int renderQueue { get; set; } = 2000;
-		public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
-		public Texture mainTexture { get { return GetTexture("_MainTex"); } set { SetTexture("_MainTex", value); } }
 		public Vector2 mainTextureOffset { get; set; }
 		public Vector2 mainTextureScale { get; set; } = Vector2.one;
 
@@ -107,11 +96,6 @@ namespace UnityEngine
 			foreach (KeyValuePair<string, object> p in mat.props) props[p.Key] = p.Value;
 		}
 		public void SetTexture(string propertyName, Texture texture) { props[propertyName] = texture; }
-		public Texture GetTexture(string propertyName) { return props.TryGetValue(propertyName, out object v) ? v as Texture : null; }
-		public void SetColor(string propertyName, Color color) { props[propertyName] = color; }
-		public Color GetColor(string propertyName) { return props.TryGetValue(propertyName, out object v) && v is Color c ? c : Color.white; }
-		public void SetFloat(string propertyName, float value) { props[propertyName] = value; }
-		public float GetFloat(string propertyName) { return props.TryGetValue(propertyName, out object v) && v is float f ? f : 0f; }
 	}
 
 	public class Shader : Object
@@ -125,14 +109,10 @@ namespace UnityEngine
 		}
 	}
 
-	public enum TextureFormat { Alpha8 = 1, ARGB4444 = 2, RGB24 = 3, RGBA32 = 4, ARGB32 = 5, RGB565 = 7 }
-	public enum TextureWrapMode { Repeat, Clamp }
-
 	public class Texture : Object
 	{
 		public virtual int width { get; set; }
 		public virtual int height { get; set; }
-		public TextureWrapMode wrapMode { get; set; }
 	}
 
 	public class Texture2D : Texture
@@ -140,22 +120,7 @@ namespace UnityEngine
 		byte[] data = new byte[0];
 
 		public Texture2D(int width, int height) { this.width = width; this.height = height; }
-		public Texture2D(int width, int height, TextureFormat format, bool mipmap) : this(width, height) { this.format = format; }
-
-		public TextureFormat format { get; private set; } = TextureFormat.ARGB32;
-		public void Apply() { }
-		public void Apply(bool updateMipmaps) { }
-		public bool Resize(int w, int h) { width = w; height = h; return true; }
 	}
-
-	public class RenderTexture : Texture
-	{
-		public RenderTexture(int width, int height, int depth) { this.width = width; this.height = height; }
-		public static RenderTexture active { get; set; }
-		public bool Create() { return true; }
-		public void Release() { }
-	}
-
 
 	public sealed class LightmapData
 	{
@@ -169,23 +134,14 @@ namespace UnityEngine
 
 	public static class GUI
 	{
-		public static Color color { get; set; } = Color.white;
-		public static int depth { get; set; }
-		public static bool enabled { get; set; } = true;
 		public static bool Button(Rect position, string text) { return false; }
-		public static bool Button(Rect position, Texture image) { return false; }
 		public static void Label(Rect position, string text) { }
-		public static void Box(Rect position, string text) { }
 	}
 
 	public struct LayerMask
 	{
 		static readonly List<string> names = new List<string> { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI" };
 		int m_Mask;
-
-		public int value { get { return m_Mask; } set { m_Mask = value; } }
-		public static implicit operator int(LayerMask mask) { return mask.m_Mask; }
-		public static implicit operator LayerMask(int intVal) { return new LayerMask { m_Mask = intVal }; }
 
 		public static int NameToLayer(string layerName)
 		{
