@@ -1,6 +1,8 @@
-// Stand-in for the Unity engine: AssetBundle (its art is not here: Load gives a blank placeholder named after the asset)
-// and Caching (downloads kept under Application.temporaryCachePath/Bundles).
+// Stand-in for the Unity engine: AssetBundle (its art is not here: Load gives one blank placeholder per bundle, asset
+// name and type, kept as Resources keeps its placeholders, so a host or test fills it once) and Caching (downloads
+// kept under Application.temporaryCachePath/Bundles).
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Security.Cryptography;
 using System.Text;
@@ -9,25 +11,19 @@ namespace UnityEngine
 {
 	public class AssetBundle : Object
 	{
+		static readonly Dictionary<string, Object> loaded = new Dictionary<string, Object>();
 
 		public static AssetBundle CreateFromFile(string path)
 		{
 			return File.Exists(path) ? new AssetBundle { name = Path.GetFileNameWithoutExtension(path) } : null;
 		}
-		public static AssetBundleCreateRequest CreateFromMemory(byte[] binary)
+		public Object Load(string name, Type type)
 		{
-			return new AssetBundleCreateRequest { assetBundle = binary == null ? null : new AssetBundle(), m_done = true };
+			string key = this.name + "/" + name + "|" + type.FullName;
+			if (loaded.TryGetValue(key, out Object o) && o) return o;
+			return loaded[key] = Resources.Placeholder(name, type);
 		}
-
-		public bool Contains(string name) { return true; }
-		public Object Load(string name) { return Load(name, typeof(Object)); }
-		public Object Load(string name, Type type) { return Resources.Placeholder(name, type); }
 		public void Unload(bool unloadAllLoadedObjects) { destroyed = true; }
-	}
-
-	public class AssetBundleCreateRequest : AsyncOperation
-	{
-		public AssetBundle assetBundle { get; internal set; }
 	}
 
 	public static class Caching

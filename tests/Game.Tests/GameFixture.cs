@@ -31,8 +31,9 @@ public static class GameFixture
 	public static void Reset()
 	{
 		EngineLoop.Reset();
-		// Loaded placeholders (popup templates that a test filled in) don't outlive their test.
-		((System.Collections.IDictionary)typeof(Resources).GetField("loaded", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Clear();
+		// Loaded placeholders (popup templates and art prefabs that a test filled in) don't outlive their test.
+		foreach (Type t in new[] { typeof(Resources), typeof(AssetBundle) })
+			((System.Collections.IDictionary)t.GetField("loaded", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Clear();
 		Environment.SetEnvironmentVariable("ENGINE_DATA_PATH", Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N")));
 		foreach (Type type in typeof(Global).Assembly.GetTypes().Where(t => !t.IsGenericTypeDefinition))
 		{
@@ -75,6 +76,14 @@ public static class GameFixture
 		foreach (Type t in components)
 			go.AddComponent(t);
 		return go;
+	}
+
+	/// <summary>The asset patch scene (Patch with its FileCache) run on the server's patch list up to the menu scene it
+	/// loads: the art bundles (blank) are then loaded, and each asset is one placeholder a test may fill.</summary>
+	public static void Art()
+	{
+		Child(null, "Patch", typeof(FileCache), typeof(Patch));
+		Assert.True(RunUntil(() => Application.loadedLevelName == "AdventureMenu", 20f));
 	}
 
 	/// <summary>Behind the signature check: the web client started, a new account created and read, the design tables loaded through PatchTable.</summary>

@@ -1,10 +1,8 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using System.Reflection;
 using Client.Enum;
-using StandInServer;
 using UnityEngine;
 using Xunit;
 
@@ -12,10 +10,10 @@ public class MenuTests
 {
 	// The boot scene behind the check (pointed at the server), the sound managers (each on its own AudioSource) and the sound table, asked of
 	// the server and set through DesignTable as the table patch sets it (in the cache folder the table patch makes).
-	static void BootWithSound(GameServer server = null, params string[] tables)
+	static void BootWithSound(params string[] tables)
 	{
 		GameFixture.Reset();
-		BootScene.Create((server ?? GameFixture.Server).Url);
+		BootScene.Create(GameFixture.Server.Url);
 		EngineLoop.RunFrame();
 		SendPacket.Instance.SetStart();
 		Sound<SoundBGMManager>();
@@ -35,27 +33,6 @@ public class MenuTests
 			});
 			Assert.True(GameFixture.RunUntil(() => loaded, 20f));
 		}
-	}
-
-	// A server whose patch list also names the character art bundle (a blank placeholder) that the talk popup loads.
-	static GameServer ArtServer()
-	{
-		string dir = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
-		foreach (string file in Directory.GetFiles(Path.GetDirectoryName(typeof(GameServer).Assembly.Location), "*", SearchOption.AllDirectories))
-		{
-			string rel = Path.GetRelativePath(Path.GetDirectoryName(typeof(GameServer).Assembly.Location), file);
-			if (rel.StartsWith("Data") || rel.StartsWith("www"))
-			{
-				Directory.CreateDirectory(Path.GetDirectoryName(Path.Combine(dir, rel)));
-				File.Copy(file, Path.Combine(dir, rel));
-			}
-		}
-		string patch = Path.Combine(dir, "www", "patch", "Android");
-		File.Copy(Path.Combine(patch, "Sound_FX.zip"), Path.Combine(patch, "Art_GameChar_JR.zip"));
-		File.AppendAllText(Path.Combine(patch, "version.html"), "1||Art_GameChar_JR||20\n");
-		GameServer server = new GameServer(dir);
-		server.Start(0);
-		return server;
 	}
 
 	static T Sound<T>() where T : Component
@@ -200,14 +177,8 @@ public class MenuTests
 	[Fact]
 	public void AMenuTutorialStateAdvancesAndIsSaved()
 	{
-		GameServer server = ArtServer();
-		BootWithSound(server, "tbl_text", "tbl_card");
-		GameObject patch = new GameObject("Patch");
-		patch.AddComponent<FileCache>();
-		patch.AddComponent<Patch>();
-		bool patched = GameFixture.RunUntil(() => Application.loadedLevelName == "AdventureMenu", 20);
-		server.Stop();
-		Assert.True(patched);
+		BootWithSound("tbl_text", "tbl_card");
+		GameFixture.Art();
 		Option.Instance.Load();
 		GameObject root = Menu();
 		GameObject menu = Child(root, "Panel_TutorialMenu");

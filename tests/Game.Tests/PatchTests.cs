@@ -124,8 +124,8 @@ public class PatchTests
 			Patch patch = RunBundlePatch(server, null);
 			string data = Environment.GetEnvironmentVariable("ENGINE_DATA_PATH");
 			Assert.Equal("AdventureMenu", Application.loadedLevelName);
-			Assert.Equal(2, patch.maxStep);
-			Assert.Equal(2, patch.step);
+			Assert.Equal(13, patch.maxStep);
+			Assert.Equal(13, patch.step);
 			Assert.Equal("1", UtilFile.ReadStringFromFile("cache/Sound_BGM.version"));
 			Assert.True(UtilFile.Exists("cache/Sound_FX.asset"));
 
@@ -134,15 +134,15 @@ public class PatchTests
 			File.Delete(Path.Combine(patchDir, "Sound_FX.zip"));
 			patch = RunBundlePatch(server, data);
 			Assert.Equal("AdventureMenu", Application.loadedLevelName);
-			Assert.Equal(2, patch.step);
+			Assert.Equal(13, patch.step);
 
 			// A listed file the server doesn't have: the error popup (quit or retry), no menu scene.
 			File.AppendAllText(Path.Combine(patchDir, "version.html"), "1||Sound_Voice||20\n");
 			patch = RunBundlePatch(server, data);
 			Assert.NotNull(PopupManager.Instance.transform.Find("PopupDefault(Clone)"));
 			Assert.Equal("", Application.loadedLevelName);
-			Assert.Equal(3, patch.maxStep);
-			Assert.Equal(3, patch.step);
+			Assert.Equal(14, patch.maxStep);
+			Assert.Equal(14, patch.step);
 		}
 		finally
 		{

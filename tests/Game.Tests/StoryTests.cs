@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using Common;
@@ -27,20 +26,19 @@ public class StoryTests : IDisposable
 	{
 		EngineLoop.LevelLoaded -= menuScene;
 		LeagueBoss.m_isFromTitle = true;
-		foreach (string f in artBundles)
-			BundleTable().Remove(f);
 	}
 
-	// Behind the signature check: the web client started, the design tables loaded by the patch state, a new account,
-	// and its maps, stages, cards and decks read by the chain that returns to the story map.
+	// Behind the signature check: the web client started, the art bundles loaded by the asset patch (its menu scene load
+	// makes the panels), the design tables loaded by the patch state, a new account, and its maps, stages, cards and
+	// decks read by the chain that returns to the story map.
 	static Player LogIn()
 	{
 		GameFixture.Boot();
 		SendPacket.Instance.SetStart();
+		GameFixture.Art();
 		PatchTable patch = Child(null, "PatchTable", typeof(PatchTable)).GetComponent<PatchTable>();
 		Assert.True(GameFixture.RunUntil(() => patch.m_patchCount > 0 && patch.m_step == patch.m_patchCount, 20));
 		NewCardCheck.Instance.Load(); // as the state after the patch (TALMERIA_CI) loads it
-		MenuScene("AdventureMenu");
 		Child(null, "StateManager", typeof(StateManager));
 		string name = "s" + Guid.NewGuid().ToString("N").Substring(0, 8);
 		Call(cb => SendPacket.Instance.ReqCreateAccount(EAccountLoginType.Guest, "", EAccountLoginOSType.Google, name, "", cb));
@@ -49,7 +47,6 @@ public class StoryTests : IDisposable
 		foreach (Type t in new[] { typeof(SoundBGMManager), typeof(SoundFXBGMManager), typeof(SoundFXManager) })
 			Child(null, t.Name, typeof(AudioSource), t);
 		Option.Instance.m_isPlayedTutorialTCG = true;
-		Art();
 		ToMap();
 		Popup("PopupStageInfo", typeof(PopupStageInfo));
 		Popup("PopupDefault", typeof(PopupEvent));
@@ -64,20 +61,6 @@ public class StoryTests : IDisposable
 		StateManager.Instance.ReturnLevel_StoryMode();
 		Assert.True(GameFixture.RunUntil(() => StateManager.Instance.eCurState == StateManager.eState.BOSS_LEAGUE, 5));
 		PopupManager.Instance.ClosePopupLoading();
-	}
-
-	// The art bundles are not shipped: the asset patch's table holds blank ones, whose assets are blank placeholders.
-	static readonly string[] artBundles = { "Art_DialogBG_bg_forest", "Art_GameChar_JR", "Art_Facial_JR", "Art_Portrait_JR", "Art_CutScenes_JR" };
-
-	static Dictionary<string, AssetBundles.PatchData> BundleTable()
-	{
-		return (Dictionary<string, AssetBundles.PatchData>)typeof(AssetBundles.PatchData).Assembly.GetType("AssetBundles.PrefabPlay").GetField("patchTable", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
-	}
-
-	static void Art()
-	{
-		foreach (string f in artBundles)
-			BundleTable()[f] = new AssetBundles.PatchData { path = f, asset = AssetBundle.CreateFromMemory(new byte[1]).assetBundle };
 	}
 
 	// A scene object with its script, the script's widget and object fields filled with children, woken once filled.
