@@ -9,11 +9,14 @@ public class BattleTests
 {
 	static readonly Type[] Tables = { typeof(design.tbl_card), typeof(design.tbl_card_type), typeof(design.tbl_card_skill), typeof(design.tbl_card_skill_area), typeof(design.tbl_card_buff), typeof(design.tbl_text), typeof(design.tbl_stage) };
 
-	/// <summary>The battle scene's objects the managers find (the scene isn't written), the design tables loaded through
-	/// DesignTable from the server's rows, and both decks: player card ids, then enemy card ids.</summary>
+	/// <summary>The battle scene's objects the managers find (the scene isn't written), the art bundles loaded by the
+	/// asset patch, the design tables loaded through DesignTable from the server's rows, and both decks: player card ids,
+	/// then enemy card ids; or, when <paramref name="decks"/> asks the server for the match, the table laid out by the
+	/// game's own TCGTableManager from that reply.</summary>
 	static TCGManager Table(uint[] player, uint[] enemy, Action decks = null)
 	{
 		GameFixture.Boot();
+		GameFixture.Art();
 		System.IO.Directory.CreateDirectory(UtilFile.PathForDocumentsFile(PatchTable.strCachePath + SendPacket.Instance.dia + "/"));
 		StandInServer.DesignData data = new StandInServer.DesignData(GameFixture.Server.DataDir);
 		foreach (Type t in Tables)
@@ -22,14 +25,23 @@ public class BattleTests
 		}
 		Singleton<Option>.Instance.m_isPlayedTutorialTCG = true;
 		Singleton<Option>.Instance.m_isPlayedTutorialFreeGame = true;
+		Art();
+		if (decks != null)
+		{
+			decks();
+		}
 		Child(null, "KochavaManager", typeof(KochavaManager));
 		Child(null, "SoundBGMManager", typeof(AudioSource), typeof(SoundBGMManager));
 		Child(null, "SoundFXBGMManager", typeof(AudioSource), typeof(SoundFXBGMManager));
+		Child(null, "SoundFXManager", typeof(AudioSource), typeof(SoundFXManager));
 		GameObject ui = Child(null, "UI Root");
-		foreach (string n in new[] { "Panel_TCG_Team_VS", "Panel_TCG_Team_VS_Tutorial", "Panel_TCG_Result" })
-		{
-			Child(ui, n);
-		}
+		Child(ui, "Panel_TCG_Result");
+		Child(ui, "Panel_TCG_Team_VS_Tutorial", typeof(TweenAlpha));
+		GameObject vs = Child(ui, "Panel_TCG_Team_VS");
+		Child(vs, "Opponent_Name", typeof(UILabel));
+		Child(vs, "My_Name", typeof(UILabel));
+		Child(vs, "Opponent_Card");
+		Child(vs, "My_Card");
 		Child(ui, "Panel_TCG_Player_Turn", typeof(TCGTurn));
 		Child(ui, "Panel_TCG_Enemy_Turn", typeof(TCGTurn));
 		Child(Child(ui, "WarningInfo"), "Label_Info", typeof(UILabel)).transform.parent.gameObject.AddComponent<WarningInfo>();
@@ -46,39 +58,88 @@ public class BattleTests
 		{
 			Child(status, "Value", typeof(UILabel), typeof(TweenPosition));
 		}
-		Child(null, "Main Camera", typeof(TCGCameraPerformance));
+		Child(null, "Main Camera", typeof(Camera), typeof(TCGCameraPerformance), typeof(TCGCameraMove)).tag = "MainCamera";
 		GameObject table = Child(null, "TCGTableManager", typeof(TCGTableManager));
-		table.GetComponent<TCGTableManager>().enabled = false;
+		table.GetComponent<TCGTableManager>().enabled = decks != null;
 		GameObject cameras = Child(table, "Camera");
-		foreach (string n in new[] { "PlayerTurn_Camera", "FOCUS_ATTACK_CARD", "FOLLOW_EFFECT" })
+		foreach (string n in new[] { "PlayerTurn_Camera_Start", "PlayerTurn_Camera", "FOCUS_ATTACK_CARD", "FOLLOW_EFFECT" })
 		{
 			Child(cameras, n);
 		}
+		GameObject places = Child(table, "Card");
+		foreach (string n in new[] { "PlayerCardStartTransform", "PlayerCardEndTransform", "EnemyCardStartTransform", "EnemyCardEndTransform" })
+		{
+			Child(places, n);
+		}
 		Child(null, "TCGTouch", typeof(TCGTouch)).GetComponent<TCGTouch>().enabled = false;
-		TCGTableManager.Instance.TableAllStatus.m_goTable = Child(null, "table");
 		Child(null, "TCGDeckManager", typeof(TCGDeckManager));
 		Child(null, "TCGGameAI", typeof(TCGGameAI));
 		TCGManager tcg = Child(null, "TCGManager", typeof(TCGManager)).GetComponent<TCGManager>();
-		if (decks != null)
+		if (decks == null)
 		{
-			decks();
-		}
-		else
-		{
+			TCGTableManager.Instance.TableAllStatus.m_goTable = Child(null, "table");
 			Deck(TCGDeckManager.Instance.m_pDECK, player, true);
 			Deck(TCGDeckManager.Instance.m_pENEMY_DECK, enemy, false);
-		}
-		foreach (BattleCard card in TCGDeckManager.Instance.m_pDECK.m_BattleCardList.Concat(TCGDeckManager.Instance.m_pENEMY_DECK.m_BattleCardList))
-		{
-			Block(card);
+			foreach (BattleCard card in TCGDeckManager.Instance.m_pDECK.m_BattleCardList.Concat(TCGDeckManager.Instance.m_pENEMY_DECK.m_BattleCardList))
+			{
+				Block(card);
+			}
 		}
 		EngineLoop.RunFrame();
-		// The cursors are art prefabs (not shipped): plain objects in their place.
-		tcg.m_eStart_Cursor = Child(null, "StartCursor");
-		tcg.m_eCurrent_Cursor = Child(null, "CurrentCursor");
-		tcg.m_eTarget_Cursor = Child(null, "TargetCursor");
-		tcg.m_eRevenge_Cursor = Child(null, "RevengeCursor");
+		if (decks != null)
+		{
+			// The VS screen's animation ends it; the table then lays out the decks the server sent.
+			Assert.True(GameFixture.RunUntil(() => tcg.m_goTCGVS.activeSelf, 5f));
+			TCGTableManager.Instance.FinishTeamVS();
+			Assert.True(GameFixture.RunUntil(() => tcg.State == TCGManager.eState.PLAY, 20f));
+		}
 		return tcg;
+	}
+
+	/// <summary>The art prefabs a laid-out battle loads, filled once with what their callers read: the table's block
+	/// places, a block's script and card place, the card base, each card's model with its center, the card UI prefab's
+	/// parts, and the shot effect that flies to its target.</summary>
+	static void Art()
+	{
+		GameObject dummies = Child(Load("Art_TCG/Table/table"), "Table_Dummy");
+		foreach (string side in new[] { "Player_", "Enemy_" })
+			for (int line = 1; line <= 3; line++)
+				for (int count = 1; count <= 4; count++)
+					for (int i = 1; i <= count; i++)
+						Child(dummies, side + line + "_Live_" + count + "_Index_" + i);
+		GameObject block = Load("Art_TCG/Table/table_card_dec");
+		Child(block, "Dec_Card_position");
+		block.AddComponent<CardBlock>();
+		block.AddComponent<BoxCollider>();
+		// The card base's back, grade and rarity materials; its script's grade and rarity materials (three of each).
+		GameObject card = Load("Art_TCG/Card/DD_card_base_prefab");
+		Material[] materials = Enumerable.Range(0, 3).Select(i => new Material(Shader.Find("Diffuse"))).ToArray();
+		card.AddComponent<MeshRenderer>().materials = materials;
+		CardChangeMaterial change = card.AddComponent<CardChangeMaterial>();
+		change.m_Grades = change.m_RareType = materials;
+		foreach (string model in Singleton<DesignTable>.Instance.LoadedObjects.card.Datas.Select(c => c.card_prefab).Distinct())
+		{
+			Child(Load("Art_GameChar_JR/TCG/" + model), "center_dummy");
+		}
+		GameObject ui = (GameObject)Resources.Load("UI/Prefabs/TCG/Card_UI");
+		ui.AddComponent<UIPanel>();
+		foreach (string n in new[] { "Value", "HP", "Cost", "Rank", "Type", "Type_Back", "Icon_Value", "Icon_HP", "Icon_Cost", "Icon_Type" })
+		{
+			Child(ui, n, typeof(UISprite));
+		}
+		foreach (string n in new[] { "Name", "Label_Value", "Label_HP", "Label_Cost" })
+		{
+			Child(ui, n, typeof(UILabel));
+		}
+		Child(ui, "Type_LeaderFx");
+		Child(ui, "Revenge");
+		ui.AddComponent<CardUI>();
+		Load("Art_Effects/Attack/fx_shoot").AddComponent<ProjectileFX>();
+	}
+
+	static GameObject Load(string path)
+	{
+		return (GameObject)AssetBundles.Data.Load(path);
 	}
 
 	static void Deck(TCGDeckManager.Deck deck, uint[] ids, bool isPlayer)
@@ -136,8 +197,6 @@ public class BattleTests
 		Assert.True(tcg.SetTargetCursor(target));
 		tcg.SetPlayingState(TCGManager.ePlayingState.SELECT_TARGET_CARD);
 		Assert.True(GameFixture.RunUntil(() => sword.IsCost, 3f));
-		// The shot's effect is art (not shipped): its projectile, flown by the game's ProjectileFX, reports the hit.
-		Child(null, "Card_fx_n_000", typeof(ProjectileFX)).GetComponent<ProjectileFX>().SetFX(sword.goCard, bandit.goCard, tcg.m_fTraceEffectSpeed);
 		Assert.True(GameFixture.RunUntil(() => tcg.PlayingState == TCGManager.ePlayingState.PLAY_WAIT, 10f));
 
 		Assert.Equal(6u - 3u, bandit.GetHP());
@@ -237,7 +296,7 @@ public class BattleTests
 	}
 
 	[Fact]
-	public void BattleEndSendsItsResultAndTheMatchRecordChangesOnTheServer()
+	public void ABattleIsPlayedToItsEndAndTheMatchRecordChangesOnTheServer()
 	{
 		string name = "Battler" + Guid.NewGuid().ToString("N").Substring(0, 8);
 		TCGManager tcg = Table(null, null, () =>
@@ -245,33 +304,41 @@ public class BattleTests
 			Login(name);
 			SendPacket.Instance.ReqStartTcgBattle(Common.EMatchType.Normal, 0, o => (Global.Instance.m_resStartTcgBattle = (ResData.ResStartTcgBattle)o) != null);
 			Assert.True(GameFixture.RunUntil(() => Global.Instance.m_resStartTcgBattle != null, 5f));
-			TCGDeckManager.Instance.InitCardBlock(Global.Instance.m_resStartTcgBattle);
 		});
 		TCGDeckManager decks = TCGDeckManager.Instance;
 		TCGGameResult result = Result(tcg);
 		StandInServer.Player me = GameFixture.Server.State.Players.Values.First(p => p.Name == name);
 		uint points = me.match.point;
 		Assert.Equal(me.cards.Select(c => c.card_id).OrderBy(i => i), decks.m_pDECK.m_BattleCardList.Select(c => c.GetCardData().id).Concat(decks.m_pDECK.SubDeck.Select(c => c.GetCardData().id)).OrderBy(i => i));
-		Assert.NotNull(decks.GetDectToLeaderCard(decks.m_pENEMY_DECK));
-		// The play check: after 60 s of battle the game asks the server whether the battle still stands.
+
+		// Auto play (the AI on the player's side too) until a leader falls: each side's shots land through the game's
+		// ProjectileFX, which alone reports a hit.
+		Singleton<Option>.Instance.m_autoPlay = true;
 		Global.Instance.RefreshAccountInfo(null);
-		for (int i = 0; i < 185; i++)
+		HashSet<bool> hits = new HashSet<bool>();
+		for (int i = 0; i < 3000 && !tcg.Result_Root.activeSelf; i++)
 		{
 			EngineLoop.RunFrame(Time.maximumDeltaTime);
+			if (tcg.PlayingState == TCGManager.ePlayingState.ATTACK_OPERATION_HIT_EFFECT)
+			{
+				hits.Add(tcg.StartBattleCard.IsPlayer());
+			}
 		}
-		Assert.True(GameFixture.RunUntil(() => Global.Instance.accountInfo != null, 5f));
-
-		BattleCard leader = decks.GetDectToLeaderCard(decks.m_pENEMY_DECK);
-		leader.DecreaseHP((int)leader.GetHP());
-		Assert.Equal(TCGManager.eState.RESULT, tcg.State);
-		Assert.True(GameFixture.RunUntil(() => tcg.Result_Root.activeSelf, 5f));
+		Assert.True(tcg.Result_Root.activeSelf);
+		Assert.Equal(2, hits.Count);
+		// The play check: after 60 s of battle the game asked the server whether the battle still stands.
+		Assert.NotNull(Global.Instance.accountInfo);
 		Assert.Equal(TCGGameResult.RESULT_STATE.GAME_RESULT, result.m_ResultState);
-		Assert.True(tcg.Result_Root.transform.FindChild("Result/ResultVictory").gameObject.activeSelf);
+		// The opponent is another account or the NPC deck: either side may win, and the screen and the record say which.
+		bool won = tcg.bPlayerWin;
+		Assert.True(tcg.Result_Root.transform.FindChild(won ? "Result/ResultVictory" : "Result/ResultDefeat").gameObject.activeSelf);
 
 		Assert.False(me.inBattle);
-		Assert.Equal(1u, me.match.win_count);
-		Assert.True(me.match.point > points);
+		Assert.Equal(won ? 1u : 0u, me.match.win_count);
+		Assert.Equal(won ? 0u : 1u, me.match.lose_count);
+		Assert.Equal(won, me.match.point > points);
 	}
+
 	[Fact]
 	public void StoryBattleEndsWithTheStageClearedAndItsRewardOnTheResultScreen()
 	{
@@ -287,7 +354,6 @@ public class BattleTests
 			Global.Instance.CurrentMatchType = Client.Enum.eMatchType.Story;
 			SendPacket.Instance.ReqEnterStage(101, o => (Global.Instance.m_resEnterStage = (ResData.ResEnterStage)o) != null);
 			Assert.True(GameFixture.RunUntil(() => Global.Instance.m_resEnterStage != null, 5f));
-			TCGDeckManager.Instance.InitCardBlock(Global.Instance.m_resEnterStage);
 		});
 		TCGDeckManager decks = TCGDeckManager.Instance;
 		TCGGameResult result = Result(tcg);
