@@ -83,6 +83,7 @@ namespace UnityEngine
 		readonly Dictionary<string, object> props = new Dictionary<string, object>();
 
 		public Material(Material source) { CopyPropertiesFromMaterial(source); name = source.name; }
+		public Material(Shader shader) { this.shader = shader; }
 
 		public Shader shader { get; set; }
 		public int renderQueue { get; set; } = 2000;
