@@ -25,7 +25,6 @@ namespace UnityEngine
 		public static string dataPath { get { return Folder("data"); } }
 		public static string temporaryCachePath { get { return Folder("cache"); } }
 		public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
-		public static bool isPlaying { get { return true; } }
 
 		public static SystemLanguage systemLanguage
 		{
@@ -61,9 +60,7 @@ namespace UnityEngine
 		}
 
 		public static void LoadLevel(string name) { EngineLoop.LoadLevel(name, false); }
-		public static void LoadLevel(int index) { LoadLevel(index < levels.Count ? levels[index] : index.ToString()); }
 		public static AsyncOperation LoadLevelAsync(string name) { return EngineLoop.LoadLevel(name, true); }
-		public static AsyncOperation LoadLevelAsync(int index) { return LoadLevelAsync(index < levels.Count ? levels[index] : index.ToString()); }
 
 		public static void OpenURL(string url) { Debug.Log("OpenURL: " + url); }
 
@@ -78,16 +75,12 @@ namespace UnityEngine
 
 	public enum RuntimePlatform
 	{
-		OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, OSXWebPlayer = 3, OSXDashboardPlayer = 4, WindowsWebPlayer = 5,
-		WindowsEditor = 7, IPhonePlayer = 8, XBOX360 = 10, PS3 = 9, Android = 11, LinuxPlayer = 13, WP8Player = 20
+		IPhonePlayer = 8, Android = 11
 	}
 
 
 	public enum SystemLanguage
 	{
-		Afrikaans, Arabic, Basque, Belarusian, Bulgarian, Catalan, Chinese, Czech, Danish, Dutch, English, Estonian, Faroese,
-		Finnish, French, German, Greek, Hebrew, Hugarian, Icelandic, Indonesian, Italian, Japanese, Korean, Latvian, Lithuanian,
-		Norwegian, Polish, Portuguese, Romanian, Russian, SerboCroatian, Slovak, Slovenian, Spanish, Swedish, Thai, Turkish,
-		Ukrainian, Vietnamese, Unknown, Hungarian = 18
+		Chinese, English, French, German, Italian, Japanese, Korean, Portuguese, Russian, Spanish, Unknown
 	}
 }

@@ -72,62 +72,30 @@ namespace UnityEngine
 			foreach (Component c in components) if (Alive(c) && type.IsInstanceOfType(c)) return c;
 			return null;
 		}
-		public Component GetComponent(string type)
-		{
-			foreach (Component c in components) if (Alive(c) && c.GetType().Name == type) return c;
-			return null;
-		}
-		public T[] GetComponents<T>() { return Collect<T>(false, true, false); }
-		public Component[] GetComponents(Type type) { return Collect<Component>(false, true, false).FindAll(type); }
-		public T GetComponentInChildren<T>() { T[] all = Collect<T>(true, false, false); return all.Length > 0 ? all[0] : default(T); }
-		public Component GetComponentInChildren(Type type) { Component[] all = GetComponentsInChildren(type); return all.Length > 0 ? all[0] : null; }
-		public T[] GetComponentsInChildren<T>() { return Collect<T>(true, false, false); }
-		public T[] GetComponentsInChildren<T>(bool includeInactive) { return Collect<T>(true, includeInactive, false); }
-		public Component[] GetComponentsInChildren(Type type) { return GetComponentsInChildren(type, false); }
-		public Component[] GetComponentsInChildren(Type type, bool includeInactive) { return Collect<Component>(true, includeInactive, false).FindAll(type); }
-		public T GetComponentInParent<T>() { T[] all = Collect<T>(false, false, true); return all.Length > 0 ? all[0] : default(T); }
-		public T[] GetComponentsInParent<T>() { return Collect<T>(false, false, true); }
-		public T[] GetComponentsInParent<T>(bool includeInactive) { return Collect<T>(false, includeInactive, true); }
+		public T[] GetComponents<T>() { return Collect<T>(false, true); }
+		public T GetComponentInChildren<T>() { T[] all = Collect<T>(true, false); return all.Length > 0 ? all[0] : default(T); }
+		public T[] GetComponentsInChildren<T>() { return Collect<T>(true, false); }
+		public T[] GetComponentsInChildren<T>(bool includeInactive) { return Collect<T>(true, includeInactive); }
 
-		T[] Collect<T>(bool children, bool includeInactive, bool parents)
+		T[] Collect<T>(bool children, bool includeInactive)
 		{
 			List<T> found = new List<T>();
-			Collect(this, found, children, includeInactive, parents);
+			Collect(this, found, children, includeInactive);
 			return found.ToArray();
 		}
-		static void Collect<T>(GameObject go, List<T> found, bool children, bool includeInactive, bool parents)
+		static void Collect<T>(GameObject go, List<T> found, bool children, bool includeInactive)
 		{
 			if (includeInactive || go.activeInHierarchy)
 				foreach (Component c in go.components) if (Alive(c) && c is T t) found.Add(t);
-			if (children) foreach (Transform ch in go.m_transform.children) Collect(ch.gameObject, found, true, includeInactive, false);
-			if (parents && go.m_transform.m_parent != null) Collect(go.m_transform.m_parent.gameObject, found, false, includeInactive, true);
+			if (children) foreach (Transform ch in go.m_transform.children) Collect(ch.gameObject, found, true, includeInactive);
 		}
 
 		public Renderer renderer { get { return GetComponent<Renderer>(); } }
 
-		public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
-		public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
-		public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName, null, options); }
-		public void SendMessage(string methodName, object value, SendMessageOptions options)
+		public void SendMessage(string methodName, object value)
 		{
-			if (!EngineLoop.Send(this, methodName, value) && options == SendMessageOptions.RequireReceiver)
+			if (!EngineLoop.Send(this, methodName, value))
 				Debug.LogError("SendMessage " + methodName + " has no receiver!");
-		}
-		public void BroadcastMessage(string methodName) { BroadcastMessage(methodName, null, SendMessageOptions.RequireReceiver); }
-		public void BroadcastMessage(string methodName, object parameter) { BroadcastMessage(methodName, parameter, SendMessageOptions.RequireReceiver); }
-		public void BroadcastMessage(string methodName, object parameter, SendMessageOptions options)
-		{
-			bool any = false;
-			foreach (Transform t in m_transform.GetAll()) any |= EngineLoop.Send(t.gameObject, methodName, parameter);
-			if (!any && options == SendMessageOptions.RequireReceiver) Debug.LogError("BroadcastMessage " + methodName + " has no receiver!");
-		}
-		public void SendMessageUpwards(string methodName) { SendMessageUpwards(methodName, null, SendMessageOptions.RequireReceiver); }
-		public void SendMessageUpwards(string methodName, object value) { SendMessageUpwards(methodName, value, SendMessageOptions.RequireReceiver); }
-		public void SendMessageUpwards(string methodName, object value, SendMessageOptions options)
-		{
-			bool any = false;
-			for (Transform t = m_transform; t != null; t = t.m_parent) any |= EngineLoop.Send(t.gameObject, methodName, value);
-			if (!any && options == SendMessageOptions.RequireReceiver) Debug.LogError("SendMessageUpwards " + methodName + " has no receiver!");
 		}
 
 		public static GameObject Find(string name)
@@ -149,12 +117,5 @@ namespace UnityEngine
 			}
 			return null;
 		}
-	}
-
-	public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
-
-	static class ComponentArrays
-	{
-		internal static Component[] FindAll(this Component[] all, Type type) { return Array.FindAll(all, c => type.IsInstanceOfType(c)); }
 	}
 }

@@ -11,7 +11,6 @@ namespace UnityEngine
 		{
 			public Dictionary<string, string> strings = new Dictionary<string, string>();
 			public Dictionary<string, int> ints = new Dictionary<string, int>();
-			public Dictionary<string, float> floats = new Dictionary<string, float>();
 		}
 
 		static Store store;
@@ -33,18 +32,15 @@ namespace UnityEngine
 
 		public static void Save() { File.WriteAllText(storePath ?? Path.Combine(Application.persistentDataPath, "PlayerPrefs.json"), JsonConvert.SerializeObject(Data)); }
 
-		static void Remove(Store s, string key) { s.strings.Remove(key); s.ints.Remove(key); s.floats.Remove(key); }
+		static void Remove(Store s, string key) { s.strings.Remove(key); s.ints.Remove(key); }
 
 		public static void SetString(string key, string value) { Store s = Data; Remove(s, key); s.strings[key] = value; Save(); }
 		public static void SetInt(string key, int value) { Store s = Data; Remove(s, key); s.ints[key] = value; Save(); }
-		public static void SetFloat(string key, float value) { Store s = Data; Remove(s, key); s.floats[key] = value; Save(); }
 		public static string GetString(string key) { return GetString(key, ""); }
 		public static string GetString(string key, string defaultValue) { return Data.strings.TryGetValue(key, out string v) ? v : defaultValue; }
 		public static int GetInt(string key) { return GetInt(key, 0); }
 		public static int GetInt(string key, int defaultValue) { return Data.ints.TryGetValue(key, out int v) ? v : defaultValue; }
-		public static float GetFloat(string key) { return GetFloat(key, 0f); }
-		public static float GetFloat(string key, float defaultValue) { return Data.floats.TryGetValue(key, out float v) ? v : defaultValue; }
-		public static bool HasKey(string key) { Store s = Data; return s.strings.ContainsKey(key) || s.ints.ContainsKey(key) || s.floats.ContainsKey(key); }
+		public static bool HasKey(string key) { Store s = Data; return s.strings.ContainsKey(key) || s.ints.ContainsKey(key); }
 		public static void DeleteKey(string key) { Remove(Data, key); Save(); }
 	}
 }

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: Time, advanced by EngineLoop each frame (realtimeSinceStartup counts unscaled frame time).
+// Stand-in for the Unity engine: Time, advanced by EngineLoop each frame.
 namespace UnityEngine
 {
 	public static class Time
@@ -9,7 +9,6 @@ namespace UnityEngine
 		public static float deltaTime { get; private set; }
 		public static float unscaledTime { get; private set; }
 		public static float unscaledDeltaTime { get; private set; }
-		public static float realtimeSinceStartup { get { return unscaledTime; } }
 		public static float maximumDeltaTime { get; set; } = 0.3333333f;
 		public static int frameCount { get; internal set; }
 		public static float timeScale { get { return m_timeScale; } set { m_timeScale = value < 0f ? 0f : value; } }

@@ -30,7 +30,5 @@ namespace UnityEngine
 	{
 		internal bool m_done;
 		public bool isDone { get { return m_done; } }
-		public float progress { get { return m_done ? 1f : 0f; } }
-		public int priority { get; set; }
 	}
 }
