@@ -1,15 +1,8 @@
-// Replacement for NGUI: UIGrid lays out its active children in cells, in rows or columns.
+// Replacement for NGUI: UIGrid lays out its active children in cells, row by row.
 using UnityEngine;
 
 public class UIGrid : MonoBehaviour
 {
-	public enum Arrangement
-	{
-		Horizontal,
-		Vertical,
-	}
-
-	public Arrangement arrangement = Arrangement.Horizontal;
 	public int maxPerLine;
 	public float cellWidth = 200f;
 	public float cellHeight = 200f;
@@ -40,9 +33,7 @@ public class UIGrid : MonoBehaviour
 			Transform child = t.GetChild(i);
 			if (hideInactive && !child.gameObject.activeSelf) continue;
 			float z = child.localPosition.z;
-			child.localPosition = arrangement == Arrangement.Horizontal
-				? new Vector3(cellWidth * x, -cellHeight * y, z)
-				: new Vector3(cellWidth * y, -cellHeight * x, z);
+			child.localPosition = new Vector3(cellWidth * x, -cellHeight * y, z);
 			if (++x >= maxPerLine && maxPerLine > 0)
 			{
 				x = 0;

@@ -6,8 +6,6 @@ public class UIPanel : UIRect
 	public enum RenderQueue
 	{
 		Automatic,
-		StartAt,
-		Explicit,
 	}
 
 	float mAlpha = 1f;

@@ -1,6 +1,5 @@
 // Replacement for NGUI: UITweener moves a value from its start to its end over duration after delay, frame by frame, forward or back, and calls back at the end.
 using System.Collections.Generic;
-using AnimationOrTween;
 using UnityEngine;
 
 public abstract class UITweener : MonoBehaviour
@@ -26,11 +25,6 @@ public abstract class UITweener : MonoBehaviour
 	{
 		get { return mFactor; }
 		set { mFactor = Mathf.Clamp01(value); }
-	}
-
-	public Direction direction
-	{
-		get { return mAmountPerDelta < 0f ? Direction.Reverse : Direction.Forward; }
 	}
 
 	public void PlayForward()

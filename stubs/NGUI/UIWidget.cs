@@ -1,10 +1,9 @@
-// Replacement for NGUI: UIWidget keeps colour, alpha, depth and size, and reports its corners in world space.
+// Replacement for NGUI: UIWidget keeps colour, alpha and size, and reports its corners in world space.
 using UnityEngine;
 
 public class UIWidget : UIRect
 {
 	public Color color = Color.white;
-	public int depth;
 	int mWidth = 100;
 	int mHeight = 100;
 
