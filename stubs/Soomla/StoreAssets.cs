@@ -3,11 +3,9 @@ namespace Soomla.Store
 {
 	public interface IStoreAssets
 	{
-		int GetVersion();
 		VirtualCurrency[] GetCurrencies();
 		VirtualGood[] GetGoods();
 		VirtualCurrencyPack[] GetCurrencyPacks();
-		VirtualCategory[] GetCategories();
 	}
 
 	public abstract class VirtualItem
@@ -111,6 +109,5 @@ namespace Soomla.Store
 
 	public class VirtualCategory
 	{
-		public string Name;
 	}
 }
