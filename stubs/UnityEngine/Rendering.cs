@@ -142,7 +142,6 @@ namespace UnityEngine
 	public struct LayerMask
 	{
 		static readonly List<string> names = new List<string> { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI" };
-		int m_Mask;
 
 		public static int NameToLayer(string layerName)
 		{
