@@ -23,19 +23,7 @@ public class CoreTests
 	public void CIntDetectsAChangedValue()
 	{
 		GameFixture.Boot();
-		GameObject template = new GameObject("PopupDefault");
-		template.AddComponent<UIPanel>();
-		template.AddComponent<PopupEvent>();
-		foreach (string name in new[] { "Label_Subject", "Label_Description", "Label_Left", "Label_Center", "Label_Right", "Button_Left", "Button_Center", "Button_Right" })
-		{
-			GameObject child = new GameObject(name);
-			child.transform.parent = template.transform;
-			if (name.StartsWith("Label"))
-			{
-				child.AddComponent<UILabel>();
-			}
-		}
-		typeof(PopupManager).GetField("m_popupDefafult", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(PopupManager.Instance, template);
+		GameFixture.PopupDefault();
 
 		CInt hp = new CInt();
 		hp.Value = 1200;

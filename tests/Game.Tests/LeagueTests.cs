@@ -212,7 +212,7 @@ public class LeagueTests
 		// A searches: nothing for an unknown name, B by name; A asks B and the row leaves the search list.
 		friends.OnClickTabPlayerSearch();
 		Assert.True(GameFixture.RunUntil(() => friends.goTabPlayerSearch.activeSelf, 20f));
-		PopupTemplate("m_popupDefafult", typeof(PopupEvent));
+		GameFixture.PopupDefault();
 		Search("nobody" + a[0].Name);
 		Assert.True(GameFixture.RunUntil(() => LastPopup().name.EndsWith("_PopupDefault"), 20f));
 		Assert.Contains(((int)EErrorCode.Facebook_Invalid_Friend).ToString(), Util.FindChildObject(LastPopup(), "Label_Subject").GetComponent<UILabel>().text);
@@ -306,7 +306,7 @@ public class LeagueTests
 		ActAs(a[0]);
 		OpenLeague();
 		PopupTemplate("m_popupRandomMatch", typeof(PopupRandomMatch));
-		PopupTemplate("m_popupDefafult", typeof(PopupEvent));
+		GameFixture.PopupDefault();
 		// Less AP than a battle costs: the store is offered and nothing is sent.
 		GameFixture.Server.State.Find(a[0].Serial).account.m_AP = 1;
 		Call(cb => SendPacket.Instance.ReqAccount(cb));

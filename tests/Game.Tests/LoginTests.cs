@@ -31,16 +31,7 @@ public class LoginTests : IDisposable
 			prefab.AddComponent<PopupAccountName>();
 			Child(prefab, "Input").AddComponent<UIInput>();
 		}
-		prefab = Prefab("PopupDefault");
-		if (prefab != null)
-		{
-			prefab.AddComponent<PopupEvent>();
-			foreach (string part in new[] { "Subject", "Description", "Left", "Center", "Right" })
-			{
-				Child(prefab, "Label_" + part).AddComponent<UILabel>();
-				Child(prefab, "Button_" + part);
-			}
-		}
+		GameFixture.PopupDefault();
 		prefab = Prefab("PopupOption");
 		if (prefab != null)
 		{

@@ -147,12 +147,7 @@ public class MenuTests
 		GameObject root = Menu();
 		GameObject message = Child(root, "Panel_Message");
 		message.SetActive(true);
-		GameObject template = Template("m_popupDefafult", "Label_Subject", "Label_Description", "Label_Left", "Label_Center", "Label_Right", "Button_Left", "Button_Center", "Button_Right");
-		template.AddComponent<PopupEvent>();
-		foreach (string label in new[] { "Label_Subject", "Label_Description", "Label_Left", "Label_Center", "Label_Right" })
-		{
-			Child(template, label).AddComponent<UILabel>();
-		}
+		GameFixture.PopupDefault();
 		bool okRan = false;
 		PopupManager.Instance.OpenPopupDefault("first", "one button");
 		PopupManager.Instance.OpenPopupDefault("second", "two buttons: the back key runs its first handler", () => { okRan = true; PopupManager.Instance.ClosePopup(); }, () => { });

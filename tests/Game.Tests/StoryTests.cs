@@ -49,7 +49,7 @@ public class StoryTests : IDisposable
 		Option.Instance.m_isPlayedTutorialTCG = true;
 		ToMap();
 		Popup("PopupStageInfo", typeof(PopupStageInfo));
-		Popup("PopupDefault", typeof(PopupEvent));
+		GameFixture.PopupDefault();
 		Map();
 		return GameFixture.Server.State.FindByName(name);
 	}
@@ -95,12 +95,6 @@ public class StoryTests : IDisposable
 		{
 			popup.AddComponent<UIPanel>();
 			if (script != null) Parts(popup.AddComponent(script));
-			if (script == typeof(PopupEvent))
-				foreach (string part in new[] { "Subject", "Description", "Left", "Center", "Right" })
-				{
-					Child(popup, "Label_" + part, typeof(UILabel));
-					Child(popup, "Button_" + part);
-				}
 		}
 	}
 
