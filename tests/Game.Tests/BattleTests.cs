@@ -338,7 +338,8 @@ public class BattleTests
 				hits.Add(tcg.StartBattleCard.IsPlayer());
 			}
 		}
-		Assert.True(tcg.Result_Root.activeSelf);
+		// The end request may still wait behind the play check's round trip: the reply turns the result screen on.
+		Assert.True(GameFixture.RunUntil(() => tcg.Result_Root.activeSelf, 20f));
 		Assert.Equal(2, hits.Count);
 		// The play check: after 60 s of battle the game asked the server whether the battle still stands.
 		Assert.NotNull(Global.Instance.accountInfo);
