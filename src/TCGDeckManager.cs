@@ -66,7 +66,7 @@ public class TCGDeckManager : SingletonMonoBehaviour<TCGDeckManager>
 
 		public int m_iDrawCount;
 
-		public int m_DrawCard;
+		public int m_DrawCard { get { return this.m_usedFriendPoint; } set { this.m_usedFriendPoint = value; } }
 
 		public string player_name;
 

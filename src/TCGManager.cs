@@ -199,7 +199,7 @@ public class TCGManager : SingletonMonoBehaviour<TCGManager>
     public bool isWin { get { return bPlayerWin; } set { bPlayerWin = value; } }
     public bool m_IsGameResultWin { get { return bPlayerWin; } set { bPlayerWin = value; } }
     public bool goodGame { get { return bPlayerWin; } set { bPlayerWin = value; } }
-    public bool isPvP { get { return Global.Instance.CurrentMatchType != Client.Enum.eMatchType.Story && Global.Instance.CurrentMatchType != Client.Enum.eMatchType.Tutorial; } }
+    public bool isPvP { get { return Global.Instance.CurrentMatchType != Client.Enum.eMatchType.Story; } }
     public bool m_IsTutorialTCGFreeGame { get { return !Singleton<Option>.Instance.m_isPlayedTutorialTCG; } }
     public bool bDetailState { get { return CardHold != null; } }
     public bool IsDrag { get { return Input.GetButton( "Fire1" ); } }

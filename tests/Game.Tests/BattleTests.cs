@@ -30,6 +30,32 @@ public class BattleTests
 		{
 			decks();
 		}
+		TCGManager tcg = Scene(decks != null);
+		if (decks == null)
+		{
+			TCGTableManager.Instance.TableAllStatus.m_goTable = Child(null, "table");
+			Deck(TCGDeckManager.Instance.m_pDECK, player, true);
+			Deck(TCGDeckManager.Instance.m_pENEMY_DECK, enemy, false);
+			foreach (BattleCard card in TCGDeckManager.Instance.m_pDECK.m_BattleCardList.Concat(TCGDeckManager.Instance.m_pENEMY_DECK.m_BattleCardList))
+			{
+				Block(card);
+			}
+		}
+		EngineLoop.RunFrame();
+		if (decks != null)
+		{
+			// The VS screen's animation ends it; the table then lays out the decks the server sent.
+			Assert.True(GameFixture.RunUntil(() => tcg.m_goTCGVS.activeSelf, 5f));
+			TCGTableManager.Instance.FinishTeamVS();
+			Assert.True(GameFixture.RunUntil(() => tcg.State == TCGManager.eState.PLAY, 20f));
+		}
+		return tcg;
+	}
+
+	/// <summary>The battle scene's objects (the scene isn't written); the table lays the decks out when
+	/// <paramref name="laidOut"/>.</summary>
+	internal static TCGManager Scene(bool laidOut)
+	{
 		Child(null, "KochavaManager", typeof(KochavaManager));
 		Child(null, "SoundBGMManager", typeof(AudioSource), typeof(SoundBGMManager));
 		Child(null, "SoundFXBGMManager", typeof(AudioSource), typeof(SoundFXBGMManager));
@@ -60,7 +86,7 @@ public class BattleTests
 		}
 		Child(null, "Main Camera", typeof(Camera), typeof(TCGCameraPerformance), typeof(TCGCameraMove)).tag = "MainCamera";
 		GameObject table = Child(null, "TCGTableManager", typeof(TCGTableManager));
-		table.GetComponent<TCGTableManager>().enabled = decks != null;
+		table.GetComponent<TCGTableManager>().enabled = laidOut;
 		GameObject cameras = Child(table, "Camera");
 		foreach (string n in new[] { "PlayerTurn_Camera_Start", "PlayerTurn_Camera", "FOCUS_ATTACK_CARD", "FOLLOW_EFFECT" })
 		{
@@ -74,32 +100,13 @@ public class BattleTests
 		Child(null, "TCGTouch", typeof(TCGTouch)).GetComponent<TCGTouch>().enabled = false;
 		Child(null, "TCGDeckManager", typeof(TCGDeckManager));
 		Child(null, "TCGGameAI", typeof(TCGGameAI));
-		TCGManager tcg = Child(null, "TCGManager", typeof(TCGManager)).GetComponent<TCGManager>();
-		if (decks == null)
-		{
-			TCGTableManager.Instance.TableAllStatus.m_goTable = Child(null, "table");
-			Deck(TCGDeckManager.Instance.m_pDECK, player, true);
-			Deck(TCGDeckManager.Instance.m_pENEMY_DECK, enemy, false);
-			foreach (BattleCard card in TCGDeckManager.Instance.m_pDECK.m_BattleCardList.Concat(TCGDeckManager.Instance.m_pENEMY_DECK.m_BattleCardList))
-			{
-				Block(card);
-			}
-		}
-		EngineLoop.RunFrame();
-		if (decks != null)
-		{
-			// The VS screen's animation ends it; the table then lays out the decks the server sent.
-			Assert.True(GameFixture.RunUntil(() => tcg.m_goTCGVS.activeSelf, 5f));
-			TCGTableManager.Instance.FinishTeamVS();
-			Assert.True(GameFixture.RunUntil(() => tcg.State == TCGManager.eState.PLAY, 20f));
-		}
-		return tcg;
+		return Child(null, "TCGManager", typeof(TCGManager)).GetComponent<TCGManager>();
 	}
 
 	/// <summary>The art prefabs a laid-out battle loads, filled once with what their callers read: the table's block
 	/// places, a block's script and card place, the card base, each card's model with its center, the card UI prefab's
 	/// parts, and the shot effect that flies to its target.</summary>
-	static void Art()
+	internal static void Art()
 	{
 		GameObject dummies = Child(Load("Art_TCG/Table/table"), "Table_Dummy");
 		foreach (string side in new[] { "Player_", "Enemy_" })
