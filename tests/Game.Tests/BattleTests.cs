@@ -7,7 +7,7 @@ using static GameFixture;
 
 public class BattleTests
 {
-	static readonly Type[] Tables = { typeof(design.tbl_card), typeof(design.tbl_card_type), typeof(design.tbl_card_skill), typeof(design.tbl_card_skill_area), typeof(design.tbl_card_buff), typeof(design.tbl_text), typeof(design.tbl_stage) };
+	static readonly Type[] Tables = { typeof(design.tbl_card), typeof(design.tbl_card_type), typeof(design.tbl_card_skill), typeof(design.tbl_card_skill_area), typeof(design.tbl_card_buff), typeof(design.tbl_card_deck_buff), typeof(design.tbl_text), typeof(design.tbl_stage) };
 
 	/// <summary>The battle scene's objects the managers find (the scene isn't written), the art bundles loaded by the
 	/// asset patch, the design tables loaded through DesignTable from the server's rows, and both decks: player card ids,
