@@ -332,12 +332,8 @@ public class BattleTests
 		uint points = me.match.point;
 		Assert.Equal(me.cards.Select(c => c.card_id).OrderBy(i => i), decks.m_pDECK.m_BattleCardList.Select(c => c.GetCardData().id).Concat(decks.m_pDECK.SubDeck.Select(c => c.GetCardData().id)).OrderBy(i => i));
 
-		// Auto play (the AI on the player's side too) until a leader falls: each side's shots land through the game's
-		// ProjectileFX, which alone reports a hit.
-		Singleton<Option>.Instance.m_autoPlay = true;
-		Global.Instance.RefreshAccountInfo(null);
 		HashSet<bool> hits = new HashSet<bool>();
-		for (int i = 0; i < 3000 && !tcg.Result_Root.activeSelf; i++)
+		void Frame()
 		{
 			EngineLoop.RunFrame(Time.maximumDeltaTime);
 			if (tcg.PlayingState == TCGManager.ePlayingState.ATTACK_OPERATION_HIT_EFFECT)
@@ -345,11 +341,25 @@ public class BattleTests
 				hits.Add(tcg.StartBattleCard.IsPlayer());
 			}
 		}
-		// The end request may still wait behind the play check's round trip: the reply turns the result screen on.
+		// The play check: after 60 s of battle the game asks the server whether the battle still stands, and its reply
+		// refreshes the account. The player sits that minute out.
+		Global.Instance.RefreshAccountInfo(null);
+		for (float start = Time.time; Time.time - start < 61f; )
+		{
+			Frame();
+		}
+		Assert.True(GameFixture.RunUntil(() => Global.Instance.accountInfo != null, 20f));
+
+		// Auto play (the AI on the player's side too) until a leader falls: each side's shots land through the game's
+		// ProjectileFX, which alone reports a hit.
+		Singleton<Option>.Instance.m_autoPlay = true;
+		for (int i = 0; i < 3000 && !tcg.Result_Root.activeSelf; i++)
+		{
+			Frame();
+		}
+		// The end request may still wait behind a play check's round trip: the reply turns the result screen on.
 		Assert.True(GameFixture.RunUntil(() => tcg.Result_Root.activeSelf, 20f));
 		Assert.Equal(2, hits.Count);
-		// The play check: after 60 s of battle the game asked the server whether the battle still stands.
-		Assert.NotNull(Global.Instance.accountInfo);
 		Assert.Equal(TCGGameResult.RESULT_STATE.GAME_RESULT, result.m_ResultState);
 		// The opponent is another account or the NPC deck: either side may win, and the screen and the record say which.
 		bool won = tcg.bPlayerWin;
