@@ -108,8 +108,7 @@ public class TutorialBattleTests
 			Touch(new Vector3(5f, 5f, 0f), true);
 			Touch(new Vector3(5f, 5f, 0f), false);
 		}
-		// The AI scripts the enemy's attacks at 13, 26, 33 and 35: the one at 27 is dragged, its two cards unmasked.
-		else if (row.action == TutorialManager.Action.Action_Attack && (mine || row.id == 27))
+		else if (row.action == TutorialManager.Action.Action_Attack && mine)
 		{
 			Touch(At(row.cardId_1, row.deck_type_1), true);
 			Touch(At(row.cardId_2, row.deck_type_2), true);
