@@ -106,9 +106,9 @@ namespace Api
                 throw new ArgumentOutOfRangeException(string.Format("[Write] Offset = {0}, Count = {1}", pOffset, pCount));
             }
 
-            if (__mBuffer.Length < (pOffset + pCount))
+            if (pWriteData.Length < (pOffset + pCount))
             {   
-                throw new ArgumentException("[Write]", string.Format("__mBuffer.Length = {0}, pOffset = {1}, pCount = {2})", __mBuffer.Length, pOffset, pCount));
+                throw new ArgumentException("[Write]", string.Format("pWriteData.Length = {0}, pOffset = {1}, pCount = {2})", pWriteData.Length, pOffset, pCount));
             }
 
             // All or nothing: if the data does not fit, nothing is written.
