@@ -66,13 +66,14 @@ namespace Api
 
 		protected override void _OnEnd()
 		{
+			Join();
 			if (_cStreamWriter != null)
 			{
+				_Write();
 				_cStreamWriter.Flush();
 				_cStreamWriter.Close();
 				_cStreamWriter = null;
 			}
-			Join();
 		}
 
 		private void _Write()
