@@ -482,13 +482,13 @@ namespace Api
 		{
 			v = new Header();
 			
-			Read(msg, out v.pl);
-			Read(msg, out v.pk);
-			Read(msg, out v.pm);
-			Read(msg, out v.pn);
-			Read(msg, out v.po);
-			Read(msg, out v.pp);
-			Read(msg, out v.pq);
+			if (Read(msg, out v.pl) == false) return false;
+			if (Read(msg, out v.pk) == false) return false;
+			if (Read(msg, out v.pm) == false) return false;
+			if (Read(msg, out v.pn) == false) return false;
+			if (Read(msg, out v.po) == false) return false;
+			if (Read(msg, out v.pp) == false) return false;
+			if (Read(msg, out v.pq) == false) return false;
 			
 			return true;
 		}
