@@ -260,7 +260,7 @@ namespace Api
 			offset += sizeof(int);
 			
 			buffer = null;
-			if (bytesCount < 0 || __CanPeek(offset, sizeof(byte) * bytesCount) == false)
+			if (bytesCount < 0 || (bytesCount > 0 && __CanPeek(offset, sizeof(byte) * bytesCount) == false))
 			{
 				return false;
 			}
@@ -290,14 +290,14 @@ namespace Api
 			offset += sizeof(int);
 			
 			value = null;
-			if (bytesCount < 0 || __CanPeek(offset, sizeof(char) * bytesCount) == false)
+			if (bytesCount < 0 || (bytesCount > 0 && __CanPeek(offset, sizeof(char) * bytesCount) == false))
 			{
 				return false;
 			}
 
 			value = new char[bytesCount];
 			
-			System.Array.ConstrainedCopy(__mBuffer, offset, value, 0, bytesCount);
+			System.Buffer.BlockCopy(__mBuffer, offset, value, 0, sizeof(char) * bytesCount);
 			return true;
 		}
 
@@ -309,7 +309,7 @@ namespace Api
 				return false;
 			}
 
-			System.Array.ConstrainedCopy(__mBuffer, offset, value, 0, maxLength);
+			System.Buffer.BlockCopy(__mBuffer, offset, value, 0, sizeof(char) * maxLength);
 			return true;
 		}
 
@@ -491,7 +491,11 @@ namespace Api
 		public bool Read(out byte[] pBufferValue)
 		{
 			int bytesCount;
-			Read(out bytesCount);
+			pBufferValue = null;
+			if (Read(out bytesCount) == false)
+			{
+				return false;
+			}
 
 			pBufferValue = null;
 			if (bytesCount == 0)
@@ -535,9 +539,12 @@ namespace Api
 		public bool Read(out char[] pStrValue)
 		{
 			int strLength;
-			Read(out strLength);
-
 			pStrValue = null;
+			if (Read(out strLength) == false)
+			{
+				return false;
+			}
+
 			if (strLength == 0) 
 			{
 				pStrValue = new char[0];
@@ -551,7 +558,7 @@ namespace Api
 
 			pStrValue = new char[strLength];
 
-			System.Array.ConstrainedCopy(__mBuffer, __mReadOffset, pStrValue, 0, strLength);
+			System.Buffer.BlockCopy(__mBuffer, __mReadOffset, pStrValue, 0, sizeof(char) * strLength);
 			__mReadOffset += sizeof(char) * strLength;
 			return true;
 		}
@@ -571,7 +578,7 @@ namespace Api
 				return false;
 			}
 			
-			System.Array.ConstrainedCopy(__mBuffer, __mReadOffset, pStrValue, 0, maxLength);
+			System.Buffer.BlockCopy(__mBuffer, __mReadOffset, pStrValue, 0, sizeof(char) * maxLength);
 			__mReadOffset += sizeof(char) * maxLength;
 			return true;
 		}
@@ -896,12 +903,13 @@ namespace Api
 
 			Write(nStrSize);
 
-			if (__CanWrite(nStrSize) == false)
+			if (__CanWrite(sizeof(char) * nStrSize) == false)
 			{
 				return;
 			}
 
-			System.Array.Copy(pStrData, 0, __mBuffer, WriteOffset, nStrSize);
+			System.Buffer.BlockCopy(pStrData, 0, __mBuffer, WriteOffset, sizeof(char) * nStrSize);
+			nStrSize = sizeof(char) * nStrSize;
 			WriteOffset += nStrSize;	
 		}
 		
@@ -919,14 +927,14 @@ namespace Api
 			}
 			
 			int nSize = sizeof(char) * count;
-			Write(nSize);
+			Write(count);
 			
 			if (__CanWrite(nSize) == false)
 			{
 				return;
 			}
 			
-			System.Array.Copy(pStrData, offset, __mBuffer, WriteOffset, nSize);
+			System.Buffer.BlockCopy(pStrData, sizeof(char) * offset, __mBuffer, WriteOffset, nSize);
 			WriteOffset += nSize;	
 		}
 
