@@ -63,7 +63,12 @@ namespace Api
             // their default.
             outResult = temp == null ? new T() : temp;
 
-            return Resister(pID, outResult);
+            using(new WriteLockSlim(__mLock))
+            {
+                var result = ResisterNoSafe(pID, outResult);
+                outResult = __mLoaded[pID].mT;
+                return result;
+            }
         }
 
         public bool Resister(K pID, T pData)
