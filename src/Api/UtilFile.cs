@@ -38,7 +38,7 @@ namespace Api
         // TXT 파일 생성
         public static bool CreateFile_TXT(string filepath, string filename, string contents)
         {
-            if (__IsExistFile(filepath, filename) == true)
+            if (__IsExistFile(filepath, filename + txt) == true)
                 return false;
 
             // Encoding.UTF8 writes a byte order mark at the start of the file.
@@ -48,7 +48,7 @@ namespace Api
         // BAT 파일 생성
         public static bool CreateFile_BAT(string filepath, string filename, string contents)
         {
-            if (__IsExistFile(filepath, filename) == true)
+            if (__IsExistFile(filepath, filename + batch) == true)
                 return false;
 
             File.WriteAllText(filepath + filename + batch, contents);
@@ -104,7 +104,7 @@ namespace Api
         // DAT 파일 생성
         public static bool CreateFile_DAT(string filepath, string filename, object pObject2)
         {
-            if (__IsExistFile(filepath, filename) == true)
+            if (__IsExistFile(filepath, filename + dat) == true)
                 return false;
 
             // BinaryFormatter needs pObject2's type, and everything it references, to be marked
@@ -120,7 +120,7 @@ namespace Api
         // ZIP 파일 생성
         public static bool CreateFile_ZIP(string filepath, string filename, byte[] buf)
         {
-            if (__IsExistFile(filepath, filename) == true)
+            if (__IsExistFile(filepath, filename + zip) == true)
                 return false;
 
             using (FileStream fs = new FileStream(filepath + filename + zip, FileMode.Create))
