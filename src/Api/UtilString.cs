@@ -180,20 +180,26 @@ namespace Api
         public static string RemoveSeparactor(string dataString, string[] delimiter)
         {
             int idx = 0;
+            int start = 0;
 
             foreach (string delim in delimiter)
             {
-                // Each search starts at the previous cut position, and a delimiter at index 0 is
+                // Each search starts after any skipped leading delimiter, and a delimiter at index 0 is
                 // skipped past rather than cut at. For example, "abc!def" with "!" gives "abc".
-                int sIdx = dataString.IndexOf(delim, idx);
+                int sIdx = dataString.IndexOf(delim, start);
                 if (0 == sIdx)
                 {
-                    idx += delim.Length;
+                    start += delim.Length;
                 }
-                else if (0 < sIdx)
+                else if (0 < sIdx && (0 == idx || sIdx < idx))
                 {
                     idx = sIdx;
                 }
+            }
+
+            if (0 == idx)
+            {
+                idx = start;
             }
 
             if (0 < idx)
