@@ -106,10 +106,9 @@ namespace Api
         public static int DayOfOldTime(DateTime pTime)
         {
             DateTime now = Singleton<SyncTime>.Instance.Now;            
-            // Counts 365 days per year of difference plus the day-of-year difference, measured
+            // Counts whole calendar days between the two dates, measured
             // against synced time.
-            int DayOfOldTime = (now.Year - pTime.Year) * 365;
-            DayOfOldTime += now.DayOfYear - pTime.DayOfYear;
+            int DayOfOldTime = (now.Date - pTime.Date).Days;
 
             return DayOfOldTime;
         }        
