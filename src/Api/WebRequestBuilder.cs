@@ -195,9 +195,11 @@ namespace Api
             req.Method = "POST";
             req.ContentType = mapplication_octet_stream;       
             
-            // The buffer is stored by reference, not copied, so it must not change until the async
-            // write has run.
-            RequestState requestState = new RequestState(req, buffer, size);
+            // The size bytes starting at offset are copied into a new array, which is written once
+            // the async request stream opens.
+            byte[] body = new byte[size];
+            System.Array.Copy(buffer, offset, body, 0, size);
+            RequestState requestState = new RequestState(req, body, size);
 
             return requestState;
         }
