@@ -208,7 +208,10 @@ public class BattleCard
 	{
 		// Only positive heals are applied, so a negative amount cannot act as damage here.
 		if (hp <= 0) return;
-		m_HP.Value += hp;
+		if (IsDead()) return;
+		m_Damage.Value -= hp;
+		if (m_Damage.Value < 0)
+			m_Damage.Value = 0;
 	}
 
 	public void DecreaseHP(int damage)
