@@ -25,6 +25,16 @@ public class CardInfo : MonoBehaviour
         Obj.name = "Card";
         Obj.transform.parent = transform;
 
+        if (isChangeCardInfo)
+        {
+            DestroyIfExists(_CardBase);
+            DestroyIfExists(_CharModel);
+            DestroyIfExists(_BuffEffectParent);
+            DestroyIfExists(_CardAlpha);
+            DestroyIfExists(_CardTarget);
+            DestroyIfExists(_CardAvailable);
+        }
+
         if (BattleCard_ == null)
         {
             _CardBase = Instantiate(AssetBundles.Data.Load("Art_TCG/Card/DD_card_base_prefab") as GameObject) as GameObject;
@@ -78,7 +88,7 @@ public class CardInfo : MonoBehaviour
             Util.ChangeLayersRecursively(_CardUI.transform, "UI");
 
 
-            Obj.AddComponent<TCGCardAnim>();
+            AddComponentOnce<TCGCardAnim>(Obj);
         }
         else
         {
@@ -163,18 +173,16 @@ public class CardInfo : MonoBehaviour
             _CardAvailable.transform.parent = Obj.transform;
             _CardAvailable.name = "Card_fx_Available_000";
 
-            // AddComponent runs on every call, so a reused card object gains another
-            // TCGCardUseEffect.
-            this.gameObject.AddComponent<TCGCardUseEffect>();
-            this.gameObject.transform.GetComponent<TCGCardUseEffect>().SetUseBattleCard(_CardAvailable , BattleCard_);
+            // A reused card object keeps its existing TCGCardUseEffect.
+            AddComponentOnce<TCGCardUseEffect>(this.gameObject).SetUseBattleCard(_CardAvailable , BattleCard_);
             _CardAvailable.SetActive(false);
 
-            Obj.AddComponent<TCGCardFly>();
-            Obj.AddComponent<TCGCardAnim>();
-            Obj.AddComponent<TCGCardTurn>();
-            Obj.AddComponent<TCGCardReady>();
-            Obj.AddComponent<CardEffect>();
-            Obj.AddComponent<TCGStatusEffect>();
+            AddComponentOnce<TCGCardFly>(Obj);
+            AddComponentOnce<TCGCardAnim>(Obj);
+            AddComponentOnce<TCGCardTurn>(Obj);
+            AddComponentOnce<TCGCardReady>(Obj);
+            AddComponentOnce<CardEffect>(Obj);
+            AddComponentOnce<TCGStatusEffect>(Obj);
         }
 
         // Both branches end with the model nudged to local x -0.005, y 0.005, keeping its z.
@@ -284,6 +292,20 @@ public class CardInfo : MonoBehaviour
         BattleCard_.SetBattleCardUI(_CardUI);
     }
 	
+    private void DestroyIfExists(GameObject go)
+    {
+        if (go != null)
+        {
+            Destroy(go);
+        }
+    }
+
+    private static T AddComponentOnce<T>(GameObject go) where T : Component
+    {
+        T comp = go.GetComponent<T>();
+        return comp != null ? comp : go.AddComponent<T>();
+    }
+
 	void Update ()
 	{
 	}
