@@ -516,7 +516,7 @@ public class DeckTable : MonoBehaviour
 
 			// A card not yet placed moves to its position's table and a sub-deck card moves to the
 			// Sub table. For any other state no tween starts, and the info panel still updates.
-			m_bIsMoveCard = true;
+			m_bIsMoveCard = CardDeckManager.Instance.m_cmStartCard.GetCardIsStart( card ) != (int)CardDeckManager.eIsStartCard.eNone;
 			m_bIsBaseEscape	= false;
 
 			//중복되지 않을 떄 카드가 넣어진 상태가 아울 때 서브덱이 아닐때 들어감.
