@@ -26,9 +26,9 @@ public class DeckTableCardDetail : MonoBehaviour
 		this.mCardDetail = Util.FindChildObject(base.gameObject, "CardDetail");
 		// Children are destroyed immediately so old content is gone before CardInfo fills the
 		// panel again in the same frame.
-		foreach (Transform transform in this.mCardDetail.transform)
+		for (int i = this.mCardDetail.transform.childCount - 1; i >= 0; i--)
 		{
-			UnityEngine.Object.DestroyImmediate(transform.gameObject);
+			UnityEngine.Object.DestroyImmediate(this.mCardDetail.transform.GetChild(i).gameObject);
 		}
 		// The transforms are reset to identity while the card info is built, then moved to the
 		// display pose below.
