@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 using design;
 using JsonFx.Json;
@@ -186,11 +187,45 @@ public class DesignTable : Singleton<DesignTable>
         stream.Seek(0, SeekOrigin.Begin);
 
         BinaryFormatter formatter = new BinaryFormatter();
+        formatter.Binder = new TableBinder();
         tempTable = formatter.Deserialize(stream);
 
         stream.Close();
         file.Close();
         return tempTable;
+    }
+
+    /// <summary>
+    /// Restricts cached table data to design types, lists and simple values.
+    /// </summary>
+    private sealed class TableBinder : SerializationBinder
+    {
+        public override Type BindToType(String assemblyName, String typeName)
+        {
+            Type t = Type.GetType(typeName + ", " + assemblyName);
+            if (t == null || !IsAllowed(t))
+                throw new SerializationException("Type not allowed in table cache: " + typeName);
+            return t;
+        }
+
+        private static bool IsAllowed(Type t)
+        {
+            if (t.IsArray)
+                return IsAllowed(t.GetElementType());
+            if (t.IsGenericType)
+            {
+                if (t.GetGenericTypeDefinition() != typeof(List<>))
+                    return false;
+                foreach (Type a in t.GetGenericArguments())
+                {
+                    if (!IsAllowed(a))
+                        return false;
+                }
+                return true;
+            }
+            return t.IsPrimitive || t.IsEnum || t == typeof(String) || t == typeof(DateTime)
+                || t == typeof(decimal) || t.Namespace == "design";
+        }
     }
     
     private void SaveData(String tableName, Object table)
