@@ -51,6 +51,10 @@ public class DesignText : Singleton<DesignText>
             return null;
         }
 
+        if (!Singleton<DesignTable>.Instance.LoadedObjects.Tbl_Sound.DicTable.ContainsKey(index))
+        {
+            return null;
+        }
         return Singleton<DesignTable>.Instance.LoadedObjects.Tbl_Sound.DicTable[index].file;
     }
 
