@@ -58,8 +58,8 @@ public class DialogCharacter : SingletonMonoBehaviour<DialogCharacter> {
         }
 
 
-        // m_curChar is null here, since it is cleared above and set only later in SetDialogChar.
-        Util.ChangeShader(m_curChar, "Unlit/Transparent Cutout");
+        // The shader goes on newChar, since m_curChar is null here until SetDialogChar sets it.
+        Util.ChangeShader(newChar, "Unlit/Transparent Cutout");
         m_ShowCharacter.SetShowChar(newChar, isLeft);
     }
 
