@@ -17,6 +17,8 @@ public class DialogShowCharacter : MonoBehaviour
 	public void SetShowChar( GameObject _char, bool _left )
 	{
 		if( _char == null ) return;
+		if( m_ShowChar != null && m_ShowChar != _char )
+			Destroy( m_ShowChar );
 		m_ShowChar = _char;
 		m_ShowChar.transform.parent = this.transform;
 		Util.InitTransform( m_ShowChar.transform );
