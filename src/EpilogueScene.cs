@@ -104,6 +104,7 @@ public class EpilogueScene : MonoBehaviour
 		}
 		else
 		{
+			CancelInvoke( "NextStep" );
 			NextStep();
 		}
 	}
