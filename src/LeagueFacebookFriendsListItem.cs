@@ -35,8 +35,8 @@ public class LeagueFacebookFriendsListItem : cUIScrollLoadingListBase {
 
 		// FB画像.
 		string URL = info.icon_image.image_url;
-		// The picture loads only when this item has no texture yet; otherwise it is cleared.
-		if( !string.IsNullOrEmpty( URL ) && m_facebookFace.mainTexture == null){
+		// The picture loads whenever an image address is given; otherwise it is cleared.
+		if( !string.IsNullOrEmpty( URL ) ){
 			m_facebookFace.GetComponent<LoadTextureFromURL>().LoadTexture( URL );
 		}else{
 			m_facebookFace.mainTexture = null;
