@@ -62,10 +62,11 @@ public class LeagueManageFriendsListItem : cUIScrollLoadingListBase
 
 		string url = LeagueRanking.GetFacebookURL(fInfo.m_PictureUrl);
 
-		// Loads the picture only when this cell has no texture yet; otherwise the texture is
-		// cleared, so a reused cell drops its old picture.
-		if (!string.IsNullOrEmpty(url) && m_FriendPictureUrl.mainTexture == null)
+		// Loads the picture whenever there is a URL; the texture is cleared first, so a reused
+		// cell drops its old picture.
+		if (!string.IsNullOrEmpty(url))
 		{
+			m_FriendPictureUrl.mainTexture = null;
 			m_FriendPictureUrl.GetComponent<LoadTextureFromURL>().LoadTexture(url);
 		}
 		else {
