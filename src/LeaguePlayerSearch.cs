@@ -135,7 +135,8 @@ public class LeaguePlayerSearch : MonoBehaviour
 	
 	private void RefreshSearch()
 	{
-		Singleton<Global>.instance.friendSearch = null;
+		Singleton<Global>.instance.friendSearch = new ResData.ResRealFriendList();
+		Singleton<Global>.instance.friendSearch.list = new List<object>();
 		UIInput input = Util.FindChildObject(gameObject.transform.parent.gameObject, "Nickname").GetComponent<UIInput>();
 		input.text = Singleton<DesignText>.instance.GetText(56);
 	}
