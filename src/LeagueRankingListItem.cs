@@ -32,7 +32,7 @@ public class LeagueRankingListItem : cUIScrollLoadingListBase
 		if (FacebookHelper.IsLoggedIn())
 		{
 			string url = LeagueRanking.GetFacebookURL(data.user.fid);
-			if (!string.IsNullOrEmpty(url) && TextureFacebookIcon.mainTexture == null)
+			if (!string.IsNullOrEmpty(url))
 			{
 				TextureFacebookIcon.GetComponent<LoadTextureFromURL>().LoadTexture(url);
 			}
