@@ -178,10 +178,8 @@ public class MenuBottomUI : MonoBehaviour
 			if (ff != null) {
 				ResData.ResFacebookFriend rff = new ResData.ResFacebookFriend ();
 				rff.facebookFriend = new ResData.facebookFrirnd ();
-				// Takes the Facebook entry by the same index i as the server list, not the
-				// looked-up ff. This pairs them correctly only if the server keeps the request
-				// order.
-				rff.facebookFriend = Global._instance.Data.daoList[i] as ResData.facebookFrirnd;
+				// Takes the looked-up Facebook entry ff that matches this server entry.
+				rff.facebookFriend = ff;
 				rff.friendInfo = new ResData.FriendInfo (findFrined[i], Client.Enum.eFriendState.FacebookFriend);
 				Global._instance.Data.gameFriendList.Add (rff);
 			
