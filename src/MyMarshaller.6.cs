@@ -705,7 +705,7 @@ public partial class MyMarshaller : Api.Marshaller {
 		MyMarshaller.Read(_message, out build);
 		int revision;
 		MyMarshaller.Read(_message, out revision);
-		d = new System.Version(major, minor, build, revision);
+		d = build < 0 ? new System.Version(major, minor) : revision < 0 ? new System.Version(major, minor, build) : new System.Version(major, minor, build, revision);
 		return true;
 	}
 }
