@@ -177,10 +177,13 @@ public class Option : Singleton<Option> {
 		}
 		else
 		{
-			// The saved language is overwritten by the device language on every load, so a
-			// language choice does not survive restarts.
+			// The saved language is kept on load and passed to the native side, so a
+			// language choice survives restarts.
 			m_data = JsonReader.Deserialize<OptionData> (text);
-			SetCurrentLanguage();
+			if(NativePlugin.instance!= null)
+			{
+				NativePlugin.instance.SetLanguage((int)m_currentLanguage);
+			}
 		}
 
         // 무음 설정

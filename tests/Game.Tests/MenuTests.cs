@@ -113,8 +113,8 @@ public class MenuTests
 		Option.Instance.Load();
 		Assert.True(Option.Instance.m_isSoundOff);
 		Assert.Equal(0f, AudioListener.volume);
-		// The language is the device's again on each load, as Option.Load says.
-		Assert.Equal(eLANGUAGE.EN, Option.Instance.m_currentLanguage);
+		// The chosen language is kept on load.
+		Assert.Equal(eLANGUAGE.KR, Option.Instance.m_currentLanguage);
 	}
 
 	[Fact]
