@@ -55,6 +55,11 @@ public class Patch : SingletonMonoBehaviour<Patch>
 		//version.html 파일 받기
 		WWW www = new WWW(patchURL + "version.html");
 		yield return www;
+		if(!string.IsNullOrEmpty(www.error))
+		{
+			OnPatchComplete(www.error);
+			yield break;
+		}
 		// Raw manifest text is kept so it can be saved as the cached version once the patch
 		// succeeds.
 		m_patchTarget = www.text;
