@@ -109,9 +109,10 @@ public class ServerStatus : MonoBehaviour {
             // empty lines dropped.
             string[] status = (www.text).Split(new string[] { "\n", "\r\n", "\r" }, StringSplitOptions.RemoveEmptyEntries);
             foreach (string s in status) {
-                // A line without '=' gives -1 here and Substring throws; values are split at the
+                // A line without '=' is skipped; values are split at the
                 // first '=' only.
                 int pos = s.IndexOf('=');
+                if (pos < 0) continue;
                 String token = s.Substring(0, pos);
                 String value = s.Substring(pos + 1);
 
