@@ -335,10 +335,9 @@ public class SkillManager : Singleton<SkillManager>
 		SkillList skillData = new SkillList();
 		skillData.triggerCard = battleCard;
 		skillData.skillID = skillID;
-		// This stores a reference to the shared target list, not a copy. The next FindAreaTarget
-		// clears it, so every entry added in one SetFindAreaTarget pass ends up pointing at the
-		// last skill's targets.
-		skillData.battleCardList = targetBattleCardList;
+		// This stores a copy of the target list, so the next FindAreaTarget does not change the
+		// targets recorded for this skill.
+		skillData.battleCardList = new List<BattleCard>(targetBattleCardList);
         _skillList.Add(skillData);
 	}
 
@@ -350,8 +349,8 @@ public class SkillManager : Singleton<SkillManager>
 	}
 
 	/// <summary>
-	/// Applies every recorded skill to its stored targets. Because each entry's list is the shared
-	/// target list, the targets are those of the most recent FindAreaTarget call.
+	/// Applies every recorded skill to its stored targets. Each entry keeps its own copy of the
+	/// targets found for that skill.
 	/// </summary>
 	public void SetSkillTargetBattleCardStatusInfo()
 	{
