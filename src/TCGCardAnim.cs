@@ -61,9 +61,10 @@ public class TCGCardAnim : MonoBehaviour
 		// delay has cleared.
 		if( this.mIsAnimDelay == true )
 		{
-			if (this.mPlayCardTurn.IsHideCard() == false)
+			if (this.mPlayCardTurn.IsHideCard() == false && ( this.mIsHitDelay == false || this.mEnemyCardTurn.IsHideCard() == false ))
 			{
 				this.mIsAnimDelay = false;
+				this.mIsHitDelay = false;
 				PlayAnim( "attack01", false );
 				SingletonMonoBehaviour<TCGManager>.Instance.PlayTargetFX( SingletonMonoBehaviour<TCGManager>.Instance.mTargetPlayCard, SingletonMonoBehaviour<TCGManager>.Instance.mTargetPlayCard.texture, SingletonMonoBehaviour<TCGManager>.Instance.mTargetEnemyCard.texture );
 			}
