@@ -821,12 +821,12 @@ public class TCGDeckManager : SingletonMonoBehaviour<TCGDeckManager>
 				}
 				else if (lineType == TCGDeckManager.eLineType.ATT)
 				{
-					if (card.GetHP() < current.GetValue())
+					if (card.GetValue() < current.GetValue())
 					{
 						card = current;
 					}
 				}
-				else if (card.GetHP() < current.GetValue())
+				else if (card.GetValue() < current.GetValue())
 				{
 					card = current;
 				}
