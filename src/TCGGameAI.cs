@@ -176,7 +176,8 @@ public class TCGGameAI : SingletonMonoBehaviour<TCGGameAI> {
 		for( int i = 0; i < _Enemy.m_List.Count; i++ ) {
 			// Cards summoned this turn carry tempSatate = true and are skipped, and the cost must
 			// fit the deck's current bIgnis.
-			if( ( _Enemy.m_List[i].tempSatate == false ) && 
+			if( ( _Enemy.m_List[i].IsNotUsed() == false ) && 
+			    ( _Enemy.m_List[i].tempSatate == false ) && 
 			    ( Util.ByteToBool( _Enemy.m_List[i].GetTypeData().is_attack ) == true ) && 
 			    ( _Enemy.m_List[i].GetCost() <= _Enemy.bIgnis ) ) {
 				for( int j = 0; j < _Target.m_List.Count; j++ ) {
