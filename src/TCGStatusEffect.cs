@@ -303,6 +303,10 @@ public class TCGStatusEffect : MonoBehaviour
 	{
 		if (status.attackType == TCGStatusEffect.eStatusAttackType.SKILL)
 		{
+			if (status.id == 0u)
+			{
+				return;
+			}
 			design.tbl_card_skill cardSkill = Singleton<DesignTable>.Instance.Data.CardSkillTable.table[status.id];
 			// Only the first skill effect in a sequence spawns an effect object, until
 			// mPreEffectName is cleared when the queue empties.
