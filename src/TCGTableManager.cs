@@ -231,7 +231,7 @@ public class TCGTableManager : SingletonMonoBehaviour<TCGTableManager>
 		case eTableState.FLY_CARD_TO_DEC_N_DEC_DOWN:
 			{
 				// FlyingCardDec keeps sending cards each frame until both decks are used up. The
-				// step ends when every player card reports it has finished moving.
+				// step ends when every card on both sides reports it has finished moving.
 				FlyingCardDec();
 				if( IsFlyCardEnd() )
 				{
@@ -1414,13 +1414,19 @@ public class TCGTableManager : SingletonMonoBehaviour<TCGTableManager>
 		for( int i = 0; i < SingletonMonoBehaviour<TCGDeckManager>.Instance.m_PlayerCardDeck.list_battlecard.Count; i++ )
 		{
 			TCGCardFly ttt = SingletonMonoBehaviour<TCGDeckManager>.Instance.m_PlayerCardDeck.list_battlecard[i].dio.GetComponent<TCGCardFly>();
-			// Only the player deck is counted. Enemy cards that are still flying do not hold the
-			// step back.
+			// Both decks are counted, so enemy cards that are still flying hold the step back.
+			if( ttt.IsMovingEnd( m_TableState ) )
+				t_ifFlyCardCount++;
+		}
+		for( int i = 0; i < SingletonMonoBehaviour<TCGDeckManager>.Instance.m_EnemyCardDeck.list_battlecard.Count; i++ )
+		{
+			TCGCardFly ttt = SingletonMonoBehaviour<TCGDeckManager>.Instance.m_EnemyCardDeck.list_battlecard[i].dio.GetComponent<TCGCardFly>();
 			if( ttt.IsMovingEnd( m_TableState ) )
 				t_ifFlyCardCount++;
 		}
 
-		if( SingletonMonoBehaviour<TCGDeckManager>.Instance.m_PlayerCardDeck.list_battlecard.Count == t_ifFlyCardCount )
+		if( SingletonMonoBehaviour<TCGDeckManager>.Instance.m_PlayerCardDeck.list_battlecard.Count
+			+ SingletonMonoBehaviour<TCGDeckManager>.Instance.m_EnemyCardDeck.list_battlecard.Count == t_ifFlyCardCount )
 			return true;
 		return false;
 	}
