@@ -222,6 +222,7 @@ public class TCGTouch : SingletonMonoBehaviour<TCGTouch>
 				}
 				else
 				{
+					detailTimer = 0;
 					TCGManager.Instance.CloseCardDetailInfo();
 				}
 				
