@@ -99,9 +99,9 @@ public class TCGTouchCursor : MonoBehaviour {
 		if( obj != null )
 		{
 			Camera cam = NGUITools.FindCameraForLayer(obj.layer);
-			// The card's screen point from its NGUI camera is passed through this object's camera
-			// as a viewport point, so the start is in the same space as m_vec2End.
-			Vector2 _screenPos = new Vector2(camera.ViewportToWorldPoint(cam.WorldToScreenPoint(obj.transform.position)).x, camera.ViewportToWorldPoint(cam.WorldToScreenPoint(obj.transform.position)).y);
+			// The card's screen point from its NGUI camera is kept in screen pixels,
+			// so the start is in the same space as m_vec2End.
+			Vector2 _screenPos = new Vector2(cam.WorldToScreenPoint(obj.transform.position).x, cam.WorldToScreenPoint(obj.transform.position).y);
 			
 			m_drawFlag = true;
 			m_vec2Start.x = _screenPos.x;
