@@ -32,7 +32,8 @@ public class TestBuy : MonoBehaviour
 		y = 50f;
 		if (GUI.Button(new Rect(x, y, 200f, 100f), "BuyItem"))			StoreInventory.BuyItem(TestStoreAsset.cp_6.ItemId);
 
-		GUI.Label (new Rect(x, y + 200f, 600f, 600f), eventHandler.resultData);
+		if (eventHandler != null)
+			GUI.Label (new Rect(x, y + 200f, 600f, 600f), eventHandler.resultData);
 	}
 
 }
