@@ -272,9 +272,8 @@ public class TutorialMessage : MonoBehaviour
 				break;
 			case eTutorialMessageState.END_TUTORIAL:
 				{
-
+					return;
 				}
-				break;
 		}
 
 		// Runs before the increment, so the current step's child is hidden and the next one is
