@@ -179,6 +179,10 @@ public class UIDraggableLoadingPanel : UIScrollView
 		this.Reset();
 		this.onChangeIndex = _changeIndex;
 		this.templateIndex = _dataCount;
+		for (int k = 0; k < _dataCount; k++)
+		{
+			this.rowDict.Add(k, k);
+		}
 		this.SetTemplate(_dataCount, null);
 		this.rowList.Clear();
 		if (this.arrangement == UIDraggableLoadingPanel.EArrangement.Vertical)
@@ -310,7 +314,7 @@ public class UIDraggableLoadingPanel : UIScrollView
 		}
 		else
 		{
-			SpringPanel.Begin(this.mScroll.gameObject, this.mTrans.localPosition + vector + new Vector3(this.cellWidth * (float)_SetMoveIndex, 0f, 0f), 1000f, new SpringPanel.OnFinished(this.OnFinishMove));
+			SpringPanel.Begin(this.mScroll.gameObject, this.mTrans.localPosition + vector + new Vector3(-this.cellWidth * (float)_SetMoveIndex, 0f, 0f), 1000f, new SpringPanel.OnFinished(this.OnFinishMove));
 		}
 	}
 
@@ -737,6 +741,7 @@ public class UIDraggableLoadingPanel : UIScrollView
 				t2.localPosition = pos2;
 				t2.name = string.Format("item index:{0}", this.rowList[j].listDataIndex);
 			}
+			this.OnRemoveFinish();
 		}
 	}
 
@@ -804,7 +809,7 @@ public class UIDraggableLoadingPanel : UIScrollView
 		{
 			UnityEngine.Object.DestroyImmediate(_removeItem.go);
 		}
-		else if (_removeItem == beforeTail || this.tailItem.listDataIndex >= this.templateIndex - 1)
+		else if ((_removeItem == beforeTail && this.headItem.listDataIndex > 0) || this.tailItem.listDataIndex >= this.templateIndex - 1)
 		{
 			this.headItem.preItem = _removeItem;
 			_removeItem.nextItem = this.headItem;
