@@ -39,9 +39,9 @@ public class LeagueMatchInfo : MonoBehaviour
         if (FacebookHelper.IsLoggedIn())
         {
             string fBImageURL = LeagueRanking.GetFacebookURL(rankingInfo.rankingData.cid);
-            // Loads the photo only when a cid exists and no texture is shown yet, returning early
-            // to keep it; otherwise the shown texture is cleared.
-            if (!string.IsNullOrEmpty(rankingInfo.rankingData.cid) && profileTexture.mainTexture == null)
+            // Loads the photo whenever a cid exists, returning early to keep it; otherwise the
+            // shown texture is cleared.
+            if (!string.IsNullOrEmpty(rankingInfo.rankingData.cid))
             {
                 profileTexture.gameObject.GetComponent<LoadTextureFromURL>().LoadTexture(fBImageURL);
                 return;

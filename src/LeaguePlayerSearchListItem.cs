@@ -27,9 +27,8 @@ public class LeaguePlayerSearchListItem : cUIScrollLoadingListBase
 		
 		string url = LeagueRanking.GetFacebookURL(info.fid);
 		
-		// The avatar is loaded only when the row has none. In every other case it is cleared,
-		// including when a recycled row already shows a texture.
-		if (!string.IsNullOrEmpty(url) && TextureFacebookIcon.mainTexture == null)
+		// The avatar is loaded whenever there is an address; otherwise it is cleared.
+		if (!string.IsNullOrEmpty(url))
 		{
 			TextureFacebookIcon.GetComponent<LoadTextureFromURL>().LoadTexture(url);
 		}
