@@ -243,6 +243,22 @@ public class BattleTests
 	}
 
 	[Fact]
+	public void AHealRestoresLostHpUpToTheCardsHpAndNeverADeadCard()
+	{
+		Table(new uint[] { 1005 }, new uint[] { 2001, 2002 });
+		BattleCard bandit = Find(TCGDeckManager.Instance.m_pENEMY_DECK, 2002);
+
+		bandit.DecreaseHP(4);
+		bandit.IncreaseHP(3);
+		Assert.Equal(6u - 4u + 3u, bandit.GetHP());
+		bandit.IncreaseHP(3);
+		Assert.Equal(6u, bandit.GetHP());
+		bandit.DecreaseHP(6);
+		bandit.IncreaseHP(3);
+		Assert.True(bandit.IsDead());
+	}
+
+	[Fact]
 	public void SkillHitsItsArea()
 	{
 		TCGManager tcg = Table(new uint[] { 1002 }, new uint[] { 1001, 2002, 2003 });

@@ -30,8 +30,12 @@ public class LogFileWriterTests
 				Thread.Sleep(10);
 				text = ReadShared(path);
 			}
-			writer.Dispose();
 			Assert.Matches(@"^\d{4}-\d\d-\d\dT\d\d:\d\d:\d\d \| \d+ +\| Warning \| decksaved\r?\n$", text);
+
+			// A line still queued when the writer is disposed is written before the file closes.
+			writer.WriteLine(ELogType.Warning, "closing");
+			writer.Dispose();
+			Assert.EndsWith("| closing", ReadShared(path).TrimEnd());
 		}
 		finally
 		{

@@ -118,6 +118,23 @@ public class MenuTests
 	}
 
 	[Fact]
+	public void TheMessageTutorialClosesAfterItsLastStepEvenWhenTapped()
+	{
+		BootWithSound();
+		Option.Instance.Load();
+		GameObject panel = Child(Menu(), "Panel_TutorialMessage");
+		panel.SetActive(true);
+		TutorialMessage message = panel.AddComponent<TutorialMessage>();
+		EngineLoop.RunFrame();
+		message.m_state = TutorialMessage.eTutorialMessageState.END_TUTORIAL;
+		message.useTouchSprite = true;
+
+		message.NextMessageState();
+		Assert.Equal(TutorialMessage.eTutorialMessageState.END_TUTORIAL, message.m_state);
+		Assert.True(GameFixture.RunUntil(() => Option.Instance.m_isPlayedTutorialMessage, 20f));
+	}
+
+	[Fact]
 	public void TheBgmChosenByIdPlaysAndAnotherReplacesIt()
 	{
 		BootWithSound();
