@@ -87,7 +87,6 @@ public class BattleCard
     public GameObject texture { get { return m_RootBattleCard; } }
     public GameObject m_gameObject { get { return m_RootBattleCard; } }
     public GameObject cardTransform { get { return m_RootBattleCard; } }
-    public GameObject dio { get { return m_RootBattleCard; } }
     public GameObject Shadow { get { return m_RootBattleCard; } }
     public GameObject statusEffect { get { return m_RootBattleCard; } }
     public GameObject goCardUI { get { return m_ResultCardPrefab; } }

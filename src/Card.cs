@@ -27,7 +27,6 @@ public class Card
     {
         get { return CardData.card_id; }
     }
-    public account.tbl_card dir { get { return CardData; } }
     public account.tbl_card _Card { get { return CardData; } }
     public account.tbl_card m_card { get { return CardData; } }
     public account.tbl_card status { get { return CardData; } }

@@ -289,7 +289,7 @@ public class DeckTable : MonoBehaviour
 		widgetCard.transform.parent	= deckCards.transform;
 		// The widget is named by inventory id. DelCardDeck and OnClickListCard find the card
 		// through this name.
-		widgetCard.name				= card.dir.card_inventory_id.ToString(); ;
+		widgetCard.name				= card.CardData.card_inventory_id.ToString(); ;
 		widgetCard.transform.localPosition = Vector3.zero;
 		widgetCard.transform.localScale = Vector3.one;
 		widgetCard.SetActive(true);
@@ -322,7 +322,7 @@ public class DeckTable : MonoBehaviour
 	/// </summary>
 	public void AddCardDeck(Card card, bool bSubMoveStartDeckScene)
 	{
-		if(CardDeckManager.Instance.m_cmStartCard.HasCard(card.dir.card_inventory_id))	{ return; }
+		if(CardDeckManager.Instance.m_cmStartCard.HasCard(card.CardData.card_inventory_id))	{ return; }
 
 		//Start에 넣으려는 카드가 있고 && 넣어서 
 		if( card != null && !CardDeckManager.Instance.m_cmStartCard.IsStartFull(card) && CardDeckManager.Instance.m_cmStartCard.GetStartCount() < 6 )
@@ -360,7 +360,7 @@ public class DeckTable : MonoBehaviour
 				//카드 위젯 프리팹 만들기
 				GameObject widgetCard		= Instantiate( Util.FindChildObject( transform.parent.gameObject, "Card_Widget" ) ) as GameObject;
 				widgetCard.transform.parent	= deckCards.transform;
-				widgetCard.name				= card.dir.card_inventory_id.ToString();
+				widgetCard.name				= card.CardData.card_inventory_id.ToString();
 				widgetCard.transform.localPosition = Vector3.zero;
 				widgetCard.transform.localScale = Vector3.one;
 				widgetCard.SetActive(true);
@@ -387,7 +387,7 @@ public class DeckTable : MonoBehaviour
 				//카드 위젯 프리팹 만들기
 				GameObject widgetCard		= Instantiate( Util.FindChildObject( transform.parent.gameObject, "Card_Widget" ) ) as GameObject;
 				widgetCard.transform.parent	= deckCards.transform;
-				widgetCard.name				= card.dir.card_inventory_id.ToString();
+				widgetCard.name				= card.CardData.card_inventory_id.ToString();
 				widgetCard.transform.localPosition = Vector3.zero;
 				widgetCard.transform.localScale = Vector3.one;
 				widgetCard.SetActive(true);
@@ -409,10 +409,10 @@ public class DeckTable : MonoBehaviour
 		if(card != null)
 		{
 			//Start와 sub 에서 지워준다
-			if( CardDeckManager.Instance.m_cmStartCard.RemoveCard(card.dir.card_inventory_id) )
+			if( CardDeckManager.Instance.m_cmStartCard.RemoveCard(card.CardData.card_inventory_id) )
 			{
 				//지울 카드 찾기
-				GameObject destroyCardWidget = Util.FindChildObject( this.gameObject, card.dir.card_inventory_id.ToString() );
+				GameObject destroyCardWidget = Util.FindChildObject( this.gameObject, card.CardData.card_inventory_id.ToString() );
 
 				//그 위젯의 부모
 				GameObject destroyCard = destroyCardWidget.transform.parent.gameObject;
@@ -551,17 +551,17 @@ public class DeckTable : MonoBehaviour
 	/// </summary>
 	private bool HasDeck(Card card)
 	{
-		if (CardDeckManager.Instance.m_cmStartCard.HasCard(card.dir.card_inventory_id))
+		if (CardDeckManager.Instance.m_cmStartCard.HasCard(card.CardData.card_inventory_id))
 		{
 			return true;
 		}
 
-		if (card.dir.card_deck_id == 0)
+		if (card.CardData.card_deck_id == 0)
 		{
 			return false;
 		}
 
-		if (CardDeckManager.Instance.m_cmStartCard.m_cmDeckInfo.m_last_used_deck_id == card.dir.card_deck_id)
+		if (CardDeckManager.Instance.m_cmStartCard.m_cmDeckInfo.m_last_used_deck_id == card.CardData.card_deck_id)
 		{
 			return false;
 		}
@@ -622,7 +622,7 @@ public class DeckTable : MonoBehaviour
 		{
 			if (!CardDeckManager.Instance.m_cmStartCard.IsSubFull())
 			{
-				m_lCurrentUID = card.dir.card_inventory_id;
+				m_lCurrentUID = card.CardData.card_inventory_id;
 				m_bIsMoveCard = true;
 				m_bIsBaseEscape = false;
 				SetTweenPosition(new Vector3(transform.localPosition.x, transform.localPosition.y, transform.localPosition.z), m_obSubTable.transform.localPosition);
@@ -634,7 +634,7 @@ public class DeckTable : MonoBehaviour
 			}
 		}
 
-		m_lCurrentUID = card.dir.card_inventory_id;
+		m_lCurrentUID = card.CardData.card_inventory_id;
 		m_bIsMoveCard = true;
 		m_bIsBaseEscape = false;
 

@@ -173,7 +173,7 @@ public class DesignTable : Singleton<DesignTable>
     {
         var tempTable = (Object)null;
 
-        String path = UtilFile.PathForDocumentsFile("CacheTable_" + DontDestroy<SendPacket>.Instance.dia + "/");
+        String path = UtilFile.PathForDocumentsFile("CacheTable_" + DontDestroy<SendPacket>.Instance.CurrentServerType + "/");
         path = Util.StringFormat("{0}{1}", path, tableName);
 
         FileStream file = new FileStream(path, FileMode.Open, FileAccess.Read);
@@ -230,7 +230,7 @@ public class DesignTable : Singleton<DesignTable>
     
     private void SaveData(String tableName, Object table)
     {
-        String path = UtilFile.PathForDocumentsFile("CacheTable_" + DontDestroy<SendPacket>.Instance.dia + "/");
+        String path = UtilFile.PathForDocumentsFile("CacheTable_" + DontDestroy<SendPacket>.Instance.CurrentServerType + "/");
         path = Util.StringFormat("{0}{1}", path, tableName);
 
         FileStream file = new FileStream(path, FileMode.Create, FileAccess.Write);

@@ -21,7 +21,6 @@ public class FileCache : MonoBehaviour
 		set { m_done = value; }
 	}
 
-	public float dig { get { return m_progress; } }
 
 	public float progress
 	{
@@ -35,7 +34,6 @@ public class FileCache : MonoBehaviour
 		set { m_assetBundle = value; }
 	}
 
-	public string ࡒ { get { return m_error; } }
 
 	public string error
 	{

@@ -20,8 +20,6 @@ public class Patch : SingletonMonoBehaviour<Patch>
 		}
 	}
 
-	public static string ࢣ { get { return patchURL; } }
-
 	public int maxStep
 	{
 		get

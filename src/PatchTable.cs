@@ -31,7 +31,7 @@ public class PatchTable : SingletonMonoBehaviour<PatchTable> {
     protected override void OnStart() {
         // The cache folder and version file are both keyed by the dia value, so each value keeps
         // its own table cache.
-        string text = UtilFile.PathForDocumentsFile("CacheTable_" + DontDestroy<SendPacket>.Ins.dia + "/");
+        string text = UtilFile.PathForDocumentsFile("CacheTable_" + DontDestroy<SendPacket>.Ins.CurrentServerType + "/");
         if (!Directory.Exists(text)) {
             Directory.CreateDirectory(text);
         }
@@ -119,7 +119,7 @@ public class PatchTable : SingletonMonoBehaviour<PatchTable> {
     }
 
     private void SaveTableVersion() {
-        string path = UtilFile.PathForDocumentsFile("TableVersion_" + DontDestroy<SendPacket>.Ins.dia);
+        string path = UtilFile.PathForDocumentsFile("TableVersion_" + DontDestroy<SendPacket>.Ins.CurrentServerType);
         System.IO.Stream serializationStream = new FileStream(path, FileMode.Create, FileAccess.Write);
         BinaryWriter writer = new BinaryWriter(serializationStream);
         // File layout: an int count, then a name string and uint version for each table;
@@ -134,7 +134,7 @@ public class PatchTable : SingletonMonoBehaviour<PatchTable> {
     }
 
     private void LoadTableVersion() {
-        string path = UtilFile.PathForDocumentsFile("TableVersion_" + DontDestroy<SendPacket>.Ins.dia);
+        string path = UtilFile.PathForDocumentsFile("TableVersion_" + DontDestroy<SendPacket>.Ins.CurrentServerType);
         if (UtilFile.Exists(path)) {
             System.IO.Stream serializationStream = new FileStream(path, FileMode.Open, FileAccess.Read);
             BinaryReader reader = new BinaryReader(serializationStream);

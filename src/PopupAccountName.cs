@@ -26,9 +26,9 @@ public class PopupAccountName : MonoBehaviour
         if (!string.IsNullOrEmpty(_name))
         {
             // Stores the request data before sending; both calls reuse the login fields already
-            // held in SendPacket.dic.
-            SendPacket.Instance.SetReqCreateAccountData(SendPacket.Instance.dic.login_type, SendPacket.Instance.dic.login_id, SendPacket.Instance.dic.login_os_type, _name);
-            SendPacket.Instance.ReqCreateAccount(SendPacket.Instance.dic.login_type, SendPacket.Instance.dic.login_id, SendPacket.Instance.dic.login_os_type, _name, push_id, GameObject.Find("Panel_Title").GetComponent<Title>().OnResLogin);
+            // held in SendPacket.LoginSaveData.
+            SendPacket.Instance.SetReqCreateAccountData(SendPacket.Instance.LoginSaveData.login_type, SendPacket.Instance.LoginSaveData.login_id, SendPacket.Instance.LoginSaveData.login_os_type, _name);
+            SendPacket.Instance.ReqCreateAccount(SendPacket.Instance.LoginSaveData.login_type, SendPacket.Instance.LoginSaveData.login_id, SendPacket.Instance.LoginSaveData.login_os_type, _name, push_id, GameObject.Find("Panel_Title").GetComponent<Title>().OnResLogin);
         }
     }
 }

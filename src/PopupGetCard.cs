@@ -105,7 +105,7 @@ public class PopupGetCard : MonoBehaviour {
             Util.FindChildObject(m_cardItem, "Model").transform.localScale = Vector3.one * 640.0f;
 
         // The down effect shows only for cards whose dir.level is above 1.
-        if (card != null && card.dir.level > 1)
+        if (card != null && card.CardData.level > 1)
             m_downEffect.SetActive(true);
         else
             m_downEffect.SetActive(false);

@@ -588,7 +588,7 @@ public class PopupManager : DontDestroy<PopupManager>
 			
 			if(data2 != null)
 			{
-				description = Util.StringFormat("{0}\n(AccountName:{1})", data2.Text, DontDestroy<SendPacket>.Instance.dic.account_name);
+				description = Util.StringFormat("{0}\n(AccountName:{1})", data2.Text, DontDestroy<SendPacket>.Instance.LoginSaveData.account_name);
 			}
 		}
 		

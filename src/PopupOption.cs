@@ -25,19 +25,19 @@ public class PopupOption : MonoBehaviour {
 
 
         //@ Test 다른 로그인 방식이 추가되면 아래와 같이 한다.
-        if (DontDestroy<SendPacket>.Instance.dic.login_type == Common.EAccountLoginType.Guest)
+        if (DontDestroy<SendPacket>.Instance.LoginSaveData.login_type == Common.EAccountLoginType.Guest)
         {
             m_botton_facebook.SetActive(false);
             m_botton_facebook_undo.SetActive(true);
             m_botton_facebook_undo_apple.SetActive(false);
         }
-        else if (DontDestroy<SendPacket>.Instance.dic.login_type == Common.EAccountLoginType.Google)
+        else if (DontDestroy<SendPacket>.Instance.LoginSaveData.login_type == Common.EAccountLoginType.Google)
         {
             m_botton_facebook.SetActive(true);
             m_botton_facebook_undo.SetActive(false);
             m_botton_facebook_undo_apple.SetActive(false);
         }
-        else if (DontDestroy<SendPacket>.Instance.dic.login_type == Common.EAccountLoginType.Apple)
+        else if (DontDestroy<SendPacket>.Instance.LoginSaveData.login_type == Common.EAccountLoginType.Apple)
         {
             m_botton_facebook.SetActive(true);
             m_botton_facebook_undo.SetActive(false);
@@ -200,7 +200,7 @@ public class PopupOption : MonoBehaviour {
     /// </summary>
     public bool OnResGoogleLogin(object res)
     {
-        DontDestroy<SendPacket>.Instance.dic.login_type = Common.EAccountLoginType.Google;
+        DontDestroy<SendPacket>.Instance.LoginSaveData.login_type = Common.EAccountLoginType.Google;
         m_botton_facebook.SetActive(true);
         m_botton_facebook_undo.SetActive(false);
         string str0 = Singleton<DesignText>.Instance.GetText(81);
@@ -218,7 +218,7 @@ public class PopupOption : MonoBehaviour {
 
     public bool OnResAppleLogin(object res)
     {
-        DontDestroy<SendPacket>.Instance.dic.login_type = Common.EAccountLoginType.Apple;
+        DontDestroy<SendPacket>.Instance.LoginSaveData.login_type = Common.EAccountLoginType.Apple;
         m_botton_facebook.SetActive(true);
         m_botton_facebook_undo_apple.SetActive(false);
         string str0 = Singleton<DesignText>.Instance.GetText(84);

@@ -86,14 +86,12 @@ public class SendPacket : DontDestroy<SendPacket>
 		get { return _loginSaveData; }
 	}
 
-	public LoginSaveData dic { get { return _loginSaveData; } }
 
 	public ClientWeb services { get { return _ClientWeb; } }
 
 	/// <summary>
 	/// Keys the design-table cache per server type, like the login data.
 	/// </summary>
-	public ServerType dia { get { return CurrentServerType; } }
 
 	public string serverStatusUrl { get { return CurrentServerUrl + "ServerStatus.txt"; } }
 

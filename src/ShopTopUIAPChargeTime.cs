@@ -32,7 +32,7 @@ public class ShopTopUIAPChargeTime : MonoBehaviour {
         // only changes when those values are updated.
         TimeSpan timeSpan = Singleton<Global>.Ins.prevRefDiaChargeTime - Singleton<Global>.Ins.ShopOpenTime;
         int num = (int)timeSpan.TotalSeconds;
-        int num2 = (int)Singleton<Global>.Ins.AccountInfo.info.apx - num;
+        int num2 = (int)Singleton<Global>.Ins.AccountInfo.info.ap_remain_time - num;
         // Clamped so an overdue charge shows 00:00 instead of a negative time.
         if (num2 < 0) {
             num2 = 0;

@@ -412,8 +412,8 @@ public class TCGTableManager : SingletonMonoBehaviour<TCGTableManager>
 				// The same index sets the start height, so each card leaves from where FlyCard
 				// stacked it.
 				int t_iIndex = SingletonMonoBehaviour<TCGDeckManager>.Instance.m_PlayerCardDeck.list_battlecard.Count - (m_iPlayerCheckFlyingCardDecNumber+1);
-                Transform m_EndTransform = SingletonMonoBehaviour<TCGDeckManager>.Instance.m_PlayerCardDeck.list_battlecard[t_iIndex].dio.transform.parent.FindChild("Dec_Card_position");
-				TCGCardFly ttt = SingletonMonoBehaviour<TCGDeckManager>.Instance.m_PlayerCardDeck.list_battlecard[t_iIndex].dio.transform.GetComponent<TCGCardFly>();
+                Transform m_EndTransform = SingletonMonoBehaviour<TCGDeckManager>.Instance.m_PlayerCardDeck.list_battlecard[t_iIndex].RootBattleCard.transform.parent.FindChild("Dec_Card_position");
+				TCGCardFly ttt = SingletonMonoBehaviour<TCGDeckManager>.Instance.m_PlayerCardDeck.list_battlecard[t_iIndex].RootBattleCard.transform.GetComponent<TCGCardFly>();
 				// Starts at the stacked end point, lowered by 0.01 per index to match FlyCard, and
 				// ends on the block's own Dec_Card_position over 1.5 seconds.
 				ttt.SetFX(m_PlayerCardEndTransform, m_EndTransform,
@@ -424,8 +424,8 @@ public class TCGTableManager : SingletonMonoBehaviour<TCGTableManager>
 			if (SingletonMonoBehaviour<TCGDeckManager>.Instance.m_EnemyCardDeck.list_battlecard.Count > m_iEnemyCheckFlyingCardDecNumber)
             {
 				int t_iIndex = SingletonMonoBehaviour<TCGDeckManager>.Instance.m_EnemyCardDeck.list_battlecard.Count - (m_iEnemyCheckFlyingCardDecNumber+1);
-				Transform m_EndTransform = SingletonMonoBehaviour<TCGDeckManager>.Instance.m_EnemyCardDeck.list_battlecard[t_iIndex].dio.transform.parent.FindChild("Dec_Card_position");
-				TCGCardFly ttt = SingletonMonoBehaviour<TCGDeckManager>.Instance.m_EnemyCardDeck.list_battlecard[t_iIndex].dio.transform.GetComponent<TCGCardFly>();
+				Transform m_EndTransform = SingletonMonoBehaviour<TCGDeckManager>.Instance.m_EnemyCardDeck.list_battlecard[t_iIndex].RootBattleCard.transform.parent.FindChild("Dec_Card_position");
+				TCGCardFly ttt = SingletonMonoBehaviour<TCGDeckManager>.Instance.m_EnemyCardDeck.list_battlecard[t_iIndex].RootBattleCard.transform.GetComponent<TCGCardFly>();
 				ttt.SetFX(m_EnemyCardEndTransform, m_EndTransform,
 					new Vector3(m_EnemyCardEndTransform.position.x, m_EnemyCardEndTransform.position.y - (t_iIndex * 0.01f), m_EnemyCardEndTransform.position.z), m_EnemyCardEndTransform.eulerAngles,
 					m_EndTransform.position, m_EndTransform.eulerAngles, 1.5f, 0.0f, m_TableState, false);
@@ -957,7 +957,7 @@ public class TCGTableManager : SingletonMonoBehaviour<TCGTableManager>
 		// include it.
 		GetCardBlock( p_Card, true );
 		// カードオブジェクトを消す
-		Destroy(p_Card.dio);
+		Destroy(p_Card.RootBattleCard);
 		p_Card = null;
 		//カードのブロックを消す
 		Destroy(p_CardBlockObject);
@@ -1101,14 +1101,14 @@ public class TCGTableManager : SingletonMonoBehaviour<TCGTableManager>
             // Activates every card object of the side's deck before FlyCard starts moving them.
             for (int i = 0; i < SingletonMonoBehaviour<TCGDeckManager>.Instance.m_PlayerCardDeck.list_battlecard.Count; i++)
             {
-                SingletonMonoBehaviour<TCGDeckManager>.Instance.m_PlayerCardDeck.list_battlecard[i].dio.SetActive(true);
+                SingletonMonoBehaviour<TCGDeckManager>.Instance.m_PlayerCardDeck.list_battlecard[i].RootBattleCard.SetActive(true);
             }
         }
         else
         {
             for (int i = 0; i < SingletonMonoBehaviour<TCGDeckManager>.Instance.m_EnemyCardDeck.list_battlecard.Count; i++)
             {
-                SingletonMonoBehaviour<TCGDeckManager>.Instance.m_EnemyCardDeck.list_battlecard[i].dio.SetActive(true);
+                SingletonMonoBehaviour<TCGDeckManager>.Instance.m_EnemyCardDeck.list_battlecard[i].RootBattleCard.SetActive(true);
             }
         }
     }
@@ -1117,7 +1117,7 @@ public class TCGTableManager : SingletonMonoBehaviour<TCGTableManager>
     {
         for (int i = 0; i < SingletonMonoBehaviour<TCGDeckManager>.Instance.m_PlayerCardDeck.list_battlecard.Count; i++)
         {
-			TCGCardFly ttt = SingletonMonoBehaviour<TCGDeckManager>.Instance.m_PlayerCardDeck.list_battlecard[i].dio.transform.GetComponent<TCGCardFly>();
+			TCGCardFly ttt = SingletonMonoBehaviour<TCGDeckManager>.Instance.m_PlayerCardDeck.list_battlecard[i].RootBattleCard.transform.GetComponent<TCGCardFly>();
 			// Each card is lowered by 0.01 per deck index at both ends, so the cards form a stack
 			// and do not overlap in depth order. The flight lasts 1 second.
 			ttt.SetFX( m_PlayerCardStartTransform, m_PlayerCardEndTransform,
@@ -1127,7 +1127,7 @@ public class TCGTableManager : SingletonMonoBehaviour<TCGTableManager>
 
 		for( int i = 0; i < SingletonMonoBehaviour<TCGDeckManager>.Instance.m_EnemyCardDeck.list_battlecard.Count; i++ )
         {
-			TCGCardFly ttt = SingletonMonoBehaviour<TCGDeckManager>.Instance.m_EnemyCardDeck.list_battlecard[i].dio.transform.GetComponent<TCGCardFly>();
+			TCGCardFly ttt = SingletonMonoBehaviour<TCGDeckManager>.Instance.m_EnemyCardDeck.list_battlecard[i].RootBattleCard.transform.GetComponent<TCGCardFly>();
 			ttt.SetFX( m_EnemyCardStartTransform, m_EnemyCardEndTransform,
 				new Vector3(m_EnemyCardStartTransform.position.x,  m_EnemyCardStartTransform.position.y - i * 0.01f, m_EnemyCardStartTransform.position.z), m_EnemyCardStartTransform.eulerAngles,
 				new Vector3(m_EnemyCardEndTransform.position.x,  m_EnemyCardEndTransform.position.y - i * 0.01f, m_EnemyCardEndTransform.position.z), m_EnemyCardEndTransform.eulerAngles, 1f, 0, m_TableState, true );
@@ -1413,14 +1413,14 @@ public class TCGTableManager : SingletonMonoBehaviour<TCGTableManager>
 		int t_ifFlyCardCount = 0;
 		for( int i = 0; i < SingletonMonoBehaviour<TCGDeckManager>.Instance.m_PlayerCardDeck.list_battlecard.Count; i++ )
 		{
-			TCGCardFly ttt = SingletonMonoBehaviour<TCGDeckManager>.Instance.m_PlayerCardDeck.list_battlecard[i].dio.GetComponent<TCGCardFly>();
+			TCGCardFly ttt = SingletonMonoBehaviour<TCGDeckManager>.Instance.m_PlayerCardDeck.list_battlecard[i].RootBattleCard.GetComponent<TCGCardFly>();
 			// Both decks are counted, so enemy cards that are still flying hold the step back.
 			if( ttt.IsMovingEnd( m_TableState ) )
 				t_ifFlyCardCount++;
 		}
 		for( int i = 0; i < SingletonMonoBehaviour<TCGDeckManager>.Instance.m_EnemyCardDeck.list_battlecard.Count; i++ )
 		{
-			TCGCardFly ttt = SingletonMonoBehaviour<TCGDeckManager>.Instance.m_EnemyCardDeck.list_battlecard[i].dio.GetComponent<TCGCardFly>();
+			TCGCardFly ttt = SingletonMonoBehaviour<TCGDeckManager>.Instance.m_EnemyCardDeck.list_battlecard[i].RootBattleCard.GetComponent<TCGCardFly>();
 			if( ttt.IsMovingEnd( m_TableState ) )
 				t_ifFlyCardCount++;
 		}

@@ -103,7 +103,7 @@ public class Title : MonoBehaviour
 	{
 		// An empty or null account name means no account is stored here. In that case only Login
 		// and Guest are shown. Otherwise only Start is shown.
-		if (string.IsNullOrEmpty(SendPacket.Instance.dic.account_name))
+		if (string.IsNullOrEmpty(SendPacket.Instance.LoginSaveData.account_name))
 		{
 			Button_Start.SetActive(false);
 			Button_Login.gameObject.SetActive(true);
@@ -140,7 +140,7 @@ public class Title : MonoBehaviour
 			pushId = NativePlugin.Instance.GetPushId();
 		}
 
-		SendPacket.Instance.ReqLogin( SendPacket.Instance.dic.login_type, SendPacket.Instance.dic.login_id, SendPacket.Instance.dic.login_os_type, SendPacket.Instance.dic.account_serial_no, pushId, new ReceiveDelegate( OnResLogin ) );
+		SendPacket.Instance.ReqLogin( SendPacket.Instance.LoginSaveData.login_type, SendPacket.Instance.LoginSaveData.login_id, SendPacket.Instance.LoginSaveData.login_os_type, SendPacket.Instance.LoginSaveData.account_serial_no, pushId, new ReceiveDelegate( OnResLogin ) );
 	}
 	
 	/// <summary>
@@ -404,10 +404,10 @@ public class Title : MonoBehaviour
 		{		
 			// The Google login id is filled in only after authentication succeeds. Failure shows
 			// an error popup and sends no login.
-			SendPacket.Instance.dic.login_id = GPGSHelper.GetID();
+			SendPacket.Instance.LoginSaveData.login_id = GPGSHelper.GetID();
 			
 			var pushId = NativePlugin.Instance.GetPushId();
-			SendPacket.Instance.ReqLogin( SendPacket.Instance.dic.login_type, SendPacket.Instance.dic.login_id, SendPacket.Instance.dic.login_os_type, SendPacket.Instance.dic.account_serial_no, pushId, new ReceiveDelegate( OnResLogin ) );		
+			SendPacket.Instance.ReqLogin( SendPacket.Instance.LoginSaveData.login_type, SendPacket.Instance.LoginSaveData.login_id, SendPacket.Instance.LoginSaveData.login_os_type, SendPacket.Instance.LoginSaveData.account_serial_no, pushId, new ReceiveDelegate( OnResLogin ) );		
 		}
 		else
 		{

@@ -21,7 +21,7 @@ namespace Account_Res
         {
             // The message object comes from the context rather than being created here, so every
             // reply is written into whatever message the context hands out.
-            Api.Message msg = __context.ࡁ;
+            Api.Message msg = __context.m_Msg;
             // IDs run one apart from 20001 to 20058 in declaration order and must stay inside the
             // range given by GetFirstRmiID and GetLastRmiID; adding a reply means taking the next
             // free number and moving the upper bound if needed.
@@ -30,27 +30,27 @@ namespace Account_Res
             Account_Res.MyMarshaller.Write(msg, info);
             // Every method returns true after calling Send, so the return value never reports
             // whether sending succeeded.
-            ࡆ.Send(__context, msg);
+            Host.Send(__context, msg);
             return true;
         }
 
         public bool ResAccountError(Api.IRmiContext __context, Common.EErrorCode code)
         {
-            Api.Message msg = __context.ࡁ;
+            Api.Message msg = __context.m_Msg;
             const ushort __rmiID = 20002;
             Api.Marshaller.Write(msg, __rmiID);
             Account_Res.MyMarshaller.Write(msg, code);
-            ࡆ.Send(__context, msg);
+            Host.Send(__context, msg);
             return true;
         }
 
         public bool ResSessionTimeOut(Api.IRmiContext __context, Common.EErrorCode code)
         {
-            Api.Message msg = __context.ࡁ;
+            Api.Message msg = __context.m_Msg;
             const ushort __rmiID = 20003;
             Api.Marshaller.Write(msg, __rmiID);
             Account_Res.MyMarshaller.Write(msg, code);
-            ࡆ.Send(__context, msg);
+            Host.Send(__context, msg);
             return true;
         }
 
@@ -60,12 +60,12 @@ namespace Account_Res
         /// </summary>
         public bool ResSyncTime(Api.IRmiContext __context, DateTime dtCur)
         {
-            Api.Message msg = __context.ࡁ;
+            Api.Message msg = __context.m_Msg;
             const ushort __rmiID = 20004;
             Api.Marshaller.Write(msg, __rmiID);
             // Sends the server's current time so the client can line its clock up with it.
             Api.Marshaller.Write(msg, dtCur);
-            ࡆ.Send(__context, msg);
+            Host.Send(__context, msg);
             return true;
         }
         #endregion
@@ -77,11 +77,11 @@ namespace Account_Res
         /// </summary>
         public bool ResCardList(Api.IRmiContext __context, List<account.tbl_card> cardList)
         {
-            Api.Message msg = __context.ࡁ;
+            Api.Message msg = __context.m_Msg;
             const ushort __rmiID = 20005;
             Api.Marshaller.Write(msg, __rmiID);
             Account_Res.MyMarshaller.Write(msg, cardList);
-            ࡆ.Send(__context, msg);
+            Host.Send(__context, msg);
             return true;
         }
 
@@ -91,12 +91,12 @@ namespace Account_Res
         /// </summary>
         public bool ResUpgradeCard(Api.IRmiContext __context, account.tbl_card upgradeCard, Common.AccountInfo accountInfo)
         {
-            Api.Message msg = __context.ࡁ;
+            Api.Message msg = __context.m_Msg;
             const ushort __rmiID = 20006;
             Api.Marshaller.Write(msg, __rmiID);
             Account_Res.MyMarshaller.Write(msg, upgradeCard);
             Account_Res.MyMarshaller.Write(msg, accountInfo);
-            ࡆ.Send(__context, msg);
+            Host.Send(__context, msg);
             return true;
         }
         #endregion
@@ -104,42 +104,42 @@ namespace Account_Res
         #region CardDeck
         public bool ResCardDeckList(Api.IRmiContext __context, List<account.tbl_card_deck> deckList)
         {
-            Api.Message msg = __context.ࡁ;
+            Api.Message msg = __context.m_Msg;
             const ushort __rmiID = 20007;
             Api.Marshaller.Write(msg, __rmiID);
             Account_Res.MyMarshaller.Write(msg, deckList);
-            ࡆ.Send(__context, msg);
+            Host.Send(__context, msg);
             return true;
         }
 
         public bool ResSetLeaderCardDeck(Api.IRmiContext __context, Common.AccountInfo accountInfo)
         {
-            Api.Message msg = __context.ࡁ;
+            Api.Message msg = __context.m_Msg;
             const ushort __rmiID = 20008;
             Api.Marshaller.Write(msg, __rmiID);
             Account_Res.MyMarshaller.Write(msg, accountInfo);
-            ࡆ.Send(__context, msg);
+            Host.Send(__context, msg);
             return true;
         }
 
         public bool ResSetCardDeck(Api.IRmiContext __context, account.tbl_card_deck deck)
         {
-            Api.Message msg = __context.ࡁ;
+            Api.Message msg = __context.m_Msg;
             const ushort __rmiID = 20009;
             Api.Marshaller.Write(msg, __rmiID);
             Account_Res.MyMarshaller.Write(msg, deck);
-            ࡆ.Send(__context, msg);
+            Host.Send(__context, msg);
             return true;
         }
 
         public bool ResPurchaseCardDeck(Api.IRmiContext __context, account.tbl_card_deck deck, Common.AccountInfo accountInfo)
         {
-            Api.Message msg = __context.ࡁ;
+            Api.Message msg = __context.m_Msg;
             const ushort __rmiID = 20010;
             Api.Marshaller.Write(msg, __rmiID);
             Account_Res.MyMarshaller.Write(msg, deck);
             Account_Res.MyMarshaller.Write(msg, accountInfo);
-            ࡆ.Send(__context, msg);
+            Host.Send(__context, msg);
             return true;
         }
 
@@ -149,12 +149,12 @@ namespace Account_Res
         /// </summary>
         public bool ResCardBookMark(Api.IRmiContext __context, long sn, bool bisMark)
         {
-            Api.Message msg = __context.ࡁ;
+            Api.Message msg = __context.m_Msg;
             const ushort __rmiID = 20011;
             Api.Marshaller.Write(msg, __rmiID);
             Api.Marshaller.Write(msg, sn);
             Api.Marshaller.Write(msg, bisMark);
-            ࡆ.Send(__context, msg);
+            Host.Send(__context, msg);
             return true;
         }
 
@@ -164,12 +164,12 @@ namespace Account_Res
         /// </summary>
         public bool ResCardDeckBuffList(Api.IRmiContext __context, uint deckBuffPurchased, List<account.tbl_card_deck_buff> deckBuffList)
         {
-            Api.Message msg = __context.ࡁ;
+            Api.Message msg = __context.m_Msg;
             const ushort __rmiID = 20012;
             Api.Marshaller.Write(msg, __rmiID);
             Api.Marshaller.Write(msg, deckBuffPurchased);
             Account_Res.MyMarshaller.Write(msg, deckBuffList);
-            ࡆ.Send(__context, msg);
+            Host.Send(__context, msg);
             return true;
         }
 
@@ -179,22 +179,22 @@ namespace Account_Res
         /// </summary>
         public bool ResSetCardDeckBuff(Api.IRmiContext __context, account.tbl_card_deck deckBuff)
         {
-            Api.Message msg = __context.ࡁ;
+            Api.Message msg = __context.m_Msg;
             const ushort __rmiID = 20013;
             Api.Marshaller.Write(msg, __rmiID);
             Account_Res.MyMarshaller.Write(msg, deckBuff);
-            ࡆ.Send(__context, msg);
+            Host.Send(__context, msg);
             return true;
         }
 
 
         public bool ResCardError(Api.IRmiContext __context, Common.EErrorCode code)
         {
-            Api.Message msg = __context.ࡁ;
+            Api.Message msg = __context.m_Msg;
             const ushort __rmiID = 20014;
             Api.Marshaller.Write(msg, __rmiID);
             Account_Res.MyMarshaller.Write(msg, code);
-            ࡆ.Send(__context, msg);
+            Host.Send(__context, msg);
             return true;
         }
         #endregion
@@ -202,11 +202,11 @@ namespace Account_Res
         #region TCG
         public bool ResTcgPlay(Api.IRmiContext __context, Common.AccountInfo accountInfo)
         {
-            Api.Message msg = __context.ࡁ;
+            Api.Message msg = __context.m_Msg;
             const ushort __rmiID = 20015;
             Api.Marshaller.Write(msg, __rmiID);
             Account_Res.MyMarshaller.Write(msg, accountInfo);
-            ࡆ.Send(__context, msg);
+            Host.Send(__context, msg);
             return true;
         }
 
@@ -216,14 +216,14 @@ namespace Account_Res
         /// </summary>
         public bool ResStartTcgBattle(Api.IRmiContext __context, Common.EnemyInfo enemyInfo, Common.CardDeckInfo cardDeckInfo, Common.CardDeckInfo oppDeckInfo, Common.AccountInfo accountInfo)
         {
-            Api.Message msg = __context.ࡁ;
+            Api.Message msg = __context.m_Msg;
             const ushort __rmiID = 20016;
             Api.Marshaller.Write(msg, __rmiID);
             Account_Res.MyMarshaller.Write(msg, enemyInfo);
             Account_Res.MyMarshaller.Write(msg, cardDeckInfo);
             Account_Res.MyMarshaller.Write(msg, oppDeckInfo);
             Account_Res.MyMarshaller.Write(msg, accountInfo);
-            ࡆ.Send(__context, msg);
+            Host.Send(__context, msg);
             return true;
         }
 
@@ -233,23 +233,23 @@ namespace Account_Res
         /// </summary>
         public bool ResEndTcgBattle(Api.IRmiContext __context, byte isWin, game.tbl_match match, Common.AccountInfo accountInfo)
         {
-            Api.Message msg = __context.ࡁ;
+            Api.Message msg = __context.m_Msg;
             const ushort __rmiID = 20017;
             Api.Marshaller.Write(msg, __rmiID);
             Api.Marshaller.Write(msg, isWin);
             Account_Res.MyMarshaller.Write(msg, match);
             Account_Res.MyMarshaller.Write(msg, accountInfo);
-            ࡆ.Send(__context, msg);
+            Host.Send(__context, msg);
             return true;
         }
 
         public bool ResTcgBattleError(Api.IRmiContext __context, Common.EErrorCode code)
         {
-            Api.Message msg = __context.ࡁ;
+            Api.Message msg = __context.m_Msg;
             const ushort __rmiID = 20018;
             Api.Marshaller.Write(msg, __rmiID);
             Account_Res.MyMarshaller.Write(msg, code);
-            ࡆ.Send(__context, msg);
+            Host.Send(__context, msg);
             return true;
         }
         #endregion
@@ -257,21 +257,21 @@ namespace Account_Res
         #region GiftBox
         public bool ResGiftBoxCount(Api.IRmiContext __context, uint count)
         {
-            Api.Message msg = __context.ࡁ;
+            Api.Message msg = __context.m_Msg;
             const ushort __rmiID = 20019;
             Api.Marshaller.Write(msg, __rmiID);
             Api.Marshaller.Write(msg, count);
-            ࡆ.Send(__context, msg);
+            Host.Send(__context, msg);
             return true;
         }
 
         public bool ResGiftBoxList(Api.IRmiContext __context, List<account.tbl_gift_box> giftBoxList)
         {
-            Api.Message msg = __context.ࡁ;
+            Api.Message msg = __context.m_Msg;
             const ushort __rmiID = 20020;
             Api.Marshaller.Write(msg, __rmiID);
             Account_Res.MyMarshaller.Write(msg, giftBoxList);
-            ࡆ.Send(__context, msg);
+            Host.Send(__context, msg);
             return true;
         }
 
@@ -281,13 +281,13 @@ namespace Account_Res
         /// </summary>
         public bool ResRecvGiftBox(Api.IRmiContext __context, bool bisSuccess, List<account.tbl_gift_box> recvGiftBoxList, Common.AccountInfo accountInfo)
         {
-            Api.Message msg = __context.ࡁ;
+            Api.Message msg = __context.m_Msg;
             const ushort __rmiID = 20021;
             Api.Marshaller.Write(msg, __rmiID);
             Api.Marshaller.Write(msg, bisSuccess);
             Account_Res.MyMarshaller.Write(msg, recvGiftBoxList);
             Account_Res.MyMarshaller.Write(msg, accountInfo);
-            ࡆ.Send(__context, msg);
+            Host.Send(__context, msg);
             return true;
         }
 
@@ -297,23 +297,23 @@ namespace Account_Res
         /// </summary>
         public bool ResRecvTotalGiftBox(Api.IRmiContext __context, bool bisSuccess, List<account.tbl_gift_box> recvGiftBoxList, Common.AccountInfo accountInfo)
         {
-            Api.Message msg = __context.ࡁ;
+            Api.Message msg = __context.m_Msg;
             const ushort __rmiID = 20022;
             Api.Marshaller.Write(msg, __rmiID);
             Api.Marshaller.Write(msg, bisSuccess);
             Account_Res.MyMarshaller.Write(msg, recvGiftBoxList);
             Account_Res.MyMarshaller.Write(msg, accountInfo);
-            ࡆ.Send(__context, msg);
+            Host.Send(__context, msg);
             return true;
         }
 
         public bool ResGiftBoxError(Api.IRmiContext __context, Common.EErrorCode code)
         {
-            Api.Message msg = __context.ࡁ;
+            Api.Message msg = __context.m_Msg;
             const ushort __rmiID = 20023;
             Api.Marshaller.Write(msg, __rmiID);
             Account_Res.MyMarshaller.Write(msg, code);
-            ࡆ.Send(__context, msg);
+            Host.Send(__context, msg);
             return true;
         }
         #endregion
@@ -321,43 +321,43 @@ namespace Account_Res
         #region Stage
         public bool ResStoryList(Api.IRmiContext __context, List<account.tbl_story> storyList)
         {
-            Api.Message msg = __context.ࡁ;
+            Api.Message msg = __context.m_Msg;
             const ushort __rmiID = 20024;
             Api.Marshaller.Write(msg, __rmiID);
             Account_Res.MyMarshaller.Write(msg, storyList);
-            ࡆ.Send(__context, msg);
+            Host.Send(__context, msg);
             return true;
         }
 
         public bool ResMapList(Api.IRmiContext __context, List<account.tbl_map> mapList)
         {
-            Api.Message msg = __context.ࡁ;
+            Api.Message msg = __context.m_Msg;
             const ushort __rmiID = 20025;
             Api.Marshaller.Write(msg, __rmiID);
             Account_Res.MyMarshaller.Write(msg, mapList);
-            ࡆ.Send(__context, msg);
+            Host.Send(__context, msg);
             return true;
         }
 
         public bool ResStageList(Api.IRmiContext __context, List<account.tbl_stage> stageList)
         {
-            Api.Message msg = __context.ࡁ;
+            Api.Message msg = __context.m_Msg;
             const ushort __rmiID = 20026;
             Api.Marshaller.Write(msg, __rmiID);
             Account_Res.MyMarshaller.Write(msg, stageList);
-            ࡆ.Send(__context, msg);
+            Host.Send(__context, msg);
             return true;
         }
 
         public bool ResEnterStage(Api.IRmiContext __context, account.tbl_stage stage, Common.CardDeckInfo cardDeckInfo, Common.AccountInfo accountInfo)
         {
-            Api.Message msg = __context.ࡁ;
+            Api.Message msg = __context.m_Msg;
             const ushort __rmiID = 20027;
             Api.Marshaller.Write(msg, __rmiID);
             Account_Res.MyMarshaller.Write(msg, stage);
             Account_Res.MyMarshaller.Write(msg, cardDeckInfo);
             Account_Res.MyMarshaller.Write(msg, accountInfo);
-            ࡆ.Send(__context, msg);
+            Host.Send(__context, msg);
             return true;
         }
 
@@ -367,23 +367,23 @@ namespace Account_Res
         /// </summary>
         public bool ResCompleteStage(Api.IRmiContext __context, account.tbl_stage stage, List<Common.RewardPack> rewardPackList, Common.AccountInfo accountInfo)
         {
-            Api.Message msg = __context.ࡁ;
+            Api.Message msg = __context.m_Msg;
             const ushort __rmiID = 20028;
             Api.Marshaller.Write(msg, __rmiID);
             Account_Res.MyMarshaller.Write(msg, stage);
             Account_Res.MyMarshaller.Write(msg, rewardPackList);
             Account_Res.MyMarshaller.Write(msg, accountInfo);
-            ࡆ.Send(__context, msg);
+            Host.Send(__context, msg);
             return true;
         }
 
         public bool ResStagePlay(Api.IRmiContext __context, Common.AccountInfo accountInfo)
         {
-            Api.Message msg = __context.ࡁ;
+            Api.Message msg = __context.m_Msg;
             const ushort __rmiID = 20029;
             Api.Marshaller.Write(msg, __rmiID);
             Account_Res.MyMarshaller.Write(msg, accountInfo);
-            ࡆ.Send(__context, msg);
+            Host.Send(__context, msg);
             return true;
         }
 
@@ -393,33 +393,33 @@ namespace Account_Res
         /// </summary>
         public bool ResVigilanteCorps(Api.IRmiContext __context, List<account.tbl_vigilante_corps> vcHistory, account.tbl_vigilante_corps_check vcCheck)
         {
-            Api.Message msg = __context.ࡁ;
+            Api.Message msg = __context.m_Msg;
             const ushort __rmiID = 20030;
             Api.Marshaller.Write(msg, __rmiID);
             Account_Res.MyMarshaller.Write(msg, vcHistory);
             Account_Res.MyMarshaller.Write(msg, vcCheck);
-            ࡆ.Send(__context, msg);
+            Host.Send(__context, msg);
             return true;
         }
 
         public bool ResVigilanteCorpsCancel(Api.IRmiContext __context, List<account.tbl_vigilante_corps> vcHistory, account.tbl_vigilante_corps_check vcCheck)
         {
-            Api.Message msg = __context.ࡁ;
+            Api.Message msg = __context.m_Msg;
             const ushort __rmiID = 20031;
             Api.Marshaller.Write(msg, __rmiID);
             Account_Res.MyMarshaller.Write(msg, vcHistory);
             Account_Res.MyMarshaller.Write(msg, vcCheck);
-            ࡆ.Send(__context, msg);
+            Host.Send(__context, msg);
             return true;
         }
 
         public bool ResStageError(Api.IRmiContext __context, Common.EErrorCode code)
         {
-            Api.Message msg = __context.ࡁ;
+            Api.Message msg = __context.m_Msg;
             const ushort __rmiID = 20032;
             Api.Marshaller.Write(msg, __rmiID);
             Account_Res.MyMarshaller.Write(msg, code);
-            ࡆ.Send(__context, msg);
+            Host.Send(__context, msg);
             return true;
         }
         #endregion
@@ -427,21 +427,21 @@ namespace Account_Res
         #region Coupon
         public bool ResUseCoupon(Api.IRmiContext __context, List<Common.RewardPack> rewardPackList)
         {
-            Api.Message msg = __context.ࡁ;
+            Api.Message msg = __context.m_Msg;
             const ushort __rmiID = 20033;
             Api.Marshaller.Write(msg, __rmiID);
             Account_Res.MyMarshaller.Write(msg, rewardPackList);
-            ࡆ.Send(__context, msg);
+            Host.Send(__context, msg);
             return true;
         }
 
         public bool ResCouponError(Api.IRmiContext __context, Common.EErrorCode code)
         {
-            Api.Message msg = __context.ࡁ;
+            Api.Message msg = __context.m_Msg;
             const ushort __rmiID = 20034;
             Api.Marshaller.Write(msg, __rmiID);
             Account_Res.MyMarshaller.Write(msg, code);
-            ࡆ.Send(__context, msg);
+            Host.Send(__context, msg);
             return true;
         }
         #endregion
@@ -449,12 +449,12 @@ namespace Account_Res
         #region Ranking
         public bool ResMyRankingInfo(Api.IRmiContext __context, uint ranking, game.tbl_match match)
         {
-            Api.Message msg = __context.ࡁ;
+            Api.Message msg = __context.m_Msg;
             const ushort __rmiID = 20035;
             Api.Marshaller.Write(msg, __rmiID);
             Api.Marshaller.Write(msg, ranking);
             Account_Res.MyMarshaller.Write(msg, match);
-            ࡆ.Send(__context, msg);
+            Host.Send(__context, msg);
             return true;
         }
 
@@ -464,12 +464,12 @@ namespace Account_Res
         /// </summary>
         public bool ResRanking(Api.IRmiContext __context, int pageIndex, List<Common.RankingInfo> rankingList)
         {
-            Api.Message msg = __context.ࡁ;
+            Api.Message msg = __context.m_Msg;
             const ushort __rmiID = 20036;
             Api.Marshaller.Write(msg, __rmiID);
             Api.Marshaller.Write(msg, pageIndex);
             Account_Res.MyMarshaller.Write(msg, rankingList);
-            ࡆ.Send(__context, msg);
+            Host.Send(__context, msg);
             return true;
         }
 
@@ -479,22 +479,22 @@ namespace Account_Res
         /// </summary>
         public bool ResRankingRecord(Api.IRmiContext __context, long dummy, string NickName)
         {
-            Api.Message msg = __context.ࡁ;
+            Api.Message msg = __context.m_Msg;
             const ushort __rmiID = 20037;
             Api.Marshaller.Write(msg, __rmiID);
             Api.Marshaller.Write(msg, dummy);
             Api.Marshaller.Write(msg, NickName);
-            ࡆ.Send(__context, msg);
+            Host.Send(__context, msg);
             return true;
         }
 
         public bool ResRankingError(Api.IRmiContext __context, Common.EErrorCode code)
         {
-            Api.Message msg = __context.ࡁ;
+            Api.Message msg = __context.m_Msg;
             const ushort __rmiID = 20038;
             Api.Marshaller.Write(msg, __rmiID);
             Account_Res.MyMarshaller.Write(msg, code);
-            ࡆ.Send(__context, msg);
+            Host.Send(__context, msg);
             return true;
         }
         #endregion
@@ -506,23 +506,23 @@ namespace Account_Res
         /// </summary>
         public bool ResGoogleShopGoods(Api.IRmiContext __context, string jsonGoodsDic)
         {
-            Api.Message msg = __context.ࡁ;
+            Api.Message msg = __context.m_Msg;
             const ushort __rmiID = 20039;
             Api.Marshaller.Write(msg, __rmiID);
             Api.Marshaller.Write(msg, jsonGoodsDic);
-            ࡆ.Send(__context, msg);
+            Host.Send(__context, msg);
             return true;
         }
 
         public bool ResShopList(Api.IRmiContext __context, List<Common.ShopInfo> shopList, List<account.tbl_shop_only_one> shoponlyList, List<account.tbl_shop_period> shopPeriodList)
         {
-            Api.Message msg = __context.ࡁ;
+            Api.Message msg = __context.m_Msg;
             const ushort __rmiID = 20040;
             Api.Marshaller.Write(msg, __rmiID);
             Account_Res.MyMarshaller.Write(msg, shopList);
             Account_Res.MyMarshaller.Write(msg, shoponlyList);
             Account_Res.MyMarshaller.Write(msg, shopPeriodList);
-            ࡆ.Send(__context, msg);
+            Host.Send(__context, msg);
             return true;
         }
 
@@ -532,33 +532,33 @@ namespace Account_Res
         /// </summary>
         public bool ResRunShop(Api.IRmiContext __context, Common.AccountInfo acccountInfo, List<Common.RewardPack> rewardPackList)
         {
-            Api.Message msg = __context.ࡁ;
+            Api.Message msg = __context.m_Msg;
             const ushort __rmiID = 20041;
             Api.Marshaller.Write(msg, __rmiID);
             Account_Res.MyMarshaller.Write(msg, acccountInfo);
             Account_Res.MyMarshaller.Write(msg, rewardPackList);
-            ࡆ.Send(__context, msg);
+            Host.Send(__context, msg);
             return true;
         }
 
         public bool ResRunShopPeriod(Api.IRmiContext __context, Common.AccountInfo accountInfo, List<Common.RewardPack> rewardPackList)
         {
-            Api.Message msg = __context.ࡁ;
+            Api.Message msg = __context.m_Msg;
             const ushort __rmiID = 20042;
             Api.Marshaller.Write(msg, __rmiID);
             Account_Res.MyMarshaller.Write(msg, accountInfo);
             Account_Res.MyMarshaller.Write(msg, rewardPackList);
-            ࡆ.Send(__context, msg);
+            Host.Send(__context, msg);
             return true;
         }
 
         public bool ResShopError(Api.IRmiContext __context, Common.EErrorCode code)
         {
-            Api.Message msg = __context.ࡁ;
+            Api.Message msg = __context.m_Msg;
             const ushort __rmiID = 20043;
             Api.Marshaller.Write(msg, __rmiID);
             Account_Res.MyMarshaller.Write(msg, code);
-            ࡆ.Send(__context, msg);
+            Host.Send(__context, msg);
             return true;
         }
         #endregion
@@ -570,41 +570,41 @@ namespace Account_Res
         /// </summary>
         public bool ResGoogleLogin(Api.IRmiContext __context, string userid)
         {
-            Api.Message msg = __context.ࡁ;
+            Api.Message msg = __context.m_Msg;
             const ushort __rmiID = 20044;
             Api.Marshaller.Write(msg, __rmiID);
             Api.Marshaller.Write(msg, userid);
-            ࡆ.Send(__context, msg);
+            Host.Send(__context, msg);
             return true;
         }
 
         public bool ResGoogleLoginError(Api.IRmiContext __context, Common.EErrorCode code)
         {
-            Api.Message msg = __context.ࡁ;
+            Api.Message msg = __context.m_Msg;
             const ushort __rmiID = 20045;
             Api.Marshaller.Write(msg, __rmiID);
             Account_Res.MyMarshaller.Write(msg, code);
-            ࡆ.Send(__context, msg);
+            Host.Send(__context, msg);
             return true;
         }
 
         public bool ResAppleLogin(Api.IRmiContext __context, string userid)
         {
-            Api.Message msg = __context.ࡁ;
+            Api.Message msg = __context.m_Msg;
             const ushort __rmiID = 20046;
             Api.Marshaller.Write(msg, __rmiID);
             Api.Marshaller.Write(msg, userid);
-            ࡆ.Send(__context, msg);
+            Host.Send(__context, msg);
             return true;
         }
 
         public bool ResAppleLoginError(Api.IRmiContext __context, Common.EErrorCode code)
         {
-            Api.Message msg = __context.ࡁ;
+            Api.Message msg = __context.m_Msg;
             const ushort __rmiID = 20047;
             Api.Marshaller.Write(msg, __rmiID);
             Account_Res.MyMarshaller.Write(msg, code);
-            ࡆ.Send(__context, msg);
+            Host.Send(__context, msg);
             return true;
         }
         #endregion
@@ -612,41 +612,41 @@ namespace Account_Res
         #region FriendManager
         public bool ResFacebookLogin(Api.IRmiContext __context, string userid)
         {
-            Api.Message msg = __context.ࡁ;
+            Api.Message msg = __context.m_Msg;
             const ushort __rmiID = 20048;
             Api.Marshaller.Write(msg, __rmiID);
             Api.Marshaller.Write(msg, userid);
-            ࡆ.Send(__context, msg);
+            Host.Send(__context, msg);
             return true;
         }
 
         public bool ResFacebookRequestFriend(Api.IRmiContext __context, account.tbl_friend_invited friendInvited)
         {
-            Api.Message msg = __context.ࡁ;
+            Api.Message msg = __context.m_Msg;
             const ushort __rmiID = 20049;
             Api.Marshaller.Write(msg, __rmiID);
             Account_Res.MyMarshaller.Write(msg, friendInvited);
-            ࡆ.Send(__context, msg);
+            Host.Send(__context, msg);
             return true;
         }
 
         public bool ResRequestFriend(Api.IRmiContext __context, account.tbl_friend_invited friendInvited)
         {
-            Api.Message msg = __context.ࡁ;
+            Api.Message msg = __context.m_Msg;
             const ushort __rmiID = 20050;
             Api.Marshaller.Write(msg, __rmiID);
             Account_Res.MyMarshaller.Write(msg, friendInvited);
-            ࡆ.Send(__context, msg);
+            Host.Send(__context, msg);
             return true;
         }
 
         public bool ResAcceptFriend(Api.IRmiContext __context, Common.FriendInfo friendInfo)
         {
-            Api.Message msg = __context.ࡁ;
+            Api.Message msg = __context.m_Msg;
             const ushort __rmiID = 20051;
             Api.Marshaller.Write(msg, __rmiID);
             Account_Res.MyMarshaller.Write(msg, friendInfo);
-            ࡆ.Send(__context, msg);
+            Host.Send(__context, msg);
             return true;
         }
 
@@ -655,31 +655,31 @@ namespace Account_Res
         /// </summary>
         public bool ResDeleteFriend(Api.IRmiContext __context, long friendToAccountSN)
         {
-            Api.Message msg = __context.ࡁ;
+            Api.Message msg = __context.m_Msg;
             const ushort __rmiID = 20052;
             Api.Marshaller.Write(msg, __rmiID);
             Api.Marshaller.Write(msg, friendToAccountSN);
-            ࡆ.Send(__context, msg);
+            Host.Send(__context, msg);
             return true;
         }
 
         public bool ResFriend(Api.IRmiContext __context, Common.FriendInfo friendInfo)
         {
-            Api.Message msg = __context.ࡁ;
+            Api.Message msg = __context.m_Msg;
             const ushort __rmiID = 20053;
             Api.Marshaller.Write(msg, __rmiID);
             Account_Res.MyMarshaller.Write(msg, friendInfo);
-            ࡆ.Send(__context, msg);
+            Host.Send(__context, msg);
             return true;
         }
 
         public bool ResFriendList(Api.IRmiContext __context, List<Common.FriendInfo> friendList)
         {
-            Api.Message msg = __context.ࡁ;
+            Api.Message msg = __context.m_Msg;
             const ushort __rmiID = 20054;
             Api.Marshaller.Write(msg, __rmiID);
             Account_Res.MyMarshaller.Write(msg, friendList);
-            ࡆ.Send(__context, msg);
+            Host.Send(__context, msg);
             return true;
         }
 
@@ -688,22 +688,22 @@ namespace Account_Res
         /// </summary>
         public bool ResRealFriendList(Api.IRmiContext __context, List<Common.FriendInfo> friendList, List<Common.FriendInvitedInfo> friendInvitedInfoList)
         {
-            Api.Message msg = __context.ࡁ;
+            Api.Message msg = __context.m_Msg;
             const ushort __rmiID = 20055;
             Api.Marshaller.Write(msg, __rmiID);
             Account_Res.MyMarshaller.Write(msg, friendList);
             Account_Res.MyMarshaller.Write(msg, friendInvitedInfoList);
-            ࡆ.Send(__context, msg);
+            Host.Send(__context, msg);
             return true;
         }
 
         public bool ResFacebookError(Api.IRmiContext __context, Common.EErrorCode code)
         {
-            Api.Message msg = __context.ࡁ;
+            Api.Message msg = __context.m_Msg;
             const ushort __rmiID = 20056;
             Api.Marshaller.Write(msg, __rmiID);
             Account_Res.MyMarshaller.Write(msg, code);
-            ࡆ.Send(__context, msg);
+            Host.Send(__context, msg);
             return true;
         }
         #endregion
@@ -711,11 +711,11 @@ namespace Account_Res
         #region Notice
         public bool ResNoticeList(Api.IRmiContext __context, List<game.tbl_notice> noticeList)
         {
-            Api.Message msg = __context.ࡁ;
+            Api.Message msg = __context.m_Msg;
             const ushort __rmiID = 20057;
             Api.Marshaller.Write(msg, __rmiID);
             Account_Res.MyMarshaller.Write(msg, noticeList);
-            ࡆ.Send(__context, msg);
+            Host.Send(__context, msg);
             return true;
         }
         #endregion
@@ -727,14 +727,14 @@ namespace Account_Res
         /// </summary>
         public bool ResAttendance(Api.IRmiContext __context, uint err, account.tbl_attendance attendance, List<Common.RewardPack> rewardPackList, Common.AccountInfo accountInfo)
         {
-            Api.Message msg = __context.ࡁ;
+            Api.Message msg = __context.m_Msg;
             const ushort __rmiID = 20058;
             Api.Marshaller.Write(msg, __rmiID);
             Api.Marshaller.Write(msg, err);
             Account_Res.MyMarshaller.Write(msg, attendance);
             Account_Res.MyMarshaller.Write(msg, rewardPackList);
             Account_Res.MyMarshaller.Write(msg, accountInfo);
-            ࡆ.Send(__context, msg);
+            Host.Send(__context, msg);
             return true;
         }
         #endregion

@@ -11,10 +11,8 @@ namespace Api
 {
 	public struct RequestInfo
 	{
-		public string mPrefabName;
+		public string mUrl;
 		public Message mMessage;
-		public string ࠆ { get { return mPrefabName; } set { mPrefabName = value; } }
-		public Message buk { get { return mMessage; } set { mMessage = value; } }
 	}
 	/// <summary>
 	/// The callback is handed the raw HttpWebResponse when a request finishes.

@@ -31,7 +31,7 @@ namespace Api
 
 		public void AttachSend(IRmiSend send)
 		{
-			send.ࡆ = this;
+			send.Host = this;
 			m_SendList.Add(send);
 		}
 
@@ -69,10 +69,10 @@ namespace Api
 		public static bool PacketCompress(Message src, out Message dest)
 		{
 			dest = new Message();
-			if (50 < src.dhq)
+			if (50 < src.DataSize)
 			{
-				byte[] array = ZlibWapper.Compress(src.GetData(), 0, src.dhq);
-				if (array.Length + 9 < src.dhq)
+				byte[] array = ZlibWapper.Compress(src.GetData(), 0, src.DataSize);
+				if (array.Length + 9 < src.DataSize)
 				{
 					dest.Write((byte)1);
 					dest.Write(array);
@@ -80,7 +80,7 @@ namespace Api
 				}
 			}
 			dest.Write((byte)0);
-			dest.Write(src.GetData(), 0, src.dhq);
+			dest.Write(src.GetData(), 0, src.DataSize);
 			return false;
 		}
 
@@ -106,7 +106,7 @@ namespace Api
 			switch (cryptoType)
 			{
 			case ECryptoType.Xor:
-				array = CryptoXTea.Encrypt(src.GetData(), 0, src.dhq, CryptoXTea.MakeKey(key));
+				array = CryptoXTea.Encrypt(src.GetData(), 0, src.DataSize, CryptoXTea.MakeKey(key));
 				break;
 			case ECryptoType.Aes:
 				array = CryptoAes.Encrypt(src.GetData(), key, key);
@@ -121,7 +121,7 @@ namespace Api
 				dest.Write(array);
 				return true;
 			}
-			dest.Write(src.GetData(), src.dhq);
+			dest.Write(src.GetData(), src.DataSize);
 			return false;
 		}
 
@@ -192,7 +192,7 @@ namespace Api
 			{
 				System.Net.Sockets.Socket socket = (System.Net.Sockets.Socket)result.AsyncState;
 				socket.EndConnect(result);
-				socket.BeginReceive(m_RecvBuffer.dhk, System.Net.Sockets.SocketFlags.None, m_RecvCallback, socket);
+				socket.BeginReceive(m_RecvBuffer.WriteSegment, System.Net.Sockets.SocketFlags.None, m_RecvCallback, socket);
 				m_State = ETcpState.Connected;
 				m_EventSink.OnConnect(true);
 			}
@@ -229,7 +229,7 @@ namespace Api
 
 		public bool Read(CircularBufferStream buffer)
 		{
-			if (buffer.ࠚ < Size)
+			if (buffer.Readable < Size)
 			{
 				return false;
 			}
@@ -323,9 +323,9 @@ namespace Api
 				return;
 			}
 			__OnSend(num);
-			if (0 < m_SendBuffer.ࠚ)
+			if (0 < m_SendBuffer.Readable)
 			{
-				socket.BeginSend(m_SendBuffer.dhj, System.Net.Sockets.SocketFlags.None, m_SendCallback, socket);
+				socket.BeginSend(m_SendBuffer.ReadSegment, System.Net.Sockets.SocketFlags.None, m_SendCallback, socket);
 			}
 		}
 
@@ -338,7 +338,7 @@ namespace Api
 			{
 				m_RecvBuffer.OnWrite(num);
 				__OnRecvProcess();
-				socket.BeginReceive(m_RecvBuffer.dhk, System.Net.Sockets.SocketFlags.None, m_RecvCallback, socket);
+				socket.BeginReceive(m_RecvBuffer.WriteSegment, System.Net.Sockets.SocketFlags.None, m_RecvCallback, socket);
 				_OnRecvEvent();
 			}
 			else
@@ -391,7 +391,7 @@ namespace Api
 				return;
 			}
 			Message message = m_SendQueue.Peek();
-			if (Send(message.GetData(), (ushort)message.dhq))
+			if (Send(message.GetData(), (ushort)message.DataSize))
 			{
 				using (new WriteLockSlim(m_SendQueueLock))
 				{
@@ -418,7 +418,7 @@ namespace Api
 
 		public bool Send(Message message)
 		{
-			if (!Send(message.GetData(), (ushort)message.dhq))
+			if (!Send(message.GetData(), (ushort)message.DataSize))
 			{
 				using (new WriteLockSlim(m_SendQueueLock))
 				{
@@ -439,11 +439,11 @@ namespace Api
 			{
 				return false;
 			}
-			if (m_SendBuffer.dhg < length)
+			if (m_SendBuffer.WritableCount < length)
 			{
 				return false;
 			}
-			bool num = 0 == m_SendBuffer.ࠚ;
+			bool num = 0 == m_SendBuffer.Readable;
 			new TCPHeader
 			{
 				Length = length
@@ -453,7 +453,7 @@ namespace Api
 			{
 				try
 				{
-					m_Socket.BeginSend(m_SendBuffer.dhj, System.Net.Sockets.SocketFlags.None, m_SendCallback, m_Socket);
+					m_Socket.BeginSend(m_SendBuffer.ReadSegment, System.Net.Sockets.SocketFlags.None, m_SendCallback, m_Socket);
 				}
 				catch (System.Net.Sockets.SocketException ex)
 				{
@@ -511,7 +511,7 @@ namespace Api
 			m_State = ETcpState.Connecting;
 			m_Address = ((System.Net.IPEndPoint)m_Socket.RemoteEndPoint).Address;
 			m_State = ETcpState.Connected;
-			m_Socket.BeginReceive(m_RecvBuffer.dhk, System.Net.Sockets.SocketFlags.None, m_RecvCallback, m_Socket);
+			m_Socket.BeginReceive(m_RecvBuffer.WriteSegment, System.Net.Sockets.SocketFlags.None, m_RecvCallback, m_Socket);
 		}
 
 		protected override void _OnDisconnect()
@@ -747,7 +747,7 @@ namespace Api
 		public void Dispose()
 		{
 			Body = null;
-			ࡒ = null;
+			m_Exception = null;
 		}
 	}
 
@@ -781,7 +781,7 @@ namespace Api
 
 		private bool m_Active = true;
 
-		private System.DateTime m_LastUpdate = Singleton<SyncTime>.ࡰ.dhf;
+		private System.DateTime m_LastUpdate = Singleton<SyncTime>.Instance.Now;
 
 		private int m_MaxRetryCount = 5;
 
@@ -831,8 +831,8 @@ namespace Api
 
 		public void SetCryptoSend(ECryptoType cryptoType, string key)
 		{
-			m_SendCrypto.ࢹ = cryptoType;
-			m_SendCrypto.bsk = key;
+			m_SendCrypto.cryptoType = cryptoType;
+			m_SendCrypto.key = key;
 		}
 
 		public void SetCryptoRecv(string key)
@@ -851,7 +851,7 @@ namespace Api
 
 		public override void Send(IRmiContext context, Message msg)
 		{
-			Packing(m_SendCrypto.ࢹ, m_SendCrypto.bsk, msg, out Message packed);
+			Packing(m_SendCrypto.cryptoType, m_SendCrypto.key, msg, out Message packed);
 			__Request(packed);
 		}
 
@@ -862,7 +862,7 @@ namespace Api
 
 		public void Update()
 		{
-			System.DateTime now = Singleton<SyncTime>.ࡰ.dhf;
+			System.DateTime now = Singleton<SyncTime>.Instance.Now;
 			System.TimeSpan elapsed = now - m_LastUpdate;
 			if (!m_Active)
 			{
@@ -881,7 +881,7 @@ namespace Api
 			m_Sending = false;
 			m_Sequence = 0;
 			m_RetryCount = 0;
-			m_LastUpdate = Singleton<SyncTime>.ࡰ.dhf;
+			m_LastUpdate = Singleton<SyncTime>.Instance.Now;
 			m_RetryElapsed = System.TimeSpan.Zero;
 			m_LastError = 0;
 			m_LastRmi = 0;
@@ -919,8 +919,8 @@ namespace Api
 			message.Write(m_Sequence);
 			m_Sequence++;
 			RequestInfo requestInfo = new RequestInfo();
-			requestInfo.ࠆ = Url;
-			requestInfo.buk = message;
+			requestInfo.mUrl = Url;
+			requestInfo.mMessage = message;
 			m_RequestQueue.Enqueue(requestInfo);
 		}
 
@@ -944,9 +944,9 @@ namespace Api
 				m_RetryElapsed = System.TimeSpan.Zero;
 				RequestInfo requestInfo = m_RequestQueue.Peek();
 				ushort num;
-				requestInfo.buk.Peek(10, out num);
+				requestInfo.mMessage.Peek(10, out num);
 				m_LastRmi = num;
-				m_RequestHelper.PostAsync(requestInfo.ࠆ, requestInfo.buk.GetData(), 0, requestInfo.buk.dhr);
+				m_RequestHelper.PostAsync(requestInfo.mUrl, requestInfo.mMessage.GetData(), 0, requestInfo.mMessage.WriteOffset);
 			}
 		}
 
@@ -1012,12 +1012,12 @@ namespace Api
 			while (0 < m_ProcessQueue.Count)
 			{
 				RmiContextClient rmiContextClient = m_ProcessQueue.Dequeue();
-				if (rmiContextClient.ࡒ != null)
+				if (rmiContextClient.m_Exception != null)
 				{
-					m_LastError = ToErrorInt(rmiContextClient.ࡒ);
-					if (rmiContextClient.ࡒ.Status != System.Net.WebExceptionStatus.ReceiveFailure && rmiContextClient.ࡒ.Status != System.Net.WebExceptionStatus.Timeout)
+					m_LastError = ToErrorInt(rmiContextClient.m_Exception);
+					if (rmiContextClient.m_Exception.Status != System.Net.WebExceptionStatus.ReceiveFailure && rmiContextClient.m_Exception.Status != System.Net.WebExceptionStatus.Timeout)
 					{
-						m_EventSink.OnError(m_LastError, rmiContextClient.ࡒ.ToString());
+						m_EventSink.OnError(m_LastError, rmiContextClient.m_Exception.ToString());
 					}
 					return;
 				}
@@ -1051,15 +1051,15 @@ namespace Api
 			if (data.GetLength() <= 16)
 			{
 				m_LastError = 20000004;
-				context.ࡒ = new System.Net.WebException($"Not Size : Recv_SIZE = {data.GetLength()}");
-				m_LastError = ToErrorInt(context.ࡒ);
-				m_EventSink.OnError(m_LastError, context.ࡒ.ToString());
+				context.m_Exception = new System.Net.WebException($"Not Size : Recv_SIZE = {data.GetLength()}");
+				m_LastError = ToErrorInt(context.m_Exception);
+				m_EventSink.OnError(m_LastError, context.m_Exception.ToString());
 				return;
 			}
 			data.Reset();
 			Message message;
 			UnPacking(m_RecvKey, data, out message);
-			while (message.dhp)
+			while (message.Peekable)
 			{
 				ushort pValue;
 				if (!message.Read(out pValue))
@@ -1097,10 +1097,10 @@ namespace Api
 					return null;
 				}
 				RmiContextClient rmiContextClient = new RmiContextClient();
-				rmiContextClient.ࡄ = response.ResponseUri.OriginalString;
+				rmiContextClient.m_URL = response.ResponseUri.OriginalString;
 				rmiContextClient.Body = new Message(stream);
-				rmiContextClient.ࡒ = null;
-				rmiContextClient.ࢸ = Singleton<SyncTime>.ࡰ.dhf;
+				rmiContextClient.m_Exception = null;
+				rmiContextClient.m_SendTime = Singleton<SyncTime>.Instance.Now;
 				return rmiContextClient;
 			}
 		}
@@ -1130,8 +1130,8 @@ namespace Api
 		public void OnWebException(System.Net.HttpWebRequest request, System.Net.WebException exception)
 		{
 			RmiContextClient rmiContextClient = new RmiContextClient();
-			rmiContextClient.ࡄ = request.RequestUri.OriginalString;
-			rmiContextClient.ࡒ = exception;
+			rmiContextClient.m_URL = request.RequestUri.OriginalString;
+			rmiContextClient.m_Exception = exception;
 			using (new WriteLockSlim(m_ResponseLock))
 			{
 				m_ResponseQueue.Enqueue(rmiContextClient);

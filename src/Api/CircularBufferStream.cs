@@ -45,10 +45,6 @@ namespace Api
             get { return __mWrittenCount; }
         }
 
-        public int ࠚ { get { return Readable; } }
-        public int dhg { get { return WritableCount; } }
-        public List<ArraySegment<byte>> dhj { get { return ReadSegment; } }
-        public List<ArraySegment<byte>> dhk { get { return WriteSegment; } }
 
         /// <summary>
         /// Copies up to pCount readable bytes without consuming them and returns how many were

@@ -2,8 +2,8 @@ namespace Api
 {
 	public class CryptoInfo
 	{
-		public ECryptoType ࢹ = ECryptoType.None;
+		public ECryptoType cryptoType = ECryptoType.None;
 
-		public string bsk = null;
+		public string key = null;
 	}
 }

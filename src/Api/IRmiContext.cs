@@ -27,11 +27,7 @@ namespace Api
 
         public abstract Message m_Msg { get; set; }
 
-        public Message ࡁ { get { return m_Msg; } set { m_Msg = value; } }
         public Message Message { get { return m_Msg; } }
         public Message AllocSendMessage { get { return m_Msg; } }
-        public WebException ࡒ { get { return m_Exception; } set { m_Exception = value; } }
-        public string ࡄ { get { return m_URL; } set { m_URL = value; } }
-        public DateTime ࢸ { get { return m_SendTime; } set { m_SendTime = value; } }
     }
 }

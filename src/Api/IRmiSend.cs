@@ -11,7 +11,6 @@ namespace Api
         /// Stays null until the owner assigns it.
         /// </summary>
         public IRmiHost Host { get { return __mHost; } set { __mHost = value; } }
-        public IRmiHost ࡆ { get { return Host; } set { Host = value; } }
         public IRmiHost m_Context { get { return Host; } }
         public IRmiHost _remoteStub { get { return Host; } }
         public IRmiHost m_Core { get { return Host; } }

@@ -1009,9 +1009,6 @@ namespace Api
 			}
 		}
 
-		public int dhq { get { return DataSize; } }
-		public int dhr { get { return WriteOffset; } }
-		public bool dhp { get { return Peekable; } }
 
         public int ReadOffset
         {

@@ -22,10 +22,5 @@ namespace Api
 				return s_Instance;
 			}
 		}
-
-		public static T ࡰ
-		{
-			get { return Instance; }
-		}
 	}
 }

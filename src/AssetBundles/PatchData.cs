@@ -11,9 +11,6 @@ namespace AssetBundles
 		public int size;
 		public bool cache = true;
 		public AssetBundle asset;
-		public int cdt { get { return version; } }
-		public string cdu { get { return path; } }
-		public AssetBundle cdx { get { return asset; } set { asset = value; } }
 			
 		/// <summary>
 		/// Results are cached by path, including null results, so a missing asset is looked up in

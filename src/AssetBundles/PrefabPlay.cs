@@ -25,7 +25,7 @@ namespace AssetBundles
             PatchData[] array2 = new PatchData[] { };
             foreach (PatchData data in array)
             {
-                PrefabPlay.patchTable.Add(data.cdu, data);
+                PrefabPlay.patchTable.Add(data.path, data);
                 Util.AddArray<PatchData>(ref array2, data);
             }
             return array2;
@@ -91,7 +91,7 @@ namespace AssetBundles
                 yield return null;
             }
 
-            WWW versionWww = new WWW(Patch.ࢣ + "version.html");
+            WWW versionWww = new WWW(Patch.patchURL + "version.html");
             yield return versionWww;
 
             if (string.IsNullOrEmpty(versionWww.error))
@@ -104,7 +104,7 @@ namespace AssetBundles
                 while (index < patches.Length)
                 {
                     PatchData patch = patches[index];
-                    ret.SendMessage("OnDownStart", patch.cdu);
+                    ret.SendMessage("OnDownStart", patch.path);
                     // Only one request is kept in Data.www, so the previous one, including a
                     // failed attempt, is disposed before the next starts.
                     if (Data.www != null)
@@ -115,7 +115,7 @@ namespace AssetBundles
 #pragma warning disable 618
                     // The cdt value is passed as the cache version, so a bundle is fetched again
                     // only when that number changes.
-                    Data.www = WWW.LoadFromCacheOrDownload(Patch.ࢣ + patch.cdu + ".asset", patch.cdt);
+                    Data.www = WWW.LoadFromCacheOrDownload(Patch.patchURL + patch.path + ".asset", patch.version);
 #pragma warning restore 618
 
                     while (!Data.www.isDone)
@@ -131,14 +131,14 @@ namespace AssetBundles
                     // (counter 0 to 11) before the loop stops.
                     if (string.IsNullOrEmpty(Data.www.error))
                     {
-                        patch.cdx = Data.www.assetBundle;
+                        patch.asset = Data.www.assetBundle;
                         index++;
                         ret.SendMessage("OnDownComplete", index);
                         retryCount = 0;
                     }
                     else
                     {
-                        Util.LogError(Patch.ࢣ + patch.cdu + ".asset");
+                        Util.LogError(Patch.patchURL + patch.path + ".asset");
                         if (retryCount > 10)
                         {
                             break;
@@ -164,7 +164,7 @@ namespace AssetBundles
             }
             else
             {
-                Util.LogError(Patch.ࢣ + "version.html:" + versionWww.error);
+                Util.LogError(Patch.patchURL + "version.html:" + versionWww.error);
                 ret.SendMessage("OnPatchComplete", versionWww.error);
             }
 
@@ -194,9 +194,9 @@ namespace AssetBundles
                 yield return null;
             }
 
-            Util.Log("Bundle Version:" + Patch.ࢣ + "version.html");
+            Util.Log("Bundle Version:" + Patch.patchURL + "version.html");
 
-            WWW versionWww = new WWW(Patch.ࢣ + "version.html");
+            WWW versionWww = new WWW(Patch.patchURL + "version.html");
             yield return versionWww;
 
             if (string.IsNullOrEmpty(versionWww.error))
@@ -210,29 +210,29 @@ namespace AssetBundles
                 while (index < patches.Length)
                 {
                     PatchData patch = patches[index];
-                    ret.SendMessage("OnDownStart", patch.cdu);
+                    ret.SendMessage("OnDownStart", patch.path);
                     if (Data.DOWNLOAD_METHOD == DownloadType.Local_RawZipBundle)
                     {
-                        Util.Log("Bundle:" + Patch.ࢣ + patch.cdu + ".zip");
+                        Util.Log("Bundle:" + Patch.patchURL + patch.path + ".zip");
 
-                        fileCache.LoadFromRawZipBundle(Patch.ࢣ + patch.cdu + ".zip", patch.cdt);
+                        fileCache.LoadFromRawZipBundle(Patch.patchURL + patch.path + ".zip", patch.version);
                     }
                     else
                     {
-                        fileCache.LoadFromFileCacheOrDownload(Patch.ࢣ + patch.cdu + ".asset", patch.cdt);
+                        fileCache.LoadFromFileCacheOrDownload(Patch.patchURL + patch.path + ".asset", patch.version);
                     }
 
                     // done is polled as the completion flag and dig as progress.
                     while (!fileCache.done)
                     {
-                        Data.progress = fileCache.dig;
+                        Data.progress = fileCache.progress;
                         yield return null;
                     }
-                    Data.progress = fileCache.dig;
+                    Data.progress = fileCache.progress;
 
-                    if (string.IsNullOrEmpty(fileCache.ࡒ))
+                    if (string.IsNullOrEmpty(fileCache.error))
                     {
-                        patch.cdx = fileCache.assetBundle;
+                        patch.asset = fileCache.assetBundle;
                         index++;
                         ret.SendMessage("OnDownComplete", index);
                         retryCount = 0;
@@ -247,20 +247,20 @@ namespace AssetBundles
                     }
                 }
 
-                // With an empty list fileCache.ࡒ is never set by this loop, so whatever it held
+                // With an empty list fileCache.error is never set by this loop, so whatever it held
                 // before decides the reported result.
-                if (string.IsNullOrEmpty(fileCache.ࡒ))
+                if (string.IsNullOrEmpty(fileCache.error))
                 {
                     ret.SendMessage("OnPatchComplete", string.Empty);
                 }
                 else
                 {
-                    ret.SendMessage("OnPatchComplete", fileCache.ࡒ.ToString());
+                    ret.SendMessage("OnPatchComplete", fileCache.error.ToString());
                 }
             }
             else
             {
-                Util.LogError(Patch.ࢣ + "version.html:" + versionWww.error);
+                Util.LogError(Patch.patchURL + "version.html:" + versionWww.error);
                 ret.SendMessage("OnPatchComplete", versionWww.error);
             }
 

@@ -11,7 +11,7 @@ namespace Common
         public AccountInfo nickInfo { get { return this; } }
         public int ap { get { return (int)tblAccount.m_AP; } }
         public int max_ap { get { return (int)tblAccount.m_APMax; } }
-        public int apx { get { return (int)tblAccount.m_APRemainTime; } } // seconds to the next AP when refreshed
+        public int ap_remain_time { get { return (int)tblAccount.m_APRemainTime; } } // seconds to the next AP when refreshed
         public int cp { get { return (int)tblAccount.m_CP; } }
         public int bonus_cp { get { return (int)tblAccount.m_FreeCP; } }
     }

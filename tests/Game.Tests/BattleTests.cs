@@ -17,7 +17,7 @@ public class BattleTests
 	{
 		GameFixture.Boot();
 		GameFixture.Art();
-		System.IO.Directory.CreateDirectory(UtilFile.PathForDocumentsFile(PatchTable.strCachePath + SendPacket.Instance.dia + "/"));
+		System.IO.Directory.CreateDirectory(UtilFile.PathForDocumentsFile(PatchTable.strCachePath + SendPacket.Instance.CurrentServerType + "/"));
 		StandInServer.DesignData data = new StandInServer.DesignData(GameFixture.Server.DataDir);
 		foreach (Type t in Tables)
 		{

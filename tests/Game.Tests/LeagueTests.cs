@@ -28,7 +28,7 @@ public class LeagueTests
 			go.AddComponent<AudioSource>();
 			go.AddComponent(sound);
 		}
-		Assert.True(GameFixture.RunUntil(() => System.IO.File.Exists(UtilFile.PathForDocumentsFile("TableVersion_" + SendPacket.Instance.dia)), 20f));
+		Assert.True(GameFixture.RunUntil(() => System.IO.File.Exists(UtilFile.PathForDocumentsFile("TableVersion_" + SendPacket.Instance.CurrentServerType)), 20f));
 		Go("StateManager", null).AddComponent<StateManager>();
 		NewCardCheck.Instance.Load(); // as the state after the patch (TALMERIA_CI) loads it
 		return new[] { Create(), Create() };

@@ -142,7 +142,7 @@ public class LoginTests : IDisposable
 	public void NewAccountIsCreatedAndLogsInAgainFromItsSavedLogin()
 	{
 		NewGuest("Newcomer");
-		long serial = SendPacket.Instance.dic.account_serial_no;
+		long serial = SendPacket.Instance.LoginSaveData.account_serial_no;
 		Assert.NotEqual(0, serial);
 		Assert.True(Util.FindChildObject(StateManager.Instance.objRootMenu, "Panel_LeagueBoss").activeSelf);
 		string saved = File.ReadAllText(Path.Combine(Application.persistentDataPath, "LoginData_Dev"));
@@ -150,7 +150,7 @@ public class LoginTests : IDisposable
 
 		// The game starts again on this device: TALMERIA_CI reads the saved login, Start logs in with it.
 		Scene(Environment.GetEnvironmentVariable("ENGINE_DATA_PATH"));
-		Assert.Equal("Newcomer", SendPacket.Instance.dic.account_name);
+		Assert.Equal("Newcomer", SendPacket.Instance.LoginSaveData.account_name);
 		Assert.Equal(1, Option.Instance.m_attendanceDay);
 		title.RefreshButton();
 		Assert.True(Util.FindChildObject(title.gameObject, "Button_Start").activeSelf);
@@ -190,7 +190,7 @@ public class LoginTests : IDisposable
 
 		Message().OnClick_CenterButton();
 		Assert.True(GameFixture.RunUntil(() => In(StateManager.eState.TALMERIA_CI), 20f));
-		Assert.Equal("Sleeper", SendPacket.Instance.dic.account_name);
+		Assert.Equal("Sleeper", SendPacket.Instance.LoginSaveData.account_name);
 		title.OnClick_Start();
 		Assert.True(GameFixture.RunUntil(() => In(StateManager.eState.BOSS_LEAGUE), 20f));
 	}
@@ -209,8 +209,8 @@ public class LoginTests : IDisposable
 		Assert.True(GameFixture.RunUntil(() => PopupManager.Instance.GetComponentInChildren<PopupAccountName>() != null, 20f));
 		EnterName("Googler");
 		Assert.True(GameFixture.RunUntil(() => In(StateManager.eState.BOSS_LEAGUE), 20f));
-		Assert.Equal(Common.EAccountLoginType.Google, SendPacket.Instance.dic.login_type);
-		Assert.Equal("google-7", SendPacket.Instance.dic.login_id);
+		Assert.Equal(Common.EAccountLoginType.Google, SendPacket.Instance.LoginSaveData.login_type);
+		Assert.Equal("google-7", SendPacket.Instance.LoginSaveData.login_id);
 	}
 
 	[Fact]
@@ -230,13 +230,13 @@ public class LoginTests : IDisposable
 		Assert.True(GameFixture.RunUntil(() => !SendPacket.Instance._Receives.ContainsKey("ResGoogleLogin"), 20f));
 		Assert.Equal("google-8", GameFixture.Server.State.FindByName("Linker").info.login_id);
 		SendPacket.Instance.LoadLoginData();
-		Assert.Equal(Common.EAccountLoginType.Google, SendPacket.Instance.dic.login_type);
+		Assert.Equal(Common.EAccountLoginType.Google, SendPacket.Instance.LoginSaveData.login_type);
 
 		option.OnClick_LogOut();
 		Message().OnClick_RightButton();
 		Assert.True(GameFixture.RunUntil(() => In(StateManager.eState.TALMERIA_CI), 20f));
-		Assert.Equal("", SendPacket.Instance.dic.account_name);
-		Assert.Equal(0, SendPacket.Instance.dic.account_serial_no);
+		Assert.Equal("", SendPacket.Instance.LoginSaveData.account_name);
+		Assert.Equal(0, SendPacket.Instance.LoginSaveData.account_serial_no);
 		Assert.Equal("", SignIn.PlayGamesSession.UserId);
 		Assert.True(Util.FindChildObject(title.gameObject, "Button_Guest").activeSelf);
 	}

@@ -22,7 +22,7 @@ public class MenuTests
 		List<design.tbl_modified_table> versions = null;
 		SendPacket.Instance.ReqDesignVersion(obj => { versions = (List<design.tbl_modified_table>)obj; return true; });
 		Assert.True(GameFixture.RunUntil(() => versions != null, 20f));
-		System.IO.Directory.CreateDirectory(UtilFile.PathForDocumentsFile("CacheTable_" + SendPacket.Instance.dia + "/"));
+		System.IO.Directory.CreateDirectory(UtilFile.PathForDocumentsFile("CacheTable_" + SendPacket.Instance.CurrentServerType + "/"));
 		foreach (string table in tables.Append("tbl_sound"))
 		{
 			bool loaded = false;

@@ -44,7 +44,7 @@ public class PatchTests
 
 	static string CacheFile(string table)
 	{
-		return Path.Combine(Application.persistentDataPath, "CacheTable_" + SendPacket.Instance.dia, table);
+		return Path.Combine(Application.persistentDataPath, "CacheTable_" + SendPacket.Instance.CurrentServerType, table);
 	}
 
 	[Fact]
