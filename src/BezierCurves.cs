@@ -76,12 +76,12 @@ public class BezierCurves : MonoBehaviour
 	/// </summary>
 	private Vector3 Bezier3(float t)
 	{
-		Vector3 b = this.m_StartPosition;
-		Vector3 b2 = this.m_ControlPosition;
-		Vector3 b3 = this.m_EndPosition;
-		float num = t * t;
-		float num2 = 1f - t;
-		float num3 = num2 * num2;
-		return new Vector3(b.x * num3 + 2f * b2.x * num2 * t + b3.x * num, b.y * num3 + 2f * b2.y * num2 * t + b3.y * num, b.z * num3 + 2f * b2.z * num2 * t + b3.z * num);
+		Vector3 start = this.m_StartPosition;
+		Vector3 control = this.m_ControlPosition;
+		Vector3 end = this.m_EndPosition;
+		float tt = t * t;
+		float u = 1f - t;
+		float uu = u * u;
+		return new Vector3(start.x * uu + 2f * control.x * u * t + end.x * tt, start.y * uu + 2f * control.y * u * t + end.y * tt, start.z * uu + 2f * control.z * u * t + end.z * tt);
 	}
 }

@@ -39,9 +39,9 @@ public class PatchTable : SingletonMonoBehaviour<PatchTable> {
         if (gameObject != null) {
             this.m_loadingBar = gameObject.GetComponent<UISprite>();
         }
-        GameObject gameObject2 = Util.FindChildObject(base.gameObject, "Count");
-        if (gameObject2 != null) {
-            this.m_loadingCount = gameObject2.GetComponent<UILabel>();
+        GameObject countObject = Util.FindChildObject(base.gameObject, "Count");
+        if (countObject != null) {
+            this.m_loadingCount = countObject.GetComponent<UILabel>();
         }
         // Local versions must be read before the server list arrives, or every table would compare
         // against 0 and download again.

@@ -93,7 +93,7 @@ public class PopupOption : MonoBehaviour {
 
     public void OnClick_LogOut()
     {
-        string str0 = Singleton<DesignText>.Instance.GetText(275); //팝업
+        string subject = Singleton<DesignText>.Instance.GetText(275); //팝업
         string titleText = Singleton<DesignText>.Instance.GetText(32);
 
         // The cancel delegate is static and created once, then reused on later opens.
@@ -105,7 +105,7 @@ public class PopupOption : MonoBehaviour {
 
         // Confirming clears and saves the stored login data, then signs out of Google Play Games
         // so the next launch doesn't log back in automatically.
-        DontDestroy<PopupManager>.Instance.OpenPopupDefault(str0, titleText, m_yesOnceAction, () =>
+        DontDestroy<PopupManager>.Instance.OpenPopupDefault(subject, titleText, m_yesOnceAction, () =>
         {
 
             //삭제 후 GPGS 로그아웃(Auto Login 방지)
@@ -119,8 +119,8 @@ public class PopupOption : MonoBehaviour {
     public void OnClick_GoogleLogin()
     {
         #region Popup
-        string str0 = Singleton<DesignText>.Instance.GetText(81);
-        string str1 = Singleton<DesignText>.Instance.GetText(82);
+        string subject = Singleton<DesignText>.Instance.GetText(81);
+        string description = Singleton<DesignText>.Instance.GetText(82);
         if (m_yesOnceAction2 == null)
         {
             m_yesOnceAction2 = () =>
@@ -130,7 +130,7 @@ public class PopupOption : MonoBehaviour {
 
         }
 
-        DontDestroy<PopupManager>.Instance.OpenPopupDefault(str0, str1, m_yesOnceAction2, () =>
+        DontDestroy<PopupManager>.Instance.OpenPopupDefault(subject, description, m_yesOnceAction2, () =>
         {
             DontDestroy<PopupManager>.Instance.ClosePopup();
             ChangeGoogleLogin();
@@ -142,10 +142,10 @@ public class PopupOption : MonoBehaviour {
     public void OnClick_AppleLogin()
     {
         #region Popup
-        string str0 = Singleton<DesignText>.Instance.GetText(84);
-        string str1 = Singleton<DesignText>.Instance.GetText(85);
+        string subject = Singleton<DesignText>.Instance.GetText(84);
+        string description = Singleton<DesignText>.Instance.GetText(85);
         
-        DontDestroy<PopupManager>.Instance.OpenPopupDefault(str0, str1, () =>
+        DontDestroy<PopupManager>.Instance.OpenPopupDefault(subject, description, () =>
         {
             DontDestroy<PopupManager>.Instance.ClosePopup();
         }, () =>
@@ -203,9 +203,9 @@ public class PopupOption : MonoBehaviour {
         DontDestroy<SendPacket>.Instance.LoginSaveData.login_type = Common.EAccountLoginType.Google;
         m_botton_facebook.SetActive(true);
         m_botton_facebook_undo.SetActive(false);
-        string str0 = Singleton<DesignText>.Instance.GetText(81);
-        string str1 = Singleton<DesignText>.Instance.GetText(83);
-        DontDestroy<PopupManager>.Instance.OpenPopupDefault(str0, str1, null);
+        string subject = Singleton<DesignText>.Instance.GetText(81);
+        string description = Singleton<DesignText>.Instance.GetText(83);
+        DontDestroy<PopupManager>.Instance.OpenPopupDefault(subject, description, null);
         return true;
     }
 
@@ -221,9 +221,9 @@ public class PopupOption : MonoBehaviour {
         DontDestroy<SendPacket>.Instance.LoginSaveData.login_type = Common.EAccountLoginType.Apple;
         m_botton_facebook.SetActive(true);
         m_botton_facebook_undo_apple.SetActive(false);
-        string str0 = Singleton<DesignText>.Instance.GetText(84);
-        string str1 = Singleton<DesignText>.Instance.GetText(86);
-        DontDestroy<PopupManager>.Instance.OpenPopupDefault(str0, str1, null);
+        string subject = Singleton<DesignText>.Instance.GetText(84);
+        string description = Singleton<DesignText>.Instance.GetText(86);
+        DontDestroy<PopupManager>.Instance.OpenPopupDefault(subject, description, null);
         return true;
     }
     #endregion

@@ -31,15 +31,15 @@ public class ShopTopUIAPChargeTime : MonoBehaviour {
         // Elapsed time is the gap between two stored moments, not the current clock, so the label
         // only changes when those values are updated.
         TimeSpan timeSpan = Singleton<Global>.Ins.prevRefDiaChargeTime - Singleton<Global>.Ins.ShopOpenTime;
-        int num = (int)timeSpan.TotalSeconds;
-        int num2 = (int)Singleton<Global>.Ins.AccountInfo.info.ap_remain_time - num;
+        int passedSec = (int)timeSpan.TotalSeconds;
+        int remainSec = Singleton<Global>.Ins.AccountInfo.info.ap_remain_time - passedSec;
         // Clamped so an overdue charge shows 00:00 instead of a negative time.
-        if (num2 < 0) {
-            num2 = 0;
+        if (remainSec < 0) {
+            remainSec = 0;
         }
         // For example, 125 seconds becomes 2 minutes and 5 seconds, shown as "02:05".
-        int num3 = num2 / 60;
-        int num4 = num2 - num3 * 60;
-        this._label.text = string.Format("{0:00}:{1:00}", num3, num4);
+        int minutes = remainSec / 60;
+        int seconds = remainSec - minutes * 60;
+        this._label.text = string.Format("{0:00}:{1:00}", minutes, seconds);
     }
 }

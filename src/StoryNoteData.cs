@@ -43,69 +43,69 @@ public class StoryNoteData : Singleton<StoryNoteData> {
                 }
                 break;
             }
-            NoteData noteData2 = new NoteData();
+            NoteData stageNote = new NoteData();
             if (i == 0) {
                 // The first stage header also carries the map name above the stage name.
-                noteData2.mNameData = Singleton<DesignText>.Ins.GetText(Singleton<DesignTable>.Ins.data.map.dic[a_nUID].name) + "\n" + Singleton<DesignText>.Ins.GetText(tbl_stage.name);
+                stageNote.mNameData = Singleton<DesignText>.Ins.GetText(Singleton<DesignTable>.Ins.data.map.dic[a_nUID].name) + "\n" + Singleton<DesignText>.Ins.GetText(tbl_stage.name);
             }
             else {
-                noteData2.mNameData = Singleton<DesignText>.Ins.GetText(tbl_stage.name);
+                stageNote.mNameData = Singleton<DesignText>.Ins.GetText(tbl_stage.name);
             }
-            noteData2.mDateData = Singleton<DesignText>.Ins.GetText(tbl_stage.stage_date);
-            this.mList.Add(noteData2);
+            stageNote.mDateData = Singleton<DesignText>.Ins.GetText(tbl_stage.stage_date);
+            this.mList.Add(stageNote);
             if (tbl_stage.start_dialog_id != 0u) {
-                List<tbl_dialog> list2 = Singleton<DesignTable>.Ins.data.dialog.dialog_list[tbl_stage.start_dialog_id];
-                for (int j = 0; j < list2.Count; j++) {
-                    NoteData noteData3 = new NoteData();
-                    noteData3.bCutOff = false;
-                    noteData3.mDialogData = Singleton<DesignText>.Ins.GetText(list2[j].dialog);
-                    if (!string.IsNullOrEmpty(list2[j].prev_cut_scene)) {
-                        noteData3.mCutSceneData = list2[j].prev_cut_scene;
+                List<tbl_dialog> startDialogs = Singleton<DesignTable>.Ins.data.dialog.dialog_list[tbl_stage.start_dialog_id];
+                for (int j = 0; j < startDialogs.Count; j++) {
+                    NoteData startNote = new NoteData();
+                    startNote.bCutOff = false;
+                    startNote.mDialogData = Singleton<DesignText>.Ins.GetText(startDialogs[j].dialog);
+                    if (!string.IsNullOrEmpty(startDialogs[j].prev_cut_scene)) {
+                        startNote.mCutSceneData = startDialogs[j].prev_cut_scene;
                         // Cutscene lines swap their text for this label; prev_cut_scene is
                         // preferred when both are set.
-                        noteData3.mDialogData = "Cutscene";
+                        startNote.mDialogData = "Cutscene";
                     }
-                    else if (!string.IsNullOrEmpty(list2[j].next_cut_scene)) {
-                        noteData3.mCutSceneData = list2[j].next_cut_scene;
-                        noteData3.mDialogData = "Cutscene";
+                    else if (!string.IsNullOrEmpty(startDialogs[j].next_cut_scene)) {
+                        startNote.mCutSceneData = startDialogs[j].next_cut_scene;
+                        startNote.mDialogData = "Cutscene";
                     }
-                    if (list2[j].character_id != 0u) {
-                        tbl_character tbl_character = Singleton<DesignTable>.Ins.data.character.character_list[list2[j].character_id];
-                        noteData3.mStrNameData = Singleton<DesignText>.Ins.GetText(tbl_character.full_name);
-                        noteData3.mCharacterData = tbl_character.card_prefab;
-                        noteData3.mIsLeft = Util.ByteToBool(list2[j].is_left);
+                    if (startDialogs[j].character_id != 0u) {
+                        tbl_character tbl_character = Singleton<DesignTable>.Ins.data.character.character_list[startDialogs[j].character_id];
+                        startNote.mStrNameData = Singleton<DesignText>.Ins.GetText(tbl_character.full_name);
+                        startNote.mCharacterData = tbl_character.card_prefab;
+                        startNote.mIsLeft = Util.ByteToBool(startDialogs[j].is_left);
                     }
-                    this.mList.Add(noteData3);
+                    this.mList.Add(startNote);
                 }
             }
             if (tbl_stage.end_dialog_id != 0u) {
-                List<tbl_dialog> list3 = Singleton<DesignTable>.Ins.data.dialog.dialog_list[tbl_stage.end_dialog_id];
-                for (int k = 0; k < list3.Count; k++) {
-                    NoteData noteData4 = new NoteData();
+                List<tbl_dialog> endDialogs = Singleton<DesignTable>.Ins.data.dialog.dialog_list[tbl_stage.end_dialog_id];
+                for (int k = 0; k < endDialogs.Count; k++) {
+                    NoteData endNote = new NoteData();
                     if (k == 0) {
                         // The first line of the end dialogue is flagged so a divider separates it
                         // from the start dialogue.
-                        noteData4.bCutOff = true;
+                        endNote.bCutOff = true;
                     }
                     else {
-                        noteData4.bCutOff = false;
+                        endNote.bCutOff = false;
                     }
-                    noteData4.mDialogData = Singleton<DesignText>.Ins.GetText(list3[k].dialog);
-                    if (!string.IsNullOrEmpty(list3[k].prev_cut_scene)) {
-                        noteData4.mCutSceneData = list3[k].prev_cut_scene;
-                        noteData4.mDialogData = "Cutscene";
+                    endNote.mDialogData = Singleton<DesignText>.Ins.GetText(endDialogs[k].dialog);
+                    if (!string.IsNullOrEmpty(endDialogs[k].prev_cut_scene)) {
+                        endNote.mCutSceneData = endDialogs[k].prev_cut_scene;
+                        endNote.mDialogData = "Cutscene";
                     }
-                    else if (!string.IsNullOrEmpty(list3[k].next_cut_scene)) {
-                        noteData4.mCutSceneData = list3[k].next_cut_scene;
-                        noteData4.mDialogData = "Cutscene";
+                    else if (!string.IsNullOrEmpty(endDialogs[k].next_cut_scene)) {
+                        endNote.mCutSceneData = endDialogs[k].next_cut_scene;
+                        endNote.mDialogData = "Cutscene";
                     }
-                    if (list3[k].character_id != 0u) {
-                        tbl_character tbl_character2 = Singleton<DesignTable>.Ins.data.character.character_list[list3[k].character_id];
-                        noteData4.mStrNameData = Singleton<DesignText>.Ins.GetText(tbl_character2.full_name);
-                        noteData4.mCharacterData = tbl_character2.card_prefab;
-                        noteData4.mIsLeft = Util.ByteToBool(list3[k].is_left);
+                    if (endDialogs[k].character_id != 0u) {
+                        tbl_character tbl_character2 = Singleton<DesignTable>.Ins.data.character.character_list[endDialogs[k].character_id];
+                        endNote.mStrNameData = Singleton<DesignText>.Ins.GetText(tbl_character2.full_name);
+                        endNote.mCharacterData = tbl_character2.card_prefab;
+                        endNote.mIsLeft = Util.ByteToBool(endDialogs[k].is_left);
                     }
-                    this.mList.Add(noteData4);
+                    this.mList.Add(endNote);
                 }
             }
         }

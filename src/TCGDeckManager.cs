@@ -490,39 +490,39 @@ public class TCGDeckManager : SingletonMonoBehaviour<TCGDeckManager>
 	{
 		deck.Clear();
 		int count = Singleton<DesignTable>.Instance.Data.postCards.idList.Count;
-		int[] array = new int[count - 1];
-		uint num = 0u;
-		uint num2 = 0u;
-		while (num2 < 12u)
+		int[] drawnIds = new int[count - 1];
+		uint drawnCount = 0u;
+		uint placedCount = 0u;
+		while (placedCount < 12u)
 		{
-			// Draws a design card id: a number from 1 to 52, skipping ids already in the array,
+			// Draws a design card id: a number from 1 to 52, skipping ids already in the drawnIds,
 			// plus 100000. For example, a roll of 7 gives id 100007.
-			int num3 = Util.RandExceptIntArray(1, 52, array, (int)num) + 100000;
+			int cardId = Util.RandExceptIntArray(1, 52, drawnIds, (int)drawnCount) + 100000;
 			// Until the main deck has both a leader and an attack card, only leader or attack
 			// candidates are accepted. This puts both roles into the main deck before it fills
 			// with other cards.
 			if (this.GetHaveLeader(deck.MainDeck) && this.GetHaveAttack(deck.MainDeck))
 			{
-				array[(int)num] = num3;
-				num += 1u;
+				drawnIds[(int)drawnCount] = cardId;
+				drawnCount += 1u;
 				// A card only counts once SetCardDeck has placed it. Its id is still added to the
 				// exclusion list when placement fails, so the same id is never drawn again.
-				if (this.SetCardDeck(deck, num3, false))
+				if (this.SetCardDeck(deck, cardId, false))
 				{
-					num2 += 1u;
+					placedCount += 1u;
 				}
 			}
 			else
 			{
-				design.tbl_card tbl_card = Singleton<DesignTable>.Instance.Data.postCards.baseValue[(uint)num3];
+				design.tbl_card tbl_card = Singleton<DesignTable>.Instance.Data.postCards.baseValue[(uint)cardId];
 				design.tbl_card_type tbl_card_type = Singleton<DesignTable>.Instance.Data.cardTypes.card_types[tbl_card.card_type_id];
 				if ((Util.ByteToBool(tbl_card_type.is_leader) && !this.GetHaveLeader(deck.MainDeck)) || (Util.ByteToBool(tbl_card_type.is_attack) && !this.GetHaveAttack(deck.MainDeck)))
 				{
-					array[(int)num] = num3;
-					num += 1u;
-					if (this.SetCardDeck(deck, num3, false))
+					drawnIds[(int)drawnCount] = cardId;
+					drawnCount += 1u;
+					if (this.SetCardDeck(deck, cardId, false))
 					{
-						num2 += 1u;
+						placedCount += 1u;
 					}
 				}
 			}

@@ -200,16 +200,16 @@ public class TCGStatusEffect : MonoBehaviour
 				this.m_Timer = 0f;
 				if (this.GetStatusCount() > 0 && SingletonMonoBehaviour<TCGManager>.Instance.turnChangeState == this.mStatusList[0].state)
 				{
-					GameObject gameObject = UnityEngine.Object.Instantiate(this.m_StatusResource, Vector3.zero, Quaternion.identity) as GameObject;
-					gameObject.transform.position = this.mStatusList[0].charaCard.statusEffect.transform.position;
-					gameObject.transform.parent = base.transform;
-					gameObject.transform.name = "Status_UI";
-					UILabel component = gameObject.transform.FindChild("Value").GetComponent<UILabel>();
-					component.text = this.mStatusList[0].text;
-					component.color = this.mStatusList[0].color;
-					TweenPosition component2 = Util.FindChildObject(gameObject, "Value").GetComponent<TweenPosition>();
-					component2.from.y = 50f;
-					component2.to.y = 100f;
+					GameObject statusUI = UnityEngine.Object.Instantiate(this.m_StatusResource, Vector3.zero, Quaternion.identity) as GameObject;
+					statusUI.transform.position = this.mStatusList[0].charaCard.statusEffect.transform.position;
+					statusUI.transform.parent = base.transform;
+					statusUI.transform.name = "Status_UI";
+					UILabel valueLabel = statusUI.transform.FindChild("Value").GetComponent<UILabel>();
+					valueLabel.text = this.mStatusList[0].text;
+					valueLabel.color = this.mStatusList[0].color;
+					TweenPosition valueTween = Util.FindChildObject(statusUI, "Value").GetComponent<TweenPosition>();
+					valueTween.from.y = 50f;
+					valueTween.to.y = 100f;
 					// The stat change is applied at the moment its popup appears, so values change
 					// in step with the visuals.
 					this.ProcessStatus(this.mStatusList[0]);

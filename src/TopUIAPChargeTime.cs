@@ -38,7 +38,7 @@ public class TopUIAPChargeTime : MonoBehaviour
 		int passedSec = (int)ts.TotalSeconds;
 		// Seconds left equals the recharge interval minus the seconds elapsed since AP was last
 		// used. For example, 300 - 175 = 125, shown as "02:05".
-		int nextApChargeTime = (int)Global.Instance.AccountInfo.info.ap_remain_time - passedSec;
+		int nextApChargeTime = Global.Instance.AccountInfo.info.ap_remain_time - passedSec;
 		// Once the countdown passes zero, it is shown as 00:00 and fresh account data is requested
 		// to pick up the recharged AP.
 		if( nextApChargeTime < 0 )

@@ -117,43 +117,43 @@ public class TutorialCard : MonoBehaviour
 			// Copies the first inventory slot into the next step's "UI" layer so it shows above
 			// the cover. The copy has its inventory and drag scripts removed, so touching it
 			// cannot act on the real inventory.
-			GameObject gameObject = Util.FindChildObject(this._cardInventoryManager, "item index:0");
-			GameObject gameObject2 = global::UnityEngine.Object.Instantiate(gameObject) as GameObject;
-			global::UnityEngine.Object.Destroy(gameObject2.GetComponent<CardInventoryItem>());
-			global::UnityEngine.Object.Destroy(gameObject2.GetComponent<UIDragScrollView>());
+			GameObject item = Util.FindChildObject(this._cardInventoryManager, "item index:0");
+			GameObject cloneItem = global::UnityEngine.Object.Instantiate(item) as GameObject;
+			global::UnityEngine.Object.Destroy(cloneItem.GetComponent<CardInventoryItem>());
+			global::UnityEngine.Object.Destroy(cloneItem.GetComponent<UIDragScrollView>());
 			// Copies are placed under the next step ("_state + 1") because _state is incremented
 			// only at the end of this method.
-			GameObject gameObject4 = Util.FindChildObject(base.gameObject, Util.StringFormat("{0}_{1:00}", new object[]
+			GameObject tutorialCard = Util.FindChildObject(base.gameObject, Util.StringFormat("{0}_{1:00}", new object[]
 			                                                                                 {
 				"TutorialCard",
 				(int)this._state + 1
 			}));
-			GameObject gameObject3 = Util.FindChildObject(gameObject4, "UI");
-			gameObject2.transform.parent = gameObject3.transform;
-			gameObject2.transform.position = gameObject.transform.position;
-			gameObject2.transform.localScale = Vector3.one;
-			gameObject2.name = gameObject.name;
+			GameObject uiObject = Util.FindChildObject(tutorialCard, "UI");
+			cloneItem.transform.parent = uiObject.transform;
+			cloneItem.transform.position = item.transform.position;
+			cloneItem.transform.localScale = Vector3.one;
+			cloneItem.name = item.name;
 			break;
 		}
 		case TutorialCard.eTutorialCardState.CLICK_CARD:
 		{
-			GameObject gameObject5 = Util.FindChildObject(this._cardMenu, "CardInfo");
+			GameObject cardInfo = Util.FindChildObject(this._cardMenu, "CardInfo");
 			// Keeps a private copy of the card detail panel. The later CARD_INFO_* steps move its
 			// children out one at a time. It stays inactive, so only the parts that have been
 			// moved become visible.
-			this._cardInfo = (global::UnityEngine.Object.Instantiate(gameObject5) as GameObject);
-			GameObject gameObject7 = Util.FindChildObject(base.gameObject, Util.StringFormat("{0}_{1:00}", new object[]
+			this._cardInfo = (global::UnityEngine.Object.Instantiate(cardInfo) as GameObject);
+			GameObject tutorialCard = Util.FindChildObject(base.gameObject, Util.StringFormat("{0}_{1:00}", new object[]
 			                                                                                 {
 				"TutorialCard",
 				(int)this._state + 1
 			}));
-			this._cardInfo.transform.parent = gameObject7.transform;
-			this._cardInfo.transform.position = gameObject5.transform.position;
+			this._cardInfo.transform.parent = tutorialCard.transform;
+			this._cardInfo.transform.position = cardInfo.transform.position;
 			this._cardInfo.transform.localScale = Vector3.one;
-			this._cardInfo.name = gameObject5.name;
+			this._cardInfo.name = cardInfo.name;
 			this._cardInfo.SetActive(false);
-			GameObject gameObject6 = Util.FindChildObject(this._cardInfo, "CardName");
-			gameObject6.transform.parent = gameObject7.transform;
+			GameObject cardName = Util.FindChildObject(this._cardInfo, "CardName");
+			cardName.transform.parent = tutorialCard.transform;
 			break;
 		}
 		// Each info step moves the element for the following step. For example, in the NAME state,
@@ -193,11 +193,11 @@ public class TutorialCard : MonoBehaviour
 		}
 		case TutorialCard.eTutorialCardState.CARD_INFO_LEVEL_UP:
 		{
-			GameObject gameObject8 = GameObject.Find("MenuRoot");
-			GameObject gameObject9 = Util.FindChildObject(gameObject8, "Panel_CardInventory");
-			GameObject gameObject10 = Util.FindChildObject(gameObject9, "Panel_BottomDeckSlot");
-			BottomDeckSlot component = gameObject10.GetComponent<BottomDeckSlot>();
-			component.TryCardInventoryCancelFocus();
+			GameObject menuRoot = GameObject.Find("MenuRoot");
+			GameObject cardInventory = Util.FindChildObject(menuRoot, "Panel_CardInventory");
+			GameObject bottomDeckSlotObject = Util.FindChildObject(cardInventory, "Panel_BottomDeckSlot");
+			BottomDeckSlot bottomDeckSlot = bottomDeckSlotObject.GetComponent<BottomDeckSlot>();
+			bottomDeckSlot.TryCardInventoryCancelFocus();
 			break;
 		}
 		case TutorialCard.eTutorialCardState.CARD_DECK_INFO:
@@ -223,14 +223,14 @@ public class TutorialCard : MonoBehaviour
 	/// </summary>
 	private GameObject SetCardInfo(string name)
 	{
-		GameObject gameObject = Util.FindChildObject(base.gameObject, Util.StringFormat("{0}_{1:00}", new object[]
+		GameObject tutorialCard = Util.FindChildObject(base.gameObject, Util.StringFormat("{0}_{1:00}", new object[]
 		                                                                                {
 			"TutorialCard",
 			(int)this._state + 1
 		}));
-		GameObject gameObject2 = Util.FindChildObject(this._cardInfo, name);
-		gameObject2.transform.parent = gameObject.transform;
-		return gameObject2;
+		GameObject child = Util.FindChildObject(this._cardInfo, name);
+		child.transform.parent = tutorialCard.transform;
+		return child;
 	}
 	
 	/// <summary>
@@ -239,31 +239,31 @@ public class TutorialCard : MonoBehaviour
 	/// </summary>
 	public void DisableUI()
 	{
-		GameObject gameObject = Util.FindChildObject(base.gameObject, Util.StringFormat("{0}_{1:00}", new object[]
+		GameObject tutorialCard = Util.FindChildObject(base.gameObject, Util.StringFormat("{0}_{1:00}", new object[]
 		                                                                                {
 			"TutorialCard",
 			(int)this._state
 		}));
-		GameObject gameObject2 = Util.FindChildObject(gameObject, "UI");
-		if (!gameObject2.activeSelf)
+		GameObject uiObject = Util.FindChildObject(tutorialCard, "UI");
+		if (!uiObject.activeSelf)
 		{
 			return;
 		}
-		gameObject2.SetActive(false);
+		uiObject.SetActive(false);
 	}
 	
 	public void EnableCover()
 	{
-		GameObject gameObject = Util.FindChildObject(base.gameObject, Util.StringFormat("{0}_{1:00}", new object[]
+		GameObject tutorialCard = Util.FindChildObject(base.gameObject, Util.StringFormat("{0}_{1:00}", new object[]
 		                                                                                {
 			"TutorialCard",
 			(int)this._state
 		}));
-		GameObject gameObject2 = Util.FindChildObject(gameObject, "Cover");
-		if (gameObject2.activeSelf)
+		GameObject cover = Util.FindChildObject(tutorialCard, "Cover");
+		if (cover.activeSelf)
 		{
 			return;
 		}
-		gameObject2.SetActive(true);
+		cover.SetActive(true);
 	}
 }

@@ -91,131 +91,131 @@ public class TutorialDeck : MonoBehaviour
 			break;
 		case TutorialDeck.eTutorialDeckState.COST:
 		{
-			GameObject gameObject = GameObject.Find("MenuRoot");
-			GameObject gameObject2 = Util.FindChildObject(gameObject, "Panel_DeckSettingScrollList");
-			GameObject gameObject3 = Util.FindChildObject(gameObject2, "CardPanel");
-			GameObject gameObject4 = global::UnityEngine.Object.Instantiate(gameObject3) as GameObject;
-			GameObject gameObject6 = Util.FindChildObject(base.gameObject, Util.StringFormat("{0}_{1:00}", new object[]
+			GameObject menuRoot = GameObject.Find("MenuRoot");
+			GameObject scrollList = Util.FindChildObject(menuRoot, "Panel_DeckSettingScrollList");
+			GameObject cardPanel = Util.FindChildObject(scrollList, "CardPanel");
+			GameObject cloneCardPanel = global::UnityEngine.Object.Instantiate(cardPanel) as GameObject;
+			GameObject tutorialDeckSetting = Util.FindChildObject(base.gameObject, Util.StringFormat("{0}_{1:00}", new object[]
 			                                                                                 {
 				"TutorialDeckSetting",
 				(int)this._state + 1
 			}));
-			GameObject gameObject5 = Util.FindChildObject(gameObject6, "UI");
-			gameObject4.transform.parent = gameObject5.transform;
-			gameObject4.transform.position = gameObject3.transform.position;
+			GameObject uiObject = Util.FindChildObject(tutorialDeckSetting, "UI");
+			cloneCardPanel.transform.parent = uiObject.transform;
+			cloneCardPanel.transform.position = cardPanel.transform.position;
 			// Z is set to 0 so the copy sits in the UI layer's plane rather than keeping the
 			// world-space depth of the source.
-			gameObject4.transform.localPosition = new Vector3(gameObject4.transform.localPosition.x, gameObject4.transform.localPosition.y, 0f);
-			gameObject4.transform.localScale = Vector3.one;
-			gameObject4.name = gameObject3.name;
-			GameObject gameObject7 = Util.FindChildObject(gameObject4, "UIDraggablePanel");
+			cloneCardPanel.transform.localPosition = new Vector3(cloneCardPanel.transform.localPosition.x, cloneCardPanel.transform.localPosition.y, 0f);
+			cloneCardPanel.transform.localScale = Vector3.one;
+			cloneCardPanel.name = cardPanel.name;
+			GameObject draggablePanel = Util.FindChildObject(cloneCardPanel, "UIDraggablePanel");
 			// Raises the copied list's panel order so it draws above the tutorial cover.
-			gameObject7.GetComponent<UIPanel>().sortingOrder = 1203;
+			draggablePanel.GetComponent<UIPanel>().sortingOrder = 1203;
 			break;
 		}
 		case TutorialDeck.eTutorialDeckState.CARD_LIST:
 		case TutorialDeck.eTutorialDeckState.REMOVE_DECK:
 		case TutorialDeck.eTutorialDeckState.DRAG_DROP:
 		{
-			GameObject gameObject8 = GameObject.Find("MenuRoot");
-			GameObject gameObject9 = Util.FindChildObject(gameObject8, "Panel_DeckSettingScrollList");
-			GameObject gameObject10 = Util.FindChildObject(gameObject9, "CardPanel");
-			GameObject gameObject11 = Util.FindChildObject(gameObject10, "UIDraggablePanel");
+			GameObject menuRoot = GameObject.Find("MenuRoot");
+			GameObject scrollList = Util.FindChildObject(menuRoot, "Panel_DeckSettingScrollList");
+			GameObject cardPanel = Util.FindChildObject(scrollList, "CardPanel");
+			GameObject draggablePanel = Util.FindChildObject(cardPanel, "UIDraggablePanel");
 			// Scans the first five list items. Leader cards are cloned into the highlight layer.
 			// Scrolling is turned off on the real items, except in DRAG_DROP, where the player has
 			// to drag.
 			for (int i = 0; i < 5; i++)
 			{
-				GameObject gameObject12 = Util.FindChildObject(gameObject11, Util.StringFormat("item index:{0}", new object[]
+				GameObject item = Util.FindChildObject(draggablePanel, Util.StringFormat("item index:{0}", new object[]
 				                                                                               {
 					i
 				}));
 				if (this._state != TutorialDeck.eTutorialDeckState.DRAG_DROP)
 				{
-					(gameObject12.GetComponent<UIDragScrollView>() as Behaviour).enabled = false;
+					(item.GetComponent<UIDragScrollView>() as Behaviour).enabled = false;
 				}
-				GameObject gameObject13 = Util.FindChildObject(gameObject12, "CardIcon");
-				CardIcon component = gameObject13.GetComponent<CardIcon>();
-				if (component.Card_.IsLeader())
+				GameObject cardIconObject = Util.FindChildObject(item, "CardIcon");
+				CardIcon cardIcon = cardIconObject.GetComponent<CardIcon>();
+				if (cardIcon.Card_.IsLeader())
 				{
-					GameObject gameObject14 = global::UnityEngine.Object.Instantiate(gameObject12) as GameObject;
-					GameObject gameObject16 = Util.FindChildObject(base.gameObject, Util.StringFormat("{0}_{1:00}", new object[]
+					GameObject cloneItem = global::UnityEngine.Object.Instantiate(item) as GameObject;
+					GameObject tutorialDeckSetting = Util.FindChildObject(base.gameObject, Util.StringFormat("{0}_{1:00}", new object[]
 					                                                                                  {
 						"TutorialDeckSetting",
 						(int)this._state + 1
 					}));
-					GameObject gameObject15 = Util.FindChildObject(gameObject16, "UI");
-					gameObject14.transform.parent = gameObject15.transform;
-					gameObject14.transform.position = gameObject12.transform.position;
-					gameObject14.transform.localPosition = new Vector3(gameObject14.transform.localPosition.x, gameObject14.transform.localPosition.y, 0f);
-					gameObject14.transform.localScale = Vector3.one;
-					gameObject14.name = gameObject12.name;
+					GameObject uiObject = Util.FindChildObject(tutorialDeckSetting, "UI");
+					cloneItem.transform.parent = uiObject.transform;
+					cloneItem.transform.position = item.transform.position;
+					cloneItem.transform.localPosition = new Vector3(cloneItem.transform.localPosition.x, cloneItem.transform.localPosition.y, 0f);
+					cloneItem.transform.localScale = Vector3.one;
+					cloneItem.name = item.name;
 				}
 			}
 			break;
 		}
 		case TutorialDeck.eTutorialDeckState.CLICK_ADD_CARD:
 		{
-			GameObject gameObject17 = GameObject.Find("MenuRoot");
-			GameObject gameObject18 = Util.FindChildObject(gameObject17, "Panel_DeckSettingScrollList");
-			GameObject gameObject19 = Util.FindChildObject(gameObject18, "DeckTable");
-			GameObject gameObject20 = Util.FindChildObject(gameObject19, "DeckTableCardDetailPanel");
-			GameObject gameObject21 = Util.FindChildObject(gameObject20, "MenuButton");
-			GameObject gameObject22 = global::UnityEngine.Object.Instantiate(gameObject21) as GameObject;
-			GameObject gameObject24 = Util.FindChildObject(base.gameObject, Util.StringFormat("{0}_{1:00}", new object[]
+			GameObject menuRoot = GameObject.Find("MenuRoot");
+			GameObject scrollList = Util.FindChildObject(menuRoot, "Panel_DeckSettingScrollList");
+			GameObject deckTable = Util.FindChildObject(scrollList, "DeckTable");
+			GameObject detailPanel = Util.FindChildObject(deckTable, "DeckTableCardDetailPanel");
+			GameObject menuButton = Util.FindChildObject(detailPanel, "MenuButton");
+			GameObject cloneMenuButton = global::UnityEngine.Object.Instantiate(menuButton) as GameObject;
+			GameObject tutorialDeckSetting = Util.FindChildObject(base.gameObject, Util.StringFormat("{0}_{1:00}", new object[]
 			                                                                                  {
 				"TutorialDeckSetting",
 				(int)this._state + 1
 			}));
-			GameObject gameObject23 = Util.FindChildObject(gameObject24, "UI");
-			gameObject22.transform.parent = gameObject23.transform;
-			gameObject22.transform.position = gameObject21.transform.position;
-			gameObject22.transform.localScale = Vector3.one;
-			gameObject22.name = gameObject21.name;
+			GameObject uiObject = Util.FindChildObject(tutorialDeckSetting, "UI");
+			cloneMenuButton.transform.parent = uiObject.transform;
+			cloneMenuButton.transform.position = menuButton.transform.position;
+			cloneMenuButton.transform.localScale = Vector3.one;
+			cloneMenuButton.name = menuButton.name;
 			break;
 		}
 		case TutorialDeck.eTutorialDeckState.ADD_DECK:
 		{
-			GameObject gameObject25 = GameObject.Find("MenuRoot");
-			GameObject gameObject26 = Util.FindChildObject(gameObject25, "Panel_DeckSettingScrollList");
-			GameObject gameObject27 = Util.FindChildObject(gameObject26, "DeckTable");
-			GameObject gameObject28 = Util.FindChildObject(gameObject27, "DeckTableSelect");
-			GameObject gameObject29 = Util.FindChildObject(gameObject28, "Heal");
-			GameObject gameObject30 = Util.FindChildObject(gameObject29, "Card_1");
-			GameObject gameObject31 = global::UnityEngine.Object.Instantiate(gameObject30) as GameObject;
-			GameObject gameObject33 = Util.FindChildObject(base.gameObject, Util.StringFormat("{0}_{1:00}", new object[]
+			GameObject menuRoot = GameObject.Find("MenuRoot");
+			GameObject scrollList = Util.FindChildObject(menuRoot, "Panel_DeckSettingScrollList");
+			GameObject deckTable = Util.FindChildObject(scrollList, "DeckTable");
+			GameObject deckTableSelect = Util.FindChildObject(deckTable, "DeckTableSelect");
+			GameObject heal = Util.FindChildObject(deckTableSelect, "Heal");
+			GameObject healCard = Util.FindChildObject(heal, "Card_1");
+			GameObject cloneHealCard = global::UnityEngine.Object.Instantiate(healCard) as GameObject;
+			GameObject tutorialDeckSetting = Util.FindChildObject(base.gameObject, Util.StringFormat("{0}_{1:00}", new object[]
 			                                                                                  {
 				"TutorialDeckSetting",
 				(int)this._state + 1
 			}));
-			GameObject gameObject32 = Util.FindChildObject(gameObject33, "UI");
-			gameObject31.transform.parent = gameObject32.transform;
-			gameObject31.transform.position = gameObject30.transform.position;
+			GameObject uiObject = Util.FindChildObject(tutorialDeckSetting, "UI");
+			cloneHealCard.transform.parent = uiObject.transform;
+			cloneHealCard.transform.position = healCard.transform.position;
 			// A local Z of -20 puts the copied deck slot in front of the other UI pieces in this
 			// layer.
-			gameObject31.transform.localPosition = new Vector3(gameObject31.transform.localPosition.x, gameObject31.transform.localPosition.y, -20f);
-			gameObject31.transform.localScale = gameObject30.transform.localScale;
-			gameObject31.name = gameObject30.name;
+			cloneHealCard.transform.localPosition = new Vector3(cloneHealCard.transform.localPosition.x, cloneHealCard.transform.localPosition.y, -20f);
+			cloneHealCard.transform.localScale = healCard.transform.localScale;
+			cloneHealCard.name = healCard.name;
 			break;
 		}
 		case TutorialDeck.eTutorialDeckState.CLICK_REMOVE_CARD:
 		{
-			GameObject gameObject34 = GameObject.Find("MenuRoot");
-			GameObject gameObject35 = Util.FindChildObject(gameObject34, "Panel_DeckSettingScrollList");
-			GameObject gameObject36 = Util.FindChildObject(gameObject35, "DeckTable");
-			GameObject gameObject37 = Util.FindChildObject(gameObject36, "DeckTableCardDetailPanel");
-			GameObject gameObject38 = Util.FindChildObject(gameObject37, "MenuButton");
-			GameObject gameObject39 = global::UnityEngine.Object.Instantiate(gameObject38) as GameObject;
-			GameObject gameObject41 = Util.FindChildObject(base.gameObject, Util.StringFormat("{0}_{1:00}", new object[]
+			GameObject menuRoot = GameObject.Find("MenuRoot");
+			GameObject scrollList = Util.FindChildObject(menuRoot, "Panel_DeckSettingScrollList");
+			GameObject deckTable = Util.FindChildObject(scrollList, "DeckTable");
+			GameObject detailPanel = Util.FindChildObject(deckTable, "DeckTableCardDetailPanel");
+			GameObject menuButton = Util.FindChildObject(detailPanel, "MenuButton");
+			GameObject cloneMenuButton = global::UnityEngine.Object.Instantiate(menuButton) as GameObject;
+			GameObject tutorialDeckSetting = Util.FindChildObject(base.gameObject, Util.StringFormat("{0}_{1:00}", new object[]
 			                                                                                  {
 				"TutorialDeckSetting",
 				(int)this._state + 1
 			}));
-			GameObject gameObject40 = Util.FindChildObject(gameObject41, "UI");
-			gameObject39.transform.parent = gameObject40.transform;
-			gameObject39.transform.position = gameObject38.transform.position;
-			gameObject39.transform.localScale = Vector3.one;
-			gameObject39.name = gameObject38.name;
+			GameObject uiObject = Util.FindChildObject(tutorialDeckSetting, "UI");
+			cloneMenuButton.transform.parent = uiObject.transform;
+			cloneMenuButton.transform.position = menuButton.transform.position;
+			cloneMenuButton.transform.localScale = Vector3.one;
+			cloneMenuButton.name = menuButton.name;
 			break;
 		}
 		case TutorialDeck.eTutorialDeckState.CLICK_DRAG_DROP:
@@ -318,32 +318,32 @@ public class TutorialDeck : MonoBehaviour
 	/// </summary>
 	public void DisableUI()
 	{
-		GameObject gameObject = Util.FindChildObject(base.gameObject, Util.StringFormat("{0}_{1:00}", new object[]
+		GameObject tutorialDeckSetting = Util.FindChildObject(base.gameObject, Util.StringFormat("{0}_{1:00}", new object[]
 		                                                                                {
 			"TutorialDeckSetting",
 			(int)this._state
 		}));
-		GameObject gameObject2 = Util.FindChildObject(gameObject, "UI");
-		if (!gameObject2.activeSelf)
+		GameObject uiObject = Util.FindChildObject(tutorialDeckSetting, "UI");
+		if (!uiObject.activeSelf)
 		{
 			return;
 		}
-		gameObject2.SetActive(false);
+		uiObject.SetActive(false);
 	}
 	
 	public void EnableCover()
 	{
-		GameObject gameObject = Util.FindChildObject(base.gameObject, Util.StringFormat("{0}_{1:00}", new object[]
+		GameObject tutorialDeckSetting = Util.FindChildObject(base.gameObject, Util.StringFormat("{0}_{1:00}", new object[]
 		                                                                                {
 			"TutorialDeckSetting",
 			(int)this._state
 		}));
-		GameObject gameObject2 = Util.FindChildObject(gameObject, "Cover");
-		if (gameObject2.activeSelf)
+		GameObject cover = Util.FindChildObject(tutorialDeckSetting, "Cover");
+		if (cover.activeSelf)
 		{
 			return;
 		}
-		gameObject2.SetActive(true);
+		cover.SetActive(true);
 	}
 	
 	/// <summary>
@@ -351,10 +351,10 @@ public class TutorialDeck : MonoBehaviour
 	/// </summary>
 	private void SetInventorySort()
 	{
-		GameObject gameObject = GameObject.Find("MenuRoot");
-		GameObject gameObject2 = Util.FindChildObject(gameObject, "Panel_DeckSettingScrollList");
-		GameObject gameObject3 = Util.FindChildObject(gameObject2, "Sort");
-		DeckSort component = gameObject3.GetComponent<DeckSort>();
-		component.OnClickSortType();
+		GameObject menuRoot = GameObject.Find("MenuRoot");
+		GameObject scrollList = Util.FindChildObject(menuRoot, "Panel_DeckSettingScrollList");
+		GameObject sort = Util.FindChildObject(scrollList, "Sort");
+		DeckSort deckSort = sort.GetComponent<DeckSort>();
+		deckSort.OnClickSortType();
 	}
 }

@@ -376,9 +376,9 @@ namespace Api
 			}
 			using (new WriteLockSlim(m_RecvQueueLock))
 			{
-				foreach (Message item2 in queue)
+				foreach (Message message in queue)
 				{
-					m_RecvQueue.Enqueue(item2);
+					m_RecvQueue.Enqueue(message);
 				}
 			}
 		}

@@ -122,12 +122,12 @@ namespace Api
 				}
 				case EWriteType.Default:
 				{
-					string text2 = string.Format("{0}", logData.nCurThreadID);
-					string text3 = $"{logData.eLogType}";
+					string threadId = string.Format("{0}", logData.nCurThreadID);
+					string logType = $"{logData.eLogType}";
 					// Lines look like "yyyy-MM-ddTHH:mm:ss | 7     | type    | text", with the
 					// thread id padded to 5 characters and the type to 7.
-					string value2 = $"{logData.cDateTime.ToString("s")} | {text2.PadRight(5)} | {text3.PadRight(7)} | {logData.strLog}";
-					_cStreamWriter.WriteLine(value2);
+					string line = $"{logData.cDateTime.ToString("s")} | {threadId.PadRight(5)} | {logType.PadRight(7)} | {logData.strLog}";
+					_cStreamWriter.WriteLine(line);
 					break;
 				}
 				default:
@@ -140,12 +140,12 @@ namespace Api
 		private void _CreateFileNoThreadSafe(string strLogName)
 		{
 			DateTime eSTDateTime = Singleton<SyncTime>.Instance.ESTDateTime;
-			DateTime value2 = new DateTime(eSTDateTime.Year, eSTDateTime.Month, eSTDateTime.Day);
+			DateTime today = new DateTime(eSTDateTime.Year, eSTDateTime.Month, eSTDateTime.Day);
 			// _cCurDateTime starts at the construction time, not at midnight, so the first new
 			// file is only queued by a line logged after the following midnight.
-			if (_cCurDateTime < value2)
+			if (_cCurDateTime < today)
 			{
-				_cCurDateTime = value2;
+				_cCurDateTime = today;
 				_SetFileName(strLogName);
 			}
 		}
@@ -179,10 +179,10 @@ namespace Api
 		private static string _NewFileName(string strName)
 		{
 			DateTime eSTDateTime = Singleton<SyncTime>.Instance.ESTDateTime;
-			string text = "00";
+			string twoDigits = "00";
 			// Month 3 and day 5 become "03" and "05", giving "name_yyyy-MM-dd.log".
-			string value2 = $"{eSTDateTime.Year}-{eSTDateTime.Month.ToString(text)}-{eSTDateTime.Day.ToString(text)}";
-			return strName + "_" + value2 + ".log";
+			string date = $"{eSTDateTime.Year}-{eSTDateTime.Month.ToString(twoDigits)}-{eSTDateTime.Day.ToString(twoDigits)}";
+			return strName + "_" + date + ".log";
 		}
 
 		public static LogFileWriter New(string strName, int nWaitMS = 100)

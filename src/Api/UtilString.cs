@@ -340,12 +340,12 @@ namespace Api
             if (str.Length < 1) 
                 return str;
 
-            string str1 = str.Substring(0, 1);
-            string str2 = str.Substring(1, str.Length - 1);
+            string first = str.Substring(0, 1);
+            string rest = str.Substring(1, str.Length - 1);
 
             // Only the first character is uppercased, using the current culture; the rest is left
             // as it is.
-            return str1.ToUpper() + str2;
+            return first.ToUpper() + rest;
         }
 
         /// <summary>

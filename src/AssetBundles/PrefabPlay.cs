@@ -21,14 +21,14 @@ namespace AssetBundles
         private static PatchData[] LoadAssetBundle(string version_text)
         {
             PrefabPlay.patchTable = new System.Collections.Generic.Dictionary<string, PatchData>();
-            PatchData[] array = Data.ReadVersion(version_text);
-            PatchData[] array2 = new PatchData[] { };
-            foreach (PatchData data in array)
+            PatchData[] read = Data.ReadVersion(version_text);
+            PatchData[] patches = new PatchData[] { };
+            foreach (PatchData data in read)
             {
                 PrefabPlay.patchTable.Add(data.path, data);
-                Util.AddArray<PatchData>(ref array2, data);
+                Util.AddArray<PatchData>(ref patches, data);
             }
-            return array2;
+            return patches;
         }
 
         /// <summary>
@@ -45,8 +45,8 @@ namespace AssetBundles
             }
             string filename = Path.GetFileNameWithoutExtension(filepath);
             string type = Path.GetExtension(filepath);
-            UnityEngine.Object obj2 = data.Load(filename, type);
-            return (obj2 != null);
+            UnityEngine.Object asset = data.Load(filename, type);
+            return (asset != null);
         }
 
         /// <summary>
@@ -63,16 +63,16 @@ namespace AssetBundles
             }
             string filename = Path.GetFileNameWithoutExtension(filepath);
             string type = Path.GetExtension(filepath);
-            UnityEngine.Object obj2 = data.Load(filename, type);
-            if (obj2 == null)
+            UnityEngine.Object asset = data.Load(filename, type);
+            if (asset == null)
             {
                 Util.LogWarning("Open Error : PrefabPlay.Load(" + filename + ")");
-                return obj2;
+                return asset;
             }
             // Shaders are refreshed on every successful load; a non-GameObject result reaches the
             // call as null.
-            Util.RefreshShader(obj2 as GameObject);
-            return obj2;
+            Util.RefreshShader(asset as GameObject);
+            return asset;
         }
 
         /// <summary>
