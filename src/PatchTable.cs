@@ -98,9 +98,7 @@ public class PatchTable : SingletonMonoBehaviour<PatchTable> {
                     // m_step is read inside the callback before it is incremented, so it still
                     // points at the requested table.
                     Singleton<DesignTable>.Ins.SetTableData(obj, this.m_patchList[this.m_step].table_name, DesignTable.LoadingType.Server);
-                    PatchTable step = this;
-                    int num = step.m_step;
-                    step.m_step = num + 1;
+                    this.m_step++;
                     this.DownLoadPatch();
                     return true;
                 });
@@ -108,9 +106,7 @@ public class PatchTable : SingletonMonoBehaviour<PatchTable> {
             else {
                 Util.Log(this.m_patchList[this.m_step].table_name + " - PatchVer : " + this.m_patchList[this.m_step].version + ", FileVer : " + fileVersion);
                 Singleton<DesignTable>.Ins.SetTableData(null, this.m_patchList[this.m_step].table_name, DesignTable.LoadingType.File);
-                PatchTable step = this;
-                int num = step.m_step;
-                step.m_step = num + 1;
+                this.m_step++;
                 // The short Invoke yields a frame between cached loads rather than recursing
                 // through every table at once.
                 base.Invoke("DownLoadPatch", 0.01f);

@@ -223,15 +223,15 @@ public class TCGDeckManager : SingletonMonoBehaviour<TCGDeckManager>
 
 		public int GetLineCardCount(int positionType)
 		{
-			int num = 0;
+			int count = 0;
 			for (int i = 0; i < this.m_mainDeck.Count; i++)
 			{
 				if (this.m_mainDeck[i].GetTypeData().card_position == positionType)
 				{
-					num++;
+					count++;
 				}
 			}
-			return num;
+			return count;
 		}
 	}
 
@@ -464,7 +464,7 @@ public class TCGDeckManager : SingletonMonoBehaviour<TCGDeckManager>
 	/// </summary>
 	public uint GetMainDeckCostSum(bool isMyDeck, uint shiftCost)
 	{
-		uint num = shiftCost;
+		uint sum = shiftCost;
 		TCGDeckManager.Deck deck;
 		if (isMyDeck)
 		{
@@ -474,12 +474,11 @@ public class TCGDeckManager : SingletonMonoBehaviour<TCGDeckManager>
 		{
 			deck = this.m_enemyDeck;
 		}
-		TCGDeckManager.Deck deck2 = deck;
-		foreach (BattleCard current in deck2.MainDeck)
+		foreach (BattleCard current in deck.MainDeck)
 		{
-			num += current.GetCost();
+			sum += current.GetCost();
 		}
-		return num;
+		return sum;
 	}
 
 	/// <summary>
@@ -596,15 +595,15 @@ public class TCGDeckManager : SingletonMonoBehaviour<TCGDeckManager>
 
 	private bool GetListMainLineMax(int posType, List<BattleCard> battleCards)
 	{
-		int num = 0;
+		int count = 0;
 		foreach (BattleCard current in battleCards)
 		{
 			if (posType == (int)current.GetTypePosition())
 			{
-				num++;
+				count++;
 			}
 		}
-		return num >= 4;
+		return count >= 4;
 	}
 
 	public BattleCard GetDectToLeaderCard(TCGDeckManager.Deck deck)
@@ -678,23 +677,23 @@ public class TCGDeckManager : SingletonMonoBehaviour<TCGDeckManager>
 	/// </summary>
 	public bool IsAddCardEmptyPosition(Card card)
 	{
-		int num = 0;
+		int count = 0;
 		int cardPosition = card.GetTypeData().card_position;
 		if (SingletonMonoBehaviour<TCGManager>.Instance.PlayState == TCGManager.ePlayState.PLAYER_TURN)
 		{
 			if (cardPosition == 1)
 			{
-				num = SingletonMonoBehaviour<TCGTableManager>.Instance.TableAllStatus.MyStatus.DefenceStatus.Count;
+				count = SingletonMonoBehaviour<TCGTableManager>.Instance.TableAllStatus.MyStatus.DefenceStatus.Count;
 			}
 			else if (cardPosition == 2)
 			{
-				num = SingletonMonoBehaviour<TCGTableManager>.Instance.TableAllStatus.MyStatus.AttackStatus.Count;
+				count = SingletonMonoBehaviour<TCGTableManager>.Instance.TableAllStatus.MyStatus.AttackStatus.Count;
 			}
 			else if (cardPosition == 3)
 			{
-				num = SingletonMonoBehaviour<TCGTableManager>.Instance.TableAllStatus.MyStatus.LeaderStatus.Count;
+				count = SingletonMonoBehaviour<TCGTableManager>.Instance.TableAllStatus.MyStatus.LeaderStatus.Count;
 			}
-			if (num < 4)
+			if (count < 4)
 			{
 				return true;
 			}
@@ -703,17 +702,17 @@ public class TCGDeckManager : SingletonMonoBehaviour<TCGDeckManager>
 		{
 			if (cardPosition == 1)
 			{
-				num = SingletonMonoBehaviour<TCGTableManager>.Instance.TableAllStatus.EnemyStatus.DefenceStatus.Count;
+				count = SingletonMonoBehaviour<TCGTableManager>.Instance.TableAllStatus.EnemyStatus.DefenceStatus.Count;
 			}
 			else if (cardPosition == 2)
 			{
-				num = SingletonMonoBehaviour<TCGTableManager>.Instance.TableAllStatus.EnemyStatus.AttackStatus.Count;
+				count = SingletonMonoBehaviour<TCGTableManager>.Instance.TableAllStatus.EnemyStatus.AttackStatus.Count;
 			}
 			else if (cardPosition == 3)
 			{
-				num = SingletonMonoBehaviour<TCGTableManager>.Instance.TableAllStatus.EnemyStatus.LeaderStatus.Count;
+				count = SingletonMonoBehaviour<TCGTableManager>.Instance.TableAllStatus.EnemyStatus.LeaderStatus.Count;
 			}
-			if (num < 4)
+			if (count < 4)
 			{
 				return true;
 			}
@@ -861,10 +860,9 @@ public class TCGDeckManager : SingletonMonoBehaviour<TCGDeckManager>
 		{
 			return 0u;
 		}
-		uint num = 0u;
+		uint sum = 0u;
 		List<uint> buffIDs = tblCardDeck.buffIDs;
-		eBuffStat eBuffStat = type;
-		switch (eBuffStat)
+		switch (type)
 		{
 		case eBuffStat.Attack:
 		{
@@ -872,7 +870,7 @@ public class TCGDeckManager : SingletonMonoBehaviour<TCGDeckManager>
 			{
 				if (buffIDs[i] > 0u)
 				{
-					num += Singleton<DesignTable>.Instance.Data.buffTable.buffs[buffIDs[i]].value;
+					sum += Singleton<DesignTable>.Instance.Data.buffTable.buffs[buffIDs[i]].value;
 				}
 			}
 			break;
@@ -883,7 +881,7 @@ public class TCGDeckManager : SingletonMonoBehaviour<TCGDeckManager>
 			{
 				if (buffIDs[j] > 0u)
 				{
-					num += Singleton<DesignTable>.Instance.Data.buffTable.buffs[buffIDs[j]].value;
+					sum += Singleton<DesignTable>.Instance.Data.buffTable.buffs[buffIDs[j]].value;
 				}
 			}
 			break;
@@ -894,7 +892,7 @@ public class TCGDeckManager : SingletonMonoBehaviour<TCGDeckManager>
 			{
 				if (buffIDs[k] > 0u)
 				{
-					num += Singleton<DesignTable>.Instance.Data.buffTable.buffs[buffIDs[k]].hp;
+					sum += Singleton<DesignTable>.Instance.Data.buffTable.buffs[buffIDs[k]].hp;
 				}
 			}
 			break;
@@ -905,7 +903,7 @@ public class TCGDeckManager : SingletonMonoBehaviour<TCGDeckManager>
 			{
 				if (buffIDs[l] > 0u)
 				{
-					num += Singleton<DesignTable>.Instance.Data.buffTable.buffs[buffIDs[l]].cost;
+					sum += Singleton<DesignTable>.Instance.Data.buffTable.buffs[buffIDs[l]].cost;
 				}
 			}
 			break;
@@ -916,7 +914,7 @@ public class TCGDeckManager : SingletonMonoBehaviour<TCGDeckManager>
 			{
 				if (buffIDs[m] > 0u)
 				{
-					num += Singleton<DesignTable>.Instance.Data.buffTable.buffs[buffIDs[m]].turn_cost;
+					sum += Singleton<DesignTable>.Instance.Data.buffTable.buffs[buffIDs[m]].turn_cost;
 				}
 			}
 			break;
@@ -927,12 +925,12 @@ public class TCGDeckManager : SingletonMonoBehaviour<TCGDeckManager>
 			{
 				if (buffIDs[n] > 0u)
 				{
-					num += Singleton<DesignTable>.Instance.Data.buffTable.buffs[buffIDs[n]].limit_time;
+					sum += Singleton<DesignTable>.Instance.Data.buffTable.buffs[buffIDs[n]].limit_time;
 				}
 			}
 			break;
 		}
 		}
-		return num;
+		return sum;
 	}
 }

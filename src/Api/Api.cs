@@ -71,11 +71,11 @@ namespace Api
 			dest = new Message();
 			if (50 < src.DataSize)
 			{
-				byte[] array = ZlibWapper.Compress(src.GetData(), 0, src.DataSize);
-				if (array.Length + 9 < src.DataSize)
+				byte[] compressed = ZlibWapper.Compress(src.GetData(), 0, src.DataSize);
+				if (compressed.Length + 9 < src.DataSize)
 				{
 					dest.Write((byte)1);
-					dest.Write(array);
+					dest.Write(compressed);
 					return true;
 				}
 			}
@@ -86,39 +86,39 @@ namespace Api
 
 		public static void PacketUnCompress(Message src, out Message dest)
 		{
-			byte b = 0;
-			src.Read(out b);
-			byte[] pValue;
-			src.Read(out pValue);
-			if (b == 1)
+			byte compressedFlag = 0;
+			src.Read(out compressedFlag);
+			byte[] payload;
+			src.Read(out payload);
+			if (compressedFlag == 1)
 			{
-				byte[] buffer = ZlibWapper.Uncompress(pValue, 0, pValue.Length);
-				dest = new Message(buffer);
+				byte[] uncompressed = ZlibWapper.Uncompress(payload, 0, payload.Length);
+				dest = new Message(uncompressed);
 				return;
 			}
-			dest = new Message(pValue);
+			dest = new Message(payload);
 		}
 
 		public static bool PacketEncrypt(ECryptoType cryptoType, string key, Message src, out Message dest)
 		{
-			byte[] array = null;
+			byte[] encrypted = null;
 			dest = new Message();
 			switch (cryptoType)
 			{
 			case ECryptoType.Xor:
-				array = CryptoXTea.Encrypt(src.GetData(), 0, src.DataSize, CryptoXTea.MakeKey(key));
+				encrypted = CryptoXTea.Encrypt(src.GetData(), 0, src.DataSize, CryptoXTea.MakeKey(key));
 				break;
 			case ECryptoType.Aes:
-				array = CryptoAes.Encrypt(src.GetData(), key, key);
+				encrypted = CryptoAes.Encrypt(src.GetData(), key, key);
 				break;
 			case ECryptoType.Rsa:
-				array = CryptoRsa.Encrypt(src.GetData(), key);
+				encrypted = CryptoRsa.Encrypt(src.GetData(), key);
 				break;
 			}
 			dest.Write((byte)cryptoType);
-			if (array != null)
+			if (encrypted != null)
 			{
-				dest.Write(array);
+				dest.Write(encrypted);
 				return true;
 			}
 			dest.Write(src.GetData(), src.DataSize);
@@ -127,29 +127,29 @@ namespace Api
 
 		public static bool PacketDecrypt(string key, Message src, out Message dest)
 		{
-			src.Read(out byte pValue);
-			ECryptoType eCryptoType = (ECryptoType)pValue;
-			src.Read(out byte[] pValue2);
-			byte[] array = null;
+			src.Read(out byte cryptoType);
+			ECryptoType eCryptoType = (ECryptoType)cryptoType;
+			src.Read(out byte[] payload);
+			byte[] decrypted = null;
 			dest = null;
 			switch (eCryptoType)
 			{
 			case ECryptoType.Xor:
-				array = CryptoXTea.Decrypt(pValue2, pValue2.Length, CryptoXTea.MakeKey(key));
+				decrypted = CryptoXTea.Decrypt(payload, payload.Length, CryptoXTea.MakeKey(key));
 				break;
 			case ECryptoType.Aes:
-				array = CryptoAes.Decrypt(pValue2, key, key);
+				decrypted = CryptoAes.Decrypt(payload, key, key);
 				break;
 			case ECryptoType.Rsa:
-				array = CryptoRsa.Decrypt(pValue2, key);
+				decrypted = CryptoRsa.Decrypt(payload, key);
 				break;
 			}
-			if (array != null)
+			if (decrypted != null)
 			{
-				dest = new Message(array);
+				dest = new Message(decrypted);
 				return true;
 			}
-			dest = new Message(pValue2);
+			dest = new Message(payload);
 			return false;
 		}
 	}
@@ -233,9 +233,9 @@ namespace Api
 			{
 				return false;
 			}
-			byte[] array = new byte[Size];
-			buffer.Peek(array, 0, Size);
-			Length = System.BitConverter.ToUInt16(array, 0);
+			byte[] header = new byte[Size];
+			buffer.Peek(header, 0, Size);
+			Length = System.BitConverter.ToUInt16(header, 0);
 			if (Length < Size)
 			{
 				return false;
@@ -315,14 +315,14 @@ namespace Api
 		{
 			System.Net.Sockets.Socket socket = (System.Net.Sockets.Socket)result.AsyncState;
 			System.Net.Sockets.SocketError pError = System.Net.Sockets.SocketError.Success;
-			int num = socket.EndSend(result, out pError);
+			int sent = socket.EndSend(result, out pError);
 			if (pError != System.Net.Sockets.SocketError.Success)
 			{
 				m_SocketError = pError;
 				Disconnect();
 				return;
 			}
-			__OnSend(num);
+			__OnSend(sent);
 			if (0 < m_SendBuffer.Readable)
 			{
 				socket.BeginSend(m_SendBuffer.ReadSegment, System.Net.Sockets.SocketFlags.None, m_SendCallback, socket);
@@ -333,10 +333,10 @@ namespace Api
 		{
 			System.Net.Sockets.Socket socket = (System.Net.Sockets.Socket)result.AsyncState;
 			System.Net.Sockets.SocketError pError = System.Net.Sockets.SocketError.Success;
-			int num = socket.EndReceive(result, out pError);
-			if (0 < num)
+			int received = socket.EndReceive(result, out pError);
+			if (0 < received)
 			{
-				m_RecvBuffer.OnWrite(num);
+				m_RecvBuffer.OnWrite(received);
 				__OnRecvProcess();
 				socket.BeginReceive(m_RecvBuffer.WriteSegment, System.Net.Sockets.SocketFlags.None, m_RecvCallback, socket);
 				_OnRecvEvent();
@@ -364,10 +364,10 @@ namespace Api
 				}
 				if (0 < tCPHeader.Length)
 				{
-					byte[] array = new byte[tCPHeader.Length];
-					m_RecvBuffer.Read(array, 0, tCPHeader.Length);
-					Message item = new Message(array);
-					queue.Enqueue(item);
+					byte[] body = new byte[tCPHeader.Length];
+					m_RecvBuffer.Read(body, 0, tCPHeader.Length);
+					Message message = new Message(body);
+					queue.Enqueue(message);
 				}
 			}
 			if (0 >= queue.Count)
@@ -899,18 +899,18 @@ namespace Api
 
 		public bool IsRetryCode(int errorCode)
 		{
-			int num = errorCode - 90000000;
-			if (num != 3)
+			int code = errorCode - 90000000;
+			if (code != 3)
 			{
-				return 14 == num;
+				return 14 == code;
 			}
 			return true;
 		}
 
 		private void __Request(string text)
 		{
-			byte[] array = System.Text.Encoding.UTF8.GetBytes(text);
-			__Request(new Message(array));
+			byte[] bytes = System.Text.Encoding.UTF8.GetBytes(text);
+			__Request(new Message(bytes));
 		}
 
 		private void __Request(Message message)
@@ -1066,12 +1066,12 @@ namespace Api
 				{
 					throw new System.Exception("[ProcessMessage] Not RmiID Size = " + message.GetLength());
 				}
-				bool flag = false;
-				int num = -1;
+				bool processed = false;
+				int result = -1;
 				if (EndRmiId == pValue)
 				{
-					message.Read(out num);
-					m_EventSink.OnRecv(context, num, data.ToString());
+					message.Read(out result);
+					m_EventSink.OnRecv(context, result, data.ToString());
 					break;
 				}
 				if (pValue < EndRmiId)
@@ -1082,9 +1082,9 @@ namespace Api
 				}
 				foreach (IRmiRecv item in m_RecvList)
 				{
-					flag |= item.ProcessMessage(m_Context, pValue, message);
+					processed |= item.ProcessMessage(m_Context, pValue, message);
 				}
-				m_EventSink.OnProcesseMessage(flag, pValue);
+				m_EventSink.OnProcesseMessage(processed, pValue);
 			}
 		}
 
