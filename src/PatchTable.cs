@@ -31,13 +31,13 @@ public class PatchTable : SingletonMonoBehaviour<PatchTable> {
     protected override void OnStart() {
         // The cache folder and version file are both keyed by the dia value, so each value keeps
         // its own table cache.
-        string text = UtilFile.PathForDocumentsFile("CacheTable_" + DontDestroy<SendPacket>.Ins.CurrentServerType + "/");
-        if (!Directory.Exists(text)) {
-            Directory.CreateDirectory(text);
+        string cachePath = UtilFile.PathForDocumentsFile("CacheTable_" + DontDestroy<SendPacket>.Ins.CurrentServerType + "/");
+        if (!Directory.Exists(cachePath)) {
+            Directory.CreateDirectory(cachePath);
         }
-        GameObject gameObject = Util.FindChildObject(base.gameObject, "LoadingBar");
-        if (gameObject != null) {
-            this.m_loadingBar = gameObject.GetComponent<UISprite>();
+        GameObject loadingBar = Util.FindChildObject(base.gameObject, "LoadingBar");
+        if (loadingBar != null) {
+            this.m_loadingBar = loadingBar.GetComponent<UISprite>();
         }
         GameObject countObject = Util.FindChildObject(base.gameObject, "Count");
         if (countObject != null) {

@@ -120,52 +120,52 @@ public class StoryNote : SingletonMonoBehaviour<StoryNote> {
     /// Fills one recycled row; the entry type is chosen by which data field is set.
     /// </summary>
     private void ChangeIndexDelegate(UIListItem a_cItem, int a_nIndex) {
-        StoryNoteItem component = a_cItem.goHandle.GetComponent<StoryNoteItem>();
+        StoryNoteItem noteItem = a_cItem.goHandle.GetComponent<StoryNoteItem>();
         // Cleared first because recycled rows keep the cutscene name from the last entry they
         // showed.
-        component.strCutSceneName = string.Empty;
+        noteItem.strCutSceneName = string.Empty;
         if (Singleton<StoryNoteData>.Ins.mList[a_nIndex].bCutOff) {
-            component.mLine.SetActive(true);
+            noteItem.mLine.SetActive(true);
         }
         else {
-            component.mLine.SetActive(false);
+            noteItem.mLine.SetActive(false);
         }
         // A non-empty mNameData marks a stage header and takes priority over dialogue fields.
         if (!string.IsNullOrEmpty(Singleton<StoryNoteData>.Ins.mList[a_nIndex].mNameData)) {
-            component.lbClearName.text = Singleton<StoryNoteData>.Ins.mList[a_nIndex].mNameData;
-            component.lbClearDate.text = Singleton<StoryNoteData>.Ins.mList[a_nIndex].mDateData;
-            component.mClearInfo.SetActive(true);
-            component.mCharInfo_Left.SetActive(false);
-            component.mCharInfo_Right.SetActive(false);
-            component.mNoteMessage.SetActive(false);
+            noteItem.lbClearName.text = Singleton<StoryNoteData>.Ins.mList[a_nIndex].mNameData;
+            noteItem.lbClearDate.text = Singleton<StoryNoteData>.Ins.mList[a_nIndex].mDateData;
+            noteItem.mClearInfo.SetActive(true);
+            noteItem.mCharInfo_Left.SetActive(false);
+            noteItem.mCharInfo_Right.SetActive(false);
+            noteItem.mNoteMessage.SetActive(false);
         }
         else if (string.IsNullOrEmpty(Singleton<StoryNoteData>.Ins.mList[a_nIndex].mCharacterData)) {
-            component.lbNoteMessage.text = Singleton<StoryNoteData>.Ins.mList[a_nIndex].mDialogData;
-            component.strCutSceneName = Singleton<StoryNoteData>.Ins.mList[a_nIndex].mCutSceneData;
-            component.mClearInfo.SetActive(false);
-            component.mCharInfo_Left.SetActive(false);
-            component.mCharInfo_Right.SetActive(false);
-            component.mNoteMessage.SetActive(true);
+            noteItem.lbNoteMessage.text = Singleton<StoryNoteData>.Ins.mList[a_nIndex].mDialogData;
+            noteItem.strCutSceneName = Singleton<StoryNoteData>.Ins.mList[a_nIndex].mCutSceneData;
+            noteItem.mClearInfo.SetActive(false);
+            noteItem.mCharInfo_Left.SetActive(false);
+            noteItem.mCharInfo_Right.SetActive(false);
+            noteItem.mNoteMessage.SetActive(true);
         }
         else if (Singleton<StoryNoteData>.Ins.mList[a_nIndex].mIsLeft) {
-            component.lbCharName_Left.text = Singleton<StoryNoteData>.Ins.mList[a_nIndex].mStrNameData;
-            component.lbDialog_Left.text = Singleton<StoryNoteData>.Ins.mList[a_nIndex].mDialogData;
+            noteItem.lbCharName_Left.text = Singleton<StoryNoteData>.Ins.mList[a_nIndex].mStrNameData;
+            noteItem.lbDialog_Left.text = Singleton<StoryNoteData>.Ins.mList[a_nIndex].mDialogData;
             Texture mainTexture = AssetBundles.Data.Load("Art_Portrait_JR/" + Singleton<StoryNoteData>.Ins.mList[a_nIndex].mCharacterData) as Texture;
-            component.texture_left.mainTexture = mainTexture;
-            component.mClearInfo.SetActive(false);
-            component.mCharInfo_Left.SetActive(true);
-            component.mCharInfo_Right.SetActive(false);
-            component.mNoteMessage.SetActive(false);
+            noteItem.texture_left.mainTexture = mainTexture;
+            noteItem.mClearInfo.SetActive(false);
+            noteItem.mCharInfo_Left.SetActive(true);
+            noteItem.mCharInfo_Right.SetActive(false);
+            noteItem.mNoteMessage.SetActive(false);
         }
         else {
-            component.lbCharName_Right.text = Singleton<StoryNoteData>.Ins.mList[a_nIndex].mStrNameData;
-            component.lbDialog_Right.text = Singleton<StoryNoteData>.Ins.mList[a_nIndex].mDialogData;
+            noteItem.lbCharName_Right.text = Singleton<StoryNoteData>.Ins.mList[a_nIndex].mStrNameData;
+            noteItem.lbDialog_Right.text = Singleton<StoryNoteData>.Ins.mList[a_nIndex].mDialogData;
             Texture mainTexture2 = AssetBundles.Data.Load("Art_Portrait_JR/" + Singleton<StoryNoteData>.Ins.mList[a_nIndex].mCharacterData) as Texture;
-            component.texture_right.mainTexture = mainTexture2;
-            component.mClearInfo.SetActive(false);
-            component.mCharInfo_Left.SetActive(false);
-            component.mCharInfo_Right.SetActive(true);
-            component.mNoteMessage.SetActive(false);
+            noteItem.texture_right.mainTexture = mainTexture2;
+            noteItem.mClearInfo.SetActive(false);
+            noteItem.mCharInfo_Left.SetActive(false);
+            noteItem.mCharInfo_Right.SetActive(true);
+            noteItem.mNoteMessage.SetActive(false);
         }
         if (!a_cItem.goHandle.activeSelf) {
             a_cItem.goHandle.SetActive(true);

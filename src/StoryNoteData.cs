@@ -117,13 +117,13 @@ public class StoryNoteData : Singleton<StoryNoteData> {
     /// </summary>
     public void LoadNoteData() {
         this.mList.Clear();
-        int num = 0;
+        int clearedCount = 0;
         for (int i = 0; i < Singleton<Global>.Ins.m_stageListData.stageList.Count; i++) {
             if (Util.ByteToBool(Singleton<Global>.Ins.m_stageListData.stageList[i].is_only_clear)) {
-                num++;
+                clearedCount++;
             }
         }
-        for (int j = 0; j < num; j++) {
+        for (int j = 0; j < clearedCount; j++) {
             tbl_stage tbl_stage = Singleton<DesignTable>.Ins.data.stage.stage_list[j];
             NoteData noteData = new NoteData();
             noteData.mNameData = Singleton<DesignText>.Ins.GetText(tbl_stage.name);

@@ -793,8 +793,8 @@ public class TCGManager : SingletonMonoBehaviour<TCGManager>
                 CardHold.transform.Find("Card_fx_Available_000").gameObject.SetActive( false );
 
                 GameObject cardUI = CardHold.transform.Find("Card_UI").gameObject;
-                CardUI component = cardUI.GetComponent<CardUI>();
-                component.SetBattleCard( battleCard );
+                CardUI cardUIScript = cardUI.GetComponent<CardUI>();
+                cardUIScript.SetBattleCard( battleCard );
 
                 GameObject Skill = Util.FindChildObject( cardUI, "Skill" );
 
@@ -2209,8 +2209,8 @@ public class TCGManager : SingletonMonoBehaviour<TCGManager>
     // 카드 정보를 생성
     public void CreateCardInfo( Transform goParent, BattleCard inBattleCard , Card inCard , Vector3 vPos , Vector3 vScale )
     {
-        CardInfo component = goParent.gameObject.AddComponent< CardInfo >();
-        GameObject goTemp = component.SetCardInfo( inBattleCard , inCard );
+        CardInfo cardInfo = goParent.gameObject.AddComponent< CardInfo >();
+        GameObject goTemp = cardInfo.SetCardInfo( inBattleCard , inCard );
 
         goTemp.transform.parent = goParent;
         goTemp.transform.localPosition = vPos;

@@ -125,11 +125,9 @@ public class TCGStatusEffect : MonoBehaviour
 			}
 			else
 			{
-				TCGStatusEffect.Status status = this;
 				string format = "{0} {1}{2}";
 				object[] array = new object[3];
 				array[0] = text;
-				int num = 1;
 				string arg;
 				if (isPlus)
 				{
@@ -139,11 +137,11 @@ public class TCGStatusEffect : MonoBehaviour
 				{
 					arg = "-";
 				}
-				array[num] = arg;
+				array[1] = arg;
 				// The sign comes from isPlus and not from value, so the magnitude is printed
 				// unsigned.
 				array[2] = Math.Abs(value);
-				status.text = Util.StringFormat(format, array);
+				this.text = Util.StringFormat(format, array);
 			}
 			this.isPlus = isPlus;
 			this.value = value;
@@ -312,9 +310,9 @@ public class TCGStatusEffect : MonoBehaviour
 			// mPreEffectName is cleared when the queue empties.
 			if (this.mPreEffectName.Equals(string.Empty) && status.charaCard.statusEffect != null && status.id != 0u && !cardSkill.fx_prefab.Equals(string.Empty))
 			{
-				GameObject gameObject = UnityEngine.Object.Instantiate(AssetBundles.Data.Load("Art_Effects/Skill/" + cardSkill.fx_prefab) as GameObject, status.charaCard.statusEffect.transform.position, Quaternion.identity) as GameObject;
-				gameObject.transform.parent = status.charaCard.statusEffect.transform;
-				gameObject.transform.localRotation = Quaternion.identity;
+				GameObject effect = UnityEngine.Object.Instantiate(AssetBundles.Data.Load("Art_Effects/Skill/" + cardSkill.fx_prefab) as GameObject, status.charaCard.statusEffect.transform.position, Quaternion.identity) as GameObject;
+				effect.transform.parent = status.charaCard.statusEffect.transform;
+				effect.transform.localRotation = Quaternion.identity;
 				status.charaCard.isSpecialMove = true;
 				this.mPreEffectName = cardSkill.fx_prefab;
 				if (DontDestroy<SoundFXManager>.Instance != null)
