@@ -240,6 +240,10 @@ namespace Api
 			{
 				return false;
 			}
+			if (buffer.Readable < Size + Length)
+			{
+				return false;
+			}
 			buffer.OnRead(Size);
 			return true;
 		}
@@ -385,19 +389,19 @@ namespace Api
 
 		private void __OnSend(int sentBytes)
 		{
-			m_SendBuffer.OnRead(sentBytes);
-			if (0 >= m_SendQueue.Count)
+			// The queued message leaves the queue before it is written, so a send that completes at
+			// once can't take it again; from the send callback it is written while the bytes just sent
+			// still hold the buffer, so only the callback sends it.
+			if (0 < m_SendQueue.Count && State == ETcpState.Connected && m_SendQueue.Peek().DataSize <= m_SendBuffer.WritableCount)
 			{
-				return;
-			}
-			Message message = m_SendQueue.Peek();
-			if (Send(message.GetData(), (ushort)message.DataSize))
-			{
+				Message message;
 				using (new WriteLockSlim(m_SendQueueLock))
 				{
-					m_SendQueue.Dequeue();
+					message = m_SendQueue.Dequeue();
 				}
+				Send(message.GetData(), (ushort)message.DataSize);
 			}
+			m_SendBuffer.OnRead(sentBytes);
 		}
 
 		public void Disconnect()
@@ -418,11 +422,15 @@ namespace Api
 
 		public bool Send(Message message)
 		{
-			if (!Send(message.GetData(), (ushort)message.DataSize))
+			if (0 < m_SendQueue.Count || !Send(message.GetData(), (ushort)message.DataSize))
 			{
 				using (new WriteLockSlim(m_SendQueueLock))
 				{
 					m_SendQueue.Enqueue(message);
+				}
+				if (0 == m_SendBuffer.Readable)
+				{
+					__OnSend(0);
 				}
 				return false;
 			}
@@ -539,6 +547,10 @@ namespace Api
 			using (new WriteLockSlim(m_ProcessLock))
 			{
 				m_Processing = false;
+			}
+			if (0 < m_RecvQueue.Count)
+			{
+				_OnRecvEvent();
 			}
 		}
 
@@ -679,9 +691,12 @@ namespace Api
 
 		public void BroadCast(byte[] data, ushort length)
 		{
-			foreach (TcpRemote value in m_Remotes.Values)
+			using (new WriteLockSlim(m_Lock))
 			{
-				value.Send(data, length);
+				foreach (TcpRemote value in m_Remotes.Values)
+				{
+					value.Send(data, length);
+				}
 			}
 		}
 
@@ -704,12 +719,15 @@ namespace Api
 
 		public void BroadCastExclude(byte[] data, ushort length, System.Collections.Generic.List<int> excludeIds)
 		{
-			foreach (TcpRemote value in m_Remotes.Values)
+			using (new WriteLockSlim(m_Lock))
 			{
-				TcpRemote remote = value;
-				if (!excludeIds.Exists((int id) => id == remote.Id))
+				foreach (TcpRemote value in m_Remotes.Values)
 				{
-					remote.Send(data, length);
+					TcpRemote remote = value;
+					if (!excludeIds.Exists((int id) => id == remote.Id))
+					{
+						remote.Send(data, length);
+					}
 				}
 			}
 		}
@@ -1141,6 +1159,12 @@ namespace Api
 		public void OnException(System.Exception exception)
 		{
 			Util.Assert(false, "WebClient : [Exception]" + exception);
+			RmiContextClient rmiContextClient = new RmiContextClient();
+			rmiContextClient.m_Exception = new System.Net.WebException(exception.Message, exception);
+			using (new WriteLockSlim(m_ResponseLock))
+			{
+				m_ResponseQueue.Enqueue(rmiContextClient);
+			}
 		}
 	}
 }

@@ -192,6 +192,15 @@ public class WebClientTests
 	}
 
 	[Fact]
+	public void AnExceptionBesideTheWebIsReported()
+	{
+		// What WebRequestHelper reports when reading the reply fails with another exception.
+		var (client, sink, recv) = Exchange((n, seq, r) => { }, c => { c.Update(); c.OnException(new IOException("stream cut")); });
+		Assert.Equal(new[] { 90000000 + (int)WebExceptionStatus.UnknownError }, sink.Errors);
+		Assert.Null(recv.Text);
+	}
+
+	[Fact]
 	public void TimeoutIsRetriedOnce()
 	{
 		var (client, sink, recv) = Exchange((n, seq, r) => { if (n > 0) Write(r, Reply(ECryptoType.None, "", 200, "again", seq)); }, c =>
