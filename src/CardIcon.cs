@@ -7,8 +7,7 @@ using UnityEngine;
 public class CardIcon : MonoBehaviour {
 
     /// <summary>
-    /// Passing IsActive_ false clears the model and shows the inactive cover but keeps the previous
-    /// Card_, so Update goes on refreshing the labels of the last card shown.
+    /// Passing IsActive_ false clears the model, hides the card UI and shows the inactive cover.
     /// </summary>
     public void SetCardInfo(Card Card_, bool IsActive_, bool IsShowHaveMark_ = true)
     {
@@ -20,9 +19,12 @@ public class CardIcon : MonoBehaviour {
 
         if (IsActive_ == false)
         {
+            this.Card_ = Card_;
             SetChar(null, IsActive_);
+            CardUI.SetActive(IsActive_);
             InactiveCover.SetActive(IsActive_ == false);
             DeckMark.SetActive(IsActive_);
+            BlackCover.SetActive(IsShowHaveMark_);
             return;
         }
 

@@ -7,8 +7,7 @@ using UnityEngine;
 public class CardIconSimple : MonoBehaviour
 {
     /// <summary>
-    /// Passing IsActive_ false clears the art and shows the inactive cover but keeps the previous
-    /// Card_, which Update keeps redrawing.
+    /// Passing IsActive_ false hides the card UI and shows the inactive cover.
     /// </summary>
     public void SetCardInfo(Card Card_, bool IsActive_, bool IsShowNewMark_ = true)
     {
@@ -19,9 +18,12 @@ public class CardIconSimple : MonoBehaviour
 
         if (IsActive_ == false)
         {
+            this.Card_ = Card_;
             SetChar(null, IsActive_);
+            CardUI.SetActive(IsActive_);
             InactiveCover.SetActive(IsActive_ == false);
             DeckMark.SetActive(IsActive_);
+            BlackCover.SetActive(IsShowNewMark_);
             return;
         }
 

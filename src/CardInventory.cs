@@ -300,7 +300,7 @@ public class CardInventory : MonoBehaviour
 		MakeDummyItem();
 		yield return new WaitForEndOfFrame();
 		m_panelInventory.SetDragAmount( 0f, -1, false );
-		if ( !Singleton<Option>.instance.m_isPlayedTutorialTCG && ( DontDestroy<TutorialMenuManager>.instance.m_tutorialCard.GetComponent<TutorialCard>()._state == TutorialCard.eTutorialCardState.CLICK_CARD_A_RANK ) )
+		if ( !Singleton<Option>.instance.m_isPlayedTutorialTCG && ( DontDestroy<TutorialMenuManager>.instance != null ) && ( DontDestroy<TutorialMenuManager>.instance.m_tutorialCard.GetComponent<TutorialCard>()._state == TutorialCard.eTutorialCardState.CLICK_CARD_A_RANK ) )
 		{
 			DontDestroy<TutorialMenuManager>.instance.TutorialNextState();
 		}
@@ -420,7 +420,7 @@ public class CardInventory : MonoBehaviour
 				ApplyFocusCardInfo();
 				m_cardInfo.SetActive( true );
 				// if is Tutorial? nextState;
-				if ( !Singleton<Option>.instance.m_isPlayedTutorialTCG )
+				if ( !Singleton<Option>.instance.m_isPlayedTutorialTCG && ( DontDestroy<TutorialMenuManager>.instance != null ) )
 				{
 					DontDestroy<TutorialMenuManager>.instance.TutorialNextState();
 				}
@@ -612,7 +612,7 @@ public class CardInventory : MonoBehaviour
 							{
 								continue;
 							}
-							int index = int.Parse( names[ 1 ] );
+							int index = names.Length == 2 ? int.Parse( names[ 1 ] ) : -1;
 							TweenPos tweenPos = new TweenPos();
 							tweenPos.fromPos = child.position;
 

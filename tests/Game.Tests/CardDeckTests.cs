@@ -83,6 +83,25 @@ public class CardDeckTests
 		inventory.m_pagePrev = Add<Transform>(root, "PagePrev").gameObject;
 		inventory.m_cursorLeft = Add<Transform>(root, "CursorLeft").gameObject;
 		inventory.m_charInfo = Add<CharInfo>(root, "CharInfo");
+		inventory.m_charInfo.m_panel = inventory.m_charInfo.gameObject.AddComponent<UIPanel>();
+		inventory.m_charInfo.m_tween = inventory.m_charInfo.gameObject.AddComponent<TweenAlpha>();
+		inventory.m_topMarker = Add<Transform>(root, "TopMarker");
+		inventory.m_botMarker = Add<Transform>(root, "BotMarker");
+		// The grid and its row, as the screen's prefab holds them.
+		inventory.m_panelInventory = Add<UIDraggablePanel2>(root, "Grid");
+		inventory.m_panelInventory.gameObject.AddComponent<UIPanel>().mRect = new Vector4(0f, 0f, 300f, 600f);
+		GameObject row = new GameObject("CardInventoryItem");
+		row.SetActive(false);
+		CardIconSimple icon = row.AddComponent<CardIconSimple>();
+		foreach (string n in new[] { "Background", "Rare", "Rank", "Sprite_Type", "Sprite_Value" })
+			Add<UISprite>(row, n);
+		foreach (string n in new[] { "Name", "Label_Cost", "Label_Value", "Label_HP" })
+			Add<UILabel>(row, n);
+		foreach (string n in new[] { "InactiveCover", "Deck", "BlackCover", "Card_UI", "Type_LeaderFx", "Char", "NewMark" })
+			Add<Transform>(row, n);
+		Add<UITexture>(row, "Texture_Wholebody");
+		row.AddComponent<CardInventoryItem>().m_cardIcon = icon;
+		inventory.m_panelInventory.itemPrefab = row;
 		root.SetActive(true);
 		inventory.NextPage();
 		inventory.NextPage();
@@ -108,6 +127,39 @@ public class CardDeckTests
 		Assert.Equal(cp - 1, Cp());
 		Assert.Equal(card.GetCardData().hp + 1, card.GetHP());
 		Assert.Equal(2u, player.cards.Single(c => c.card_id == 1001).level);
+	}
+
+	static GameObject Row(CardInventory inventory, int index)
+	{
+		return Util.FindChildObject(inventory.m_panelInventory.gameObject, "CardInventoryItem:" + index);
+	}
+
+	[Fact]
+	public void TheCollectionTurnsItsPagesAndFocusesAnOwnedCard()
+	{
+		Login();
+		LoadCards();
+		// Before the card tutorial is played, and with no tutorial manager: the cover still lifts.
+		CardInventory inventory = OpenCardInventory();
+		EngineLoop.RunFrames(5);
+		Assert.False(inventory.m_cover.activeSelf);
+		// Grade B: the leader card 1001 (owned), then 1007; a header row named Title stands in the grid.
+		Add<Transform>(inventory.m_panelInventory.gameObject, "Title");
+		inventory.OnClick_Item(Row(inventory, 0));
+		Assert.True(GameFixture.RunUntil(() => inventory.m_state == CardInventory.eState.Focus, 5f));
+		inventory.CancelFocus();
+		Assert.True(GameFixture.RunUntil(() => inventory.m_state == CardInventory.eState.Ready, 5f));
+
+		// Grade C's second row shows an owned card; back on grade B the same row shows 1007, not owned.
+		inventory.NextPage();
+		EngineLoop.RunFrames(5);
+		Assert.True(Row(inventory, 1).FindChildObject("Card_UI").activeSelf);
+		inventory.PrevPage();
+		EngineLoop.RunFrames(5);
+		CardIconSimple icon = Row(inventory, 1).GetComponent<CardInventoryItem>().m_cardIcon;
+		Assert.Null(icon.Card_);
+		Assert.False(Row(inventory, 1).FindChildObject("Card_UI").activeSelf);
+		Assert.True(Row(inventory, 1).FindChildObject("InactiveCover").activeSelf);
 	}
 
 	[Fact]
